@@ -1,0 +1,9 @@
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Targeting data used to filter.
+    /// </summary>
+    public class PrimaryTargetFilter : Component
+    {
+    }
+}

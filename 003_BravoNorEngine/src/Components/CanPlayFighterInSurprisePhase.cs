@@ -1,0 +1,7 @@
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Marker with no data; having this component on an entity is the whole signal.
+    /// </summary>
+    public class CanPlayFighterInSurprisePhase : MarkerComponent { }
+}

@@ -1,0 +1,17 @@
+using BravoNor.Engine.Effects;
+using BravoNor.Engine.Utilities;
+
+
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Carries no data; each call hands back a new pooled effect.
+    /// </summary>
+    public class DestroyCardEffectDescriptor : MarkerComponent, EffectDescriptor
+    {
+        public Effect ToEffect(InstanceManager instances, Entity effectEntity)
+        {
+            return instances.Acquire<DestroyCardEffect>();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using BravoNor.Engine.Utilities;
+
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Marker terrain with no data.
+    /// </summary>
+    public class HighgroundTerrain : MarkerComponent, Terrain
+    {
+    }
+}

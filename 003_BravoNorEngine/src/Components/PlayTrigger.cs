@@ -1,0 +1,12 @@
+using BravoNor.Engine.Utilities;
+
+
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Marker trigger with no data.
+    /// </summary>
+    public class PlayTrigger : MarkerComponent, Trigger
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace BravoNor.Engine.Components
+{
+    public class RevealPhaseEndTrigger : MarkerComponent, Trigger { }
+}

@@ -1,0 +1,13 @@
+using BravoNor.Engine.Components.Conditions;
+using BravoNor.Engine.Utilities;
+
+
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Filter condition; all its state is the base query.
+    /// </summary>
+    public class SelfLaneEntityFilter : EntityFilter, Condition
+    {
+    }
+}

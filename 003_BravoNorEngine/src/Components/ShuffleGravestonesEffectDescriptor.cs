@@ -1,0 +1,16 @@
+using BravoNor.Engine.Effects;
+using BravoNor.Engine.Utilities;
+
+namespace BravoNor.Engine.Components
+{
+    /// <summary>
+    /// Carries no data; each call returns a new pooled effect.
+    /// </summary>
+    public class ShuffleGravestonesEffectDescriptor : MarkerComponent, EffectDescriptor
+    {
+        public Effect ToEffect(InstanceManager instances, Entity effectEntity)
+        {
+            return instances.Acquire<ShuffleGravestonesEffect>();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using BravoNor.Engine.Records;
+
+namespace BravoNor.Engine.Effects
+{
+	/// <summary>
+	/// Carries no fields of its own; the record type it stands for is fixed by the generic argument
+	/// to PhaseEffect.
+	/// </summary>
+	public class PlantMainPhaseStartEffect : PhaseEffect<PlantMainPhaseStartRecord>
+	{
+	}
+}

@@ -1,0 +1,25 @@
+namespace BravoNor.Engine.Effects
+{
+    /// <summary>
+    /// Removes a sun-cost modifier, identified by its group id.
+    /// </summary>
+    public class RemoveModifySunCostEffect : NonBlockingEffect
+    {
+        public string GroupId;
+
+        public override void HandleReturnToPool(InstanceManager instanceManager)
+        {
+            base.HandleReturnToPool(instanceManager);
+            // After return to the pool this field holds an empty string, not null.
+            GroupId = string.Empty;
+        }
+
+        public override void DeepCopyFrom(object source, InstanceManager instanceManager)
+        {
+            // string.Copy throws when the source GroupId is null, so the source must hold a
+            // string, which pooling guarantees.
+            GroupId = string.Copy(((RemoveModifySunCostEffect)source).GroupId);
+            base.DeepCopyFrom(source, instanceManager);
+        }
+    }
+}

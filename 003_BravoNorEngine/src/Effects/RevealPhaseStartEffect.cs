@@ -1,0 +1,9 @@
+namespace BravoNor.Engine.Effects
+{
+    /// <summary>
+    /// Marker effect with no state of its own.
+    /// </summary>
+    public class RevealPhaseStartEffect : NonBlockingEffect
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace BravoNor.AutomationServer
+{
+	public class AutomationScreenshotResponseContainer
+	{
+        public AutomationScreenshotResponse ResponseMessage;
+
+        public AutomationScreenshotResponseContainer(AutomationScreenshotResponse responseMessage)
+        {
+            ResponseMessage = responseMessage;
+        }
+    }
+}

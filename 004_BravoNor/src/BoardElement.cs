@@ -1,0 +1,8 @@
+using BravoNor.Game;
+using UnityEngine;
+
+/// <summary>
+/// Empty StrangeIoC view, usable as a marker for mediation binding.
+/// </summary>
+public class BoardElement : strange.extensions.mediation.impl.View {
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Common.AssetBundles
+{
+    public interface BytesLoader
+    {
+        byte[] Load(string id);
+    }
+}

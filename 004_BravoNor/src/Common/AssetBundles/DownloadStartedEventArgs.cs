@@ -1,0 +1,17 @@
+using System;
+
+namespace BravoNor.Common.AssetBundles
+{
+	public class DownloadStartedEventArgs : EventArgs
+	{
+		public DownloadStartedEventArgs(string uri, long downloadSizeBytes)
+		{
+			this.Uri = uri;
+			this.DownloadSizeBytes = downloadSizeBytes;
+		}
+		
+		public string Uri { get; private set; }
+		
+		public long DownloadSizeBytes { get; private set; }
+	}
+}

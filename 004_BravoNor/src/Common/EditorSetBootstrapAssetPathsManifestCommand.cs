@@ -1,0 +1,11 @@
+using BravoNor.Application;
+
+namespace BravoNor.Common
+{
+	public class EditorSetBootstrapAssetPathsManifestCommand : TimedCommand
+	{
+		protected override void OnExecute()
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Common.Localization
+{
+    public interface ILanguageQuerier
+    {
+        DetectedLocale GetDetectedLocale();
+    }
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Common
+{
+    public interface SettableText
+    {
+        void SetText(string text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Common
+{
+    public interface SoundEventNameBuilder
+    {
+        string EventName { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Common
+{
+    public interface SystemInfoProvider
+    {
+        string GetOperatingSystemVersion();
+        string GetDeviceModel();
+    }
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.CopernicusEvents
+{
+    public enum CraftingSource
+    {
+        Card,
+        Quest
+    }
+}

@@ -1,0 +1,8 @@
+namespace BravoNor.Draper
+{
+    public interface ConsecutiveWinLossUpdaterInterface
+    {
+        void RecordWin();
+        void RecordLoss();
+    }
+}

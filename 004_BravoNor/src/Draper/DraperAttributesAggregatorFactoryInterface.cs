@@ -1,0 +1,7 @@
+namespace BravoNor.Draper
+{
+    public interface DraperAttributesAggregatorFactoryInterface
+    {
+        DraperAttributesAggregatorInterface CreateAggregator();
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace BravoNor.Draper
+{
+    public interface DraperAttributesAggregatorInterface
+    {
+        void AddProvider(DraperAttributesProviderInterface draperAttributesProvider);
+        Dictionary<string, string> GetAttributes();
+    }
+}

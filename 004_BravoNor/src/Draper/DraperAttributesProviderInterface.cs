@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace BravoNor.Draper
+{
+    public interface DraperAttributesProviderInterface
+    {
+        Dictionary<string, string> GetAttributes();
+    }
+}

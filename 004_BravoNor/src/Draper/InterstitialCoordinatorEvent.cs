@@ -1,0 +1,12 @@
+namespace BravoNor.Draper
+{
+    public enum InterstitialCoordinatorEvent
+    {
+        LoadRequested,
+        LoadSucceeded,
+        LoadFailed,
+        ShowRequested,
+        ShowIfReadyRequested,
+        DisableRequested,
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace BravoNor.Editor
+{
+    public class ViewMapException : Exception
+    {
+        public ViewMapException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+	public class CurrentAssetVersion
+	{
+		public static string Version;
+	}
+}

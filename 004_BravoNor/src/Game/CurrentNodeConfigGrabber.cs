@@ -1,0 +1,7 @@
+namespace BravoNor.Game
+{
+    public interface CurrentNodeConfigGrabber
+    {
+        BravoNor.Core.Data.NodeConfig GrabCurrentConfig();
+    }
+}

@@ -1,0 +1,11 @@
+namespace BravoNor.Game
+{
+    /// <summary>
+    /// Chooses which player's intros play first.
+    /// </summary>
+    public enum IntroOrder
+    {
+        OpponentPlayerFirst,
+        LocalPlayerFirst
+    }
+}

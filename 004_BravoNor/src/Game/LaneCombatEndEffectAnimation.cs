@@ -1,0 +1,27 @@
+namespace BravoNor.Game
+{
+    /// <summary>
+    /// Completes instantly and can yield, so it only fires the signal at its place in the queue.
+    /// </summary>
+    public class LaneCombatEndEffectAnimation : EffectAnimation
+    {
+        public int LaneId;
+
+        [Inject] public LaneCombatEndSignal LaneCombatEndSignal { private get; set; }
+
+        public override bool IsCompleted()
+        {
+            return true;
+        }
+
+        public override bool CanYield()
+        {
+            return true;
+        }
+
+        protected override void OnStarted()
+        {
+            LaneCombatEndSignal.Dispatch(LaneId);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Game
+{
+    /// <summary>
+    /// The opponent draws with the local draw animation unchanged.
+    /// </summary>
+    public class OpponentDrawCardAnimationFactory : LocalDrawCardAnimationFactory
+    {
+    }
+}

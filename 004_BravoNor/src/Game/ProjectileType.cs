@@ -1,0 +1,11 @@
+namespace BravoNor.Game
+{
+    /// <summary>
+    /// Normal or random projectile path.
+    /// </summary>
+    public enum ProjectileType
+    {
+        Normal,
+        Random
+    }
+}

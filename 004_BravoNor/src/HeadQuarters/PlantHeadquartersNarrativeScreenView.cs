@@ -1,0 +1,11 @@
+using BravoNor.Common;
+
+namespace BravoNor.HeadQuarters
+{
+    /// <summary>
+    /// Same behaviour as NarrativeScreenView.
+    /// </summary>
+    public class PlantHeadquartersNarrativeScreenView : NarrativeScreenView
+    {
+    }
+}

@@ -1,0 +1,25 @@
+using UnityEngine.UI;
+using BravoNor.Common;
+
+using TMPro;
+
+using UnityEngine.Playables;
+
+using BravoNor.Engine;
+
+using BravoNor.UI.ProgressionScreen;
+
+using BravoNor.Localization;
+
+namespace BravoNor.HeadQuarters
+{
+    /// <summary>
+    /// Narrative view type for the zombie HQ comic prefab; all behaviour comes from
+    /// NarrativeScreenView.
+    /// </summary>
+    public class ZombieHeadquartersNarrativeScreenView : NarrativeScreenView
+    {
+
+
+    }
+}

@@ -1,0 +1,11 @@
+using TMPro;
+using UnityEngine;
+
+namespace BravoNor.HeroSelect {
+	/// <summary>
+	/// Holds the label a card count is written into.
+	/// </summary>
+	public class CardCountDisplay : MonoBehaviour {
+		public TextMeshProUGUI Label;
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+
+using BravoNor.Engine;
+
+namespace BravoNor.HeroSelect
+{
+    public interface UnlockedHeroesSelector
+    {
+        /// <summary>
+        /// Names of the unlocked heroes for one faction.
+        /// </summary>
+        IList<string> GetUnlockedHeroes(FactionType forFaction);
+    }
+}

@@ -1,0 +1,19 @@
+using BravoNor.Game.GameConfigData;
+using BravoNor.Game.QuestModels;
+using BravoNor.Game.QuestProgressTracking;
+using BravoNor.Engine.Data;
+
+namespace BravoNor.LocalDataStore
+{
+    /// <summary>
+    /// Access to local data. The reset method clears it and writes it out in one call.
+    /// </summary>
+    public interface LocalDataProvider
+    {
+        LocalData GetLocalData();
+
+        void PersistLocalData();
+
+        void ResetAndPersistLocalData();
+    }
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Matchmaking
+{
+    /// <summary>
+    /// Carries a string payload for a waiting notice.
+    /// </summary>
+    public class MatchMakingWaitingSignal : Signal<string>
+    {
+    }
+}

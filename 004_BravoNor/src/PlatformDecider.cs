@@ -1,0 +1,17 @@
+using System.Diagnostics.CodeAnalysis;
+using UnityEngine;
+
+namespace BravoNor
+{
+    [ExcludeFromCodeCoverage]
+    public class PlatformDecider
+    {
+        /// <summary>
+        /// Virtual so tests can substitute a fixed platform.
+        /// </summary>
+        public virtual RuntimePlatform GetPlatform()
+        {
+            return Application.platform;
+        }
+    }
+}

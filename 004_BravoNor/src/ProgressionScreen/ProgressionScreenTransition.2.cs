@@ -1,0 +1,17 @@
+using BravoNor.Core.Data;
+using BravoNor.Game.GameConfigData;
+using BravoNor.Game.QuestModels;
+using BravoNor.Game.QuestProgressTracking;
+using BravoNor.Engine.Data;
+
+namespace BravoNor.ProgressionScreen
+{
+    /// <summary>
+    /// SetupNextScreen prepares the target screen; Start begins the transition.
+    /// </summary>
+    public interface ProgressionScreenTransition
+    {
+        void SetupNextScreen();
+        void Start();
+    }
+}

@@ -1,0 +1,22 @@
+using BravoNor.Engine.Data;
+using BravoNor.Identity;
+using BravoNor.IO;
+
+namespace BravoNor.Purchasing
+{
+  /// <summary>
+  /// Stores the summary per identity under a fixed file name.
+  /// </summary>
+  public class PurchaseHistorySummaryPersister : AbstractIdentityBasedPersister<PurchaseHistorySummary>
+  {
+    public PurchaseHistorySummaryPersister()
+    {
+    }
+
+    protected override string GetFileName()
+    {
+      // Changing this name orphans summaries already saved under it.
+      return "PurchaseHistorySummary";
+    }
+  }
+}

@@ -1,0 +1,19 @@
+using BravoNor.Application;
+using BravoNor.Common;
+using BravoNor.Game;
+using BravoNor.Store.FreeGifts.Defaults.Quests;
+using BravoNor.Store.FreeGifts.Operations;
+using BravoNor.UI;
+using BravoNor.Utilities;
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Quests
+{
+    /// <summary>
+    /// Payload for a feature-unlock toast. Message and ImageName are filled in from Id by the
+    /// argument setter.
+    /// </summary>
+    public class ShowFeatureUnlockToastScreenSignal : Signal<ToastArguments>
+    {
+    }
+}

@@ -1,0 +1,24 @@
+using BravoNor.Application;
+using BravoNor.Engine;
+
+namespace BravoNor
+{
+    /// <summary>
+    /// Switches the shared injected MatchType to a solo match.
+    /// </summary>
+    public class SetPveCommand : HeroesCommand
+    {
+        [Inject]
+        public MatchType MatchType { private get; set; }
+
+        [Inject]
+        public ChannelLogger Logger { private get; set; }
+
+        public override void Execute()
+        {
+            Logger.LogDebug( "GAME", "Setting Match Type to PvE" );
+            // This mutates the injected instance, so every consumer of MatchType sees the change.
+            MatchType.SetToPveMatch();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using BravoNor.Common;
+using BravoNor.LocalDataStore;
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BravoNor.SettingsScreen
+{
+    /// <summary>
+    /// Music volume slider; it raises the value, and the mediator applies and saves it.
+    /// </summary>
+    public class MusicSliderView : View
+    {
+        public Signal<float> SliderChangedSignal = new Signal<float>();
+
+        public void HandleSliderChanged(float value)
+        {
+            SliderChangedSignal.Dispatch(value);
+        }
+
+        /// <summary>
+        /// Setting the value from code may fire the slider's change event again, which saves the
+        /// same value.
+        /// </summary>
+        public void SetSliderValue(float newValue)
+        {
+            GetComponent<Slider>().value = newValue;
+        }
+    }
+}

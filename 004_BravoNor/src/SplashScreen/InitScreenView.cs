@@ -1,0 +1,23 @@
+using BravoNor.Common;
+using BravoNor.Juicer;
+
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Assertions;
+
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+
+
+namespace BravoNor.SplashScreen
+{
+	/// <summary>
+	/// Holds no behaviour of its own; its mediator destroys its GameObject on hide.
+	/// </summary>
+	public class InitScreenView : View
+	{
+		public InitScreenView()
+		{
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using BravoNor.Common;
+using BravoNor.Juicer;
+
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Assertions;
+
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+
+
+namespace BravoNor.SplashScreen
+{	
+	public class SplashScreenView : View
+	{
+		public GameObject PlayButton;
+
+		/// <summary>
+		/// Raised by HandleButtonPressed, which the play button triggers.
+		/// </summary>
+		public Signal ButtonPressedSignal = new Signal();
+
+		public void ShowPlayButton()
+		{
+			PlayButton.SetActive(true);
+		}
+
+		public void HandleButtonPressed()
+		{
+			ButtonPressedSignal.Dispatch();
+		}
+	}
+}

@@ -1,0 +1,21 @@
+using BravoNor.Application;
+using BravoNor.Engine.Data;
+using BravoNor.Identity;
+
+namespace BravoNor.Store
+{
+    public class MarkStoreTutorialSeenCommand : HeroesCommand
+    {
+        [Inject]
+        public UserService UserService { private get; set; }
+
+        public override void Execute()
+        {
+            // Sets both flags, so seeing the full store tutorial also suppresses the landing
+            // screen one.
+            UserService.Tag(UserTag.LandingScreenStoreTutorialSeen, 1);
+            UserService.Tag(UserTag.StoreTutorialSeen, 1);
+            UserService.Save();
+        }
+    }
+}

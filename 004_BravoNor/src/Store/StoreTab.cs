@@ -1,0 +1,12 @@
+namespace BravoNor.Store
+{
+    /// <summary>
+    /// Store tabs; Default is a value of its own.
+    /// </summary>
+    public enum StoreTab
+    {
+        Packs,
+        Gems,
+        Default
+    }
+}

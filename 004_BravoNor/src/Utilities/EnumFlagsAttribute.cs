@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace BravoNor.Utilities
+{
+    /// <summary>
+    /// Marker attribute for enum flag fields; it has no members of its own.
+    /// </summary>
+    public class EnumFlagsAttribute : PropertyAttribute
+    {
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Globalization;
+using LanroNix.Common;
+using BravoNor.Engine;
+using BravoNor.Common;
+
+namespace BravoNor.Utilities
+{
+    public class StringFormatter
+    {
+        [Inject]
+        public LocaleProvider LocaleProvider { private get; set; }
+
+        /// <summary>
+        /// Parses the input as a whole number, with thousands separators allowed, and shows it with
+        /// the locale's grouping; anything unparsable is returned unchanged.
+        /// </summary>
+        public string FormatAsStoreNumber(string input)
+        {
+            int value;
+
+            if (Int32.TryParse(input, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
+            {
+                // Remove decimal and trailing 00.
+                LocaleProvider.GetCultureInfo().NumberFormat.NumberDecimalDigits = 0;
+                return value.ToString("N", LocaleProvider.GetCultureInfo().NumberFormat);
+            }
+
+            return input;
+        }
+
+        /// <summary>
+        /// Formats with the locale's culture, so month and day names follow the player's language.
+        /// </summary>
+        public string FormatDate(DateTime input, string dateFormatString)
+        {
+            CultureInfo currentCultureInfo = LocaleProvider.GetCultureInfo();
+            string date = input.ToString(dateFormatString, currentCultureInfo);
+
+            return date;
+        }
+    }
+}

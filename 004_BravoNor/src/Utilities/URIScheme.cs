@@ -1,0 +1,7 @@
+namespace BravoNor.Utilities
+{
+    public class URIScheme
+    {
+        public const string FILE = "file://";
+    }
+}

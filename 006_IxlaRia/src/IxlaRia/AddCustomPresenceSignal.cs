@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia {
+    public class AddCustomPresenceSignal : Signal<UserPresence> {
+    }
+}

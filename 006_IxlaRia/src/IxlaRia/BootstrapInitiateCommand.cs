@@ -1,0 +1,36 @@
+using strange.examples.signals;
+using strange.extensions.command.impl;
+using strange.extensions.context.api;
+using strange.extensions.dispatcher.eventdispatcher.api;
+using strange.extensions.mediation.api;
+using system.dispatcher;
+using strange.extensions.signal.impl;
+using strange.extensions.promise.api;
+using UnityEngine;
+
+namespace IxlaRia
+{
+    /// <summary>
+    /// First command of the identity sequence; marks the bootstrap as in progress.
+    /// </summary>
+    public class BootstrapInitiateCommand : Command
+    {
+		public BootstrapInitiateCommand() 
+		{
+		}
+
+		[Inject]
+		public BootstrapController Controller
+		{
+			get;
+			set;
+		}
+
+		public override void Execute()
+		{
+			// Calling this again while already connecting leaves the flag set and has no other
+			// effect.
+			Controller.InitiateBootstrapFlow();
+		}
+    }
+}

@@ -1,0 +1,5 @@
+using strange.extensions.signal.impl;
+
+namespace IxlaRia {
+    public class BroadcastLastPlayerPresenceStatusSignal : Signal { }
+}

@@ -1,0 +1,7 @@
+namespace IxlaRia
+{
+	/// <summary>
+	/// Runs FriendScreenToggleCommand, which flips the menu's visibility.
+	/// </summary>
+	public class FriendScreenToggleSignal : strange.extensions.signal.impl.Signal {}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using strange.extensions.signal.impl;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Carries a raw presence message for FriendPresenceReceivedCommand to apply.
+	/// </summary>
+	public class OnFriendPresenceReceivedSignal : Signal<NimblePresenceMessage> {}
+}

@@ -1,0 +1,33 @@
+using Carrot;
+using strange.extensions.command.impl;
+
+namespace IxlaRia {
+    /// <summary>
+    /// On failure the controller schedules the next attempt.
+    /// </summary>
+    public class ReconnectNotificationServiceCommand : Command {
+        [Inject]
+        public new IxlaRiaWrapper IxlaRiaWrapper { get; set; }
+        
+        [Inject]
+        public NotificationServiceReconnectedSignal NotificationServiceReconnected { get; set; }
+        
+        [Inject]
+        public ReconnectRTMComponentsController ReconnectComponentsController { get; set; }
+
+        /// <summary>
+        /// Not retained; the callback is reached through the wrapper.
+        /// </summary>
+        public override void Execute() {
+            IxlaRiaWrapper.ReconnectToFriendNotificationsService(ReconnectCallback);
+        }
+
+        private void ReconnectCallback(Command command) {
+            if (command.IsSuccess) {
+                NotificationServiceReconnected.Dispatch();
+            } else {
+                ReconnectComponentsController.RetryReconnectNotificationsService();
+            }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Carrot;
+using strange.extensions.command.impl;
+
+namespace IxlaRia {
+    public class RetrySetupPresenceServiceCommand : Command {
+
+        [Inject]
+        public new IxlaRiaWrapper IxlaRiaWrapper { get; set; }
+
+        [Inject]
+        public PresenceServiceConnectedSignal PresenceServiceConnected { get; set; }
+
+        [Inject]
+        public SetupPresenceServiceFailedSignal PresenceServiceSetupFailed { get; set; }
+
+        public override void Execute() {
+            // This command is not retained, so its result comes back after Execute has returned.
+            IxlaRiaWrapper.ReconnectToPresenceService(PresenceConnectionCallback);
+        }
+
+        public void PresenceConnectionCallback(Command command) {
+            if (command.IsSuccess) {
+                PresenceServiceConnected.Dispatch();
+            } else {
+                PresenceServiceSetupFailed.Dispatch();
+            }
+        }
+    }
+}

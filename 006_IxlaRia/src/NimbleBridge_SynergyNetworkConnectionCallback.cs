@@ -1,0 +1,2 @@
+// Handle the Synergy Network Connection being completed.
+public delegate void SynergyNetworkConnectionCallback(NimbleBridge_SynergyNetworkConnectionHandle handle);
