@@ -126,17 +126,17 @@ public sealed partial class BitSmasher : TypeModel
             // header plus varint, e.g. stars = 300 takes 1 + 2 bytes. A negative int32 is
             // sign-extended and takes 10 bytes.
             int val = obj.stars;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
         {
             int val = obj.rank;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
         {
             int val = obj.streakBonus;
-            ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
     }
@@ -203,12 +203,12 @@ public sealed partial class BitSmasher : TypeModel
         }
         {
             int val = obj.CardId;
-            ProtoWriter.WriteFieldHeader(1, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
         {
             int val = obj.PlayerId;
-            ProtoWriter.WriteFieldHeader(2, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
         // A null Targets list writes nothing, and so does an empty one. On read both come back as
@@ -221,7 +221,7 @@ public sealed partial class BitSmasher : TypeModel
                 global::System.Collections.Generic.List<int> collection = (global::System.Collections.Generic.List<int>)obj.Targets;
                 foreach(int val in collection)
                 {
-                    ProtoWriter.WriteFieldHeader(3, WireType.Varint, dest);
+                    ProtoWriter.WriteFieldHeader(3, WireType.Variant, dest);
                     ProtoWriter.WriteInt32(val, dest);
                 }
             }
@@ -229,7 +229,7 @@ public sealed partial class BitSmasher : TypeModel
         {
             // Always written, even when 0.
             int val = obj.OrderInTargetLocation;
-            ProtoWriter.WriteFieldHeader(4, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(4, WireType.Variant, dest);
             ProtoWriter.WriteInt32(val, dest);
         }
         {
@@ -237,47 +237,47 @@ public sealed partial class BitSmasher : TypeModel
             // members leaves the wire format unchanged as long as these cases and the reader's
             // cases stay in sync. A new member needs a case in both places.
             global::BravoNor.Engine.Dtos.PlayType val = obj.Type;
-            ProtoWriter.WriteFieldHeader(5, WireType.Varint, dest);
+            ProtoWriter.WriteFieldHeader(5, WireType.Variant, dest);
             switch(val)
             {
-                // Type is always written, including PlayType.Play as 0.
-                case global::BravoNor.Engine.Dtos.PlayType.Play:
+                // Type is always written, including PlayType.None as 0.
+                case global::BravoNor.Engine.Dtos.PlayType.None:
                     ProtoWriter.WriteInt32((int)0, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.AugmentCardDraw:
+                case global::BravoNor.Engine.Dtos.PlayType.EndTurn:
                     ProtoWriter.WriteInt32((int)1, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.Discard:
+                case global::BravoNor.Engine.Dtos.PlayType.PlayCard:
                     ProtoWriter.WriteInt32((int)2, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.Shuffle:
+                case global::BravoNor.Engine.Dtos.PlayType.Mulligan:
                     ProtoWriter.WriteInt32((int)3, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.Heal:
+                case global::BravoNor.Engine.Dtos.PlayType.EndMulligan:
                     ProtoWriter.WriteInt32((int)4, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.QueueCommand:
+                case global::BravoNor.Engine.Dtos.PlayType.SelectTarget:
                     ProtoWriter.WriteInt32((int)5, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.Defeat:
+                case global::BravoNor.Engine.Dtos.PlayType.SelectRandomTarget:
                     ProtoWriter.WriteInt32((int)6, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.ActivateNonCard:
+                case global::BravoNor.Engine.Dtos.PlayType.Concede:
                     ProtoWriter.WriteInt32((int)7, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.Rebuild:
+                case global::BravoNor.Engine.Dtos.PlayType.StartGame:
                     ProtoWriter.WriteInt32((int)8, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.AugmentManaGain:
+                case global::BravoNor.Engine.Dtos.PlayType.ForceEndTurn:
                     ProtoWriter.WriteInt32((int)9, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.RerollMulligan:
+                case global::BravoNor.Engine.Dtos.PlayType.KeepSuperBlock:
                     ProtoWriter.WriteInt32((int)10, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.MulliganConfirmation:
+                case global::BravoNor.Engine.Dtos.PlayType.PlaySuperBlock:
                     ProtoWriter.WriteInt32((int)11, dest);
                     break;
-                case global::BravoNor.Engine.Dtos.PlayType.AugmentCardDrawConfirm:
+                case global::BravoNor.Engine.Dtos.PlayType.HorribleFailure:
                     ProtoWriter.WriteInt32((int)12, dest);
                     break;
                 default:
@@ -336,7 +336,7 @@ public sealed partial class BitSmasher : TypeModel
                         if(source.WireType == WireType.String)
                         {
                             SubItemToken token = ProtoReader.StartSubItem(source);
-                            while(ProtoReader.HasSubValue(WireType.Varint, source))
+                            while(ProtoReader.HasSubValue(WireType.Variant, source))
                             {
                                 deser.Add(source.ReadInt32());
                             }
@@ -358,7 +358,8 @@ public sealed partial class BitSmasher : TypeModel
                         // appended to in place.
                         if((object)deserItems != (object)deser)
                         {
-                            val.Targets = deser;
+                            val.Targets.Clear();
+                            val.Targets.AddRange(deser);
                         }
                     }
                     break;
@@ -382,43 +383,43 @@ public sealed partial class BitSmasher : TypeModel
                     switch(enumValue)
                     {
                         case (int)0:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Play;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.None;
                             break;
                         case (int)1:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.AugmentCardDraw;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.EndTurn;
                             break;
                         case (int)2:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Discard;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.PlayCard;
                             break;
                         case (int)3:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Shuffle;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Mulligan;
                             break;
                         case (int)4:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Heal;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.EndMulligan;
                             break;
                         case (int)5:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.QueueCommand;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.SelectTarget;
                             break;
                         case (int)6:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Defeat;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.SelectRandomTarget;
                             break;
                         case (int)7:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.ActivateNonCard;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Concede;
                             break;
                         case (int)8:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.Rebuild;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.StartGame;
                             break;
                         case (int)9:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.AugmentManaGain;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.ForceEndTurn;
                             break;
                         case (int)10:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.RerollMulligan;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.KeepSuperBlock;
                             break;
                         case (int)11:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.MulliganConfirmation;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.PlaySuperBlock;
                             break;
                         case (int)12:
-                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.AugmentCardDrawConfirm;
+                            atmp0 = global::BravoNor.Engine.Dtos.PlayType.HorribleFailure;
                             break;
                         default:
                             source.ThrowEnumException(typeof(global::BravoNor.Engine.Dtos.PlayType), enumValue);

@@ -49,9 +49,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         // The header is written before the value is checked, so an unknown value throws with a
         // partly written field left in the stream.
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.FactionType.Plant)
+        if (value != BravoNor.Engine.FactionType.Plants)
         {
-            if (value != BravoNor.Engine.FactionType.Zombie)
+            if (value != BravoNor.Engine.FactionType.Zombies)
             {
                 if (value != BravoNor.Engine.FactionType.All)
                 {
@@ -98,12 +98,12 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
             }
             else
             {
-                result = BravoNor.Engine.FactionType.Zombie;
+                result = BravoNor.Engine.FactionType.Zombies;
             }
         }
         else
         {
-            result = BravoNor.Engine.FactionType.Plant;
+            result = BravoNor.Engine.FactionType.Plants;
         }
         return result;
     }
@@ -114,9 +114,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Effects.EffectDuration value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Effects.EffectDuration.Instant)
+        if (value != BravoNor.Engine.Effects.EffectDuration.Permanent)
         {
-            if (value != BravoNor.Engine.Effects.EffectDuration.InfinitePermanent)
+            if (value != BravoNor.Engine.Effects.EffectDuration.EndOfTurn)
             {
                 ProtoWriter.ThrowEnumException(dest, value);
             }
@@ -142,12 +142,12 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
             }
             else
             {
-                result = BravoNor.Engine.Effects.EffectDuration.InfinitePermanent;
+                result = BravoNor.Engine.Effects.EffectDuration.EndOfTurn;
             }
         }
         else
         {
-            result = BravoNor.Engine.Effects.EffectDuration.Instant;
+            result = BravoNor.Engine.Effects.EffectDuration.Permanent;
         }
         return result;
     }
@@ -157,9 +157,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Components.Data.ActivationTime value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Components.Data.ActivationTime.Instant)
+        if (value != BravoNor.Engine.Components.Data.ActivationTime.Immediate)
         {
-            if (value != BravoNor.Engine.Components.Data.ActivationTime.EndOfTurn)
+            if (value != BravoNor.Engine.Components.Data.ActivationTime.NextTurn)
             {
                 ProtoWriter.ThrowEnumException(dest, value);
             }
@@ -185,12 +185,12 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
             }
             else
             {
-                result = BravoNor.Engine.Components.Data.ActivationTime.EndOfTurn;
+                result = BravoNor.Engine.Components.Data.ActivationTime.NextTurn;
             }
         }
         else
         {
-            result = BravoNor.Engine.Components.Data.ActivationTime.Instant;
+            result = BravoNor.Engine.Components.Data.ActivationTime.Immediate;
         }
         return result;
     }
@@ -203,9 +203,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         if (value != BravoNor.Engine.Effects.DeckPosition.Top)
         {
-            if (value != BravoNor.Engine.Effects.DeckPosition.Play)
+            if (value != BravoNor.Engine.Effects.DeckPosition.Bottom)
             {
-                if (value != BravoNor.Engine.Effects.DeckPosition.Bottom)
+                if (value != BravoNor.Engine.Effects.DeckPosition.Random)
                 {
                     ProtoWriter.ThrowEnumException(dest, value);
                 }
@@ -238,12 +238,12 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                 }
                 else
                 {
-                    result = BravoNor.Engine.Effects.DeckPosition.Bottom;
+                    result = BravoNor.Engine.Effects.DeckPosition.Random;
                 }
             }
             else
             {
-                result = BravoNor.Engine.Effects.DeckPosition.Play;
+                result = BravoNor.Engine.Effects.DeckPosition.Bottom;
             }
         }
         else
@@ -261,28 +261,28 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Components.GrantableAbilityType.Shield:
+            case BravoNor.Engine.Components.GrantableAbilityType.None:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case BravoNor.Engine.Components.GrantableAbilityType.Taunt:
+            case BravoNor.Engine.Components.GrantableAbilityType.Unhurtable:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case BravoNor.Engine.Components.GrantableAbilityType.Burrow:
+            case BravoNor.Engine.Components.GrantableAbilityType.Deadly:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case BravoNor.Engine.Components.GrantableAbilityType.EvasiveManeuvers:
+            case BravoNor.Engine.Components.GrantableAbilityType.Frenzy:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
-            case BravoNor.Engine.Components.GrantableAbilityType.Maul:
+            case BravoNor.Engine.Components.GrantableAbilityType.Truestrike:
                 ProtoWriter.WriteInt32(4, dest);
                 break;
-            case BravoNor.Engine.Components.GrantableAbilityType.MonkeyFling:
+            case BravoNor.Engine.Components.GrantableAbilityType.Strikethrough:
                 ProtoWriter.WriteInt32(5, dest);
                 break;
-            case BravoNor.Engine.Components.GrantableAbilityType.ConsumeCropDuplicateHealth:
+            case BravoNor.Engine.Components.GrantableAbilityType.Afterlife:
                 ProtoWriter.WriteInt32(6, dest);
                 break;
-            case BravoNor.Engine.Components.GrantableAbilityType.ExecuteProtect:
+            case BravoNor.Engine.Components.GrantableAbilityType.MinHealth:
                 ProtoWriter.WriteInt32(7, dest);
                 break;
             default:
@@ -306,31 +306,31 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                     source.ThrowEnumException(typeof(BravoNor.Engine.Components.GrantableAbilityType), num);
                     break;
                 case 1:
-                    result = BravoNor.Engine.Components.GrantableAbilityType.Taunt;
+                    result = BravoNor.Engine.Components.GrantableAbilityType.Unhurtable;
                     break;
                 case 2:
-                    result = BravoNor.Engine.Components.GrantableAbilityType.Burrow;
+                    result = BravoNor.Engine.Components.GrantableAbilityType.Deadly;
                     break;
                 case 3:
-                    result = BravoNor.Engine.Components.GrantableAbilityType.EvasiveManeuvers;
+                    result = BravoNor.Engine.Components.GrantableAbilityType.Frenzy;
                     break;
                 case 4:
-                    result = BravoNor.Engine.Components.GrantableAbilityType.Maul;
+                    result = BravoNor.Engine.Components.GrantableAbilityType.Truestrike;
                     break;
                 case 5:
-                    result = BravoNor.Engine.Components.GrantableAbilityType.MonkeyFling;
+                    result = BravoNor.Engine.Components.GrantableAbilityType.Strikethrough;
                     break;
                 case 6:
-                    result = BravoNor.Engine.Components.GrantableAbilityType.ConsumeCropDuplicateHealth;
+                    result = BravoNor.Engine.Components.GrantableAbilityType.Afterlife;
                     break;
                 case 7:
-                    result = BravoNor.Engine.Components.GrantableAbilityType.ExecuteProtect;
+                    result = BravoNor.Engine.Components.GrantableAbilityType.MinHealth;
                     break;
             }
         }
         else
         {
-            result = BravoNor.Engine.Components.GrantableAbilityType.Shield;
+            result = BravoNor.Engine.Components.GrantableAbilityType.None;
         }
         return result;
     }
@@ -340,11 +340,11 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Components.TargetSelectionType value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Components.TargetSelectionType.Specific)
+        if (value != BravoNor.Engine.Components.TargetSelectionType.All)
         {
-            if (value != BravoNor.Engine.Components.TargetSelectionType.Random)
+            if (value != BravoNor.Engine.Components.TargetSelectionType.Manual)
             {
-                if (value != BravoNor.Engine.Components.TargetSelectionType.All)
+                if (value != BravoNor.Engine.Components.TargetSelectionType.Random)
                 {
                     ProtoWriter.ThrowEnumException(dest, value);
                 }
@@ -377,17 +377,17 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                 }
                 else
                 {
-                    result = BravoNor.Engine.Components.TargetSelectionType.All;
+                    result = BravoNor.Engine.Components.TargetSelectionType.Random;
                 }
             }
             else
             {
-                result = BravoNor.Engine.Components.TargetSelectionType.Random;
+                result = BravoNor.Engine.Components.TargetSelectionType.Manual;
             }
         }
         else
         {
-            result = BravoNor.Engine.Components.TargetSelectionType.Specific;
+            result = BravoNor.Engine.Components.TargetSelectionType.All;
         }
         return result;
     }
@@ -397,9 +397,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Components.TargetScopeType value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Components.TargetScopeType.Player)
+        if (value != BravoNor.Engine.Components.TargetScopeType.All)
         {
-            if (value != BravoNor.Engine.Components.TargetScopeType.QueryEntities)
+            if (value != BravoNor.Engine.Components.TargetScopeType.Sorted)
             {
                 ProtoWriter.ThrowEnumException(dest, value);
             }
@@ -425,12 +425,12 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
             }
             else
             {
-                result = BravoNor.Engine.Components.TargetScopeType.QueryEntities;
+                result = BravoNor.Engine.Components.TargetScopeType.Sorted;
             }
         }
         else
         {
-            result = BravoNor.Engine.Components.TargetScopeType.Player;
+            result = BravoNor.Engine.Components.TargetScopeType.All;
         }
         return result;
     }
@@ -440,11 +440,11 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Components.TargetScopeSortValue value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Components.TargetScopeSortValue.RawLocationId)
+        if (value != BravoNor.Engine.Components.TargetScopeSortValue.None)
         {
-            if (value != BravoNor.Engine.Components.TargetScopeSortValue.InvertedLocationId)
+            if (value != BravoNor.Engine.Components.TargetScopeSortValue.Attack)
             {
-                if (value != BravoNor.Engine.Components.TargetScopeSortValue.LocationColumn)
+                if (value != BravoNor.Engine.Components.TargetScopeSortValue.Health)
                 {
                     ProtoWriter.ThrowEnumException(dest, value);
                 }
@@ -477,17 +477,17 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                 }
                 else
                 {
-                    result = BravoNor.Engine.Components.TargetScopeSortValue.LocationColumn;
+                    result = BravoNor.Engine.Components.TargetScopeSortValue.Health;
                 }
             }
             else
             {
-                result = BravoNor.Engine.Components.TargetScopeSortValue.InvertedLocationId;
+                result = BravoNor.Engine.Components.TargetScopeSortValue.Attack;
             }
         }
         else
         {
-            result = BravoNor.Engine.Components.TargetScopeSortValue.RawLocationId;
+            result = BravoNor.Engine.Components.TargetScopeSortValue.None;
         }
         return result;
     }
@@ -497,11 +497,11 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Components.TargetScopeSortMethod value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Components.TargetScopeSortMethod.Highest)
+        if (value != BravoNor.Engine.Components.TargetScopeSortMethod.None)
         {
             if (value != BravoNor.Engine.Components.TargetScopeSortMethod.Lowest)
             {
-                if (value != BravoNor.Engine.Components.TargetScopeSortMethod.MidpointPointMinBenefit)
+                if (value != BravoNor.Engine.Components.TargetScopeSortMethod.Highest)
                 {
                     ProtoWriter.ThrowEnumException(dest, value);
                 }
@@ -534,7 +534,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                 }
                 else
                 {
-                    result = BravoNor.Engine.Components.TargetScopeSortMethod.MidpointPointMinBenefit;
+                    result = BravoNor.Engine.Components.TargetScopeSortMethod.Highest;
                 }
             }
             else
@@ -544,7 +544,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         }
         else
         {
-            result = BravoNor.Engine.Components.TargetScopeSortMethod.Highest;
+            result = BravoNor.Engine.Components.TargetScopeSortMethod.None;
         }
         return result;
     }
@@ -554,9 +554,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Components.AdditionalTargetType value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Components.AdditionalTargetType.ActivatingEntity)
+        if (value != BravoNor.Engine.Components.AdditionalTargetType.None)
         {
-            if (value != BravoNor.Engine.Components.AdditionalTargetType.LastEvaluatingEntity)
+            if (value != BravoNor.Engine.Components.AdditionalTargetType.Query)
             {
                 ProtoWriter.ThrowEnumException(dest, value);
             }
@@ -582,12 +582,12 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
             }
             else
             {
-                result = BravoNor.Engine.Components.AdditionalTargetType.LastEvaluatingEntity;
+                result = BravoNor.Engine.Components.AdditionalTargetType.Query;
             }
         }
         else
         {
-            result = BravoNor.Engine.Components.AdditionalTargetType.ActivatingEntity;
+            result = BravoNor.Engine.Components.AdditionalTargetType.None;
         }
         return result;
     }
@@ -597,9 +597,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
     private static void Write(BravoNor.Engine.Components.QueryEntityConditionEvaluationType value, ProtoBuf.ProtoWriter dest)
     {
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
-        if (value != BravoNor.Engine.Components.QueryEntityConditionEvaluationType.QueryEntityCount)
+        if (value != BravoNor.Engine.Components.QueryEntityConditionEvaluationType.All)
         {
-            if (value != BravoNor.Engine.Components.QueryEntityConditionEvaluationType.IsJuiced)
+            if (value != BravoNor.Engine.Components.QueryEntityConditionEvaluationType.Any)
             {
                 ProtoWriter.ThrowEnumException(dest, value);
             }
@@ -625,12 +625,12 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
             }
             else
             {
-                result = BravoNor.Engine.Components.QueryEntityConditionEvaluationType.IsJuiced;
+                result = BravoNor.Engine.Components.QueryEntityConditionEvaluationType.Any;
             }
         }
         else
         {
-            result = BravoNor.Engine.Components.QueryEntityConditionEvaluationType.QueryEntityCount;
+            result = BravoNor.Engine.Components.QueryEntityConditionEvaluationType.All;
         }
         return result;
     }
@@ -642,22 +642,22 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
         switch (value)
         {
-            case BravoNor.Engine.Effects.EffectValue.DamageTotal:
+            case BravoNor.Engine.Effects.EffectValue.None:
                 ProtoWriter.WriteInt32(0, dest);
                 break;
-            case BravoNor.Engine.Effects.EffectValue.DamageStun:
+            case BravoNor.Engine.Effects.EffectValue.DamageAmount:
                 ProtoWriter.WriteInt32(1, dest);
                 break;
-            case BravoNor.Engine.Effects.EffectValue.DamageConvert:
+            case BravoNor.Engine.Effects.EffectValue.HealAmount:
                 ProtoWriter.WriteInt32(2, dest);
                 break;
-            case BravoNor.Engine.Effects.EffectValue.DamageZap:
+            case BravoNor.Engine.Effects.EffectValue.AttackBuffAmount:
                 ProtoWriter.WriteInt32(3, dest);
                 break;
-            case BravoNor.Engine.Effects.EffectValue.Heal:
+            case BravoNor.Engine.Effects.EffectValue.HealthBuffAmount:
                 ProtoWriter.WriteInt32(4, dest);
                 break;
-            case BravoNor.Engine.Effects.EffectValue.HealZap:
+            case BravoNor.Engine.Effects.EffectValue.TotalBuffAmount:
                 ProtoWriter.WriteInt32(5, dest);
                 break;
             default:
@@ -681,25 +681,25 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                     source.ThrowEnumException(typeof(BravoNor.Engine.Effects.EffectValue), num);
                     break;
                 case 1:
-                    result = BravoNor.Engine.Effects.EffectValue.DamageStun;
+                    result = BravoNor.Engine.Effects.EffectValue.DamageAmount;
                     break;
                 case 2:
-                    result = BravoNor.Engine.Effects.EffectValue.DamageConvert;
+                    result = BravoNor.Engine.Effects.EffectValue.HealAmount;
                     break;
                 case 3:
-                    result = BravoNor.Engine.Effects.EffectValue.DamageZap;
+                    result = BravoNor.Engine.Effects.EffectValue.AttackBuffAmount;
                     break;
                 case 4:
-                    result = BravoNor.Engine.Effects.EffectValue.Heal;
+                    result = BravoNor.Engine.Effects.EffectValue.HealthBuffAmount;
                     break;
                 case 5:
-                    result = BravoNor.Engine.Effects.EffectValue.HealZap;
+                    result = BravoNor.Engine.Effects.EffectValue.TotalBuffAmount;
                     break;
             }
         }
         else
         {
-            result = BravoNor.Engine.Effects.EffectValue.DamageTotal;
+            result = BravoNor.Engine.Effects.EffectValue.None;
         }
         return result;
     }

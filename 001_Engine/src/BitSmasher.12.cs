@@ -91,9 +91,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		// number the reader would reject.
 		switch (tmp0)
 		{
-			case BravoNor.Engine.FactionType.Zombies: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-			case BravoNor.Engine.FactionType.Neutral: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
-			case BravoNor.Engine.FactionType.Plants: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+			case BravoNor.Engine.FactionType.Plants: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+			case BravoNor.Engine.FactionType.Zombies: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+			case BravoNor.Engine.FactionType.All: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp0); break;
 		}
 		var tmp1 = value.Value;
@@ -123,9 +123,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 					var tmp1 = source.ReadInt32();
 					switch (tmp1)
 					{
-						case 0: tmp3 = BravoNor.Engine.FactionType.Zombies; break;
-						case 1: tmp3 = BravoNor.Engine.FactionType.Neutral; break;
-						case 2: tmp3 = BravoNor.Engine.FactionType.Plants; break;
+						case 0: tmp3 = BravoNor.Engine.FactionType.Plants; break;
+						case 1: tmp3 = BravoNor.Engine.FactionType.Zombies; break;
+						case 2: tmp3 = BravoNor.Engine.FactionType.All; break;
 						default: source.ThrowEnumException(typeof(BravoNor.Engine.FactionType), tmp1); break;
 					}
 					key = tmp3;
@@ -152,10 +152,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (value)
 		{
-			case BravoNor.Engine.PvpMode.PVE: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-			case BravoNor.Engine.PvpMode.PVP_Unranked: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
-			case BravoNor.Engine.PvpMode.PVP_Ranked: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
-			case BravoNor.Engine.PvpMode.PVP_Custom: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+			case BravoNor.Engine.PvpMode.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+			case BravoNor.Engine.PvpMode.Casual: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+			case BravoNor.Engine.PvpMode.Ranked: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+			case BravoNor.Engine.PvpMode.Challenge: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 		}
 	}
@@ -166,10 +166,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		var tmp0 = source.ReadInt32();
 		switch (tmp0)
 		{
-			case 0: return BravoNor.Engine.PvpMode.PVE;
-			case 1: return BravoNor.Engine.PvpMode.PVP_Unranked;
-			case 2: return BravoNor.Engine.PvpMode.PVP_Ranked;
-			case 3: return BravoNor.Engine.PvpMode.PVP_Custom;
+			case 0: return BravoNor.Engine.PvpMode.None;
+			case 1: return BravoNor.Engine.PvpMode.Casual;
+			case 2: return BravoNor.Engine.PvpMode.Ranked;
+			case 3: return BravoNor.Engine.PvpMode.Challenge;
 		}
 		// ThrowEnumException is expected to throw; the return after it only satisfies the
 		// compiler.
@@ -182,9 +182,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		var tmp0 = value.Key;
 		switch (tmp0)
 		{
-			case BravoNor.Engine.FactionType.Zombies: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-			case BravoNor.Engine.FactionType.Neutral: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
-			case BravoNor.Engine.FactionType.Plants: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+			case BravoNor.Engine.FactionType.Plants: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+			case BravoNor.Engine.FactionType.Zombies: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+			case BravoNor.Engine.FactionType.All: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, tmp0); break;
 		}
 		var tmp1 = value.Value;
@@ -226,9 +226,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 					var tmp5 = source.ReadInt32();
 					switch (tmp5)
 					{
-						case 0: tmp7 = BravoNor.Engine.FactionType.Zombies; break;
-						case 1: tmp7 = BravoNor.Engine.FactionType.Neutral; break;
-						case 2: tmp7 = BravoNor.Engine.FactionType.Plants; break;
+						case 0: tmp7 = BravoNor.Engine.FactionType.Plants; break;
+						case 1: tmp7 = BravoNor.Engine.FactionType.Zombies; break;
+						case 2: tmp7 = BravoNor.Engine.FactionType.All; break;
 						default: source.ThrowEnumException(typeof(BravoNor.Engine.FactionType), tmp5); break;
 					}
 					key = tmp7;
@@ -262,8 +262,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		switch (value)
 		{
 			// Data levels are stored as 0 = SmallReport and 1 = FullData.
-			case BravoNor.Engine.Data.PlayerDataLevel.SmallReport: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-			case BravoNor.Engine.Data.PlayerDataLevel.FullData: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+			case BravoNor.Engine.Data.PlayerDataLevel.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+			case BravoNor.Engine.Data.PlayerDataLevel.WorldWide: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 		}
 	}
@@ -272,8 +272,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		var tmp0 = source.ReadInt32();
 		switch (tmp0)
 		{
-			case 0: return BravoNor.Engine.Data.PlayerDataLevel.SmallReport;
-			case 1: return BravoNor.Engine.Data.PlayerDataLevel.FullData;
+			case 0: return BravoNor.Engine.Data.PlayerDataLevel.None;
+			case 1: return BravoNor.Engine.Data.PlayerDataLevel.WorldWide;
 		}
 		source.ThrowEnumException(typeof(BravoNor.Engine.Data.PlayerDataLevel), tmp0);
 		return default;
@@ -353,11 +353,11 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 			// Quest states are stored as 0 = Locked, 1 = Active, 2 = Completed, 3 = Finished, 4 =
 			// Invalid; Invalid is a real stored value, not a fallback for unknown input, so
 			// unknown numbers still throw.
-			case BravoNor.Engine.Data.QuestProgression.ProgressionState.Locked: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-			case BravoNor.Engine.Data.QuestProgression.ProgressionState.Active: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
-			case BravoNor.Engine.Data.QuestProgression.ProgressionState.Completed: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
-			case BravoNor.Engine.Data.QuestProgression.ProgressionState.Finished: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
-			case BravoNor.Engine.Data.QuestProgression.ProgressionState.Invalid: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+			case BravoNor.Engine.Data.QuestProgression.ProgressionState.New: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+			case BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+			case BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+			case BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+			case BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 		}
 	}
@@ -366,11 +366,11 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		var tmp0 = source.ReadInt32();
 		switch (tmp0)
 		{
-			case 0: return BravoNor.Engine.Data.QuestProgression.ProgressionState.Locked;
-			case 1: return BravoNor.Engine.Data.QuestProgression.ProgressionState.Active;
-			case 2: return BravoNor.Engine.Data.QuestProgression.ProgressionState.Completed;
-			case 3: return BravoNor.Engine.Data.QuestProgression.ProgressionState.Finished;
-			case 4: return BravoNor.Engine.Data.QuestProgression.ProgressionState.Invalid;
+			case 0: return BravoNor.Engine.Data.QuestProgression.ProgressionState.New;
+			case 1: return BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress;
+			case 2: return BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn;
+			case 3: return BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete;
+			case 4: return BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed;
 		}
 		source.ThrowEnumException(typeof(BravoNor.Engine.Data.QuestProgression.ProgressionState), tmp0);
 		return default;
@@ -383,19 +383,19 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 			// Request types are numbered 0 to 12 in declaration order, from Account_Login = 0 to
 			// PvP_Custom_PlayDeck = 12; a new type must take the next free number so existing
 			// messages keep decoding.
-			case BravoNor.Engine.Dtos.PlayType.Account_Login: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.Account_Register: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PlayerData_Request: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PlayerData_SaveCloud: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PlayerData_ChangeUserName: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PlayerData_ChangeAvatarId: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PvP_TurnBased_StartGame: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PvP_TurnBased_EndGame: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PvP_DeckData_Save: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PvP_DeckData_Remove: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PvP_Ranked_EnterMatchmaking: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PvP_Ranked_LeaveMatchmaking: ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
-			case BravoNor.Engine.Dtos.PlayType.PvP_Custom_PlayDeck: ProtoBuf.ProtoWriter.WriteInt32((int)12, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.EndTurn: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.PlayCard: ProtoBuf.ProtoWriter.WriteInt32((int)2, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.Mulligan: ProtoBuf.ProtoWriter.WriteInt32((int)3, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.EndMulligan: ProtoBuf.ProtoWriter.WriteInt32((int)4, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.SelectTarget: ProtoBuf.ProtoWriter.WriteInt32((int)5, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.SelectRandomTarget: ProtoBuf.ProtoWriter.WriteInt32((int)6, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.Concede: ProtoBuf.ProtoWriter.WriteInt32((int)7, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.StartGame: ProtoBuf.ProtoWriter.WriteInt32((int)8, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.ForceEndTurn: ProtoBuf.ProtoWriter.WriteInt32((int)9, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.KeepSuperBlock: ProtoBuf.ProtoWriter.WriteInt32((int)10, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.PlaySuperBlock: ProtoBuf.ProtoWriter.WriteInt32((int)11, dest); break;
+			case BravoNor.Engine.Dtos.PlayType.HorribleFailure: ProtoBuf.ProtoWriter.WriteInt32((int)12, dest); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
 		}
 	}
@@ -404,19 +404,19 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		var tmp0 = source.ReadInt32();
 		switch (tmp0)
 		{
-			case 0: return BravoNor.Engine.Dtos.PlayType.Account_Login;
-			case 1: return BravoNor.Engine.Dtos.PlayType.Account_Register;
-			case 2: return BravoNor.Engine.Dtos.PlayType.PlayerData_Request;
-			case 3: return BravoNor.Engine.Dtos.PlayType.PlayerData_SaveCloud;
-			case 4: return BravoNor.Engine.Dtos.PlayType.PlayerData_ChangeUserName;
-			case 5: return BravoNor.Engine.Dtos.PlayType.PlayerData_ChangeAvatarId;
-			case 6: return BravoNor.Engine.Dtos.PlayType.PvP_TurnBased_StartGame;
-			case 7: return BravoNor.Engine.Dtos.PlayType.PvP_TurnBased_EndGame;
-			case 8: return BravoNor.Engine.Dtos.PlayType.PvP_DeckData_Save;
-			case 9: return BravoNor.Engine.Dtos.PlayType.PvP_DeckData_Remove;
-			case 10: return BravoNor.Engine.Dtos.PlayType.PvP_Ranked_EnterMatchmaking;
-			case 11: return BravoNor.Engine.Dtos.PlayType.PvP_Ranked_LeaveMatchmaking;
-			case 12: return BravoNor.Engine.Dtos.PlayType.PvP_Custom_PlayDeck;
+			case 0: return BravoNor.Engine.Dtos.PlayType.None;
+			case 1: return BravoNor.Engine.Dtos.PlayType.EndTurn;
+			case 2: return BravoNor.Engine.Dtos.PlayType.PlayCard;
+			case 3: return BravoNor.Engine.Dtos.PlayType.Mulligan;
+			case 4: return BravoNor.Engine.Dtos.PlayType.EndMulligan;
+			case 5: return BravoNor.Engine.Dtos.PlayType.SelectTarget;
+			case 6: return BravoNor.Engine.Dtos.PlayType.SelectRandomTarget;
+			case 7: return BravoNor.Engine.Dtos.PlayType.Concede;
+			case 8: return BravoNor.Engine.Dtos.PlayType.StartGame;
+			case 9: return BravoNor.Engine.Dtos.PlayType.ForceEndTurn;
+			case 10: return BravoNor.Engine.Dtos.PlayType.KeepSuperBlock;
+			case 11: return BravoNor.Engine.Dtos.PlayType.PlaySuperBlock;
+			case 12: return BravoNor.Engine.Dtos.PlayType.HorribleFailure;
 		}
 		source.ThrowEnumException(typeof(BravoNor.Engine.Dtos.PlayType), tmp0);
 		return default;

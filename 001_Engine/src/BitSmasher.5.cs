@@ -42,9 +42,9 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					// not depend on the enum's own numbers. Any value outside 0–2 throws instead
 					// of storing an undefined member.
 					switch (d) {
-						case 0: e = BravoNor.Engine.Effects.DeckPosition.Random; break;
-						case 1: e = BravoNor.Engine.Effects.DeckPosition.Top; break;
-						case 2: e = BravoNor.Engine.Effects.DeckPosition.Bottom; break;
+						case 0: e = BravoNor.Engine.Effects.DeckPosition.Top; break;
+						case 1: e = BravoNor.Engine.Effects.DeckPosition.Bottom; break;
+						case 2: e = BravoNor.Engine.Effects.DeckPosition.Random; break;
 						default: b.ThrowEnumException(typeof(BravoNor.Engine.Effects.DeckPosition), d); break;
 					}
 					a.DeckPosition = e;
@@ -130,8 +130,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 		// or round trips break. Any other value throws rather than writing a number the reader
 		// would reject.
 		switch (f) {
-			case BravoNor.Engine.Effects.EffectDuration.Instant: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
-			case BravoNor.Engine.Effects.EffectDuration.Indefinite: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
+			case BravoNor.Engine.Effects.EffectDuration.Permanent: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
+			case BravoNor.Engine.Effects.EffectDuration.EndOfTurn: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(b, f); break;
 		}
 	}
@@ -166,8 +166,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					// stored.
 					d = b.ReadInt32();
 					switch (d) {
-						case 0: e = BravoNor.Engine.Effects.EffectDuration.Instant; break;
-						case 1: e = BravoNor.Engine.Effects.EffectDuration.Indefinite; break;
+						case 0: e = BravoNor.Engine.Effects.EffectDuration.Permanent; break;
+						case 1: e = BravoNor.Engine.Effects.EffectDuration.EndOfTurn; break;
 						default: b.ThrowEnumException(typeof(BravoNor.Engine.Effects.EffectDuration), d); break;
 					}
 					a.BuffDuration = e;
@@ -198,21 +198,21 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 		// Wire numbers 0–7 must stay in step with the read switch. Adding an ability means adding
 		// a case on both sides, or writing that value will throw.
 		switch (e) {
-			case BravoNor.Engine.Components.GrantableAbilityType.Cannon: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
-			case BravoNor.Engine.Components.GrantableAbilityType.Deadly: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
-			case BravoNor.Engine.Components.GrantableAbilityType.DamageImmunity: ProtoBuf.ProtoWriter.WriteInt32(2, b); break;
-			case BravoNor.Engine.Components.GrantableAbilityType.MinimumHealth: ProtoBuf.ProtoWriter.WriteInt32(3, b); break;
-			case BravoNor.Engine.Components.GrantableAbilityType.Frenzy: ProtoBuf.ProtoWriter.WriteInt32(4, b); break;
-			case BravoNor.Engine.Components.GrantableAbilityType.TrueStrike: ProtoBuf.ProtoWriter.WriteInt32(5, b); break;
-			case BravoNor.Engine.Components.GrantableAbilityType.Strikethrough: ProtoBuf.ProtoWriter.WriteInt32(6, b); break;
-			case BravoNor.Engine.Components.GrantableAbilityType.Afterlife: ProtoBuf.ProtoWriter.WriteInt32(7, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.None: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.Unhurtable: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.Deadly: ProtoBuf.ProtoWriter.WriteInt32(2, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.Frenzy: ProtoBuf.ProtoWriter.WriteInt32(3, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.Truestrike: ProtoBuf.ProtoWriter.WriteInt32(4, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.Strikethrough: ProtoBuf.ProtoWriter.WriteInt32(5, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.Afterlife: ProtoBuf.ProtoWriter.WriteInt32(6, b); break;
+			case BravoNor.Engine.Components.GrantableAbilityType.MinHealth: ProtoBuf.ProtoWriter.WriteInt32(7, b); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(b, e); break;
 		}
 		BravoNor.Engine.Effects.EffectDuration f = a.Duration;
 		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
 		switch (f) {
-			case BravoNor.Engine.Effects.EffectDuration.Instant: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
-			case BravoNor.Engine.Effects.EffectDuration.Indefinite: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
+			case BravoNor.Engine.Effects.EffectDuration.Permanent: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
+			case BravoNor.Engine.Effects.EffectDuration.EndOfTurn: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(b, f); break;
 		}
 	}
@@ -231,14 +231,14 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					// Values outside 0–7 throw. An ability added only on the write side could be
 					// written but never read back.
 					switch (e) {
-						case 0: d = BravoNor.Engine.Components.GrantableAbilityType.Cannon; break;
-						case 1: d = BravoNor.Engine.Components.GrantableAbilityType.Deadly; break;
-						case 2: d = BravoNor.Engine.Components.GrantableAbilityType.DamageImmunity; break;
-						case 3: d = BravoNor.Engine.Components.GrantableAbilityType.MinimumHealth; break;
-						case 4: d = BravoNor.Engine.Components.GrantableAbilityType.Frenzy; break;
-						case 5: d = BravoNor.Engine.Components.GrantableAbilityType.TrueStrike; break;
-						case 6: d = BravoNor.Engine.Components.GrantableAbilityType.Strikethrough; break;
-						case 7: d = BravoNor.Engine.Components.GrantableAbilityType.Afterlife; break;
+						case 0: d = BravoNor.Engine.Components.GrantableAbilityType.None; break;
+						case 1: d = BravoNor.Engine.Components.GrantableAbilityType.Unhurtable; break;
+						case 2: d = BravoNor.Engine.Components.GrantableAbilityType.Deadly; break;
+						case 3: d = BravoNor.Engine.Components.GrantableAbilityType.Frenzy; break;
+						case 4: d = BravoNor.Engine.Components.GrantableAbilityType.Truestrike; break;
+						case 5: d = BravoNor.Engine.Components.GrantableAbilityType.Strikethrough; break;
+						case 6: d = BravoNor.Engine.Components.GrantableAbilityType.Afterlife; break;
+						case 7: d = BravoNor.Engine.Components.GrantableAbilityType.MinHealth; break;
 						default: b.ThrowEnumException(typeof(BravoNor.Engine.Components.GrantableAbilityType), e); break;
 					}
 					a.GrantableAbilityType = d;
@@ -249,8 +249,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					}
 					e = b.ReadInt32();
 					switch (e) {
-						case 0: f = BravoNor.Engine.Effects.EffectDuration.Instant; break;
-						case 1: f = BravoNor.Engine.Effects.EffectDuration.Indefinite; break;
+						case 0: f = BravoNor.Engine.Effects.EffectDuration.Permanent; break;
+						case 1: f = BravoNor.Engine.Effects.EffectDuration.EndOfTurn; break;
 						default: b.ThrowEnumException(typeof(BravoNor.Engine.Effects.EffectDuration), e); break;
 					}
 					a.Duration = f;
@@ -282,8 +282,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 		BravoNor.Engine.Effects.EffectDuration e = a.BuffDuration;
 		ProtoBuf.ProtoWriter.WriteFieldHeader(2, ProtoBuf.WireType.Variant, b);
 		switch (e) {
-			case BravoNor.Engine.Effects.EffectDuration.Instant: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
-			case BravoNor.Engine.Effects.EffectDuration.Indefinite: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
+			case BravoNor.Engine.Effects.EffectDuration.Permanent: ProtoBuf.ProtoWriter.WriteInt32(0, b); break;
+			case BravoNor.Engine.Effects.EffectDuration.EndOfTurn: ProtoBuf.ProtoWriter.WriteInt32(1, b); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(b, e); break;
 		}
 	}
@@ -310,8 +310,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 					}
 					d = b.ReadInt32();
 					switch (d) {
-						case 0: e = BravoNor.Engine.Effects.EffectDuration.Instant; break;
-						case 1: e = BravoNor.Engine.Effects.EffectDuration.Indefinite; break;
+						case 0: e = BravoNor.Engine.Effects.EffectDuration.Permanent; break;
+						case 1: e = BravoNor.Engine.Effects.EffectDuration.EndOfTurn; break;
 						default: b.ThrowEnumException(typeof(BravoNor.Engine.Effects.EffectDuration), d); break;
 					}
 					a.BuffDuration = e;

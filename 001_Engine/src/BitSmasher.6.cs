@@ -69,7 +69,7 @@ public sealed partial class BitSmasher : TypeModel
 							effectDuration = EffectDuration.Permanent;
 							break;
 						case 1:
-							effectDuration = EffectDuration.TillEOT;
+							effectDuration = EffectDuration.EndOfTurn;
 							break;
 						default:
 							b.ThrowEnumException(typeof(EffectDuration), value);
@@ -92,7 +92,7 @@ public sealed partial class BitSmasher : TypeModel
 							effectDuration = EffectDuration.Permanent;
 							break;
 						case 1:
-							effectDuration = EffectDuration.TillEOT;
+							effectDuration = EffectDuration.EndOfTurn;
 							break;
 						default:
 							b.ThrowEnumException(typeof(EffectDuration), value);
@@ -108,7 +108,8 @@ public sealed partial class BitSmasher : TypeModel
 				list2 = (list2 == list) ? null : list;
 				if (list2 != null)
 				{
-					a.Durations = list2;
+					a.Durations.Clear();
+					a.Durations.AddRange(list2);
 				}
 				continue;
 			}
@@ -155,7 +156,7 @@ public sealed partial class BitSmasher : TypeModel
 		case EffectDuration.Permanent:
 			ProtoWriter.WriteInt32(0, b);
 			break;
-		case EffectDuration.TillEOT:
+		case EffectDuration.EndOfTurn:
 			ProtoWriter.WriteInt32(1, b);
 			break;
 		default:
@@ -176,10 +177,10 @@ public sealed partial class BitSmasher : TypeModel
 		// mid-write, after earlier fields are already emitted.
 		switch (activationTime)
 		{
-		case ActivationTime.Immediately:
+		case ActivationTime.Immediate:
 			ProtoWriter.WriteInt32(0, b);
 			break;
-		case ActivationTime.AtTurnStart:
+		case ActivationTime.NextTurn:
 			ProtoWriter.WriteInt32(1, b);
 			break;
 		default:
@@ -226,10 +227,10 @@ public sealed partial class BitSmasher : TypeModel
 							switch (value)
 							{
 							case 0:
-								activationTime = ActivationTime.Immediately;
+								activationTime = ActivationTime.Immediate;
 								break;
 							case 1:
-								activationTime = ActivationTime.AtTurnStart;
+								activationTime = ActivationTime.NextTurn;
 								break;
 							default:
 								b.ThrowEnumException(typeof(ActivationTime), value);
@@ -267,7 +268,7 @@ public sealed partial class BitSmasher : TypeModel
 							effectDuration = EffectDuration.Permanent;
 							break;
 						case 1:
-							effectDuration = EffectDuration.TillEOT;
+							effectDuration = EffectDuration.EndOfTurn;
 							break;
 						default:
 							b.ThrowEnumException(typeof(EffectDuration), value);
@@ -383,7 +384,8 @@ public sealed partial class BitSmasher : TypeModel
 				list2 = (list2 == list) ? null : list;
 				if (list2 != null)
 				{
-					a.Modifiers = list2;
+					a.Modifiers.Clear();
+					a.Modifiers.AddRange(list2);
 				}
 				continue;
 			}
@@ -678,7 +680,8 @@ public sealed partial class BitSmasher : TypeModel
 			dictionary2 = (dictionary2 == dictionary) ? null : dictionary;
 			if (dictionary2 != null)
 			{
-				a.NodeRecords = dictionary2;
+				a.NodeRecords.Clear();
+				foreach (var entry in dictionary2) a.NodeRecords.Add(entry.Key, entry.Value);
 			}
 		}
 		if (a == null)
@@ -761,7 +764,8 @@ public sealed partial class BitSmasher : TypeModel
 			dictionary2 = (dictionary2 == dictionary) ? null : dictionary;
 			if (dictionary2 != null)
 			{
-				a.ProgressionNodeRecords = dictionary2;
+				a.ProgressionNodeRecords.Clear();
+				foreach (var entry in dictionary2) a.ProgressionNodeRecords.Add(entry.Key, entry.Value);
 			}
 		}
 		if (a == null)

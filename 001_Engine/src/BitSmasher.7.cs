@@ -71,7 +71,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 				dictionary = ((object)dictionary == spkiHashCacheRecords) ? null : spkiHashCacheRecords;
 				if (dictionary != null)
 				{
-					value.SpkiHashCacheRecords = dictionary;
+					value.SpkiHashCacheRecords.Clear();
+					foreach (var entry in dictionary) value.SpkiHashCacheRecords.Add(entry.Key, entry.Value);
 				}
 				break;
 			}

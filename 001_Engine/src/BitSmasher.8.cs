@@ -435,13 +435,13 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                 switch (num)
                 {
                 case 0:
-                    value = BravoNor.Engine.FactionType.None;
-                    break;
-                case 1:
                     value = BravoNor.Engine.FactionType.Plants;
                     break;
-                case 2:
+                case 1:
                     value = BravoNor.Engine.FactionType.Zombies;
+                    break;
+                case 2:
+                    value = BravoNor.Engine.FactionType.All;
                     break;
                 default:
                     // Wire values are fixed: 0 None, 1 Plants, 2 Zombies. Any other number ends
@@ -466,13 +466,13 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                     value2 = BravoNor.Engine.PvpMode.None;
                     break;
                 case 1:
-                    value2 = BravoNor.Engine.PvpMode.Ranked;
+                    value2 = BravoNor.Engine.PvpMode.Casual;
                     break;
                 case 2:
-                    value2 = BravoNor.Engine.PvpMode.QuickPlay;
+                    value2 = BravoNor.Engine.PvpMode.Ranked;
                     break;
                 case 3:
-                    value2 = BravoNor.Engine.PvpMode.Campaign;
+                    value2 = BravoNor.Engine.PvpMode.Challenge;
                     break;
                 default:
                     // Wire values are fixed: 0 None, 1 Ranked, 2 QuickPlay, 3 Campaign. An unknown
@@ -580,10 +580,10 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                 switch (num)
                 {
                 case 0:
-                    value3 = BravoNor.Engine.Data.PlayerDataLevel.Full;
+                    value3 = BravoNor.Engine.Data.PlayerDataLevel.None;
                     break;
                 case 1:
-                    value3 = BravoNor.Engine.Data.PlayerDataLevel.Parent;
+                    value3 = BravoNor.Engine.Data.PlayerDataLevel.WorldWide;
                     break;
                 default:
                     // Here 0 is Full and 1 is Parent, and anything else throws. A save that omits

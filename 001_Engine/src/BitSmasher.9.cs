@@ -513,31 +513,31 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
         // mappings stay the same.
         ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
         switch (a_State) {
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.NotCompleted:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.New:
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(0, b);
                     break;
                 }
 
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingReset:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress:
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(1, b);
                     break;
                 }
 
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn:
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(2, b);
                     break;
                 }
 
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.ReadyToClaimReward:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete:
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(3, b);
                     break;
                 }
 
-            case BravoNor.Engine.Data.QuestProgression.ProgressionState.GotReward:
+            case BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed:
                 {
                     ProtoBuf.ProtoWriter.WriteInt32(4, b);
                     break;
@@ -634,31 +634,31 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
                         switch (e) {
                             case 0:
                                 {
-                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.NotCompleted;
+                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.New;
                                     break;
                                 }
 
                             case 1:
                                 {
-                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingReset;
+                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress;
                                     break;
                                 }
 
                             case 2:
                                 {
-                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress;
+                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.PendingTurnIn;
                                     break;
                                 }
 
                             case 3:
                                 {
-                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.ReadyToClaimReward;
+                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.Complete;
                                     break;
                                 }
 
                             case 4:
                                 {
-                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.GotReward;
+                                    d = BravoNor.Engine.Data.QuestProgression.ProgressionState.Progressed;
                                     break;
                                 }
 
@@ -760,7 +760,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
                         // Progression is assigned only when a new list was created here.
                         e = ((object) e == (object) d ? null : d);
                         if ((e != null)) {
-                            a.Progression = e;
+                            a.Progression.Clear();
+                            a.Progression.AddRange(e);
                         }
                         continue;
                     }

@@ -296,10 +296,10 @@ public sealed partial class BitSmasher : TypeModel
             // but the throw aborts the write.
             switch (Duration)
             {
-                case BravoNor.Engine.Effects.EffectDuration.None:
+                case BravoNor.Engine.Effects.EffectDuration.Permanent:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case BravoNor.Engine.Effects.EffectDuration.Indefinite:
+                case BravoNor.Engine.Effects.EffectDuration.EndOfTurn:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
                 default:
@@ -311,10 +311,10 @@ public sealed partial class BitSmasher : TypeModel
             // Mapping: DrawPhase becomes 0 and EndPhase becomes 1. Other values throw.
             switch (ActivationTime)
             {
-                case BravoNor.Engine.Components.Data.ActivationTime.DrawPhase:
+                case BravoNor.Engine.Components.Data.ActivationTime.Immediate:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case BravoNor.Engine.Components.Data.ActivationTime.EndPhase:
+                case BravoNor.Engine.Components.Data.ActivationTime.NextTurn:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
                 default:
@@ -356,10 +356,10 @@ public sealed partial class BitSmasher : TypeModel
                         switch (durationValue)
                         {
                             case 0:
-                                Duration = BravoNor.Engine.Effects.EffectDuration.None;
+                                Duration = BravoNor.Engine.Effects.EffectDuration.Permanent;
                                 break;
                             case 1:
-                                Duration = BravoNor.Engine.Effects.EffectDuration.Indefinite;
+                                Duration = BravoNor.Engine.Effects.EffectDuration.EndOfTurn;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(BravoNor.Engine.Effects.EffectDuration), durationValue);
@@ -382,10 +382,10 @@ public sealed partial class BitSmasher : TypeModel
                         switch (activationValue)
                         {
                             case 0:
-                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.DrawPhase;
+                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.Immediate;
                                 break;
                             case 1:
-                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.EndPhase;
+                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.NextTurn;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(BravoNor.Engine.Components.Data.ActivationTime), activationValue);

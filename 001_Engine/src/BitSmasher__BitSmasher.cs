@@ -65,11 +65,11 @@ public sealed partial class BitSmasher : TypeModel {
 			// Both fields are always written, including zero, so a round trip reproduces Seed and
 			// Calls exactly. As unsigned varints, a value of 300 takes two bytes and the full
 			// ulong range fits in at most ten.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteUInt64(tmp0, writer);
 			ulong tmp1Orig = data.Calls;
 			ulong tmp1 = tmp1Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteUInt64(tmp1, writer);
 		}
 		/// <summary>
@@ -107,7 +107,7 @@ public sealed partial class BitSmasher : TypeModel {
 		private static void Write(global::BravoNor.Engine.Utilities.PlayerParameters data, global::ProtoBuf.ProtoWriter writer) { if(((object)data).GetType() != typeof(global::BravoNor.Engine.Utilities.PlayerParameters)) { TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Utilities.PlayerParameters), ((object)data).GetType()); }
 			global::BravoNor.Engine.FactionType tmp0Orig = data.Faction;
 			global::BravoNor.Engine.FactionType tmp0 = tmp0Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
 			// Faction is mapped by name to fixed wire numbers (Plants 0, Zombies 1, Unset 2), not
 			// by its underlying enum value. Reordering the enum does not change the wire format,
 			// but a new member must be added here or writing throws.
@@ -118,7 +118,7 @@ public sealed partial class BitSmasher : TypeModel {
 				case global::BravoNor.Engine.FactionType.Zombies:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
 					break;
-				case global::BravoNor.Engine.FactionType.Unset:
+				case global::BravoNor.Engine.FactionType.All:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
 					break;
 				default:
@@ -128,55 +128,55 @@ public sealed partial class BitSmasher : TypeModel {
 			// takes ten bytes on the wire.
 			int tmp1Orig = data.MinimumDeckSize;
 			int tmp1 = tmp1Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp1, writer);
 			int tmp2Orig = data.InitialCardsToDrawFromDeck;
 			int tmp2 = tmp2Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp2, writer);
 			int tmp3Orig = data.InitialCardsToDrawFromSuperpowerPool;
 			int tmp3 = tmp3Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(4, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp3, writer);
 			int tmp4Orig = data.NumCardsToDrawPerTurn;
 			int tmp4 = tmp4Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp4, writer);
 			int tmp5Orig = data.InitialSunCount;
 			int tmp5 = tmp5Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(6, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp5, writer);
 			bool tmp6Orig = data.ShuffleDeckAtStartOfGame;
 			bool tmp6 = tmp6Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(7, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(tmp6, writer);
 			bool tmp7Orig = data.ShuffleSuperpowerPoolAtStartOfGame;
 			bool tmp7 = tmp7Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(8, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(tmp7, writer);
 			bool tmp8Orig = data.MulliganAtStartOfGame;
 			bool tmp8 = tmp8Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(9, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(tmp8, writer);
 			int tmp9Orig = data.MaxHandSize;
 			int tmp9 = tmp9Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp9, writer);
 			int tmp10Orig = data.InitialHealth;
 			int tmp10 = tmp10Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(11, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp10, writer);
 			int tmp11Orig = data.SuperBlockChance;
 			int tmp11 = tmp11Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(12, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp11, writer);
 			int tmp12Orig = data.SuperBlockHealthThreshold;
 			int tmp12 = tmp12Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(13, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp12, writer);
 			int tmp13Orig = data.BlockMeterMax;
 			int tmp13 = tmp13Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(14, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt32(tmp13, writer);
 			global::BravoNor.Engine.Components.SuperBlockTable tmp14Orig = data.SuperBlockTable;
 			// SuperBlockTable is the only optional member of this type: a null table writes
@@ -208,7 +208,7 @@ public sealed partial class BitSmasher : TypeModel {
 						{
 							case (int)0: faction_tmp = global::BravoNor.Engine.FactionType.Plants; break;
 							case (int)1: faction_tmp = global::BravoNor.Engine.FactionType.Zombies; break;
-							case (int)2: faction_tmp = global::BravoNor.Engine.FactionType.Unset; break;
+							case (int)2: faction_tmp = global::BravoNor.Engine.FactionType.All; break;
 							default:
 								source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), tmp);
 								break;
@@ -350,11 +350,11 @@ public sealed partial class BitSmasher : TypeModel {
 			// exactly but costs ten bytes.
 			long tmp2Orig = data.EstimatedWaitTimeInSeconds;
 			long tmp2 = tmp2Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(2, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt64(tmp2, writer);
 			long tmp3Orig = data.OtherEstimatedWaitTimeInSeconds;
 			long tmp3 = tmp3Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(3, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteInt64(tmp3, writer);
 			// OpponentSelectionData is optional and uses the same PlayerSelectionData writer as
 			// the join request.
@@ -437,7 +437,7 @@ public sealed partial class BitSmasher : TypeModel {
 			global::BravoNor.Engine.FactionType tmp5Orig = data.Faction;
 			// Unlike the PlayerParameters writer, the field header is written before the local
 			// copy, but the bytes produced are the same.
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(5, global::ProtoBuf.WireType.Variant, writer);
 			global::BravoNor.Engine.FactionType tmp5 = tmp5Orig;
 			switch(tmp5) {
 				case global::BravoNor.Engine.FactionType.Plants:
@@ -446,7 +446,7 @@ public sealed partial class BitSmasher : TypeModel {
 				case global::BravoNor.Engine.FactionType.Zombies:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)1, writer);
 					break;
-				case global::BravoNor.Engine.FactionType.Unset:
+				case global::BravoNor.Engine.FactionType.All:
 					global::ProtoBuf.ProtoWriter.WriteInt32((int)2, writer);
 					break;
 				default:
@@ -490,7 +490,7 @@ public sealed partial class BitSmasher : TypeModel {
 			global::ProtoBuf.ProtoWriter.WriteDouble(tmp9, writer);
 			bool tmp10Orig = data.IsTracked;
 			bool tmp10 = tmp10Orig;
-			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Varint, writer);
+			global::ProtoBuf.ProtoWriter.WriteFieldHeader(10, global::ProtoBuf.WireType.Variant, writer);
 			global::ProtoBuf.ProtoWriter.WriteBoolean(tmp10, writer);
 		}
 }

@@ -2,8 +2,6 @@ using ProtoBuf;
 using ProtoBuf.Meta;
 using BravoNor.Engine.Components;
 
-namespace BravoNor.Engine.Serialization
-{
 	public sealed partial class BitSmasher : TypeModel
 	{
 		/// <summary>
@@ -1084,4 +1082,3 @@ namespace BravoNor.Engine.Serialization
 			return instance;
 		}
 	}
-}
