@@ -108,7 +108,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// Two-member enum: Instant is 0 and InfinitePermanent is 1. Adding a member needs a matching
+    /// Two-member enum: Permanent is 0 and EndOfTurn is 1. Adding a member needs a matching
     /// case in both this writer and the reader below.
     /// </summary>
     private static void Write(BravoNor.Engine.Effects.EffectDuration value, ProtoBuf.ProtoWriter dest)
@@ -152,7 +152,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// Instant is 0 and EndOfTurn is 1. Both directions must change together.
+    /// Immediate is 0 and NextTurn is 1. Both directions must change together.
     /// </summary>
     private static void Write(BravoNor.Engine.Components.Data.ActivationTime value, ProtoBuf.ProtoWriter dest)
     {
@@ -195,7 +195,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// The wire order is Top 0, Play 1, Bottom 2, which does not follow deck order. Keep the
+    /// The wire order is Top 0, Bottom 1, Random 2, the engine's own numbering. Keep the
     /// numbers as they are rather than re-sorting the members.
     /// </summary>
     private static void Write(BravoNor.Engine.Effects.DeckPosition value, ProtoBuf.ProtoWriter dest)
@@ -335,7 +335,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// Specific is 0, Random 1 and All 2.
+    /// All is 0, Manual 1 and Random 2.
     /// </summary>
     private static void Write(BravoNor.Engine.Components.TargetSelectionType value, ProtoBuf.ProtoWriter dest)
     {
@@ -435,7 +435,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// RawLocationId is 0, InvertedLocationId 1 and LocationColumn 2.
+    /// None is 0, Attack 1 and Health 2.
     /// </summary>
     private static void Write(BravoNor.Engine.Components.TargetScopeSortValue value, ProtoBuf.ProtoWriter dest)
     {
@@ -492,7 +492,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// Highest is 0, Lowest 1 and MidpointPointMinBenefit 2.
+    /// None is 0, Lowest 1 and Highest 2.
     /// </summary>
     private static void Write(BravoNor.Engine.Components.TargetScopeSortMethod value, ProtoBuf.ProtoWriter dest)
     {
@@ -549,7 +549,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// ActivatingEntity is 0 and LastEvaluatingEntity 1.
+    /// None is 0 and Query 1.
     /// </summary>
     private static void Write(BravoNor.Engine.Components.AdditionalTargetType value, ProtoBuf.ProtoWriter dest)
     {
@@ -592,7 +592,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
         return result;
     }
     /// <summary>
-    /// QueryEntityCount is 0 and IsJuiced 1.
+    /// All is 0 and Any 1.
     /// </summary>
     private static void Write(BravoNor.Engine.Components.QueryEntityConditionEvaluationType value, ProtoBuf.ProtoWriter dest)
     {

@@ -86,7 +86,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 	{
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		var tmp0 = value.Key;
-		// Faction keys go on the wire as 0 = Zombies, 1 = Neutral, 2 = Plants; this mapping must
+		// Faction keys go on the wire as 0 = Plants, 1 = Zombies, 2 = All; this mapping must
 		// match the Read overload, and a value outside these three throws instead of writing a
 		// number the reader would reject.
 		switch (tmp0)
@@ -117,7 +117,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 			switch (fieldNumber)
 			{
 				case 1:
-					// Wire value 0 becomes Zombies, 1 Neutral, 2 Plants; any other number throws,
+					// Wire value 0 becomes Plants, 1 Zombies, 2 All; any other number throws,
 					// so a new faction must be added to both this switch and the writer's switch
 					// in the same change.
 					var tmp1 = source.ReadInt32();
@@ -146,7 +146,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 	}
 	static void Write(BravoNor.Engine.PvpMode value, ProtoBuf.ProtoWriter dest)
 	{
-		// Modes are numbered 0 = PVE, 1 = PVP_Unranked, 2 = PVP_Ranked, 3 = PVP_Custom; these
+		// Modes are numbered 0 = None, 1 = Casual, 2 = Ranked, 3 = Challenge; these
 		// numbers are the stored format, so they must not be reordered even if the enum
 		// declaration changes.
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
@@ -261,7 +261,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (value)
 		{
-			// Data levels are stored as 0 = SmallReport and 1 = FullData.
+			// Data levels are stored as 0 = None and 1 = WorldWide.
 			case BravoNor.Engine.Data.PlayerDataLevel.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 			case BravoNor.Engine.Data.PlayerDataLevel.WorldWide: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
 			default: ProtoBuf.ProtoWriter.ThrowEnumException(dest, value); break;
@@ -350,8 +350,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (value)
 		{
-			// Quest states are stored as 0 = Locked, 1 = Active, 2 = Completed, 3 = Finished, 4 =
-			// Invalid; Invalid is a real stored value, not a fallback for unknown input, so
+			// Quest states are stored as 0 = New, 1 = InProgress, 2 = PendingTurnIn, 3 = Complete, 4 =
+			// Progressed; Progressed is a real stored value, not a fallback for unknown input, so
 			// unknown numbers still throw.
 			case BravoNor.Engine.Data.QuestProgression.ProgressionState.New: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 			case BravoNor.Engine.Data.QuestProgression.ProgressionState.InProgress: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;
@@ -380,8 +380,8 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
 		ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, dest);
 		switch (value)
 		{
-			// Request types are numbered 0 to 12 in declaration order, from Account_Login = 0 to
-			// PvP_Custom_PlayDeck = 12; a new type must take the next free number so existing
+			// Request types are numbered 0 to 12 in declaration order, from None = 0 to
+			// HorribleFailure = 12; a new type must take the next free number so existing
 			// messages keep decoding.
 			case BravoNor.Engine.Dtos.PlayType.None: ProtoBuf.ProtoWriter.WriteInt32((int)0, dest); break;
 			case BravoNor.Engine.Dtos.PlayType.EndTurn: ProtoBuf.ProtoWriter.WriteInt32((int)1, dest); break;

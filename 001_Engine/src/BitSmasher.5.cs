@@ -110,7 +110,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 	}
 	/// <summary>
 	/// All three fields are written every time, including zeros, so the reader always sees every
-	/// field. Example: +2 attack, +1 health, Indefinite encodes as 08 02 10 01 18 01, where each
+	/// field. Example: +2 attack, +1 health, EndOfTurn encodes as 08 02 10 01 18 01, where each
 	/// header is the field number × 8 plus wire type 0.
 	/// </summary>
 	private static void Write(BravoNor.Engine.Components.BuffEffectDescriptor a, ProtoBuf.ProtoWriter b) {
@@ -126,7 +126,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel {
 		ProtoBuf.ProtoWriter.WriteInt32(e, b);
 		BravoNor.Engine.Effects.EffectDuration f = a.BuffDuration;
 		ProtoBuf.ProtoWriter.WriteFieldHeader(3, ProtoBuf.WireType.Variant, b);
-		// This mapping mirrors the read side (Instant 0, Indefinite 1). Both must change together
+		// This mapping mirrors the read side (Permanent 0, EndOfTurn 1). Both must change together
 		// or round trips break. Any other value throws rather than writing a number the reader
 		// would reject.
 		switch (f) {

@@ -60,7 +60,7 @@ public sealed partial class BitSmasher : TypeModel
 					{
 						List<EffectDuration> list3 = list;
 						int value = b.ReadInt32();
-						// Wire value 0 maps to Permanent and 1 to TillEOT; any other number throws
+						// Wire value 0 maps to Permanent and 1 to EndOfTurn; any other number throws
 						// rather than storing an undefined enum value, so these numbers must not
 						// change once data exists.
 						switch (value)
@@ -173,7 +173,7 @@ public sealed partial class BitSmasher : TypeModel
 		}
 		ActivationTime activationTime = a.ActivationTime;
 		ProtoWriter.WriteFieldHeader(5, WireType.Variant, b);
-		// ActivationTime uses 0 for Immediately and 1 for AtTurnStart; other values throw
+		// ActivationTime uses 0 for Immediate and 1 for NextTurn; other values throw
 		// mid-write, after earlier fields are already emitted.
 		switch (activationTime)
 		{

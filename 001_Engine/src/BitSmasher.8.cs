@@ -475,7 +475,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
                     value2 = BravoNor.Engine.PvpMode.Challenge;
                     break;
                 default:
-                    // Wire values are fixed: 0 None, 1 Ranked, 2 QuickPlay, 3 Campaign. An unknown
+                    // Wire values are fixed: 0 None, 1 Casual, 2 Ranked, 3 Challenge. An unknown
                     // mode aborts the read like an unknown faction does.
                     source.ThrowEnumException(typeof(BravoNor.Engine.PvpMode), num);
                     break;

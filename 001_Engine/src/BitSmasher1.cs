@@ -291,7 +291,7 @@ public sealed partial class BitSmasher : TypeModel
             ProtoWriter.WriteInt32(Amount, writer);
             BravoNor.Engine.Effects.EffectDuration Duration = descriptor.Duration;
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-            // Mapping: None becomes 0 and Indefinite becomes 1. Any other Duration value throws
+            // Mapping: Permanent becomes 0 and EndOfTurn becomes 1. Any other Duration value throws
             // instead of writing an unreadable number. The field header is already out by then,
             // but the throw aborts the write.
             switch (Duration)
@@ -308,7 +308,7 @@ public sealed partial class BitSmasher : TypeModel
             }
             BravoNor.Engine.Components.Data.ActivationTime ActivationTime = descriptor.ActivationTime;
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-            // Mapping: DrawPhase becomes 0 and EndPhase becomes 1. Other values throw.
+            // Mapping: Immediate becomes 0 and NextTurn becomes 1. Other values throw.
             switch (ActivationTime)
             {
                 case BravoNor.Engine.Components.Data.ActivationTime.Immediate:
@@ -350,8 +350,8 @@ public sealed partial class BitSmasher : TypeModel
                             descriptor = aNew;
                         }
                         int durationValue = reader.ReadInt32();
-                        // This must stay the exact inverse of the write mapping, with 0 as None
-                        // and 1 as Indefinite. A wire value such as 2 throws instead of producing
+                        // This must stay the exact inverse of the write mapping, with 0 as Permanent
+                        // and 1 as EndOfTurn. A wire value such as 2 throws instead of producing
                         // an undefined enum.
                         switch (durationValue)
                         {
@@ -377,8 +377,8 @@ public sealed partial class BitSmasher : TypeModel
                             descriptor = aNew;
                         }
                         int activationValue = reader.ReadInt32();
-                        // This is the inverse of the write mapping: 0 is DrawPhase and 1 is
-                        // EndPhase. Anything else throws.
+                        // This is the inverse of the write mapping: 0 is Immediate and 1 is
+                        // NextTurn. Anything else throws.
                         switch (activationValue)
                         {
                             case 0:

@@ -108,7 +108,7 @@ public sealed partial class BitSmasher : TypeModel {
 			global::BravoNor.Engine.FactionType tmp0Orig = data.Faction;
 			global::BravoNor.Engine.FactionType tmp0 = tmp0Orig;
 			global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, writer);
-			// Faction is mapped by name to fixed wire numbers (Plants 0, Zombies 1, Unset 2), not
+			// Faction is mapped by name to fixed wire numbers (Plants 0, Zombies 1, All 2), not
 			// by its underlying enum value. Reordering the enum does not change the wire format,
 			// but a new member must be added here or writing throws.
 			switch(tmp0) {
