@@ -60,9 +60,11 @@ namespace BravoNor.Core.Systems
         {
             // The delta is measured across the removal. For example, attack 5 with a +2 buff that
             // expires recalculates to 3, giving -2.
+            // Both values are read with the same calculator, so pending modifiers count in neither.
             var previousValue = ModifiableIntCalculator.CalculateValue(modifiable);
             modifiable.RemoveModifiers(buffs, Instances);
-            var newValue = Recalculator.RecalculateBuffs(modifiable);
+            Recalculator.RecalculateBuffs(modifiable);
+            var newValue = ModifiableIntCalculator.CalculateValue(modifiable);
             return newValue - previousValue;
         }
 

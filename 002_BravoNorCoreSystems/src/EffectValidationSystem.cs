@@ -31,7 +31,7 @@ namespace BravoNor.Core.Systems
 
     /// <summary>
     /// Cancels any effect whose effect entity or source entity is invalid. Blacklisted types are
-    /// validated here too.
+    /// not validated.
     /// </summary>
     public class EffectValidationSystem : EffectSystem
     {
@@ -48,7 +48,7 @@ namespace BravoNor.Core.Systems
 
         private void ProcessEffect(Effect effect)
         {
-            if (ShouldCancel(effect))
+            if (ValidatedEffectBlackList.RequiresValidation(effect) && ShouldCancel(effect))
             {
                 effect.Cancel();
             }

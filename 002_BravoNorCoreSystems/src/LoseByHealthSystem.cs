@@ -30,14 +30,14 @@ namespace BravoNor.Core.Systems
 
         /// <summary>
         /// Orders dead players: when only one side is zombies, the zombie player comes first; two
-        /// zombie players compare equal.
+        /// players of the same side compare equal.
         /// </summary>
         private int CompareDeadPlayersByHealth(Entity player1, Entity player2)
         {
             bool player1IsZombies = player1.HasComponent<Zombies>();
             bool player2IsZombies = player2.HasComponent<Zombies>();
 
-            bool bothPlanetsIntact = player1IsZombies && player2IsZombies;
+            bool bothPlanetsIntact = player1IsZombies == player2IsZombies;
             if (bothPlanetsIntact)
             {
                 return 0;

@@ -45,9 +45,27 @@ namespace BravoNor.Core.Systems
         private void AddShuffleDeckEffect(Entity deckEntity)
         {
             // Each shuffle goes in as its own group, so decks shuffle one group after another.
+            // The shuffle names the deck's player, as ShuffleCardPoolSystem reads it.
             var effect = InstanceManager.Acquire<ShuffleCardPoolEffect>(true);
-            effect.TargetId = deckEntity.Id;
+            effect.TargetId = GetPlayerIdForDeck(deckEntity.Id);
             EffectCollection.AddGroup(effect);
+        }
+
+        private int GetPlayerIdForDeck(int deckId)
+        {
+            HasComponentQuery query = HasComponentQuery.GetInstance<DeckAssociation>(InstanceManager);
+            int playerId = -1;
+
+            foreach (Entity player in EntityFinder.FindEntities(query))
+            {
+                if (player.GetComponent<DeckAssociation>().DeckEntityId == deckId)
+                {
+                    playerId = player.Id;
+                }
+            }
+
+            InstanceManager.Return(query);
+            return playerId;
         }
     }
 }

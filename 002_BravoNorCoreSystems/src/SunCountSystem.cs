@@ -78,7 +78,7 @@ namespace BravoNor.Core.Systems
             IntModifier increment = Instances.Acquire<IntModifier>();
             increment.OriginalAmount = sunAmountToIncrement;
             increment.AdditiveAmount = sunAmountToIncrement;
-            increment.Duration = EffectDuration.REMOVE_END_OF_TURN;
+            increment.Duration = EffectDuration.EndOfTurn;
             increment.GroupId = "turn";
 
             sunCounter.Amount.AddModifier(increment);

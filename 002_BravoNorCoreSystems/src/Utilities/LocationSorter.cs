@@ -69,8 +69,7 @@ namespace BravoNor.Core.Systems.Utilities
         }
 
         /// <summary>
-        /// Zombies come before the other side; when the two players are not one zombie and one
-        /// other, the result is 1 whichever comes first.
+        /// Zombies come before the other side; two players of the same side compare equal.
         /// </summary>
         private int ComparePlayersByFaction(int player1Id, int player2Id)
         {
@@ -80,8 +79,12 @@ namespace BravoNor.Core.Systems.Utilities
             bool isPlayer1Zombies = player1.HasComponent<Zombies>();
             bool isPlayer2Zombies = player2.HasComponent<Zombies>();
 
-            bool player1CompletesSeries = isPlayer1Zombies && !isPlayer2Zombies;
-            return player1CompletesSeries ? -1 : 1;
+            if (isPlayer1Zombies == isPlayer2Zombies)
+            {
+                return 0;
+            }
+
+            return isPlayer1Zombies ? -1 : 1;
         }
 
         private static int CompareByOrderInLane(int entityId1, int entityId2, Lane lane)

@@ -1,0 +1,35 @@
+using BravoNor.Engine;
+using BravoNor.Engine.Components;
+
+namespace BravoNor.Core.Utilities
+{
+    public class EffectEntityUtils
+    {
+        [Inject]
+        public EntityModel Model { private get; set; }
+
+        /// <summary>
+        /// The card the effect entity belongs to; -1 when the entity or its EffectEntity is gone.
+        /// </summary>
+        public int GetSourceCardId(int effectEntityId)
+        {
+            EffectEntity effectEntity = Model.GetComponentByEntityId<EffectEntity>(effectEntityId);
+            return effectEntity == null ? -1 : effectEntity.SourceId;
+        }
+
+        /// <summary>
+        /// Effect entities of one ability share the group id of their EffectEntityGrouping; an
+        /// entity without one is a group of its own.
+        /// </summary>
+        public int GetAbilityGroupId(int effectEntityId)
+        {
+            EffectEntityGrouping grouping = Model.GetComponentByEntityId<EffectEntityGrouping>(effectEntityId);
+            if (grouping == null || grouping.AbilityGroupId == -1)
+            {
+                return effectEntityId;
+            }
+
+            return grouping.AbilityGroupId;
+        }
+    }
+}

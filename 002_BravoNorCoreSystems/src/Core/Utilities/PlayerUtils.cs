@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using BravoNor.Engine;
+using BravoNor.Engine.Components;
+
+namespace BravoNor.Core.Utilities
+{
+    /// <summary>
+    /// Navigation from a player entity to the zones and cards that belong to it.
+    /// </summary>
+    public static class PlayerUtils
+    {
+        /// <summary>
+        /// Null when the player has no deck association or the deck is gone.
+        /// </summary>
+        public static Entity GetDeckEntityFromPlayer(Entity player, EntityModel model)
+        {
+            DeckAssociation association = player.GetComponent<DeckAssociation>();
+            return association == null ? null : model.GetEntityById(association.DeckEntityId);
+        }
+
+        public static Entity GetHandEntityFromPlayer(Entity player, EntityModel model)
+        {
+            HandAssociation association = player.GetComponent<HandAssociation>();
+            return association == null ? null : model.GetEntityById(association.HandEntityId);
+        }
+
+        /// <summary>
+        /// Makes the player the owner of every card in the list.
+        /// </summary>
+        public static void AssociateCardsWithPlayer(Entity player, List<Entity> cards)
+        {
+            foreach (Entity card in cards)
+            {
+                card.GetOrAddComponent<Owner>().OwnerId = player.Id;
+            }
+        }
+    }
+}
