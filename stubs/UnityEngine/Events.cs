@@ -1,0 +1,85 @@
+// Stand-in for UnityEngine.Events: UnityAction delegates and UnityEvent listener lists.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        internal readonly List<Delegate> listeners = new List<Delegate>();
+
+        internal void Add(Delegate listener)
+        {
+            if (listener != null)
+            {
+                listeners.Add(listener);
+            }
+        }
+
+        internal void Remove(Delegate listener)
+        {
+            listeners.Remove(listener);
+        }
+
+        internal Delegate[] Snapshot()
+        {
+            return listeners.ToArray();
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (Delegate listener in Snapshot())
+            {
+                ((UnityAction)listener)();
+            }
+        }
+    }
+
+    [Serializable]
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (Delegate listener in Snapshot())
+            {
+                ((UnityAction<T0>)listener)(arg0);
+            }
+        }
+    }
+}
