@@ -49,7 +49,7 @@ namespace BravoNor.Multiplayer.Networking
             Logger.LogDebug("NET", "Forced failure of " + Request.Url);
             var errorDTO = new ServerErrorResponseDto
             {
-                ErrorCode = ServerErrorResponseDto.ErrorCodes.UnityWwwError
+                ErrorCode = ServerErrorResponseDto.ErrorCodes.ForcedFailure
             };
             Callback(Request, errorDTO);
         }

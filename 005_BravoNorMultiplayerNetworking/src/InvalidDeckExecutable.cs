@@ -24,8 +24,8 @@ namespace BravoNor.Multiplayer.Networking
             // Matchmaking restarts only after owned cards and decks are synced to production
             // level.
             SyncCoordinator.AddSyncCompleteAction(MatchMaker.FindMatchAsync);
-            SyncCoordinator.RequestSyncLevel(SyncDataType.Owned, SyncLevelRequired.ProductionLevel);
-            SyncCoordinator.RequestSyncLevel(SyncDataType.Decks, SyncLevelRequired.ProductionLevel);
+            SyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.MustSucceed);
+            SyncCoordinator.RequestSyncLevel(SyncDataType.Decks, SyncLevelRequired.MustSucceed);
             SyncCoordinator.SyncData();
         }
     }

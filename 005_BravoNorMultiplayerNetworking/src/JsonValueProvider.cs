@@ -12,8 +12,8 @@ namespace BravoNor.Multiplayer.Networking
         }
 
         /// <summary>
-        /// Missing keys and null values return default(T); a present value of another type throws
-        /// on the cast.
+        /// Missing keys and null values return default(T); a JSON number (long or double) is
+        /// converted to the numeric T asked for; a present value of another type throws on the cast.
         /// </summary>
         public T GetValue<T>(string key)
         {
@@ -22,6 +22,10 @@ namespace BravoNor.Multiplayer.Networking
             JsonData.TryGetValue(key, out objectValue);
             if (objectValue != null)
             {
+                if ((objectValue is long || objectValue is double) && !(objectValue is T) && typeof(T).IsPrimitive)
+                {
+                    return (T) System.Convert.ChangeType(objectValue, typeof(T));
+                }
                 return (T) objectValue;
             }
             return value;

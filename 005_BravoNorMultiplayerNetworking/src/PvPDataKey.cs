@@ -19,5 +19,6 @@ namespace BravoNor.Multiplayer.Networking
         public const string Mode = "q";
         public const string PlayId = "playId";
         public const string OpponentRank = "or";
+        public const string WaitTime = "w";
     }
 }

@@ -49,7 +49,7 @@ namespace BravoNor.Multiplayer.Networking
             return new ServerErrorResponseDto
             {
                 ErrorDetail = "Recieved data but could not initialize.",
-                ErrorCode = ServerErrorResponseDto.ErrorCodes.InvalidServerResponse
+                ErrorCode = ServerErrorResponseDto.ErrorCodes.InitGameFailed
             };
         }
 

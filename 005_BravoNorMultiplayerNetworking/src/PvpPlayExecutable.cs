@@ -36,8 +36,8 @@ namespace BravoNor.Multiplayer.Networking
             }
             else
             {
-                // A play that cannot be parsed is reported as InvalidParameter.
-                UpdateHandler.HandleFailure(ServiceFailure.InvalidParameter);
+                // A play that cannot be parsed is reported as ResponseParsingError.
+                UpdateHandler.HandleFailure(ServiceFailure.ResponseParsingError);
             }
         }
 

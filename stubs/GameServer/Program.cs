@@ -1,10 +1,46 @@
-// Stand-in for the game's servers (filled by the networking issues).
+// Stand-in for the game's servers: matchmaking and the PvP relay over HTTP on 127.0.0.1.
+// Usage: GameServer [--port N] [--poll-hold-ms N]; port 0 (the default) picks a free port. The
+// first line on standard output is "Listening on http://127.0.0.1:PORT/"; the server stops when
+// standard input closes.
+using System;
+using System.Globalization;
+
 namespace GameServer
 {
     public static class Program
     {
         public static int Main(string[] args)
         {
+            int port = 0;
+            int pollHoldMs = PvpServer.DEFAULT_POLL_HOLD_MS;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                switch (args[i])
+                {
+                    case "--port":
+                        port = int.Parse(args[i + 1], CultureInfo.InvariantCulture);
+                        break;
+                    case "--poll-hold-ms":
+                        pollHoldMs = int.Parse(args[i + 1], CultureInfo.InvariantCulture);
+                        break;
+                    default:
+                        Console.Error.WriteLine("unknown option " + args[i]);
+                        return 2;
+                }
+            }
+
+            var pvp = new PvpServer(pollHoldMs);
+            using (var server = new HttpServer(port))
+            {
+                pvp.Register(server);
+                server.Start();
+                Console.WriteLine("Listening on " + server.BaseUrl);
+                Console.Out.Flush();
+                // Runs until whoever started the server closes its input.
+                while (Console.In.ReadLine() != null)
+                {
+                }
+            }
             return 0;
         }
     }

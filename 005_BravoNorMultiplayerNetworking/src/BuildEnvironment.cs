@@ -1,0 +1,13 @@
+namespace BravoNor.Multiplayer.Config
+{
+    public enum BuildEnvironment
+    {
+        Development,
+        SelfHostedStage,
+        SelfHostedDebug,
+        INTERNAL,
+        PAT,
+        Live,
+        VabLive
+    }
+}

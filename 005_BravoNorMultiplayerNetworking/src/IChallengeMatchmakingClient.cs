@@ -1,0 +1,7 @@
+namespace BravoNor.Multiplayer.Networking
+{
+    public interface IChallengeMatchmakingClient
+    {
+        void CreateChallengeAsync(string otherPlayerId);
+    }
+}
