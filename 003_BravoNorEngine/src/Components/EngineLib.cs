@@ -871,7 +871,7 @@ namespace BravoNor.Engine.Data {
         None,
         WorldWide
     }
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    [BravoNor.ExcludeFromCodeCoverage]
     public enum UserTag {
         PvEGamesCompletedAsPlants,
         PvEGamesCompletedAsZombies,

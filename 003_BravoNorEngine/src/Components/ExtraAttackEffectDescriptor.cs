@@ -1,8 +1,5 @@
 using BravoNor.Engine.Effects;
 using BravoNor.Engine.Utilities;
-using BravoNor.Engine.Components.Zones;
-using BravoNor.Engine.Support;
-using BravoNor.Engine.Systems;
 
 
 namespace BravoNor.Engine.Components

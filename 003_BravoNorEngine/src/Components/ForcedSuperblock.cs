@@ -15,6 +15,7 @@ namespace BravoNor.Engine.Components
         public void HandleReturnToPool(InstanceManager instanceManager)
         {
             TurnNumber = -1;
+            FactionType = null;
             CardToDrawId = -1;
         }
 

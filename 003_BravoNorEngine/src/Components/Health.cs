@@ -1,6 +1,5 @@
 using BravoNor.Engine.Components.Data;
 using BravoNor.Engine.Utilities;
-using BravoNor.Engine.Systems;
 
 namespace BravoNor.Engine.Components
 {

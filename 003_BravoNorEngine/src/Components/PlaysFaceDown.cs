@@ -1,5 +1,4 @@
 using BravoNor.Engine.Components.Data;
-using BravoNor.Engine.Systems;
 using BravoNor.Engine.Utilities;
 
 

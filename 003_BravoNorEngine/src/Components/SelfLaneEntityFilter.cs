@@ -1,4 +1,3 @@
-using BravoNor.Engine.Components.Conditions;
 using BravoNor.Engine.Utilities;
 
 

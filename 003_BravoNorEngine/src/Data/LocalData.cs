@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BravoNor.Engine.Models.Matchmaking;
 using BravoNor.Engine.Utilities;
 
 namespace BravoNor.Engine.Data

@@ -16,9 +16,7 @@ namespace BravoNor.Engine.Effects
 
         public override void DeepCopyFrom(object source, InstanceManager instanceManager)
         {
-            // string.Copy throws when the source GroupId is null, so the source must hold a
-            // string.
-            GroupId = string.Copy(((RemoveBuffEffect)source).GroupId);
+            GroupId = ((RemoveBuffEffect)source).GroupId;
             base.DeepCopyFrom(source, instanceManager);
         }
     }

@@ -6,9 +6,9 @@ namespace BravoNor.Engine.Effects
     public class SuperblockPhaseBlockingEffect : BlockingEffect
     {
         /// <summary>
-        /// No initializer, so a new instance starts at 0; only pooling sets the field to -1.
+        /// -1 means no card drawn, both on a new instance and after pooling.
         /// </summary>
-        public int DrawnCardId;
+        public int DrawnCardId = -1;
         public override void HandleReturnToPool(InstanceManager instanceManager)
         {
             DrawnCardId = -1;

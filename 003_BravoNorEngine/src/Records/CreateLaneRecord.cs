@@ -1,5 +1,4 @@
 using System;
-using BravoNor.Engine.Constants;
 
 
 namespace BravoNor.Engine.Records

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Text;
-using BravoNor.Engine.Constants;
 using BravoNor.Engine.Utilities;
 
 

@@ -1,5 +1,4 @@
 using System;
-using BravoNor.Engine.Constants;
 using BravoNor.Engine.Effects;
 using BravoNor.Engine.Utilities;
 

@@ -1,4 +1,3 @@
-using BravoNor.Engine.Constants;
 
 
 namespace BravoNor.Engine.Records

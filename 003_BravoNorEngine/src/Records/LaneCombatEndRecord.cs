@@ -1,4 +1,3 @@
-using BravoNor.Engine.Constants;
 using BravoNor.Engine.Utilities;
 
 

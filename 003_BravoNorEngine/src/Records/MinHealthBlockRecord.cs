@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BravoNor.Engine.Constants;
 
 
 namespace BravoNor.Engine.Records

@@ -14,7 +14,7 @@ namespace BravoNor.Engine.Utilities
 			for( int i = 0; i < modInt.Modifiers.Count; i++ )
 			{
 				var modifier = modInt.Modifiers[ i ];
-				if( ModifierActivationTime.CalculationTime == modifier.ActivationTime )
+				if( ActivationTime.Immediate == modifier.ActivationTime )
 				{
 					result += modifier.AdditiveAmount;
 				}
