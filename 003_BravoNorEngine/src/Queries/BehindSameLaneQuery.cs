@@ -1,5 +1,3 @@
-using BravoNor.Engine.Components;
-
 namespace BravoNor.Engine.Queries
 {
     /// <summary>
@@ -9,20 +7,7 @@ namespace BravoNor.Engine.Queries
     {
         public bool Matches(Entity entity, EntityQueryContext context)
         {
-            Entity self = context.GetSelfEntity();
-            if (self == null || entity.Id == self.Id || QueryHelper.GetPlayerId(entity) != QueryHelper.GetPlayerId(self))
-            {
-                return false;
-            }
-            foreach (int laneId in QueryHelper.GetLaneIds(self))
-            {
-                int order = QueryHelper.GetOrderInLane(entity, laneId, context.Model);
-                if (order >= 0 && order > QueryHelper.GetOrderInLane(self, laneId, context.Model))
-                {
-                    return true;
-                }
-            }
-            return false;
+            return QueryHelper.GetOrderBehindSelf(entity, context) > 0;
         }
 
         public void HandleReturnToPool(InstanceManager instanceManager)

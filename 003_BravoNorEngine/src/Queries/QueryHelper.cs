@@ -95,10 +95,32 @@ namespace BravoNor.Engine.Queries
         /// Position of a fighter in its player's list of the lane, counted from the front; -1 when
         /// it is not a fighter of that lane.
         /// </summary>
-        public static int GetOrderInLane(Entity fighter, int laneId, EntityModel model)
+        static int GetOrderInLane(Entity fighter, int laneId, EntityModel model)
         {
             Lane lane = model.GetComponentByEntityId<Lane>(laneId);
             return lane != null ? lane.GetOrderInLane(fighter.Id) : -1;
+        }
+
+        /// <summary>
+        /// How many places behind the evaluating card (self) a fighter of the same player stands in
+        /// a lane they share; negative in front, 0 when they share no lane or player.
+        /// </summary>
+        public static int GetOrderBehindSelf(Entity entity, EntityQueryContext context)
+        {
+            Entity self = context.GetSelfEntity();
+            if (self == null || entity.Id == self.Id || GetPlayerId(entity) != GetPlayerId(self))
+            {
+                return 0;
+            }
+            foreach (int laneId in GetLaneIds(self))
+            {
+                int order = GetOrderInLane(entity, laneId, context.Model);
+                if (order >= 0)
+                {
+                    return order - GetOrderInLane(self, laneId, context.Model);
+                }
+            }
+            return 0;
         }
 
         public static bool IsAlive(Entity entity)
