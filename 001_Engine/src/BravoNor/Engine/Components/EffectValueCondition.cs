@@ -6,7 +6,7 @@ namespace BravoNor.Engine.Components
     /// <summary>
     /// Conditional based on comparative values of the in-progress effect.
     /// </summary>
-    public class EffectValueCondition : Component
+    public class EffectValueCondition : Component, Condition
     {
         /// <summary>
         /// The property or stat of the effect to compare.
@@ -22,5 +22,19 @@ namespace BravoNor.Engine.Components
         /// Method of comparison between the <see cref="EffectValue"/> and the <see cref="ValueAmount"/>.
         /// </summary>
         public StatComparisonOperator ComparisonOperator { get; set; }
+
+        public void HandleReturnToPool(InstanceManager instanceManager)
+        {
+            EffectValue = EffectValue.None;
+            ValueAmount = 0;
+            ComparisonOperator = StatComparisonOperator.Equal;
+        }
+
+        public void DeepCopyFrom(object source, InstanceManager instanceManager)
+        {
+            EffectValue = ((EffectValueCondition)source).EffectValue;
+            ValueAmount = ((EffectValueCondition)source).ValueAmount;
+            ComparisonOperator = ((EffectValueCondition)source).ComparisonOperator;
+        }
     }
 }

@@ -7,5 +7,19 @@ namespace BravoNor.Engine.Queries
     /// </summary>
     public class CompositeAllQuery : CompositeQuery
     {
+        /// <summary>
+        /// True when every child matches; with no children there is nothing to fail.
+        /// </summary>
+        public override bool Matches(Entity entity, EntityQueryContext context)
+        {
+            foreach (EntityQuery query in Queries)
+            {
+                if (!query.Matches(entity, context))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
     }
 }

@@ -7,5 +7,19 @@ namespace BravoNor.Engine.Queries
     /// </summary>
     public class CompositeAnyQuery : CompositeQuery
     {
+        /// <summary>
+        /// True when at least one child matches, so no children means no match.
+        /// </summary>
+        public override bool Matches(Entity entity, EntityQueryContext context)
+        {
+            foreach (EntityQuery query in Queries)
+            {
+                if (query.Matches(entity, context))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
     }
 }

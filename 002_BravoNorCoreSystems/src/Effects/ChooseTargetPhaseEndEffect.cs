@@ -1,0 +1,9 @@
+namespace BravoNor.Engine.Effects
+{
+    /// <summary>
+    /// Closes a choose-target phase; the record ChooseTargetPhaseEndRecord tells of it.
+    /// </summary>
+    public class ChooseTargetPhaseEndEffect : NonBlockingEffect
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace BravoNor.Engine.Effects
+{
+    /// <summary>
+    /// Opens a choose-target phase; the record ChooseTargetPhaseStartRecord tells of it.
+    /// </summary>
+    public class ChooseTargetPhaseStartEffect : NonBlockingEffect
+    {
+    }
+}
