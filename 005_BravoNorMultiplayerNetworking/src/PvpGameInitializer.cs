@@ -47,12 +47,12 @@ namespace BravoNor.Multiplayer.Networking
         }
 
         /// <summary>
-        /// Only MatchNoLongerExists maps to GameNotFound; every other server error is reported as
-        /// MessagePollFailure.
+        /// Only InvalidParameter (the ticket, the request's one parameter, names no game) maps to
+        /// GameNotFound; every other server error is reported as MessagePollFailure.
         /// </summary>
         GameError GetError(ServerErrorResponseDto serverErrorResponse)
         {
-            return serverErrorResponse.ErrorCode == ServerErrorResponseDto.ErrorCodes.MatchNoLongerExists
+            return serverErrorResponse.ErrorCode == ServerErrorResponseDto.ErrorCodes.InvalidParameter
                 ? new GameError(GameErrorCode.GameNotFound)
                 : new GameError(GameErrorCode.MessagePollFailure);
         }

@@ -345,7 +345,7 @@ namespace GameServer
                 if (ticket == null || !Games.TryGetValue(ticket, out game))
                 {
                     game = null;
-                    return Errors.Reply(404, Errors.UNKNOWN, "no game " + ticket);
+                    return Errors.Reply(404, Errors.INVALID_PARAMETER, "no game " + ticket);
                 }
                 seat = token == null ? null : game.SeatOf(token);
             }

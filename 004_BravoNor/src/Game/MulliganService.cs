@@ -1,0 +1,8 @@
+using BravoNor.Engine;
+
+namespace BravoNor.Core.Services
+{
+    public interface MulliganService : Service
+    {
+    }
+}
