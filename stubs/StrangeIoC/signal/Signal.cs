@@ -84,21 +84,15 @@ namespace strange.extensions.signal.impl
 		private Action listener;
 		private Action onceListener;
 
-		public event Action Listener
-		{
-			add { listener = AddUnique(listener, value); }
-			remove { listener = Without(listener, value); }
-		}
-
 		public event Action OnceListener
 		{
 			add { onceListener = AddUnique(onceListener, value); }
 			remove { onceListener = Without(onceListener, value); }
 		}
 
-		public void AddListener(Action callback) { Listener += callback; }
+		public void AddListener(Action callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action callback) { OnceListener += callback; }
-		public void RemoveListener(Action callback) { Listener -= callback; OnceListener -= callback; }
+		public void RemoveListener(Action callback) { listener = Without(listener, callback); OnceListener -= callback; }
 		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch()
@@ -114,21 +108,15 @@ namespace strange.extensions.signal.impl
 		private Action<T> listener;
 		private Action<T> onceListener;
 
-		public event Action<T> Listener
-		{
-			add { listener = AddUnique(listener, value); }
-			remove { listener = Without(listener, value); }
-		}
-
 		public event Action<T> OnceListener
 		{
 			add { onceListener = AddUnique(onceListener, value); }
 			remove { onceListener = Without(onceListener, value); }
 		}
 
-		public void AddListener(Action<T> callback) { Listener += callback; }
+		public void AddListener(Action<T> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T> callback) { OnceListener += callback; }
-		public void RemoveListener(Action<T> callback) { Listener -= callback; OnceListener -= callback; }
+		public void RemoveListener(Action<T> callback) { listener = Without(listener, callback); OnceListener -= callback; }
 		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1)
@@ -144,21 +132,15 @@ namespace strange.extensions.signal.impl
 		private Action<T, U> listener;
 		private Action<T, U> onceListener;
 
-		public event Action<T, U> Listener
-		{
-			add { listener = AddUnique(listener, value); }
-			remove { listener = Without(listener, value); }
-		}
-
 		public event Action<T, U> OnceListener
 		{
 			add { onceListener = AddUnique(onceListener, value); }
 			remove { onceListener = Without(onceListener, value); }
 		}
 
-		public void AddListener(Action<T, U> callback) { Listener += callback; }
+		public void AddListener(Action<T, U> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T, U> callback) { OnceListener += callback; }
-		public void RemoveListener(Action<T, U> callback) { Listener -= callback; OnceListener -= callback; }
+		public void RemoveListener(Action<T, U> callback) { listener = Without(listener, callback); OnceListener -= callback; }
 		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1, U type2)
@@ -174,21 +156,15 @@ namespace strange.extensions.signal.impl
 		private Action<T, U, V> listener;
 		private Action<T, U, V> onceListener;
 
-		public event Action<T, U, V> Listener
-		{
-			add { listener = AddUnique(listener, value); }
-			remove { listener = Without(listener, value); }
-		}
-
 		public event Action<T, U, V> OnceListener
 		{
 			add { onceListener = AddUnique(onceListener, value); }
 			remove { onceListener = Without(onceListener, value); }
 		}
 
-		public void AddListener(Action<T, U, V> callback) { Listener += callback; }
+		public void AddListener(Action<T, U, V> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T, U, V> callback) { OnceListener += callback; }
-		public void RemoveListener(Action<T, U, V> callback) { Listener -= callback; OnceListener -= callback; }
+		public void RemoveListener(Action<T, U, V> callback) { listener = Without(listener, callback); OnceListener -= callback; }
 		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1, U type2, V type3)
@@ -204,21 +180,15 @@ namespace strange.extensions.signal.impl
 		private Action<T, U, V, W> listener;
 		private Action<T, U, V, W> onceListener;
 
-		public event Action<T, U, V, W> Listener
-		{
-			add { listener = AddUnique(listener, value); }
-			remove { listener = Without(listener, value); }
-		}
-
 		public event Action<T, U, V, W> OnceListener
 		{
 			add { onceListener = AddUnique(onceListener, value); }
 			remove { onceListener = Without(onceListener, value); }
 		}
 
-		public void AddListener(Action<T, U, V, W> callback) { Listener += callback; }
+		public void AddListener(Action<T, U, V, W> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T, U, V, W> callback) { OnceListener += callback; }
-		public void RemoveListener(Action<T, U, V, W> callback) { Listener -= callback; OnceListener -= callback; }
+		public void RemoveListener(Action<T, U, V, W> callback) { listener = Without(listener, callback); OnceListener -= callback; }
 		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1, U type2, V type3, W type4)
