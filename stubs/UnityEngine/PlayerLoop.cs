@@ -102,7 +102,7 @@ namespace UnityEngine
             Lifecycle.Broadcast("OnApplicationFocus", focused);
         }
 
-        // Ends the run as the engine does on quit: OnApplicationQuit, then every object is destroyed; queues are cleared.
+        // Ends the run as the engine does on quit: OnApplicationQuit, every object destroyed, PlayerPrefs saved; queues are cleared.
         public static void Shutdown()
         {
             Lifecycle.Broadcast("OnApplicationQuit");
@@ -114,6 +114,7 @@ namespace UnityEngine
                 }
             }
             Lifecycle.DestroyScriptableObjects();
+            PlayerPrefs.Save();
             invokes.Clear();
             destroyQueue.Clear();
             endOfFrameWork.Clear();

@@ -1,0 +1,408 @@
+// Stand-in for the engine's assets (TextAsset, AudioClip, Resources, ResourceRequest, AssetBundle, AssetBundleRequest,
+// AssetBundleManifest). Resources.Load reads the project's data files from every "<part>/Resources/" folder of the
+// repository (the path without extension). Headless an asset bundle is a zip archive of its assets; its manifest asset
+// "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
+// A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields); engine-only
+// assets (prefabs, clips, ...) have no files and answer null.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Text;
+using Newtonsoft.Json.Linq;
+
+namespace UnityEngine
+{
+    public class TextAsset : Object
+    {
+        private readonly byte[] data;
+        private IntPtr nativeCopy;
+
+        internal TextAsset(string name, byte[] data)
+        {
+            this.name = name;
+            this.data = data;
+        }
+
+        ~TextAsset()
+        {
+            if (nativeCopy != IntPtr.Zero)
+            {
+                Marshal.FreeHGlobal(nativeCopy);
+            }
+        }
+
+        public byte[] bytes
+        {
+            get { return (byte[])data.Clone(); }
+        }
+
+        public string text
+        {
+            get
+            {
+                int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(data, skip, data.Length - skip);
+            }
+        }
+
+        // The bytes in unmanaged memory, for native loaders; kept until the asset is collected.
+        public IntPtr Address
+        {
+            get
+            {
+                if (nativeCopy == IntPtr.Zero)
+                {
+                    nativeCopy = Marshal.AllocHGlobal(Math.Max(1, data.Length));
+                    Marshal.Copy(data, 0, nativeCopy, data.Length);
+                }
+                return nativeCopy;
+            }
+        }
+
+        public uint Size
+        {
+            get { return (uint)data.Length; }
+        }
+
+        public override string ToString()
+        {
+            return text;
+        }
+    }
+
+    public sealed class AudioClip : Object
+    {
+    }
+
+    internal static class AssetFiles
+    {
+        private static readonly string[] imageExtensions = { ".png" };
+
+        // Builds an asset of the requested type from a file's bytes, or null when such an asset has no file form.
+        internal static Object Make(string name, string extension, byte[] data, Type type)
+        {
+            extension = extension.ToLowerInvariant();
+            if (type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Sprite))
+            {
+                if (!imageExtensions.Contains(extension))
+                {
+                    return null;
+                }
+                Texture2D texture = new Texture2D(1, 1);
+                if (!texture.LoadImage(data))
+                {
+                    return null;
+                }
+                texture.name = name;
+                if (type != typeof(Sprite))
+                {
+                    return texture;
+                }
+                Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+                sprite.name = name;
+                return sprite;
+            }
+            if (type == typeof(AssetBundleManifest))
+            {
+                return AssetBundleManifest.Parse(Encoding.UTF8.GetString(data));
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && extension == ".json")
+            {
+                ScriptableObject so = ScriptableObject.CreateInstance(type);
+                JsonUtility.FromJsonOverwrite(Encoding.UTF8.GetString(data), so);
+                so.name = name;
+                return so;
+            }
+            if (type.IsAssignableFrom(typeof(TextAsset)))
+            {
+                return new TextAsset(name, data);
+            }
+            return null;
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        internal Object loaded;
+
+        public Object asset
+        {
+            get { return loaded; }
+        }
+    }
+
+    public static class Resources
+    {
+        private static string[] folders;
+
+        private static IEnumerable<string> Folders()
+        {
+            if (folders == null)
+            {
+                string root = ProjectFolders.Root;
+                folders = root == null
+                    ? new string[0]
+                    : Directory.GetDirectories(root).Select(d => Path.Combine(d, "Resources")).Where(Directory.Exists).OrderBy(d => d, StringComparer.Ordinal).ToArray();
+            }
+            return folders;
+        }
+
+        private static IEnumerable<string> Candidates(string path)
+        {
+            string relative = path.Replace('\\', '/').Trim('/');
+            foreach (string folder in Folders())
+            {
+                string full = Path.Combine(folder, relative);
+                string dir = Path.GetDirectoryName(full);
+                if (!Directory.Exists(dir))
+                {
+                    continue;
+                }
+                string fileName = Path.GetFileName(full);
+                foreach (string file in Directory.GetFiles(dir).OrderBy(f => f, StringComparer.Ordinal))
+                {
+                    if (Path.GetFileNameWithoutExtension(file) == fileName && !file.EndsWith(".meta", StringComparison.Ordinal))
+                    {
+                        yield return file;
+                    }
+                }
+            }
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (string.IsNullOrEmpty(path))
+            {
+                return null;
+            }
+            foreach (string file in Candidates(path))
+            {
+                Object asset = AssetFiles.Make(Path.GetFileNameWithoutExtension(file), Path.GetExtension(file), File.ReadAllBytes(file), systemTypeInstance);
+                if (asset != null)
+                {
+                    return asset;
+                }
+            }
+            return null;
+        }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object
+        {
+            return LoadAsync(path, typeof(T));
+        }
+
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            ResourceRequest request = new ResourceRequest();
+            request.completing = op => request.loaded = Load(path, type);
+            PlayerLoop.AtEndOfFrame(request.Complete);
+            return request;
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            AsyncOperation operation = new AsyncOperation();
+            PlayerLoop.AtEndOfFrame(operation.Complete);
+            return operation;
+        }
+
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            return Lifecycle.FindObjects(type, true).ToArray();
+        }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        internal Object loaded;
+
+        public Object asset
+        {
+            get { return loaded; }
+        }
+    }
+
+    public sealed class AssetBundle : Object
+    {
+        private readonly Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
+        private readonly List<Object> loadedAssets = new List<Object>();
+        private static readonly List<AssetBundle> loadedBundles = new List<AssetBundle>();
+        private string source;
+
+        // Reads a bundle (a zip archive); null when the data is not one, or when a bundle of the same source is loaded.
+        internal static AssetBundle FromBytes(byte[] data, string source)
+        {
+            if (source != null && loadedBundles.Any(b => b.source == source))
+            {
+                Debug.LogError("The AssetBundle '" + source + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                return null;
+            }
+            try
+            {
+                AssetBundle bundle = new AssetBundle { source = source, name = source == null ? string.Empty : Path.GetFileName(source) };
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(data), ZipArchiveMode.Read))
+                {
+                    foreach (ZipArchiveEntry entry in zip.Entries.Where(e => e.Name.Length > 0))
+                    {
+                        using (Stream s = entry.Open())
+                        {
+                            MemoryStream copy = new MemoryStream();
+                            s.CopyTo(copy);
+                            bundle.entries[entry.FullName.ToLowerInvariant()] = copy.ToArray();
+                        }
+                    }
+                }
+                loadedBundles.Add(bundle);
+                return bundle;
+            }
+            catch (InvalidDataException)
+            {
+                return null;
+            }
+        }
+
+        public static AssetBundle LoadFromFile(string path)
+        {
+            return File.Exists(path) ? FromBytes(File.ReadAllBytes(path), Path.GetFullPath(path)) : null;
+        }
+
+        private string Find(string name)
+        {
+            string key = name.Replace('\\', '/').ToLowerInvariant();
+            if (entries.ContainsKey(key))
+            {
+                return key;
+            }
+            return entries.Keys.FirstOrDefault(k => Path.GetFileNameWithoutExtension(k) == key || Path.ChangeExtension(k, null) == key);
+        }
+
+        public string[] GetAllAssetNames()
+        {
+            return entries.Keys.OrderBy(k => k, StringComparer.Ordinal).ToArray();
+        }
+
+        public Object LoadAsset(string name)
+        {
+            return LoadAsset(name, typeof(Object));
+        }
+
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            return (T)LoadAsset(name, typeof(T));
+        }
+
+        public Object LoadAsset(string name, Type type)
+        {
+            string key = Find(name);
+            if (key == null)
+            {
+                return null;
+            }
+            Object asset = AssetFiles.Make(Path.GetFileNameWithoutExtension(key), Path.GetExtension(key), entries[key], type);
+            if (asset != null)
+            {
+                loadedAssets.Add(asset);
+            }
+            return asset;
+        }
+
+        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object
+        {
+            AssetBundleRequest request = new AssetBundleRequest();
+            request.completing = op => request.loaded = LoadAsset(name, typeof(T));
+            PlayerLoop.AtEndOfFrame(request.Complete);
+            return request;
+        }
+
+        public Object[] LoadAllAssets()
+        {
+            return GetAllAssetNames().Select(n => LoadAsset(n)).Where(a => a != null).ToArray();
+        }
+
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            if (unloadAllLoadedObjects)
+            {
+                foreach (Object asset in loadedAssets)
+                {
+                    Lifecycle.DestroyNow(asset);
+                }
+            }
+            loadedAssets.Clear();
+            entries.Clear();
+            loadedBundles.Remove(this);
+            destroyed = true;
+        }
+    }
+
+    public sealed class AssetBundleManifest : Object
+    {
+        private readonly Dictionary<string, Hash128> hashes = new Dictionary<string, Hash128>();
+        private readonly Dictionary<string, string[]> dependencies = new Dictionary<string, string[]>();
+
+        internal static AssetBundleManifest Parse(string json)
+        {
+            AssetBundleManifest manifest = new AssetBundleManifest { name = "AssetBundleManifest" };
+            JObject bundles = JObject.Parse(json)["bundles"] as JObject;
+            if (bundles != null)
+            {
+                foreach (JProperty bundle in bundles.Properties())
+                {
+                    manifest.hashes[bundle.Name] = Hash128.Parse((string)bundle.Value["hash"] ?? string.Empty);
+                    JArray deps = bundle.Value["dependencies"] as JArray;
+                    manifest.dependencies[bundle.Name] = deps == null ? new string[0] : deps.Select(d => (string)d).ToArray();
+                }
+            }
+            return manifest;
+        }
+
+        public string[] GetAllAssetBundles()
+        {
+            return hashes.Keys.ToArray();
+        }
+
+        public Hash128 GetAssetBundleHash(string assetBundleName)
+        {
+            Hash128 hash;
+            return hashes.TryGetValue(assetBundleName, out hash) ? hash : new Hash128();
+        }
+
+        public string[] GetAllDependencies(string assetBundleName)
+        {
+            List<string> all = new List<string>();
+            Stack<string> pending = new Stack<string>(GetDirect(assetBundleName));
+            while (pending.Count > 0)
+            {
+                string next = pending.Pop();
+                if (!all.Contains(next))
+                {
+                    all.Add(next);
+                    foreach (string d in GetDirect(next))
+                    {
+                        pending.Push(d);
+                    }
+                }
+            }
+            return all.ToArray();
+        }
+
+        private string[] GetDirect(string bundle)
+        {
+            string[] deps;
+            return dependencies.TryGetValue(bundle, out deps) ? deps : new string[0];
+        }
+    }
+}
