@@ -32,10 +32,9 @@ namespace BravoNor.Engine.Components
 
         public void DeepCopyFrom(object source, InstanceManager instanceManager)
         {
-            EffectValueCondition condition = (EffectValueCondition)source;
-            EffectValue = condition.EffectValue;
-            ValueAmount = condition.ValueAmount;
-            ComparisonOperator = condition.ComparisonOperator;
+            EffectValue = ((EffectValueCondition)source).EffectValue;
+            ValueAmount = ((EffectValueCondition)source).ValueAmount;
+            ComparisonOperator = ((EffectValueCondition)source).ComparisonOperator;
         }
     }
 }
