@@ -1,19 +1,17 @@
 // Stand-in for StrangeIoC: strange.extensions.command.impl.Command, the base of the app's commands.
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
-using strange.extensions.pool.api;
 
 namespace strange.extensions.command.impl
 {
 	/// <summary>A unit of work run by the command binder. A command that calls Retain() keeps its run
 	/// waiting until it calls Release() (or Fail()).</summary>
-	public class Command : ICommand, IPoolable
+	public class Command : ICommand
 	{
 		[Inject]
 		public IInjectionBinder injectionBinder { get; set; }
 
 		public bool retain { get; private set; }
-		public bool cancelled { get; private set; }
 		public bool failed { get; private set; }
 
 		/// <summary>The run this command belongs to while the binder executes it.</summary>
@@ -45,19 +43,6 @@ namespace strange.extensions.command.impl
 			{
 				run.Finished(this);
 			}
-		}
-
-		public void Cancel()
-		{
-			cancelled = true;
-		}
-
-		public virtual void Restore()
-		{
-			retain = false;
-			cancelled = false;
-			failed = false;
-			run = null;
 		}
 	}
 

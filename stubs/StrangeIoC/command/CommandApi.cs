@@ -10,9 +10,7 @@ namespace strange.extensions.command.api
 		void Retain();
 		void Release();
 		void Fail();
-		void Cancel();
 		bool retain { get; }
-		bool cancelled { get; }
 	}
 
 	public interface ICommandBinding : IBinding
@@ -20,17 +18,12 @@ namespace strange.extensions.command.api
 		new ICommandBinding To<T>();
 		new ICommandBinding To(object commandType);
 		/// <summary>Runs the commands one after another: each starts when the one before is released;
-		/// a failed or cancelled command ends the run.</summary>
+		/// a failed command ends the run.</summary>
 		ICommandBinding InSequence();
 		/// <summary>The binding is removed when it fires, so it runs once.</summary>
 		ICommandBinding Once();
-		/// <summary>Command instances are kept and reused.</summary>
-		ICommandBinding Pooled();
 		/// <summary>The handler runs when every command of a run has finished without failing.</summary>
 		ICommandBinding OnCompletion(ExecuteActionCommandBindingCompletionHandler handler);
-		bool isSequence { get; }
-		bool isOneOff { get; }
-		bool isPooled { get; }
 	}
 
 	public interface ICommandBinder : IBinder

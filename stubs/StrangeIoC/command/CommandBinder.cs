@@ -13,7 +13,6 @@ namespace strange.extensions.command.impl
 	public class CommandBinder : ICommandBinder
 	{
 		protected readonly Dictionary<object, CommandBinding> bindings = new Dictionary<object, CommandBinding>();
-		private readonly Dictionary<Type, Stack<Command>> pools = new Dictionary<Type, Stack<Command>>();
 
 		[Inject]
 		public IInjectionBinder injectionBinder { get; set; }
@@ -94,38 +93,14 @@ namespace strange.extensions.command.impl
 			new CommandRun(this, binding, values).Start();
 		}
 
-		internal Command CreateCommand(Type type, CommandBinding binding, InjectedValues values)
+		internal Command CreateCommand(Type type, InjectedValues values)
 		{
 			IInjector injector = values.Over(injectionBinder.injector);
-			Command command = null;
-			Stack<Command> pool;
-			if (binding.isPooled && pools.TryGetValue(type, out pool) && pool.Count > 0)
-			{
-				command = pool.Pop();
-				command.Restore();
-			}
-			if (command == null)
-			{
-				command = (Command)InjectorFactory.Create(type, injector);
-			}
+			var command = (Command)InjectorFactory.Create(type, injector);
 			injector.Inject(command);
 			return command;
 		}
 
-		internal void ReturnCommand(Command command, CommandBinding binding)
-		{
-			if (!binding.isPooled)
-			{
-				return;
-			}
-			Stack<Command> pool;
-			if (!pools.TryGetValue(command.GetType(), out pool))
-			{
-				pool = new Stack<Command>();
-				pools[command.GetType()] = pool;
-			}
-			pool.Push(command);
-		}
 	}
 
 	/// <summary>Command binder keyed by signals: Bind&lt;TSignal&gt;() takes the signal from the

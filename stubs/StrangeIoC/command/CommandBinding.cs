@@ -20,7 +20,6 @@ namespace strange.extensions.command.impl
 		public object name { get { return null; } }
 		public bool isSequence { get; private set; }
 		public bool isOneOff { get; private set; }
-		public bool isPooled { get; private set; }
 
 		public ICommandBinding To<T>()
 		{
@@ -57,12 +56,6 @@ namespace strange.extensions.command.impl
 		public ICommandBinding Once()
 		{
 			isOneOff = true;
-			return this;
-		}
-
-		public ICommandBinding Pooled()
-		{
-			isPooled = true;
 			return this;
 		}
 

@@ -87,7 +87,7 @@ namespace strange.extensions.command.impl
 
 		private void Launch(Type type)
 		{
-			Command command = binder.CreateCommand(type, binding, values);
+			Command command = binder.CreateCommand(type, values);
 			command.run = this;
 			try
 			{
@@ -115,11 +115,10 @@ namespace strange.extensions.command.impl
 				return;
 			}
 			command.run = null;
-			if (command.failed || command.cancelled)
+			if (command.failed)
 			{
 				stopped = true;
 			}
-			binder.ReturnCommand(command, binding);
 			if (binding.isSequence)
 			{
 				Advance();

@@ -93,7 +93,6 @@ namespace strange.extensions.signal.impl
 		public void AddListener(Action callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action callback) { OnceListener += callback; }
 		public void RemoveListener(Action callback) { listener = Without(listener, callback); OnceListener -= callback; }
-		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch()
 		{
@@ -117,7 +116,6 @@ namespace strange.extensions.signal.impl
 		public void AddListener(Action<T> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T> callback) { OnceListener += callback; }
 		public void RemoveListener(Action<T> callback) { listener = Without(listener, callback); OnceListener -= callback; }
-		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1)
 		{
@@ -141,7 +139,6 @@ namespace strange.extensions.signal.impl
 		public void AddListener(Action<T, U> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T, U> callback) { OnceListener += callback; }
 		public void RemoveListener(Action<T, U> callback) { listener = Without(listener, callback); OnceListener -= callback; }
-		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1, U type2)
 		{
@@ -165,7 +162,6 @@ namespace strange.extensions.signal.impl
 		public void AddListener(Action<T, U, V> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T, U, V> callback) { OnceListener += callback; }
 		public void RemoveListener(Action<T, U, V> callback) { listener = Without(listener, callback); OnceListener -= callback; }
-		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1, U type2, V type3)
 		{
@@ -189,7 +185,6 @@ namespace strange.extensions.signal.impl
 		public void AddListener(Action<T, U, V, W> callback) { listener = AddUnique(listener, callback); }
 		public void AddOnce(Action<T, U, V, W> callback) { OnceListener += callback; }
 		public void RemoveListener(Action<T, U, V, W> callback) { listener = Without(listener, callback); OnceListener -= callback; }
-		public void RemoveAllListeners() { listener = null; onceListener = null; }
 
 		public void Dispatch(T type1, U type2, V type3, W type4)
 		{
