@@ -10,12 +10,12 @@ namespace UnityEngine
 {
     internal static class MessageTable
     {
-        private static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
+        private static readonly Dictionary<(Type, string, int), MethodInfo> cache = new Dictionary<(Type, string, int), MethodInfo>();
 
         // The most derived method of that name and parameter count, public or not, as the engine finds its messages.
         internal static MethodInfo FindMethod(Type type, string name, int parameterCount)
         {
-            string key = type.AssemblyQualifiedName + ":" + name + ":" + parameterCount;
+            (Type, string, int) key = (type, name, parameterCount);
             lock (cache)
             {
                 MethodInfo found;
