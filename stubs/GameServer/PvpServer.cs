@@ -45,6 +45,7 @@ namespace GameServer
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.MatchMaking], MatchMaking);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.MatchPoll], MatchMaking);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.ImHere], ImHere);
+            server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.InitGame], InitGame);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.PvPPlay], Play);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.PvPPoll], Poll);
         }
@@ -54,6 +55,7 @@ namespace GameServer
             public string Token;
             public string SelectionData;
             public string Faction;
+            public string PlayerId;
             public string Mode;
             public DateTime LastSeen;
         }
@@ -62,6 +64,8 @@ namespace GameServer
         {
             public string Token;
             public string SelectionData;
+            public string Faction;
+            public string PlayerId;
             public bool Present;
             public int LastPlayId = -1;
             public readonly List<JObject> Inbox = new List<JObject>();
@@ -72,6 +76,7 @@ namespace GameServer
         {
             public string Ticket;
             public Seat[] Seats;
+            public string InitialState;
             public readonly TaskCompletionSource<bool> BothPresent = NewSignal();
 
             public Seat SeatOf(string token)
@@ -173,7 +178,7 @@ namespace GameServer
                 var opponent = Queue.FirstOrDefault(s => s.Mode == mode && s.Faction != faction);
                 if (opponent == null)
                 {
-                    Queue.Add(new Seeker { Token = token, SelectionData = selection, Faction = faction, Mode = mode, LastSeen = now });
+                    Queue.Add(new Seeker { Token = token, SelectionData = selection, Faction = faction, PlayerId = decoded.PlayerId, Mode = mode, LastSeen = now });
                     return Task.FromResult(Reply(new JObject
                     {
                         [PvPDataKey.Type] = PvpResponseType.WAITING_FOR_MATCH,
@@ -186,8 +191,8 @@ namespace GameServer
                     Ticket = Guid.NewGuid().ToString("N"),
                     Seats = new[]
                     {
-                        new Seat { Token = opponent.Token, SelectionData = opponent.SelectionData },
-                        new Seat { Token = token, SelectionData = selection }
+                        new Seat { Token = opponent.Token, SelectionData = opponent.SelectionData, Faction = opponent.Faction, PlayerId = opponent.PlayerId },
+                        new Seat { Token = token, SelectionData = selection, Faction = faction, PlayerId = decoded.PlayerId }
                     }
                 };
                 Games[game.Ticket] = game;
@@ -247,6 +252,32 @@ namespace GameServer
                 [PvPDataKey.GameId] = game.Ticket,
                 [PvPDataKey.SelectionData] = game.OpponentOf(seat).SelectionData
             });
+        }
+
+        /// <summary>
+        /// The game's starting state, built once, so both players start from the same one.
+        /// </summary>
+        Task<Response> InitGame(Request request)
+        {
+            Game game;
+            Seat seat;
+            var error = FindSeat(request, out game, out seat);
+            if (error != null)
+            {
+                return Task.FromResult(error);
+            }
+            lock (Lock)
+            {
+                if (game.InitialState == null)
+                {
+                    var seed = (ulong)Random.Shared.NextInt64(long.MaxValue);
+                    game.InitialState = InitialGameState.Build(
+                        game.Seats.Select(s => s.PlayerId).ToArray(),
+                        game.Seats.Select(s => s.Faction).ToArray(),
+                        seed).ToString(Formatting.None);
+                }
+                return Task.FromResult(Response.Json(200, game.InitialState));
+            }
         }
 
         /// <summary>
