@@ -35,9 +35,18 @@ namespace UnityEngine
         internal static void RaiseLogMessage(string condition, string stackTrace, LogType type)
         {
             LogCallback handler = logMessageReceived;
-            if (handler != null)
+            if (handler == null)
+            {
+                return;
+            }
+            try
             {
                 handler(condition, stackTrace, type);
+            }
+            catch (Exception e)
+            {
+                // As in the engine, a failing log handler does not fail the code that logged.
+                Console.Error.WriteLine("Application.logMessageReceived handler failed: " + e);
             }
         }
 

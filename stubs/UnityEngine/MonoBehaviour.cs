@@ -23,7 +23,7 @@ namespace UnityEngine
             }
             if (ReferenceEquals(owner, null) || !owner.activeInHierarchy || destroyed)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
             return CoroutineRunner.Start(this, routine, null);
@@ -45,7 +45,7 @@ namespace UnityEngine
             IEnumerator routine = (IEnumerator)method.Invoke(this, value == null ? null : new[] { value });
             if (ReferenceEquals(owner, null) || !owner.activeInHierarchy || destroyed)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
             return CoroutineRunner.Start(this, routine, methodName);
