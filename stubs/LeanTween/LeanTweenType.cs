@@ -1,0 +1,13 @@
+// Stand-in for LeanTween's LeanTweenType: the easing curve of a tween.
+public enum LeanTweenType
+{
+    notUsed,
+    linear,
+    easeOutQuad,
+    easeInQuad,
+    easeInCubic,
+    easeOutCubic,
+    easeOutQuart,
+    easeOutQuint,
+    easeInOutSine
+}
