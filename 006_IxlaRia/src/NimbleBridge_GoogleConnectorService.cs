@@ -70,17 +70,17 @@ public class NimbleBridge_GoogleConnectorService : NimbleBridge_SocialConnectorB
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         // Native code calls back into a static method marked MonoPInvokeCallback, as AOT Mono
         // builds require for native-to-managed calls.
-        NimbleBridge_SocialConnectorGoogle_connect(new BridgeServerAuthCodeCallback(OnServerAuthCodeCallback), callbackData);
+        NimbleBridge_SocialConnectorGoogle_connect(OnServerAuthCodeCallback, callbackData);
     }
     public void Connect(ServerAuthCodeCallback callback, string registrationSource, string authenticationSource)
     {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
-        NimbleBridge_SocialConnectorGoogle_connectWithSources(new BridgeServerAuthCodeCallback(OnServerAuthCodeCallback), callbackData, registrationSource, authenticationSource);
+        NimbleBridge_SocialConnectorGoogle_connectWithSources(OnServerAuthCodeCallback, callbackData, registrationSource, authenticationSource);
     }
     public void RequestServerAuthCode(string serverClientId, RequestCallback callback)
     {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
-        NimbleBridge_SocialConnectorGoogle_requestServerAuthCode(serverClientId, new BridgeRequestCallback(OnRequestCallback), callbackData);
+        NimbleBridge_SocialConnectorGoogle_requestServerAuthCode(serverClientId, OnRequestCallback, callbackData);
     }
 
     [MonoPInvokeCallback(typeof(BridgeRequestCallback))]

@@ -231,7 +231,7 @@ public class NimbleBridge_MessagingChannel
         {
             // A fresh delegate is wrapped into a function pointer here and no managed reference to
             // it is kept; the target is a static MonoPInvokeCallback method.
-            onMessageReceived = Marshal.GetFunctionPointerForDelegate(new BridgeMessageReceivedCallback(OnMessageReceivedCallback));
+            onMessageReceived = Marshal.GetFunctionPointerForDelegate<BridgeMessageReceivedCallback>(OnMessageReceivedCallback);
             data = NimbleBridge_CallbackHelper.Get().MakeCallbackData(listener);
         }
     }

@@ -255,7 +255,7 @@ public class NimbleBridge_MessagingService
     public ChatInvitationReceivedListener AddChatInvitationReceivedListener(ChatInvitationReceivedCallback callback) {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         IntPtr listener = NimbleBridge_MessagingService_addChatInvitationReceivedListener(
-            new BridgeChatInvitationReceivedCallback(OnChatInvitationReceivedCallback), callbackData);
+            OnChatInvitationReceivedCallback, callbackData);
         return new ChatInvitationReceivedListener(listener);
     }
 
@@ -266,7 +266,7 @@ public class NimbleBridge_MessagingService
     public MessageReceivedListener AddMessageReceivedListener(MessageReceivedCallback callback) {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         IntPtr listener = NimbleBridge_MessagingService_addMessageReceivedListener(
-            new BridgeMessageReceivedCallback(OnMessageReceivedCallback), callbackData);
+            OnMessageReceivedCallback, callbackData);
         return new MessageReceivedListener(listener);
     }
 
@@ -287,8 +287,8 @@ public class NimbleBridge_MessagingService
         public IntPtr data;
 
         public BridgeMessagingNotificationListener(IntPtr cbPtr) {
-            onConnectionError = Marshal.GetFunctionPointerForDelegate(new BridgeOnConnectionErrorCallback(OnConnectionErrorCallback));
-            onDisconnected = Marshal.GetFunctionPointerForDelegate(new BridgeOnDisconnectedCallback(OnDisconnectedCallback));
+            onConnectionError = Marshal.GetFunctionPointerForDelegate<BridgeOnConnectionErrorCallback>(OnConnectionErrorCallback);
+            onDisconnected = Marshal.GetFunctionPointerForDelegate<BridgeOnDisconnectedCallback>(OnDisconnectedCallback);
             data = cbPtr;
         }
     }
@@ -306,7 +306,7 @@ public class NimbleBridge_MessagingService
         IntPtr listenerData = helper.MakeCallbackData(listener);
         BridgeMessagingNotificationListener cListener = new BridgeMessagingNotificationListener(listenerData);
         NimbleBridge_MessagingService_connect(
-            new BridgeConnectCallback(OnConnectCallback),
+            OnConnectCallback,
             callbackData,
             cListener);
     }
@@ -324,7 +324,7 @@ public class NimbleBridge_MessagingService
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         IntPtr userIdsArray = MarshalUtility.ConvertArrayToPtr(userIds);
         NimbleBridge_MessagingService_initiateChat(userIdsArray,
-                                                   new BridgeGenericCallback(OnGenericCallback),
+                                                   OnGenericCallback,
                                                    callbackData);
     }
 
@@ -332,7 +332,7 @@ public class NimbleBridge_MessagingService
     {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         NimbleBridge_MessagingService_sendMessage(message,
-                                                  new BridgeGenericCallback(OnGenericCallback),
+                                                  OnGenericCallback,
                                                   callbackData);
     }
 }

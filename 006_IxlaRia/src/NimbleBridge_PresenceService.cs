@@ -136,7 +136,7 @@ public class NimbleBridge_PresenceService
     public PresenceUpdatedListener AddPresenceUpdatedListener(PresenceStatusCallback callback) {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         IntPtr listener = NimbleBridge_PresenceService_addPresenceUpdatedListener(
-            new BridgePresenceStatusCallback(OnPresenceStatusCallback), callbackData);
+            OnPresenceStatusCallback, callbackData);
         return new PresenceUpdatedListener(listener);
     }
 
@@ -150,7 +150,7 @@ public class NimbleBridge_PresenceService
     public PresenceErrorListener AddPresenceerrorListener(PresenceErrorCallback callback) {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         IntPtr listener = NimbleBridge_PresenceService_addPresenceErrorListener(
-            new BridgePresenceErrorCallback(OnPresenceErrorCallback), callbackData);
+            OnPresenceErrorCallback, callbackData);
         return new PresenceErrorListener(listener);
     }
 
@@ -161,7 +161,7 @@ public class NimbleBridge_PresenceService
     public PresenceDisconnectedListener AddPresenceDisconnectedListener(PresenceDisconnectedCallback callback) {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         IntPtr listener = NimbleBridge_PresenceService_addPresenceDisconnectedListener(
-            new BridgePresenceDisconnectedCallback(OnPresenceDisconnectedCallback), callbackData);
+            OnPresenceDisconnectedCallback, callbackData);
         return new PresenceDisconnectedListener(listener);
     }
 
@@ -177,7 +177,7 @@ public class NimbleBridge_PresenceService
     {
         IntPtr callbackData = NimbleBridge_CallbackHelper.Get().MakeCallbackData(callback);
         NimbleBridge_PresenceService_connect(
-            new BridgePresenceCallback(OnPresenceCallback),
+            OnPresenceCallback,
             callbackData);
     }
 
