@@ -1,7 +1,5 @@
 using Carrot;
-using Game;
 using UnityEngine;
-using MultiplayerConstants;
 
 namespace IxlaRia
 {

@@ -1,12 +1,8 @@
 using System.Collections;
-using strange.examples.signals;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.api;
-using system.dispatcher;
 using strange.extensions.signal.impl;
-using strange.extensions.promise.api;
 using UnityEngine;
 using System.Collections.Generic;
 

@@ -1,11 +1,7 @@
-using strange.examples.signals;
 using strange.extensions.command.impl;
 using strange.extensions.context.api;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.api;
-using system.dispatcher;
 using strange.extensions.signal.impl;
-using strange.extensions.promise.api;
 using UnityEngine;
 
 namespace IxlaRia

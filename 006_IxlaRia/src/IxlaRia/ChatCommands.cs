@@ -1,6 +1,4 @@
-using strange.examples.signals;
 using strange.extensions.command.impl;
-using system.dispatcher;
 using strange.extensions.signal.impl;
 using strange.extensions.signal.api;
 

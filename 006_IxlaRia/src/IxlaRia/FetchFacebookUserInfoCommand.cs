@@ -1,7 +1,6 @@
 using UnityEngine;
 using NimbleCommands;
 using Carrot;
-using Assets.Scripts.UI.Screens.Social.Models;
 using System.Collections.Generic;
 
 namespace IxlaRia

@@ -1,7 +1,5 @@
 namespace IxlaRia
 {
-	using Smooth.Framework.Chat;
-	using Framework.Client;
 	using strange.extensions.mediation.impl;
 	using UnityEngine;
 

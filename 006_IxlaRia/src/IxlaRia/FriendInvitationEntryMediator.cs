@@ -1,6 +1,5 @@
 namespace IxlaRia
 {
-	using Framework.Client;
 	using strange.extensions.mediation.impl;
 
 	/// <summary>

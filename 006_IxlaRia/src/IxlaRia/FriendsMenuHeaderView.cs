@@ -4,7 +4,6 @@ namespace IxlaRia
 	using UnityEngine;
 	using UnityEngine.UI;
 	using strange.extensions.signal.impl;
-	using Smooth.Pools;
 
 	/// <summary>
 	/// Back and add-friends buttons of the friends screen header, exposed as signals.

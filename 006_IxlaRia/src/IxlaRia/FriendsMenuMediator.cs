@@ -1,9 +1,6 @@
 namespace IxlaRia
 {
-	using Framework.Client;
 	using strange.extensions.injector.api;
-	using Smooth.Framework.Chat;
-	using Multiplayer;
 
 
 	/// <summary>

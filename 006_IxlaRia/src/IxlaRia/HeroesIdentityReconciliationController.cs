@@ -1,4 +1,3 @@
-using NimbleBridgeInternal;
 using strange.extensions.signal.impl;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using MHeroesEnums;
 using UnityEngine;
 using UnityEngine.UI;
 using strange.extensions.mediation.impl;

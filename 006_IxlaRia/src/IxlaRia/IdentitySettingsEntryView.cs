@@ -1,4 +1,3 @@
-using Assets.Scripts.UI.Screens.Social.Models;
 using System.Collections;
 using System.Collections.Generic;
 using strange.extensions.mediation.impl;

@@ -2,7 +2,6 @@ namespace IxlaRia
 { 
 	using UnityEngine;
 	using strange.extensions.context.api;
-	using strange.extensions.dispatcher.eventdispatcher.impl;
 
 
     /// <summary>

@@ -5,7 +5,6 @@ using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using strange.extensions.signal.api;
 using strange.extensions.signal.impl;
-using strange.extensions.implicitBind.api;
 using strange.extensions.command.api;
 
 namespace IxlaRia

@@ -2,9 +2,7 @@ namespace IxlaRia
 {
 	using System;
 	using strange.extensions.context.api;
-	using strange.extensions.dispatcher.eventdispatcher.impl;
 	using Carrot;
-	using Logger;
 
 	public class NimbleService_ChatService : INimbleMessagingBase
 	{

@@ -1,12 +1,8 @@
-using strange.examples.signals;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
-using strange.extensions.implicitBind.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 using strange.extensions.context.api;
-using strange.extensions.dispatcher.eventdispatcher.api;
-using system.dispatcher;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using System;

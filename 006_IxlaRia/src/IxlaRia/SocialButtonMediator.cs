@@ -1,5 +1,3 @@
-using SimpleEventBus.Events;
-using SimpleEventBus.Signals;
 using UnityEngine.UI;
 using strange.extensions.mediation.impl;
 

@@ -1,5 +1,4 @@
 using IxlaRia;
-using Multiplayer;
 using strange.extensions.mediation.impl;
 
 namespace IxlaRia

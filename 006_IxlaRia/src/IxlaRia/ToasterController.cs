@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Carrot;
-using Multiplayer;
 
 namespace IxlaRia
 {

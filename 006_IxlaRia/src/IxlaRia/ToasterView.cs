@@ -2,7 +2,6 @@ using System.Collections;
 using Carrot;
 using UnityEngine;
 using UnityEngine.UI;
-using Multiplayer;
 
 namespace IxlaRia
 {
