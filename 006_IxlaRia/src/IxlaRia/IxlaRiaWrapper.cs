@@ -110,11 +110,13 @@ namespace IxlaRia
 		/// </summary>
 		public void SetupSocial()
 		{
+			ixlaRiaInterface.GetInstance<AntConfig>().SocialSystemEnabled = true;
 			ixlaRiaInterface.DispatchSignal<StartSocialFlowSignal>();
 		}
 
 		public void SetupDisabledSocial()
 		{
+			ixlaRiaInterface.GetInstance<AntConfig>().SocialSystemEnabled = false;
 			ixlaRiaInterface.DispatchSignal<StartDisabledSocialFlowSignal>();
 		}
 

@@ -1,0 +1,36 @@
+using strange.extensions.command.api;
+using strange.extensions.injector.api;
+using strange.extensions.mediation.api;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// The identity's signals, shared as singletons so the app and the controllers hear the same
+	/// dispatches: persona conflicts and their reconciliation, the identity settings screen, and
+	/// the presence states the app adds.
+	/// </summary>
+	public class IdentityBinders : BinderHelper
+	{
+		public override void BindInjections(IInjectionBinder injectionBinder)
+		{
+			injectionBinder.Bind<PersonaConflictSignal>().ToSingleton();
+			injectionBinder.Bind<ReconcilePersonaConflictSignal>().ToSingleton();
+			injectionBinder.Bind<FakeIdentityConflictSignal>().ToSingleton();
+			injectionBinder.Bind<ResolveIdentityConflictSignal>().ToSingleton();
+			injectionBinder.Bind<StartFetchDataForIdentityReconciliationSignal>().ToSingleton();
+			injectionBinder.Bind<OnCompleteFetchDataForIdentityReconciliationSignal>().ToSingleton();
+			injectionBinder.Bind<IdentityReconciliationScreenDisplayedSignal>().ToSingleton();
+			injectionBinder.Bind<IdentityConflictScreenBlockingDialogDismissedSignal>().ToSingleton();
+			injectionBinder.Bind<ConflictResolveWithIdentityChangeSignal>().ToSingleton();
+			injectionBinder.Bind<ConflictResolveWithoutIdentityChangeSignal>().ToSingleton();
+			injectionBinder.Bind<TriggerSoftRestartSignal>().ToSingleton();
+			injectionBinder.Bind<ShowIdentitySettingsScreenSignal>().ToSingleton();
+			injectionBinder.Bind<AddCustomPresenceSignal>().ToSingleton();
+		}
+
+		public override void BindCommands(ICommandBinder commandBinder)
+		{
+			commandBinder.Bind<AddCustomPresenceSignal>().To<AddCustomPresenceCommand>();
+		}
+	}
+}
