@@ -195,7 +195,7 @@ namespace BravoNor.Social
         /// </summary>
         private void InitWithChallengeState(ChallengeStatus currentStatus)
         {
-            if (currentStatus == ChallengeStatus.NotChallenged || currentStatus == ChallengeStatus.ChallengeInviteSent)
+            if (currentStatus == ChallengeStatus.None || currentStatus == ChallengeStatus.ChallengeSent)
             {
                 FactionType selectedFaction = LocalDataProvider.GetLocalData().PvpFaction;
                 if (selectedFaction != FactionType.Plant && selectedFaction != FactionType.Zombie)
@@ -204,7 +204,7 @@ namespace BravoNor.Social
                 }
                 HandleFactionSelected(selectedFaction.ToString());
             }
-            else if (currentStatus == ChallengeStatus.ChallengeInviteReceived)
+            else if (currentStatus == ChallengeStatus.ChallengeReceived)
             {
                 ChannelLogger.LogDebug("SOCIAL", () => "Incoming challenge received w/ string: " + ChallengeManager.GameMetadataOpponent);
                 HeroesChallengeMetadata opponentMetaData = HeroesChallengeMetadataParser.ParseFromMetadataString(ChallengeManager.GameMetadataOpponent);

@@ -16,6 +16,8 @@ namespace IxlaRia
 		public const string NOT_CONNECTED_PREFAB = "IxlaRia/NotConnected";
 		public const string SOCIAL_BUTTON_PREFAB = "IxlaRia/SocialButton";
 		public const string TOASTERVIEW_PREFAB = "IxlaRia/ToasterView";
+		public const string CHALLENGE_MENU_PREFAB = "IxlaRia/ChallengeMenu";
+		public const string PLAYER_CHAT_PREFAB = "IxlaRia/PlayerChat";
 		public const string IDENTITY_RECONCILIATION_MENU_PREFAB_PATH = "IxlaRia/IdentityReconciliationMenu";
 		public const string IDENTITY_RECONCILIATION_LIST_ITEM_PREFAB_PATH = "IxlaRia/IdentityReconciliationEntry";
 		public const string IDENTITY_RECONCILIATION_CONFIRMATION_MENU_PREFAB_PATH = "IxlaRia/IdentityReconciliationConfirmationMenu";
