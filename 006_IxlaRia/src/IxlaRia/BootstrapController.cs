@@ -5,6 +5,7 @@ using strange.extensions.mediation.api;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using System.Collections.Generic;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

@@ -5,7 +5,7 @@ namespace IxlaRia {
     /// <summary>
     /// Re-sends the stored presence; does nothing if no status id is set yet.
     /// </summary>
-    public class BroadcastLastPlayerPresenceStatusCommand : Command {
+    public class BroadcastLastPlayerPresenceStatusCommand : strange.extensions.command.impl.Command {
         [Inject]
         public IxlaRiaUser IxlaRiaUser { get; set; }
         
@@ -20,7 +20,7 @@ namespace IxlaRia {
             }
         }
 
-        private void OnBroadcastPlayerPresenceCallback(Command command) {
+        private void OnBroadcastPlayerPresenceCallback(Carrot.Command command) {
             Release();
         }
     }

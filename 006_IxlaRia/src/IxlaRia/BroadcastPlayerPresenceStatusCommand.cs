@@ -5,7 +5,7 @@ namespace IxlaRia {
     /// <summary>
     /// Stores the looked-up presence on the user first, since the message is built from it.
     /// </summary>
-    public class BroadcastPlayerPresenceStatusCommand : Command {
+    public class BroadcastPlayerPresenceStatusCommand : strange.extensions.command.impl.Command {
 
         [Inject]
         public string PlayerPresenceStatus { get; set; }
@@ -28,7 +28,7 @@ namespace IxlaRia {
             IxlaRiaWrapper.Cheat_UpdateUserDisplay();
         }
         
-        private void OnBroadcastPlayerPresenceCallback(Command command) {
+        private void OnBroadcastPlayerPresenceCallback(Carrot.Command command) {
             Release();
         }
     }

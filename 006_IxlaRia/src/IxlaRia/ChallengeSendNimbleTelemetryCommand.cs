@@ -10,7 +10,7 @@ namespace IxlaRia
 	/// Sends the challenge state to telemetry for the sent, accepted, canceled and declined states
 	/// only. Other statuses are logged here but not tracked.
 	/// </summary>
-	public class ChallengeSendNimbleTelemetryCommand : Command
+	public class ChallengeSendNimbleTelemetryCommand : strange.extensions.command.impl.Command
 	{
 		[Inject]
 		public ChallengeState ChallengeState { get; set; }

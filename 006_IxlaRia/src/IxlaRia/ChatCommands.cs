@@ -1,6 +1,5 @@
 using strange.extensions.command.impl;
 using strange.extensions.signal.impl;
-using strange.extensions.signal.api;
 
 namespace IxlaRia
 {

@@ -2,6 +2,7 @@ using System.Collections;
 using UnityEngine;
 using System.Linq;
 using Carrot;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

@@ -1,6 +1,7 @@
 using System.Collections;
 using strange.extensions.context.api;
 using UnityEngine;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia {
     /// <summary>
@@ -25,6 +26,10 @@ namespace IxlaRia {
         public Coroutine StartCoroutine(IEnumerator routine) {
             Coroutine coroutine  = mb.StartCoroutine(routine);
             return coroutine;
+        }
+
+        void IRoutineRunner.StartCoroutine(IEnumerator routine) {
+            StartCoroutine(routine);
         }
 
         /// <summary>

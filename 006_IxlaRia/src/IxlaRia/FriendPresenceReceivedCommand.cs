@@ -8,7 +8,7 @@ namespace IxlaRia
 	/// Applies one incoming presence message to the matching friend record. Messages for persona
 	/// IDs not in the "Friends" database are only logged.
 	/// </summary>
-	public class FriendPresenceReceivedCommand : Command
+	public class FriendPresenceReceivedCommand : strange.extensions.command.impl.Command
     {
 		[Inject]
 		public UserPresenceMap UserPresenceMap { get; set; }

@@ -3,7 +3,7 @@ using strange.extensions.command.impl;
 
 namespace IxlaRia
 {
-	public class FriendScreenAddCheatEntriesCommand : Command
+	public class FriendScreenAddCheatEntriesCommand : strange.extensions.command.impl.Command
     {
 		[Inject]
 		public FriendsMenuController Controller { get; set; }

@@ -4,6 +4,7 @@ using IxlaRia;
 using NimbleCommands;
 using strange.extensions.command.impl;
 using UnityEngine;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

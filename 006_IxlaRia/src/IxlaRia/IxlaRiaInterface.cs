@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
-using strange.extensions.signal.api;
 using strange.extensions.signal.impl;
 using strange.extensions.command.api;
 

@@ -5,7 +5,7 @@ namespace IxlaRia {
     /// <summary>
     /// On failure the controller schedules the next attempt.
     /// </summary>
-    public class ReconnectNotificationServiceCommand : Command {
+    public class ReconnectNotificationServiceCommand : strange.extensions.command.impl.Command {
         [Inject]
         public new IxlaRiaWrapper IxlaRiaWrapper { get; set; }
         
@@ -22,7 +22,7 @@ namespace IxlaRia {
             IxlaRiaWrapper.ReconnectToFriendNotificationsService(ReconnectCallback);
         }
 
-        private void ReconnectCallback(Command command) {
+        private void ReconnectCallback(Carrot.Command command) {
             if (command.IsSuccess) {
                 NotificationServiceReconnected.Dispatch();
             } else {

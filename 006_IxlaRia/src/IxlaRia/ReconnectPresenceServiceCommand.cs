@@ -5,7 +5,7 @@ namespace IxlaRia {
     /// <summary>
     /// On failure the controller schedules the next presence attempt.
     /// </summary>
-    public class ReconnectPresenceServiceCommand : Command {
+    public class ReconnectPresenceServiceCommand : strange.extensions.command.impl.Command {
         [Inject]
         public new IxlaRiaWrapper IxlaRiaWrapper { get; set; }
         
@@ -19,7 +19,7 @@ namespace IxlaRia {
             IxlaRiaWrapper.ReconnectToPresenceService(ReconnectCallback);
         }
         
-        private void ReconnectCallback(Command command) {
+        private void ReconnectCallback(Carrot.Command command) {
             if (command.IsSuccess) {
                 PresenceServiceReconnected.Dispatch();
             } else {

@@ -1,5 +1,6 @@
 using System.Collections;
 using UnityEngine;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

@@ -3,7 +3,7 @@ using strange.extensions.command.impl;
 
 namespace IxlaRia
 {
-    public class RemoveFriendCommand : Command
+    public class RemoveFriendCommand : strange.extensions.command.impl.Command
     {
         [Inject]
         public FriendRecord FriendRecord { get; set; }

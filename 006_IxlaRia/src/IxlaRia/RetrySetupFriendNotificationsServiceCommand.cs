@@ -5,7 +5,7 @@ namespace IxlaRia {
     /// <summary>
     /// Used after an earlier failure, so it calls the reconnect path rather than the first connect.
     /// </summary>
-    public class RetrySetupFriendNotificationsServiceCommand : Command {
+    public class RetrySetupFriendNotificationsServiceCommand : strange.extensions.command.impl.Command {
         [Inject]
         public FriendNotificationsConnectedSignal FriendsNotficationsConnected { get; set; }
         [Inject]
@@ -20,7 +20,7 @@ namespace IxlaRia {
             IxlaRiaWrapper.ReconnectToFriendNotificationsService(FriendNotificationsConnectionCallback);
         }
 
-        public void FriendNotificationsConnectionCallback(Command command) {
+        public void FriendNotificationsConnectionCallback(Carrot.Command command) {
             if (command.IsSuccess) {
                 IxlaRiaWrapper.NotificationServiceOnConnectCallback(true);
                 FriendsNotficationsConnected.Dispatch();

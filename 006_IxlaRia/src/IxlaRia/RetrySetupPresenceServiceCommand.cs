@@ -2,7 +2,7 @@ using Carrot;
 using strange.extensions.command.impl;
 
 namespace IxlaRia {
-    public class RetrySetupPresenceServiceCommand : Command {
+    public class RetrySetupPresenceServiceCommand : strange.extensions.command.impl.Command {
 
         [Inject]
         public new IxlaRiaWrapper IxlaRiaWrapper { get; set; }
@@ -18,7 +18,7 @@ namespace IxlaRia {
             IxlaRiaWrapper.ReconnectToPresenceService(PresenceConnectionCallback);
         }
 
-        public void PresenceConnectionCallback(Command command) {
+        public void PresenceConnectionCallback(Carrot.Command command) {
             if (command.IsSuccess) {
                 PresenceServiceConnected.Dispatch();
             } else {

@@ -5,7 +5,7 @@ namespace IxlaRia {
     /// <summary>
     /// First connection to the friend notification service during initialization.
     /// </summary>
-    public class SetupFriendNotificationsServiceCommand : Command {
+    public class SetupFriendNotificationsServiceCommand : strange.extensions.command.impl.Command {
         [Inject]
         public new IxlaRiaWrapper IxlaRiaWrapper { get; set; }
         [Inject]
@@ -20,7 +20,7 @@ namespace IxlaRia {
             IxlaRiaWrapper.ConnectToFriendsNotificationService(FriendNotificationsConnectionCallback);
         }
 
-        public void FriendNotificationsConnectionCallback(Command command) {
+        public void FriendNotificationsConnectionCallback(Carrot.Command command) {
             if (command.IsSuccess) {
                 // The wrapper is told of the connection before listeners hear of it through the
                 // signal.

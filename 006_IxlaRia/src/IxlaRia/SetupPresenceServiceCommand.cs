@@ -5,7 +5,7 @@ namespace IxlaRia {
     /// <summary>
     /// First connection to the presence service.
     /// </summary>
-    public class SetupPresenceServiceCommand : Command {
+    public class SetupPresenceServiceCommand : strange.extensions.command.impl.Command {
         [Inject]
         public new IxlaRiaWrapper IxlaRiaWrapper { get; set; }
 
@@ -20,7 +20,7 @@ namespace IxlaRia {
             IxlaRiaWrapper.ConnectToPresenceService(PresenceConnectionCallback);
         }
 
-        public void PresenceConnectionCallback(Command command) {
+        public void PresenceConnectionCallback(Carrot.Command command) {
             // Status callbacks are set on both success and failure.
             IxlaRiaWrapper.SetPresenceStatusCallbacks();
             if (command.IsSuccess) {

@@ -6,7 +6,7 @@ namespace IxlaRia
     /// <summary>
     /// Loads the add-friend screen. AddFriendMediator then handles input and submission.
     /// </summary>
-    public class ShowAddFriendCommand : Command
+    public class ShowAddFriendCommand : strange.extensions.command.impl.Command
     {
         [Inject]
         public IScreenLoader ScreenLoader { get; set; }

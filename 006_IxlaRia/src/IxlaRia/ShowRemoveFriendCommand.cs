@@ -3,7 +3,7 @@ using strange.extensions.command.impl;
 
 namespace IxlaRia
 {
-    public class ShowRemoveFriendCommand : Command
+    public class ShowRemoveFriendCommand : strange.extensions.command.impl.Command
     {
         [Inject]
         public IScreenLoader ScreenLoader { get; set; }

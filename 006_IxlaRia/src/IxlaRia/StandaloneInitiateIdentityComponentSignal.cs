@@ -1,4 +1,3 @@
-using strange.extensions.signal.api;
 using strange.extensions.signal.impl;
 using UnityEngine;
 
