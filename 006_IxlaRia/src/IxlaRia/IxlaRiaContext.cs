@@ -5,6 +5,7 @@ using strange.extensions.command.impl;
 using strange.extensions.context.impl;
 using strange.extensions.context.api;
 using System.Collections.Generic;
+using BravoNor.Engine.Utilities;
 
 namespace IxlaRia
 {

@@ -218,11 +218,11 @@ namespace IxlaRia
             {
             // An explicit disconnect leaves IsConnected unchanged here; Disconnect clears it
             // itself.
-            case global::IxlaRia.NimbleBridge_MessagingService.DisconnectionReason.EXPLICIT_DISCONNECT:
+            case global::NimbleBridge_MessagingService.DisconnectionReason.EXPLICIT_DISCONNECT:
                 IxlaRiaLog.Log ("NimbleMessaging disconnected from Messaging Service due to explicit disconnect call");
                 break;
 
-            case global::IxlaRia.NimbleBridge_MessagingService.DisconnectionReason.APP_SUSPENDED:
+            case global::NimbleBridge_MessagingService.DisconnectionReason.APP_SUSPENDED:
                 // Suspension and connection errors clear the flag and raise the reconnect signal.
                 IsConnected = false;
                 OnSocketConnectionLostSignal.Dispatch();
@@ -230,11 +230,11 @@ namespace IxlaRia
                 break;
 
             // A user ID change leaves IsConnected as it is.
-            case global::IxlaRia.NimbleBridge_MessagingService.DisconnectionReason.USER_ID_CHANGE:
+            case global::NimbleBridge_MessagingService.DisconnectionReason.USER_ID_CHANGE:
                 IxlaRiaLog.Log ("NimbleMessaging disconnected from Messaging Service due to user ID change");
                 break;
 
-            case global::IxlaRia.NimbleBridge_MessagingService.DisconnectionReason.CONNECTION_ERROR:
+            case global::NimbleBridge_MessagingService.DisconnectionReason.CONNECTION_ERROR:
                 IxlaRiaLog.Log ("NimbleMessaging disconnected from Messaging Service due to connection error");
                 IsConnected = false;
                 OnSocketConnectionLostSignal.Dispatch();
