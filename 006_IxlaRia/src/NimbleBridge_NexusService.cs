@@ -40,16 +40,16 @@ public class NimbleBridge_NexusService
 		private static extern void NimbleBridge_NexusService_requestPersonaForDisplayName(string searchString, BridgePersonaListCallback callback, IntPtr callbackData);
 
     /// <summary>
-    /// Field order and VariantBool marshalling must match the native struct exactly, or the fields
+    /// Field order and one-byte bool marshalling must match the native struct exactly, or the fields
     /// after status are misread.
     /// </summary>
     [StructLayout(LayoutKind.Sequential)]
     private struct StatusInfoImpl
     {
         public int status;
-        [MarshalAs(UnmanagedType.VariantBool)]
+        [MarshalAs(UnmanagedType.U1)]
         public bool hasPersonaConflict;
-        [MarshalAs(UnmanagedType.VariantBool)]
+        [MarshalAs(UnmanagedType.U1)]
         public bool hasPersonaIdChanged;
         public IntPtr error;
 

@@ -464,8 +464,8 @@ static unsigned long long hash_of(const char *s) {
     return h;
 }
 
-/* the managed StatusInfoImpl: VariantBool fields are 16-bit */
-typedef struct { int status; short hasPersonaConflict; short hasPersonaIdChanged; NError *error; } StatusInfo;
+/* the managed StatusInfoImpl: the two flags are one byte each */
+typedef struct { int status; unsigned char hasPersonaConflict; unsigned char hasPersonaIdChanged; NError *error; } StatusInfo;
 
 typedef void (*StatusCb)(StatusInfo info, void *data);
 static void run_status_cb(Job *j) {
