@@ -34,13 +34,17 @@ namespace BravoNor.Core.Systems
             // effect.
             if (!HasCardsInDeck(deck, deckPool))
             {
-                AddDeathByDeckEffect();
+                AddDeathByDeckEffect(effect.TargetId);
             }
         }
 
-        private void AddDeathByDeckEffect()
+        /// <summary>
+        /// The death effect names the player who drew.
+        /// </summary>
+        private void AddDeathByDeckEffect(int playerId)
         {
             var effect = Instances.Acquire<DeathByDeckEffect>();
+            effect.TargetId = playerId;
             Effects.AddToCurrentGroup(effect);
         }
 

@@ -50,7 +50,7 @@ namespace BravoNor.Tests.CoreSystems
                 typeof(PlantMainPhaseStartEffect), typeof(BlockingEffect), typeof(PlayerPhaseEndEffect),
                 typeof(SurprisePhaseStartEffect), typeof(SurprisePhaseBlockingEffect), typeof(PlayerPhaseEndEffect),
                 typeof(RevealPhaseStartEffect), typeof(RevealPhaseEndEffect),
-                typeof(GenericMessageEffect), typeof(GenericMessageEffect), typeof(TurnEndEffect),
+                typeof(CombatPhaseStartEffect), typeof(CombatPhaseEndEffect), typeof(TurnEndEffect),
             }, queued.Select(effect => effect.GetType()));
             Assert.Equal(1, ((TurnStartEffect)queued[0]).TurnCount);
             Assert.Equal(game.Zombies.Id, queued[6].TargetId);

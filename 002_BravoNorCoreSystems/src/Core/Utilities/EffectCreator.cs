@@ -31,8 +31,10 @@ namespace BravoNor.Core.Utilities
         /// <summary>
         /// One effect per descriptor and target, in descriptor order for each target in turn. The
         /// targets are those of the PrimaryTargetFilter after scoping and choosing; without a
-        /// filter the trigger's own target is the target. A manual selection instead yields a
-        /// choose-target phase for the source's owner, and nothing when no target is valid. Each
+        /// filter the trigger's own target is the target. A manual selection uses the valid ones of
+        /// the targets already chosen into PrimaryTargets; with none chosen it yields a
+        /// choose-target phase for the source's owner instead, and nothing when no target is
+        /// valid. Each
         /// effect carries the context's effect data, remapped by an EffectValueDescriptor. The
         /// list is pooled and the caller returns it.
         /// </summary>
@@ -51,7 +53,18 @@ namespace BravoNor.Core.Utilities
                 PoolableList<Entity> targets = TargetFinder.FindValidPrimaryTargets(effectEntity, context);
                 TargetScoper.FilterTargets(filter, targets);
 
-                if (filter.SelectionType == TargetSelectionType.Manual)
+                PrimaryTargets chosen = effectEntity.GetComponent<PrimaryTargets>();
+                if (filter.SelectionType == TargetSelectionType.Manual && chosen != null && chosen.TargetEntityIds.Count > 0)
+                {
+                    foreach (Entity target in targets)
+                    {
+                        if (chosen.TargetEntityIds.Contains(target.Id))
+                        {
+                            AddEffectsForTarget(createdEffects, effectEntity, sourceId, target.Id, context);
+                        }
+                    }
+                }
+                else if (filter.SelectionType == TargetSelectionType.Manual)
                 {
                     if (targets.Count > 0)
                     {

@@ -1,8 +1,6 @@
-using System;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Effects;
-using BravoNor.Engine.Records;
 
 namespace BravoNor.Core.Utilities
 {
@@ -18,9 +16,14 @@ namespace BravoNor.Core.Utilities
         public InstanceManager Instances { private get; set; }
 
         /// <summary>
+        /// Set for nodes whose turns have no surprise phase.
+        /// </summary>
+        public bool DisableSurprisePhase { get; set; }
+
+        /// <summary>
         /// In order: every player's draws for the turn (NumToDrawFromDeckPerTurn of its
-        /// DrawConfig); the zombie main phase; the plant main phase; the zombie surprise phase;
-        /// the reveal phase; and the combat phase. A player phase starts with its marker, waits on
+        /// DrawConfig); the zombie main phase; the plant main phase; the zombie surprise phase,
+        /// unless disabled; the reveal phase; and the combat phase. A player phase starts with its marker, waits on
         /// a blocking effect aimed at that player until the player ends it, and closes with a
         /// PlayerPhaseEndEffect. The list is pooled and the caller returns it, not its effects.
         /// </summary>
@@ -50,13 +53,16 @@ namespace BravoNor.Core.Utilities
 
             AddPlayerPhase<ZombieMainPhaseStartEffect, BlockingEffect>(effects, zombies);
             AddPlayerPhase<PlantMainPhaseStartEffect, BlockingEffect>(effects, plants);
-            AddPlayerPhase<SurprisePhaseStartEffect, SurprisePhaseBlockingEffect>(effects, zombies);
+            if (!DisableSurprisePhase)
+            {
+                AddPlayerPhase<SurprisePhaseStartEffect, SurprisePhaseBlockingEffect>(effects, zombies);
+            }
 
             effects.Add(Instances.Acquire<RevealPhaseStartEffect>());
             effects.Add(Instances.Acquire<RevealPhaseEndEffect>());
 
-            effects.Add(CreateMessage(typeof(CombatPhaseStartRecord)));
-            effects.Add(CreateMessage(typeof(CombatPhaseEndRecord)));
+            effects.Add(Instances.Acquire<CombatPhaseStartEffect>());
+            effects.Add(Instances.Acquire<CombatPhaseEndEffect>());
 
             return effects;
         }
@@ -103,13 +109,6 @@ namespace BravoNor.Core.Utilities
             T effect = Instances.Acquire<T>();
             effect.TargetId = player.Id;
             return effect;
-        }
-
-        private Effect CreateMessage(Type recordType)
-        {
-            GenericMessageEffect message = Instances.Acquire<GenericMessageEffect>();
-            message.RecordType = recordType;
-            return message;
         }
     }
 }
