@@ -54,6 +54,7 @@ namespace GameServer
             public string Token;
             public string SelectionData;
             public string Faction;
+            public string PlayerId;
             public string Mode;
             public DateTime LastSeen;
         }
@@ -62,6 +63,8 @@ namespace GameServer
         {
             public string Token;
             public string SelectionData;
+            public string Faction;
+            public string PlayerId;
             public bool Present;
             public int LastPlayId = -1;
             public readonly List<JObject> Inbox = new List<JObject>();
@@ -72,6 +75,7 @@ namespace GameServer
         {
             public string Ticket;
             public Seat[] Seats;
+            public string InitialState;
             public readonly TaskCompletionSource<bool> BothPresent = NewSignal();
 
             public Seat SeatOf(string token)
@@ -173,7 +177,7 @@ namespace GameServer
                 var opponent = Queue.FirstOrDefault(s => s.Mode == mode && s.Faction != faction);
                 if (opponent == null)
                 {
-                    Queue.Add(new Seeker { Token = token, SelectionData = selection, Faction = faction, Mode = mode, LastSeen = now });
+                    Queue.Add(new Seeker { Token = token, SelectionData = selection, Faction = faction, PlayerId = decoded.PlayerId, Mode = mode, LastSeen = now });
                     return Task.FromResult(Reply(new JObject
                     {
                         [PvPDataKey.Type] = PvpResponseType.WAITING_FOR_MATCH,
@@ -186,8 +190,8 @@ namespace GameServer
                     Ticket = Guid.NewGuid().ToString("N"),
                     Seats = new[]
                     {
-                        new Seat { Token = opponent.Token, SelectionData = opponent.SelectionData },
-                        new Seat { Token = token, SelectionData = selection }
+                        new Seat { Token = opponent.Token, SelectionData = opponent.SelectionData, Faction = opponent.Faction, PlayerId = opponent.PlayerId },
+                        new Seat { Token = token, SelectionData = selection, Faction = faction, PlayerId = decoded.PlayerId }
                     }
                 };
                 Games[game.Ticket] = game;
