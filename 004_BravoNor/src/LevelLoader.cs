@@ -1,0 +1,12 @@
+namespace BravoNor
+{
+    /// <summary>
+    /// Loads scenes additively and unloads the ones it loaded.
+    /// </summary>
+    public interface LevelLoader
+    {
+	void LoadLevelAdditiveAsync(LevelRequest request);
+
+	void UnloadAllLevels();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace BravoNor
+{
+    public interface ObjectLifecycleManager
+    {
+	void Destroy(Object obj);
+    }
+}
