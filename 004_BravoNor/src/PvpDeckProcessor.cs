@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using BravoNor.Core.Data;
-using BravoNor.Core.Processing;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Game;

@@ -5,6 +5,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using TimeProvider = BravoNor.Common.TimeProvider;
 
 /// <summary>
 /// Front end to Wwise for the game: events, RTPCs, states, aux sends, object panning and music beat

@@ -220,7 +220,7 @@ namespace BravoNor.Application
 			}
 			catch (Exception e)
 			{
-				ChannelLogger.LogError(LoggingChannels.COMMANDS, string.Format("Error fetching native Android external storage dir: {0}", e.Message));
+				ChannelLogger.LogError(LogChannels.COMMANDS, string.Format("Error fetching native Android external storage dir: {0}", e.Message));
 			}
 			return path;
 		}
@@ -245,7 +245,7 @@ namespace BravoNor.Application
 			}
 			catch (Exception e)
 			{
-				ChannelLogger.LogError(LoggingChannels.COMMANDS, string.Format("Error fetching native Android internal storage dir: {0}", e.Message));
+				ChannelLogger.LogError(LogChannels.COMMANDS, string.Format("Error fetching native Android internal storage dir: {0}", e.Message));
 			}
 			return path;
 		}

@@ -20,7 +20,7 @@ namespace BravoNor.Application
 		
 		public override void Retain()
 		{
-			CommandLogger.LogDebug(LoggingChannels.COMMANDS, () => 
+			CommandLogger.LogDebug(LogChannels.COMMANDS, () => 
 			{
 				return string.Format(
 					"Retaining {0} command.",
@@ -35,7 +35,7 @@ namespace BravoNor.Application
 			// If Release runs without a prior Retain, the start time is 0 and the elapsed time
 			// covers the whole session.
 			float elapsedTime = Time.realtimeSinceStartup - RetainStartTime;
-			CommandLogger.LogDebug(LoggingChannels.COMMANDS, () =>
+			CommandLogger.LogDebug(LogChannels.COMMANDS, () =>
 			{
 				return string.Format(
 					"Releasing {0} command after {1} seconds.",

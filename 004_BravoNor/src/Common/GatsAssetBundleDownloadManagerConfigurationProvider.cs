@@ -1,4 +1,3 @@
-using GATS.Gameplay;
 
 namespace BravoNor.Common
 {

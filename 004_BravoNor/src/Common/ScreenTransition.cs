@@ -7,8 +7,6 @@ namespace BravoNor.Common
     using BravoNor.Application;
     using BravoNor.UI;
     using BravoNor.Game;
-    using BravoNor.Game.Progression.Plants;
-    using BravoNor.Game.Progression.Plants.Viewers;
     using BravoNor.AutomationServer;
     using BravoNor.Engine.Utilities;
 

@@ -6,9 +6,6 @@ namespace BravoNor.Common
     using UnityEngine;
     using BravoNor.Engine;
     using BravoNor.Game;
-    using BravoNor.Game.Progression.Plants;
-    using BravoNor.Game.Progression.Plants.Viewers;
-    using BravoNor.Game.BattleForge;
     using strange.extensions.context.api;
 
     /// <summary>
@@ -40,7 +37,7 @@ namespace BravoNor.Common
         {
             // The method is passed, not called, so ToString is only built if the logger formats
             // it.
-            this.Logger.LogDebug(ChannelConstants.SCREEN_LOADER, transition.ToString);
+            this.Logger.LogDebug(LogChannels.SCREEN_LOADER, transition.ToString);
         }
 
         private void PlayNextTransition()

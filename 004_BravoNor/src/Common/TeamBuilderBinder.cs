@@ -6,14 +6,10 @@ using strange.extensions.context.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 using BravoNor.UI;
-using BravoNor.Engine.Structs;
-using BravoNor.Stats;
 using BravoNor.DeckEditor;
-using Lanronix.Cheats;
 using BravoNor.Application;
 using BravoNor.Cheats;
 using BravoNor.HeroSelect;
-using Lanronix.Mojo.DialogMojo;
 using BravoNor.CollectionScreen;
 
 namespace BravoNor.Common

@@ -1,6 +1,5 @@
 using Lanronix.Copernicus;
 using LanroNix.Cheats;
-using Lanronix.Mojo.Environment;
 using LanroNix.Utilities;
 using BravoNor;
 using BravoNor.Cheats;

@@ -3,6 +3,7 @@ namespace BravoNor.Game
     using FastJsonSerializer;
     using BravoNor.Engine;
     using BravoNor.Utilities;
+    using BravoNor.Services;
 
     /// <summary>
     /// Loads T from a binary cache when one exists and rebuilds that cache from the JSON source

@@ -1,6 +1,3 @@
-using BravoNor.Game.GameConfigData;
-using BravoNor.Game.QuestModels;
-using BravoNor.Game.QuestProgressTracking;
 using BravoNor.Engine.Data;
 
 namespace BravoNor.LocalDataStore

@@ -1,4 +1,3 @@
-using BravoNor.Heroes;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,3 @@
-using IxlaRia.Connection.Messages;
-using IxlaRia.Connection.Utilities;
 
 namespace BravoNor.Utilities
 {

@@ -1,5 +1,4 @@
 using BravoNor.Utilities;
-using BravoNor.Engine.Draper;
 
 namespace BravoNor.Utilities
 {

@@ -1,4 +1,3 @@
-using LanroNix.Utilities.Debug;
 
 using System.Collections.Generic;
 using UnityEngine;

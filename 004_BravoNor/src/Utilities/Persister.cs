@@ -1,4 +1,3 @@
-using BitSmasher.Serialization;
 
 namespace BravoNor.Utilities
 {

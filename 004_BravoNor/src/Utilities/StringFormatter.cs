@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using LanroNix.Common;
 using BravoNor.Engine;
 using BravoNor.Common;
 

@@ -1,4 +1,3 @@
-using LanroNix.Common;
 using UnityEngine;
 
 namespace BravoNor.Utilities

@@ -1,4 +1,3 @@
-using BitSmasher.Timing;
 using UnityEngine;
 using BravoNor.Engine.Components;
 using LanroNix.Utilities;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using LanroNix.Common;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

@@ -2,8 +2,6 @@ using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.Game;
 
-using BravoNor.Engine.Properties;
-using BravoNor.Engine.Logging;
 using BravoNor.Engine;
 
 namespace Assets.Scripts.SplashScreen

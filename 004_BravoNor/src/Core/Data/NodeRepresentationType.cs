@@ -1,0 +1,8 @@
+namespace BravoNor.Core.Data
+{
+    public enum NodeRepresentationType
+    {
+        StaticHeroPose,
+        ZombieFace
+    }
+}

@@ -1,0 +1,9 @@
+using BravoNor.Core.Utilities;
+
+namespace BravoNor.Core.Services
+{
+    public interface DeckDataService
+    {
+        DeckData GetDeck(string deckId);
+    }
+}

@@ -1,0 +1,9 @@
+using BravoNor.Core.Data;
+
+namespace BravoNor.Core.Services
+{
+    public interface NodeDataService
+    {
+        NodeConfig GetNode(string nodeId);
+    }
+}
