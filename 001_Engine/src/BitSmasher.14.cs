@@ -508,7 +508,7 @@ public sealed partial class BitSmasher : ProtoBuf.Meta.TypeModel
             case 231:
                 return Read((global::BravoNor.Engine.Utilities.UIBehaviorProgressPersistence)value, source);
             // Key 232 is the only key below 261 without a typed Read call. The untyped value goes
-            // straight to DeserializeKey232, so no cast happens here and any type check is left to
+            // straight to _232, so no cast happens here and any type check is left to
             // that helper. Keys 231 and 233 on either side are typed, so this applies to this one
             // key only.
             case 232:
