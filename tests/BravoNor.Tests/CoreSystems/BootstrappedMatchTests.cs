@@ -19,7 +19,7 @@ namespace BravoNor.Tests.CoreSystems
     /// </summary>
     public class BootstrappedMatchTests
     {
-        const int ZombieBrute = 1, PlantSprout = 2, PlantShooter = 3, PlantPowerUp = 4;
+        const int ZombieBrute = 1, PlantSprout = 2, PlantShooter = 3, PlantPowerUp = 4, PlantSniper = 5;
 
         class Cards : CardDataProvider
         {
@@ -47,6 +47,13 @@ namespace BravoNor.Tests.CoreSystems
                 var descriptor = buff.AddComponent<BuffEffectDescriptor>();
                 descriptor.AttackAmount = 3;
                 descriptor.BuffDuration = EffectDuration.EndOfTurn;
+                // When played: 3 damage to a fighter its player chooses.
+                var sniper = Ability(Fighter<Plants>(PlantSniper, 1, 1));
+                sniper.AddComponent<TriggerTargetFilter>().Query = new SelfQuery();
+                var sniperFilter = sniper.AddComponent<PrimaryTargetFilter>();
+                sniperFilter.Query = new FighterQuery();
+                sniperFilter.SelectionType = TargetSelectionType.Manual;
+                sniper.AddComponent<DamageEffectDescriptor>().DamageAmount = 3;
             }
 
             CardData Add(int guid)
@@ -186,6 +193,32 @@ namespace BravoNor.Tests.CoreSystems
         int HealthOf(Entity entity)
         {
             return entity.GetComponent<Health>().CalculateHealth();
+        }
+
+        [Fact]
+        public void AManualTargetIsChosenBeforeTheAbilityActs()
+        {
+            Effects.AddGroup(Binder.GetInstance<InstanceManager>().Acquire<StartGameEffect>());
+            Run();
+            Play(Zombies, ZombieBrute, Lane0);
+            EndPhase();
+            Entity brute = Model.GetEntityById(Lane0.GetComponent<Lane>().GetFrontFighterForPlayer(Zombies.Id));
+            Entity sniper = Binder.GetInstance<CardEntityFactory>().CreateCardEntityWithDefaultOwner(PlantSniper);
+            Binder.GetInstance<HandModifier>().AddCard(PlayerUtils.GetHandEntityFromPlayer(Plants, Model), sniper);
+
+            Play(Plants, PlantSniper, Lane1);
+            var choice = Assert.IsType<ChooseTargetBlockingEffect>(Effects.Peek());
+            Assert.Equal(Plants.Id, choice.TargetId);
+            Assert.Single(Records<ChooseTargetPhaseStartRecord>());
+
+            var selection = Binder.GetInstance<InstanceManager>().Acquire<SelectTargetEffect>();
+            selection.AddTarget(brute.Id);
+            Effects.InterruptQueue(selection);
+            Run();
+
+            Assert.True(brute.HasComponent<Dead>());
+            Assert.Single(Records<ChooseTargetPhaseEndRecord>());
+            Assert.Equal(Plants.Id, Assert.IsType<BlockingEffect>(Effects.Peek()).TargetId);
         }
 
         [Fact]

@@ -71,6 +71,7 @@ namespace BravoNor.Core.Application
             typeof(ReturnToHandFromPlaySystem), typeof(LaneCombatSystem), typeof(AttackInLaneSystem),
             typeof(ExtraAttackSystem), typeof(BuffSystem), typeof(GrantAbilitySystem), typeof(SunGainSystem),
             typeof(ChargeBlockMeterSystem), typeof(CanPlayFighterInSurprisePhaseSystem), typeof(CardStateSystem),
+            typeof(CardCreationSystem), typeof(CardZoneSystem), typeof(CardMovementSystem), typeof(TargetSelectionSystem),
             typeof(TriggeredAbilityRecordSystem), typeof(ConcedeSystem), typeof(DeathByDeckSystem),
         };
 

@@ -28,6 +28,23 @@ namespace BravoNor.Core.Utilities
         }
 
         /// <summary>
+        /// A player's side of a lane holds one fighter, or two team-up fighters; water lanes take
+        /// only aquatic cards.
+        /// </summary>
+        public bool HasRoom(int laneId, Entity card, int playerId)
+        {
+            Entity laneEntity = Model.GetEntityById(laneId);
+            Lane lane = laneEntity == null ? null : laneEntity.GetComponent<Lane>();
+            if (lane == null || (laneEntity.HasComponent<WaterTerrain>() && !card.HasComponent<Aquatic>()))
+            {
+                return false;
+            }
+
+            int fighters = lane.GetNumFightersForPlayer(playerId);
+            return fighters == 0 || (card.HasComponent<Teamup>() && fighters < Teamup.MAX_TEAMUP_CARDS_PER_LANE);
+        }
+
+        /// <summary>
         /// Takes the card out of every lane it is in; returns the first of them, or -1.
         /// </summary>
         public int RemoveCardFromLanes(Entity card)
