@@ -1,17 +1,20 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using UnityEngine;
 
 /// <summary>
 /// Carries managed callbacks through native calls and back to the main thread. MakeCallbackData
 /// pins a managed object behind an opaque pointer that the native side hands back unchanged;
-/// RunOnMainThread queues work from the SDK's threads until the main loop pumps it with Update.
+/// RunOnMainThread queues work from the SDK's threads until the main loop pumps it with Update
+/// (through a NimbleBridge_MainThreadDispatcher made on the first call from the main thread).
 /// </summary>
 public class NimbleBridge_CallbackHelper
 {
     private static readonly NimbleBridge_CallbackHelper instance = new NimbleBridge_CallbackHelper();
 
     private readonly Queue<Action> mainThreadActions = new Queue<Action>();
+    private NimbleBridge_MainThreadDispatcher dispatcher;
 
     private NimbleBridge_CallbackHelper() {}
 
@@ -24,6 +27,11 @@ public class NimbleBridge_CallbackHelper
     /// as the native side holds it.
     /// </summary>
     public IntPtr MakeCallbackData(object data) {
+        if (dispatcher == null) {
+            GameObject holder = new GameObject("NimbleBridge_MainThreadDispatcher");
+            UnityEngine.Object.DontDestroyOnLoad(holder);
+            dispatcher = holder.AddComponent<NimbleBridge_MainThreadDispatcher>();
+        }
         return GCHandle.ToIntPtr(GCHandle.Alloc(data));
     }
 

@@ -484,8 +484,6 @@ static void set_status(int status) {
     UNLOCK();
 }
 
-static void run_authenticated(Job *j) { (void)j; set_status(3); }
-
 EXPORT void *NimbleBridge_NexusService_addStatusUpdateListener(void *cb, void *data) {
     return listener_add(&g_status_listeners, cb, data, NULL);
 }
@@ -493,7 +491,7 @@ EXPORT void NimbleBridge_NexusService_removeStatusUpdateListener(Listener *l) {
     listener_remove(&g_status_listeners, l);
 }
 
-/* signs in anonymously: the persona comes from the secret; READY follows from the SDK thread */
+/* signs in anonymously: the persona comes from the secret */
 EXPORT NError *NimbleBridge_NexusService_initialize(const char *anonymousSecretKey, void *conflictCb, void *data) {
     (void)conflictCb; (void)data;
     if (!anonymousSecretKey || !*anonymousSecretKey)
@@ -514,10 +512,10 @@ EXPORT NError *NimbleBridge_NexusService_initialize(const char *anonymousSecretK
         g_users[0].displayName = strdup(name);
         g_access_token = sfmt("standin-%s-%llx", id, h);
         g_initialized = 1;
-        g_status = 2;
     }
     UNLOCK();
-    if (first) post(job_new(run_authenticated, NULL, NULL));
+    /* an anonymous sign-in has nothing to wait for: READY at once, told to the listeners later */
+    if (first) set_status(3);
     return NULL;
 }
 

@@ -88,12 +88,14 @@ namespace IxlaRia
 		}
 
 		/// <summary>
-		/// Runs after the SDK was asked to sign in: follows the identity's status from now on.
+		/// Runs after the SDK was asked to sign in: takes the identity's status as it is now, and
+		/// follows it from then on.
 		/// </summary>
 		public void OnConnectSetup()
 		{
 			RemoveNexusStatusUpdateListener();
 			NexusStatusUpdateListener = NimbleNexus.AddStatusUpdateListener(OnNexusStatusUpdate);
+			OnNexusStatusUpdate(NimbleNexus.GetStatusInfo());
 		}
 
 		public void RemoveNexusStatusUpdateListener()

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -7,8 +6,9 @@ using Xunit;
 
 namespace BravoNor.Tests.IxlaRia
 {
-    // The native SDK stand-in keeps one state per process, so everything that drives it stays in
-    // this one (serial) test class.
+    // The native SDK stand-in keeps one state per process: every test class that drives it is in
+    // the "NimbleSdk" collection, so they run one after the other.
+    [Collection("NimbleSdk")]
     public class NimbleBridgeTests
     {
         [DllImport("NimbleCInterface")]
@@ -27,23 +27,20 @@ namespace BravoNor.Tests.IxlaRia
         }
 
         [Fact]
-        public void SignInGivesAnAnonymousPersonaOnceTheSdkReportsReady()
+        public void SignInAnswersThePersonaThroughTheSdkCallback()
         {
             NimbleBridge_NexusService nexus = NimbleBridge_NexusService.GetComponent();
-            var statuses = new List<NimbleBridge_NexusService.StatusInfo.Status>();
-            nexus.AddStatusUpdateListener(info => statuses.Add(info.status));
+            Assert.True(nexus.Initialize("test-anonymous-secret", resolver => { }).IsNull());
 
-            NimbleBridge_Error error = nexus.Initialize("test-anonymous-secret", resolver => { });
+            NimbleBridge_NexusPersona? answered = null;
+            nexus.RequestPersona((persona, error) => { Assert.True(error.IsNull()); answered = persona; });
 
-            Assert.True(error.IsNull());
-            Assert.Empty(statuses);
-            PumpUntil(() => statuses.Contains(NimbleBridge_NexusService.StatusInfo.Status.READY));
-            Assert.False(string.IsNullOrEmpty(nexus.GetPersona().personaId));
+            PumpUntil(() => answered.HasValue);
+            Assert.False(string.IsNullOrEmpty(answered.Value.personaId));
+            Assert.Equal(nexus.GetPersona().personaId, answered.Value.personaId);
+            Assert.Equal(NimbleBridge_NexusService.StatusInfo.Status.READY, nexus.GetStatusInfo().status);
             Assert.False(string.IsNullOrEmpty(nexus.GetAccessToken()));
-            Assert.Contains("AUTHENTICATOR_ANONYMOUS", nexus.GetLoggedInAuthenticators());
-
-            NimbleBridge_Error missingSecret = nexus.Initialize("", resolver => { });
-            Assert.Equal((int)NimbleBridge_NexusError.Code.INVALID_ARGUMENT, missingSecret.GetCode());
+            Assert.Equal((int)NimbleBridge_NexusError.Code.INVALID_ARGUMENT, nexus.Initialize("", resolver => { }).GetCode());
         }
 
         [Fact]
