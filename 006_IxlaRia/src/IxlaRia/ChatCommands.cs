@@ -1,8 +1,5 @@
-using strange.examples.signals;
 using strange.extensions.command.impl;
-using system.dispatcher;
 using strange.extensions.signal.impl;
-using strange.extensions.signal.api;
 
 namespace IxlaRia
 {
