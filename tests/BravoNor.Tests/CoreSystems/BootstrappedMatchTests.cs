@@ -222,6 +222,40 @@ namespace BravoNor.Tests.CoreSystems
         }
 
         [Fact]
+        public void AFullBlockMeterBlocksTheAttackAndOpensASuperblockPhase()
+        {
+            SuperBlocker blocker = Plants.AddComponent<SuperBlocker>();
+            blocker.SuperBlockTable = new SuperBlockTable();
+            blocker.MeterMax = 1;
+            blocker.MeterValue = 1;
+            Entity pool = Model.CreateEntity();
+            Entity superpower = Binder.GetInstance<CardEntityFactory>().CreateCardEntityWithDefaultOwner(PlantSprout);
+            pool.AddComponent<OrderedCardPool>().CardIds.Add(superpower.Id);
+            Plants.AddComponent<SuperpowerPoolAssociation>().SuperpowerPoolEntityId = pool.Id;
+
+            Effects.AddGroup(Binder.GetInstance<InstanceManager>().Acquire<StartGameEffect>());
+            Run();
+            Play(Zombies, ZombieBrute, Lane0);
+            EndPhase();
+            EndPhase();
+
+            Assert.Equal(Plants.Id, Assert.IsType<SuperblockPhaseBlockingEffect>(Effects.Peek()).TargetId);
+            Assert.Equal(10, HealthOf(Plants));
+            Assert.Equal(3, Records<BlockRecord>().Single().DamageAmount);
+            Assert.Equal(0, blocker.MeterValue);
+            Assert.Equal(PlayerUtils.GetHandEntityFromPlayer(Plants, Model).Id, superpower.GetComponent<HandElement>().HandEntityId);
+
+            var play = Binder.GetInstance<InstanceManager>().Acquire<PlaySuperblockCardEffect>();
+            play.TargetId = superpower.Id;
+            Effects.InterruptQueue(play);
+            Run();
+
+            Assert.Single(Records<PlaySuperblockRecord>());
+            Assert.Null(superpower.GetComponent<HandElement>());
+            Assert.Equal(Zombies.Id, Assert.IsType<BlockingEffect>(Effects.Peek()).TargetId);
+        }
+
+        [Fact]
         public void ScriptedPlaysRunThroughTheTurnsToALoss()
         {
             Effects.AddGroup(Binder.GetInstance<InstanceManager>().Acquire<StartGameEffect>());

@@ -22,6 +22,7 @@ namespace BravoNor.Core.Application
         private static readonly Type[][] TriggersByEffect =
         {
             new[] { typeof(PlayCardEffect), typeof(PlayTrigger) },
+            new[] { typeof(PlaySuperblockCardEffect), typeof(PlayTrigger) },
             new[] { typeof(DamageEffect), typeof(DamageTrigger) },
             new[] { typeof(HealEffect), typeof(HealTrigger) },
             new[] { typeof(DestroyCardEffect), typeof(DestroyCardTrigger) },
@@ -66,7 +67,7 @@ namespace BravoNor.Core.Application
             typeof(TurnCountSystem), typeof(SunCountSystem), typeof(EndOfTurnExpirySystem),
             typeof(DieOnDrawSystem), typeof(DrawCardSystem), typeof(DrawCardFromSubsetSystem),
             typeof(CreateCardInDeckSystem), typeof(PlayCardSystem),
-            typeof(DamageEffectRedirectorSystem), typeof(DamageSystem), typeof(LoseByHealthSystem),
+            typeof(DamageEffectRedirectorSystem), typeof(SuperblockSystem), typeof(DamageSystem), typeof(LoseByHealthSystem),
             typeof(HealSystem), typeof(DestroyCardSystem), typeof(AfterlifeSystem), typeof(DiscardFromPlaySystem),
             typeof(ReturnToHandFromPlaySystem), typeof(LaneCombatSystem), typeof(AttackInLaneSystem),
             typeof(ExtraAttackSystem), typeof(BuffSystem), typeof(GrantAbilitySystem), typeof(SunGainSystem),
