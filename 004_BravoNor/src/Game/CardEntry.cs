@@ -14,7 +14,7 @@ namespace BravoNor.Game
         public string Guid;
         [fsIgnore]
         public string Filter;
-        public FactionType Faction = FactionType.BOTH;
+        public FactionType Faction = FactionType.All;
         public int CardGuid = -1;
         public int NumCopies = 1;
     }

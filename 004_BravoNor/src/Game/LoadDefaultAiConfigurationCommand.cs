@@ -26,7 +26,7 @@ namespace BravoNor.Game
 		protected override void OnExecute()
 		{
 			AiConfigurationAsset config = ResourceInstantiator.LoadResource<AiConfigurationAsset>(AI_CONFIG_PATH);
-			((AiConfigurationFromAsset)(AiConfigurationFactory.GetAiConfigurationForFaction(FactionType.Zombie))).AiConfigurationAsset = config;
+			((AiConfigurationFromAsset)(AiConfigurationFactory.GetAiConfigurationForFaction(FactionType.Zombies))).AiConfigurationAsset = config;
 
 			AiGameStateScoringValuesAsset gameStateScoringValues = ResourceInstantiator.LoadResource<AiGameStateScoringValuesAsset>(AI_GAME_STATE_VALUES_PATH);
 			((AiGameStateScoringValuesFromAsset)AiGameStateScoringValues).AiGameStateScoringValuesAsset = gameStateScoringValues;

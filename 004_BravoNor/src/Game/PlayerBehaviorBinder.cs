@@ -4,8 +4,8 @@ using strange.extensions.injector.api;
 namespace BravoNor.Game
 {
     /// <summary>
-    /// Binds the player behaviour for a faction. Plants map to the Player key and every other
-    /// faction to the Opponent key.
+    /// Binds the player behaviour for a faction. Plants map to the Plants key and every other
+    /// faction to the Zombies key, the names UpdatePlayerBehaviorCommand injects them by.
     /// </summary>
     public class PlayerBehaviorBinder
     {
@@ -18,7 +18,7 @@ namespace BravoNor.Game
 
         public void SetPlayerBehavior(FactionType faction, bool isAi, int playerId)
         {
-            PlayerBehaviorKeys factionAsBehaviorKeys = (FactionType.Plants == faction) ? PlayerBehaviorKeys.Player :  PlayerBehaviorKeys.Opponent;
+            PlayerBehaviorKeys factionAsBehaviorKeys = (FactionType.Plants == faction) ? PlayerBehaviorKeys.Plants :  PlayerBehaviorKeys.Zombies;
 
             var binding = Binder.Bind<PlayerBehavior>().ToName(factionAsBehaviorKeys);
             if (isAi)

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 
@@ -23,6 +25,54 @@ namespace BravoNor.Core.Systems.Utilities
                 if (idData != null && idData.PlayerId == playerId)
                 {
                     return idData.EntityId != Entity.INVALID_ID ? idData.EntityId : entity.Id;
+                }
+            }
+            return Entity.INVALID_ID;
+        }
+
+        public virtual List<Entity> FindPlayerEntities()
+        {
+            return FindPlayerEntitiesWithComponent(typeof(Player));
+        }
+
+        public virtual List<Entity> FindPlayerEntitiesOfFaction(FactionType faction)
+        {
+            List<Entity> players = FindPlayerEntities();
+            if (faction != FactionType.All)
+            {
+                Type marker = faction == FactionType.Plants ? typeof(Plants) : typeof(Zombies);
+                players.RemoveAll(player => !player.HasComponent(marker));
+            }
+            return players;
+        }
+
+        /// <summary>
+        /// The players that also carry the given component.
+        /// </summary>
+        public virtual List<Entity> FindPlayerEntitiesWithComponent(Type componentType)
+        {
+            List<Entity> players = new List<Entity>();
+            foreach (var entity in EntityModel.GetAllEntities())
+            {
+                if (entity.HasComponent<Player>() && entity.HasComponent(componentType))
+                {
+                    players.Add(entity);
+                }
+            }
+            return players;
+        }
+
+        /// <summary>
+        /// The id of the first player not of the given faction, or Entity.INVALID_ID.
+        /// </summary>
+        public virtual int GetOpponentId(FactionType localFaction)
+        {
+            Type marker = localFaction == FactionType.Plants ? typeof(Plants) : typeof(Zombies);
+            foreach (Entity player in FindPlayerEntities())
+            {
+                if (!player.HasComponent(marker))
+                {
+                    return player.Id;
                 }
             }
             return Entity.INVALID_ID;

@@ -14,7 +14,7 @@ namespace BravoNor.Core.Application
     /// and processor, the rules' helpers, and every system registered on the router in the order
     /// the rules need.
     /// </summary>
-    public static class GameBinder
+    public static partial class GameBinder
     {
         /// <summary>
         /// Effect types and the trigger components that listen for them.
@@ -126,7 +126,13 @@ namespace BravoNor.Core.Application
             {
                 AddSystem(binder, router, system);
             }
+            AddGameBindings(binder);
         }
+
+        /// <summary>
+        /// The app's game helpers (GameBinder.2.cs in 004/Game).
+        /// </summary>
+        static partial void AddGameBindings(IInjectionBinder binder);
 
         /// <summary>
         /// Starts the turn loop; a node without a surprise phase leaves that phase out of every

@@ -1,5 +1,6 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
+using BravoNor.Engine.Effects;
 
 namespace BravoNor.Core.Utilities
 {
@@ -34,6 +35,33 @@ namespace BravoNor.Core.Utilities
             }
 
             return targets;
+        }
+
+        /// <summary>
+        /// The ids a player may pick in a choose-target phase: the primary targets of the effect
+        /// entity that opened it, seen from that entity's card in the context of the trigger.
+        /// </summary>
+        public PoolableList<int> FindValidTargetsFromEffect(ChooseTargetBlockingEffect choice)
+        {
+            PoolableList<int> ids = Instances.Acquire<PoolableList<int>>();
+            Entity effectEntity = Finder.QueryContext.Model.GetEntityById(choice.EffectEntityId);
+            if (effectEntity == null)
+            {
+                return ids;
+            }
+
+            EntityQueryContext context = Instances.Acquire<EntityQueryContext>();
+            context.Model = Finder.QueryContext.Model;
+            context.EffectContext.CopyFrom(choice.Context);
+            context.SetSelfIdFromEffectEntity(effectEntity);
+            PoolableList<Entity> targets = FindValidPrimaryTargets(effectEntity, context);
+            foreach (Entity target in targets)
+            {
+                ids.Add(target.Id);
+            }
+            Instances.Return(targets);
+            Instances.Return(context);
+            return ids;
         }
 
         private void AddMatches(PoolableList<Entity> targets, EntityQuery query, EntityQueryContext context)
