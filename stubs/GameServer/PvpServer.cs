@@ -45,6 +45,7 @@ namespace GameServer
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.MatchMaking], MatchMaking);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.MatchPoll], MatchMaking);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.ImHere], ImHere);
+            server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.InitGame], InitGame);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.PvPPlay], Play);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.PvPPoll], Poll);
         }
@@ -251,6 +252,32 @@ namespace GameServer
                 [PvPDataKey.GameId] = game.Ticket,
                 [PvPDataKey.SelectionData] = game.OpponentOf(seat).SelectionData
             });
+        }
+
+        /// <summary>
+        /// The game's starting state, built once, so both players start from the same one.
+        /// </summary>
+        Task<Response> InitGame(Request request)
+        {
+            Game game;
+            Seat seat;
+            var error = FindSeat(request, out game, out seat);
+            if (error != null)
+            {
+                return Task.FromResult(error);
+            }
+            lock (Lock)
+            {
+                if (game.InitialState == null)
+                {
+                    var seed = (ulong)Random.Shared.NextInt64(long.MaxValue);
+                    game.InitialState = InitialGameState.Build(
+                        game.Seats.Select(s => s.PlayerId).ToArray(),
+                        game.Seats.Select(s => s.Faction).ToArray(),
+                        seed).ToString(Formatting.None);
+                }
+                return Task.FromResult(Response.Json(200, game.InitialState));
+            }
         }
 
         /// <summary>

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BravoNor.Core.Services;
+using BravoNor.Engine;
+using BravoNor.Engine.Dtos;
+using BravoNor.Multiplayer.Networking;
+using Xunit;
+
+namespace BravoNor.Tests.Networking
+{
+    public class MatchmakingTests
+    {
+        sealed class RecordingPlayCardService : BaseService, PlayCardService
+        {
+            public readonly List<int> CardIds = new List<int>();
+
+            public override void Process(Play play)
+            {
+                CardIds.Add(play.CardId);
+                DispatchSuccessDelegate();
+            }
+        }
+
+        // 40 cards, 4 of each: a deck the server accepts.
+        static Dictionary<int, int> ValidDeck()
+        {
+            return Enumerable.Range(1, 10).ToDictionary(card => card, card => 4);
+        }
+
+        [Fact]
+        public void TwoClientsAreMatchedAndAPlayReachesTheOpponent()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var plants = new PvpTestClient(loop, server.BaseUrl, "plants-player", FactionType.Plants, ValidDeck());
+                var zombies = new PvpTestClient(loop, server.BaseUrl, "zombies-player", FactionType.Zombies, ValidDeck());
+
+                plants.Get<IMatchmakingClient>().FindMatchAsync();
+                loop.RunUntil(() => plants.Events.Contains("Waiting"));
+                zombies.Get<IMatchmakingClient>().FindMatchAsync();
+                loop.RunUntil(() => plants.Events.Contains("MatchMade") && zombies.Events.Contains("MatchMade"));
+
+                Assert.Equal(plants.Model.MatchmakingTicket, zombies.Model.MatchmakingTicket);
+                Assert.Equal("zombies-player", plants.Model.OpponentSelectionData.PlayerId);
+                Assert.Equal("plants-player", zombies.Model.OpponentSelectionData.PlayerId);
+
+                // The plants player's play reaches the zombies player's card service through polling.
+                var received = new RecordingPlayCardService();
+                zombies.Binder.Bind<PlayCardService>().ToValue(received);
+                var play = new Play { Type = PlayType.PlayCard, CardId = 7, PlayerId = 1 };
+                var bytes = plants.Get<ISerializationPlatform>().Serialize(new GameCommandDto { Play = play });
+                plants.Get<PvPGameConnector>().Send(EnvelopeMessageDataType.PVP_PLAY, bytes);
+                zombies.Get<PvpMessagePoller>().PollForMessages();
+                loop.RunUntil(() => zombies.Events.Contains("GameStateUpdated"));
+
+                Assert.Equal(new[] { 7 }, received.CardIds);
+            }
+        }
+
+        [Fact]
+        public void AnInvalidDeckIsResyncedOnceThenFailsTheMatch()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = new PvpTestClient(loop, server.BaseUrl, "player", FactionType.Plants, new Dictionary<int, int> { { 1, 5 } });
+
+                client.Get<IMatchmakingClient>().FindMatchAsync();
+                loop.RunUntil(() => client.Events.Contains("MakeMatchError"));
+
+                Assert.Equal(2, client.SyncRequests.Count);
+                Assert.Equal(new[] { "MakeMatchError" }, client.Events);
+            }
+        }
+    
+        [Fact]
+        public void AFailedPlayIsRetriedAsOftenAsAskedThenReported()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = new PvpTestClient(loop, server.BaseUrl, "player", FactionType.Plants, ValidDeck());
+                client.Model.MatchmakingTicket = "no-such-game";
+                client.Retry.RetryCount = 2;
+
+                client.Get<PvPGameConnector>().Send(EnvelopeMessageDataType.PVP_ENDTURN, new byte[] { 1 });
+                loop.RunUntil(() => client.Events.Any(e => e.StartsWith("SendPlayError")));
+
+                Assert.Equal(new[] { "Retry:404", "Retry:404", "SendPlayError:404" }, client.Events);
+            }
+        }
+
+        [Fact]
+        public void InitializingAGameTheServerDoesNotKnowReportsGameNotFound()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = new PvpTestClient(loop, server.BaseUrl, "player", FactionType.Plants, ValidDeck());
+                client.Model.MatchmakingTicket = "no-such-game";
+
+                client.Get<PvpGameInitializer>().InitializeGame();
+                loop.RunUntil(() => client.Events.Count > 0);
+
+                Assert.Equal(new[] { "GameInitializationError:GameNotFound" }, client.Events);
+            }
+        }
+    }
+}
