@@ -86,8 +86,9 @@ namespace BravoNor.Multiplayer.Networking
                     return new KeyValuePair<int, string>((int)response.StatusCode, body);
                 }
             }
-            catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException)
+            catch (Exception)
             {
+                // No connection, a timeout, a cancel or an unusable address: no answer came.
                 return new KeyValuePair<int, string>(0, string.Empty);
             }
         }

@@ -34,6 +34,7 @@ namespace GameServer
         readonly List<Seeker> Queue = new List<Seeker>();
         readonly Dictionary<string, Game> Games = new Dictionary<string, Game>();
         readonly Dictionary<string, Game> PendingJoins = new Dictionary<string, Game>();
+        readonly List<Challenge> Challenges = new List<Challenge>();
 
         public PvpServer(int pollHoldMs)
         {
@@ -44,6 +45,7 @@ namespace GameServer
         {
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.MatchMaking], MatchMaking);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.MatchPoll], MatchMaking);
+            server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.CreateChallenge], CreateChallenge);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.ImHere], ImHere);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.InitGame], InitGame);
             server.Route(MultiplayerUrlFactory.Paths[MpCompleteUrl.PvPPlay], Play);
@@ -58,6 +60,15 @@ namespace GameServer
             public string PlayerId;
             public string Mode;
             public DateTime LastSeen;
+        }
+
+        class Challenge
+        {
+            public string Token;
+            public string SelectionData;
+            public string Faction;
+            public string PlayerId;
+            public string OpponentPlayerId;
         }
 
         class Seat
@@ -168,10 +179,14 @@ namespace GameServer
 
             lock (Lock)
             {
-                Game game;
-                if (PendingJoins.TryGetValue(token, out game))
+                Game joined;
+                if (PendingJoins.TryGetValue(token, out joined))
                 {
-                    return Task.FromResult(JoinReply(game));
+                    return Task.FromResult(JoinReply(joined));
+                }
+                if (Challenges.Any(c => c.Token == token))
+                {
+                    return Task.FromResult(WaitReply());
                 }
                 var now = DateTime.UtcNow;
                 Queue.RemoveAll(s => s.Token == token || now - s.LastSeen > SEEKER_EXPIRY);
@@ -179,27 +194,84 @@ namespace GameServer
                 if (opponent == null)
                 {
                     Queue.Add(new Seeker { Token = token, SelectionData = selection, Faction = faction, PlayerId = decoded.PlayerId, Mode = mode, LastSeen = now });
-                    return Task.FromResult(Reply(new JObject
-                    {
-                        [PvPDataKey.Type] = PvpResponseType.WAITING_FOR_MATCH,
-                        [PvPDataKey.WaitTime] = POLL_WAIT_SECONDS
-                    }));
+                    return Task.FromResult(WaitReply());
                 }
                 Queue.Remove(opponent);
-                game = new Game
-                {
-                    Ticket = Guid.NewGuid().ToString("N"),
-                    Seats = new[]
-                    {
-                        new Seat { Token = opponent.Token, SelectionData = opponent.SelectionData, Faction = opponent.Faction, PlayerId = opponent.PlayerId },
-                        new Seat { Token = token, SelectionData = selection, Faction = faction, PlayerId = decoded.PlayerId }
-                    }
-                };
-                Games[game.Ticket] = game;
-                PendingJoins[opponent.Token] = game;
-                PendingJoins[token] = game;
+                var game = StartGame(
+                    new Seat { Token = opponent.Token, SelectionData = opponent.SelectionData, Faction = opponent.Faction, PlayerId = opponent.PlayerId },
+                    new Seat { Token = token, SelectionData = selection, Faction = faction, PlayerId = decoded.PlayerId });
                 return Task.FromResult(JoinReply(game));
             }
+        }
+
+        /// <summary>
+        /// A challenge waits until the challenged player challenges back; the two then play as
+        /// if matched. Both poll with MatchPoll while they wait.
+        /// </summary>
+        Task<Response> CreateChallenge(Request request)
+        {
+            var token = Token(request);
+            var body = ParseBody(request);
+            if (token == null || body == null)
+            {
+                return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "needs an Authorization header and a JSON body"));
+            }
+            var selection = Text(body, PvPDataKey.SelectionData);
+            var opponentPlayerId = Text(body, PvPDataKey.OtherPlayerId);
+            SelectionData decoded;
+            try
+            {
+                decoded = SelectionData.FromBase64(selection);
+            }
+            catch (FormatException e)
+            {
+                return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "selection data: " + e.Message));
+            }
+            if (!decoded.HasValidMainDeck(DECK_SIZE, MAX_COPIES))
+            {
+                return Task.FromResult(TypedReply(PvpResponseType.INVALID_DECK));
+            }
+            lock (Lock)
+            {
+                Challenges.RemoveAll(c => c.Token == token);
+                Queue.RemoveAll(s => s.Token == token);
+                var other = Challenges.FirstOrDefault(c => c.PlayerId == opponentPlayerId && c.OpponentPlayerId == decoded.PlayerId);
+                if (other == null)
+                {
+                    Challenges.Add(new Challenge { Token = token, SelectionData = selection, Faction = decoded.Faction, PlayerId = decoded.PlayerId, OpponentPlayerId = opponentPlayerId });
+                    return Task.FromResult(WaitReply());
+                }
+                Challenges.Remove(other);
+                var game = StartGame(
+                    new Seat { Token = other.Token, SelectionData = other.SelectionData, Faction = other.Faction, PlayerId = other.PlayerId },
+                    new Seat { Token = token, SelectionData = selection, Faction = decoded.Faction, PlayerId = decoded.PlayerId });
+                return Task.FromResult(JoinReply(game));
+            }
+        }
+
+        /// <summary>
+        /// Called under the lock.
+        /// </summary>
+        Game StartGame(Seat first, Seat second)
+        {
+            var game = new Game
+            {
+                Ticket = Guid.NewGuid().ToString("N"),
+                Seats = new[] { first, second }
+            };
+            Games[game.Ticket] = game;
+            PendingJoins[first.Token] = game;
+            PendingJoins[second.Token] = game;
+            return game;
+        }
+
+        static Response WaitReply()
+        {
+            return Reply(new JObject
+            {
+                [PvPDataKey.Type] = PvpResponseType.WAITING_FOR_MATCH,
+                [PvPDataKey.WaitTime] = POLL_WAIT_SECONDS
+            });
         }
 
         static Response JoinReply(Game game)

@@ -1,6 +1,6 @@
 // Stand-in server: reads the fields it needs from a player's selection data, the protobuf
-// message the client sends base64-encoded (1 PlayerId, 7 Deck: map of string to map of int to
-// int). Other fields are skipped.
+// message the client sends base64-encoded (1 PlayerId, 5 Faction: 0 Plants, 1 Zombies, 7 Deck:
+// map of string to map of int to int). Other fields are skipped.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -12,6 +12,10 @@ namespace GameServer
         public const string MAIN_DECK_KEY = "main";
 
         public string PlayerId;
+        /// <summary>
+        /// "P" or "Z", the faction letters of the matchmaking requests.
+        /// </summary>
+        public string Faction;
         public readonly Dictionary<string, Dictionary<int, int>> Deck = new Dictionary<string, Dictionary<int, int>>();
 
         /// <summary>
@@ -30,6 +34,10 @@ namespace GameServer
                 if (field == 1 && wireType == 2)
                 {
                     data.PlayerId = Encoding.UTF8.GetString(reader.ReadBytes());
+                }
+                else if (field == 5 && wireType == 0)
+                {
+                    data.Faction = reader.ReadVarint() == 0 ? "P" : "Z";
                 }
                 else if (field == 7 && wireType == 2)
                 {
