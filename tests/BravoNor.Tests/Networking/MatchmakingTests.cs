@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BravoNor.Core.Services;
+using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Multiplayer.Networking;
@@ -45,6 +46,16 @@ namespace BravoNor.Tests.Networking
                 Assert.Equal(plants.Model.MatchmakingTicket, zombies.Model.MatchmakingTicket);
                 Assert.Equal("zombies-player", plants.Model.OpponentSelectionData.PlayerId);
                 Assert.Equal("plants-player", zombies.Model.OpponentSelectionData.PlayerId);
+
+                // Both start from the server's state: each is the other's opponent.
+                plants.Get<PvpGameInitializer>().InitializeGame();
+                zombies.Get<PvpGameInitializer>().InitializeGame();
+                loop.RunUntil(() => plants.Events.Contains("GameInitialized") && zombies.Events.Contains("GameInitialized"));
+                var plantsGame = plants.Get<GameModel>();
+                var zombiesGame = zombies.Get<GameModel>();
+                Assert.NotEqual(plantsGame.LocalPlayerId, plantsGame.OpponentPlayerId);
+                Assert.Equal(plantsGame.LocalPlayerId, zombiesGame.OpponentPlayerId);
+                Assert.Equal(plantsGame.OpponentPlayerId, zombiesGame.LocalPlayerId);
 
                 // The plants player's play reaches the zombies player's card service through polling.
                 var received = new RecordingPlayCardService();

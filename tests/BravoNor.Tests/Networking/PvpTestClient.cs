@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using BravoNor.Core.Serialization;
 using BravoNor.Core.Services;
+using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
@@ -54,6 +55,10 @@ namespace BravoNor.Tests.Networking
             Binder.Bind<History>().ToSingleton();
             Binder.Bind<GameStateUtils>().ToSingleton();
             Binder.Bind<ServiceFactory>().ToSingleton();
+            Binder.Bind<EntityModel>().ToSingleton();
+            Binder.Bind<MtRandom>().ToSingleton();
+            Binder.Bind<PlayerEntityFinder>().ToSingleton();
+            Binder.Bind<GameModel>().ToSingleton();
             MatchmakingClientBinder.BindDependencies(Binder.injector);
             PvpServerCommunicationBinder.BindDependencies(Binder.injector);
             // As PvpClientBinder.BindDependencies binds them (that binder waits for 004/Game's
