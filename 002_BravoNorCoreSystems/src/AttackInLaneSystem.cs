@@ -36,7 +36,7 @@ namespace BravoNor.Core.Systems
             Entity attacker = Model.GetEntityById(effect.SourceId);
             int laneId = GetLaneId(effect, attacker);
             Lane lane = Model.GetComponentByEntityId<Lane>(laneId);
-            int playerId = GetPlayerId(attacker);
+            int playerId = PlayerUtils.GetPlayerId(attacker);
             if (lane == null || playerId == -1 || effect.DamageAmount <= 0)
             {
                 return;
@@ -83,12 +83,6 @@ namespace BravoNor.Core.Systems
 
             LaneElement element = attacker == null ? null : attacker.GetComponent<LaneElement>();
             return element == null || element.LaneIds.Count == 0 ? -1 : element.LaneIds[0];
-        }
-
-        private static int GetPlayerId(Entity card)
-        {
-            Owner owner = card == null ? null : card.GetComponent<Owner>();
-            return owner == null ? -1 : owner.OwnerId;
         }
 
         private int GetOpposingPlayerId(int playerId)

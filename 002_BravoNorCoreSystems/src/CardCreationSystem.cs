@@ -66,7 +66,7 @@ namespace BravoNor.Core.Systems
             }
 
             int laneId = element.LaneIds[0];
-            int playerId = GetOwnerId(oldCard);
+            int playerId = PlayerUtils.GetPlayerId(oldCard);
             Entity newCard = CreateCard(CardFromSubsetFinder.FindCard(effect.Subset, laneId), playerId);
             if (newCard == null)
             {
@@ -111,7 +111,7 @@ namespace BravoNor.Core.Systems
         /// </summary>
         private void CreateInLane(Effect effect, int cardGuid, bool forceFaceDown)
         {
-            int playerId = GetOwnerId(Model.GetEntityById(effect.SourceId));
+            int playerId = PlayerUtils.GetPlayerId(Model.GetEntityById(effect.SourceId));
             Entity card = CreateCard(cardGuid, playerId);
             if (card == null)
             {
@@ -151,21 +151,6 @@ namespace BravoNor.Core.Systems
                 card.GetOrAddComponent<Owner>().OwnerId = playerId;
             }
             return card;
-        }
-
-        private static int GetOwnerId(Entity entity)
-        {
-            if (entity == null)
-            {
-                return -1;
-            }
-            if (entity.HasComponent<Player>())
-            {
-                return entity.Id;
-            }
-
-            Owner owner = entity.GetComponent<Owner>();
-            return owner == null ? -1 : owner.OwnerId;
         }
     }
 }

@@ -39,7 +39,7 @@ namespace BravoNor.Core.Systems
         {
             bool targetIsLane = Model.GetComponentByEntityId<Lane>(effect.TargetId) != null;
             Entity card = Model.GetEntityById(targetIsLane ? effect.SourceId : effect.TargetId);
-            int playerId = GetOwnerId(card);
+            int playerId = PlayerUtils.GetPlayerId(card);
             int oldLaneId = GetLaneId(card);
             if (oldLaneId == -1 || playerId == -1)
             {
@@ -78,7 +78,7 @@ namespace BravoNor.Core.Systems
             foreach (Entity entity in Model.GetAllEntities())
             {
                 int laneId = GetLaneId(entity);
-                if (entity.HasComponent<FaceDown>() && laneId != -1 && GetOwnerId(entity) == effect.TargetId)
+                if (entity.HasComponent<FaceDown>() && laneId != -1 && PlayerUtils.GetPlayerId(entity) == effect.TargetId)
                 {
                     gravestones.Add(entity);
                     oldLanes.Add(laneId);
@@ -129,12 +129,6 @@ namespace BravoNor.Core.Systems
         {
             LaneElement element = card == null ? null : card.GetComponent<LaneElement>();
             return element == null || element.LaneIds.Count == 0 ? -1 : element.LaneIds[0];
-        }
-
-        private static int GetOwnerId(Entity card)
-        {
-            Owner owner = card == null ? null : card.GetComponent<Owner>();
-            return owner == null ? -1 : owner.OwnerId;
         }
     }
 }

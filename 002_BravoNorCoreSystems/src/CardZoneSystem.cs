@@ -44,7 +44,7 @@ namespace BravoNor.Core.Systems
         /// </summary>
         public void ProcessEffect(DrawCardAbilityEffect effect)
         {
-            Entity player = GetPlayer(effect.TargetId);
+            Entity player = Model.GetEntityById(PlayerUtils.GetPlayerId(Model.GetEntityById(effect.TargetId)));
             if (player == null)
             {
                 return;
@@ -64,7 +64,7 @@ namespace BravoNor.Core.Systems
 
         public void ProcessEffect(DrawCardFromSubsetAbilityEffect effect)
         {
-            Entity player = GetPlayer(effect.TargetId);
+            Entity player = Model.GetEntityById(PlayerUtils.GetPlayerId(Model.GetEntityById(effect.TargetId)));
             Entity hand = player == null ? null : PlayerUtils.GetHandEntityFromPlayer(player, Model);
             if (hand == null)
             {
@@ -110,22 +110,14 @@ namespace BravoNor.Core.Systems
         public void ProcessEffect(ReturnCardToPlayersDeckEffect effect)
         {
             Entity card = Model.GetEntityById(effect.TargetId);
-            Owner owner = card == null ? null : card.GetComponent<Owner>();
-            Entity player = owner == null ? null : Model.GetEntityById(owner.OwnerId);
+            Entity player = Model.GetEntityById(PlayerUtils.GetPlayerId(card));
             Entity deck = player == null ? null : PlayerUtils.GetDeckEntityFromPlayer(player, Model);
             if (deck == null)
             {
                 return;
             }
 
-            LaneModifier.RemoveCardFromLanes(card);
-            card.RemoveComponent<FaceDown>();
-            card.RemoveComponent<MarkedForDeath>();
-            Health health = card.GetComponent<Health>();
-            if (health != null)
-            {
-                health.CurrentDamage = 0;
-            }
+            LaneModifier.LiftCardFromBoard(card);
             DeckModifier.AddCardToPosition(card.Id, deck.Id, effect.DeckPosition);
 
             CardReturnedToPlayersDeckRecord record = History.AddRecord<CardReturnedToPlayersDeckRecord>();
@@ -133,17 +125,6 @@ namespace BravoNor.Core.Systems
             record.DeckId = deck.Id;
         }
 
-        private Entity GetPlayer(int entityId)
-        {
-            Entity entity = Model.GetEntityById(entityId);
-            if (entity == null || entity.HasComponent<Player>())
-            {
-                return entity;
-            }
-
-            Owner owner = entity.GetComponent<Owner>();
-            return owner == null ? null : Model.GetEntityById(owner.OwnerId);
-        }
 
         private static void CopyIds(Effect from, Effect to, int playerId)
         {

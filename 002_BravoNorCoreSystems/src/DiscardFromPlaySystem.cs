@@ -51,10 +51,8 @@ namespace BravoNor.Core.Systems
 
         private void AddToDiscardPile(Entity card)
         {
-            Owner owner = card.GetComponent<Owner>();
-            DiscardPileAssociation association = owner == null
-                ? null
-                : Model.GetComponentByEntityId<DiscardPileAssociation>(owner.OwnerId);
+            DiscardPileAssociation association =
+                Model.GetComponentByEntityId<DiscardPileAssociation>(PlayerUtils.GetPlayerId(card));
             DiscardPile pile = association == null
                 ? null
                 : Model.GetComponentByEntityId<DiscardPile>(association.DiscardPileId);

@@ -1,6 +1,5 @@
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Engine.Components;
 using BravoNor.Engine.Effects;
 using BravoNor.Engine.Records;
 
@@ -31,24 +30,14 @@ namespace BravoNor.Core.Systems
         public void ProcessEffect(ReturnToHandFromPlayEffect effect)
         {
             Entity card = Model.GetEntityById(effect.TargetId);
-            Owner owner = card == null ? null : card.GetComponent<Owner>();
-            Entity player = owner == null ? null : Model.GetEntityById(owner.OwnerId);
+            Entity player = Model.GetEntityById(PlayerUtils.GetPlayerId(card));
             Entity hand = player == null ? null : PlayerUtils.GetHandEntityFromPlayer(player, Model);
             if (hand == null)
             {
                 return;
             }
 
-            LaneModifier.RemoveCardFromLanes(card);
-            card.RemoveComponent<FaceDown>();
-            card.RemoveComponent<MarkedForDeath>();
-            card.RemoveComponent<Dead>();
-            LethalDamageList.StripLethality(card);
-            Health health = card.GetComponent<Health>();
-            if (health != null)
-            {
-                health.CurrentDamage = 0;
-            }
+            LaneModifier.LiftCardFromBoard(card);
             HandModifier.AddCard(hand, card);
 
             History.AddRecord<ReturnToHandFromPlayRecord>().SetDefaultIdsFromEffect(effect);

@@ -137,7 +137,7 @@ namespace BravoNor.Core.Utilities
         /// </summary>
         private void AddChooseTargetPhase(List<Effect> createdEffects, Entity effectEntity, int sourceId)
         {
-            int chooserId = GetOwnerId(sourceId);
+            int chooserId = PlayerUtils.GetPlayerId(Model.GetEntityById(sourceId));
 
             TargetDescriptor targetDescriptor = effectEntity.GetAssignableComponent<TargetDescriptor>();
             Effect choice = targetDescriptor != null
@@ -165,24 +165,6 @@ namespace BravoNor.Core.Utilities
             effect.EffectEntityId = effectEntity.Id;
         }
 
-        /// <summary>
-        /// A player owns itself; -1 when the source has no owner.
-        /// </summary>
-        private int GetOwnerId(int entityId)
-        {
-            Entity entity = Model.GetEntityById(entityId);
-            if (entity == null)
-            {
-                return -1;
-            }
-            if (entity.HasComponent<Player>())
-            {
-                return entity.Id;
-            }
-
-            Owner owner = entity.GetComponent<Owner>();
-            return owner == null ? -1 : owner.OwnerId;
-        }
 
         /// <summary>
         /// Once-per-turn and once-per-game abilities remember that they fired.

@@ -45,6 +45,24 @@ namespace BravoNor.Core.Utilities
         }
 
         /// <summary>
+        /// Takes the card off the board whole, as when it goes back to hand or deck: out of its
+        /// lanes, face up, undamaged and no longer dying.
+        /// </summary>
+        public void LiftCardFromBoard(Entity card)
+        {
+            RemoveCardFromLanes(card);
+            card.RemoveComponent<FaceDown>();
+            card.RemoveComponent<MarkedForDeath>();
+            card.RemoveComponent<Dead>();
+            LethalDamageList.StripLethality(card);
+            Health health = card.GetComponent<Health>();
+            if (health != null)
+            {
+                health.CurrentDamage = 0;
+            }
+        }
+
+        /// <summary>
         /// Takes the card out of every lane it is in; returns the first of them, or -1.
         /// </summary>
         public int RemoveCardFromLanes(Entity card)

@@ -25,6 +25,24 @@ namespace BravoNor.Core.Utilities
         }
 
         /// <summary>
+        /// The player an entity belongs to: a player is its own, a card its owner's; -1 for none.
+        /// </summary>
+        public static int GetPlayerId(Entity entity)
+        {
+            if (entity == null)
+            {
+                return -1;
+            }
+            if (entity.HasComponent<Player>())
+            {
+                return entity.Id;
+            }
+
+            Owner owner = entity.GetComponent<Owner>();
+            return owner == null ? -1 : owner.OwnerId;
+        }
+
+        /// <summary>
         /// Makes the player the owner of every card in the list.
         /// </summary>
         public static void AssociateCardsWithPlayer(Entity player, List<Entity> cards)
