@@ -95,26 +95,30 @@ namespace BravoNor.Tests.CoreSystems
         }
 
         [Fact]
-        public void DrawingFromAnEmptyDeckQueuesDeathByDeck()
+        public void DrawingFromAnEmptyDeckLosesOnlyForAHeroThatSaysSo()
         {
             var game = new CoreTestGame();
             game.AddSystem<DieOnDrawSystem>();
-            Entity deck = PlayerUtils.GetDeckEntityFromPlayer(game.Plants, game.Model);
+            game.AddSystem<DrawCardSystem>();
+            game.AddSystem<DeathByDeckSystem>();
+            game.Plants.AddComponent<DiesWhenDrawingOnEmpyDeck>();
 
-            deck.GetComponent<OrderedCardPool>().CardIds.Add(game.Model.CreateEntity().Id);
-            Assert.Equal(new[] { typeof(DrawCardEffect) }, DrawFrom(game, deck).Select(effect => effect.GetType()));
+            PlayerUtils.GetDeckEntityFromPlayer(game.Plants, game.Model).GetComponent<OrderedCardPool>().CardIds.Add(game.Model.CreateEntity().Id);
+            DrawFrom(game, game.Plants);
+            DrawFrom(game, game.Zombies);
+            Assert.Empty(game.Get<History>().GetRecords().OfType<LoseRecord>());
 
-            deck.GetComponent<OrderedCardPool>().CardIds.Clear();
-            Assert.Equal(new[] { typeof(DrawCardEffect), typeof(DeathByDeckEffect) }, DrawFrom(game, deck).Select(effect => effect.GetType()));
+            DrawFrom(game, game.Plants);
+            Assert.Equal(game.Plants.Id, Assert.Single(game.Get<History>().GetRecords().OfType<LoseRecord>()).TargetId);
         }
 
-        static System.Collections.Generic.List<Effect> DrawFrom(CoreTestGame game, Entity deck)
+        static void DrawFrom(CoreTestGame game, Entity player)
         {
             var draw = game.Instances.Acquire<DrawCardEffect>();
-            draw.DeckId = deck.Id;
+            draw.TargetId = player.Id;
+            draw.DeckId = PlayerUtils.GetDeckEntityFromPlayer(player, game.Model).Id;
             game.Effects.AddGroup(draw);
-            game.Router.ProcessEffect(draw);
-            return game.ShiftAll();
+            game.Get<EffectCollectionProcessor>().ProcessEffects(game.Effects);
         }
 
         [Fact]

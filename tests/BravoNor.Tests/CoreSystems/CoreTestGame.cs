@@ -33,6 +33,7 @@ namespace BravoNor.Tests.CoreSystems
             typeof(TriggeredEffectGrouper), typeof(EffectEntityByIdSorter), typeof(EffectByTargetSorter),
             typeof(LocationSorter), typeof(EffectValueConditionEvaluator), typeof(SunCountIncrementor),
             typeof(SunCountCalculator), typeof(SunCountBuffRemover), typeof(BuffRecalculator), typeof(LossProccessor),
+            typeof(HandModifier),
         };
 
         public CoreTestGame(ulong seed = 7)
