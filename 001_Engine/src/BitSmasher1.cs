@@ -291,15 +291,15 @@ public sealed partial class BitSmasher : TypeModel
             ProtoWriter.WriteInt32(Amount, writer);
             BravoNor.Engine.Effects.EffectDuration Duration = descriptor.Duration;
             ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-            // Mapping: None becomes 0 and Indefinite becomes 1. Any other Duration value throws
+            // Mapping: Permanent becomes 0 and EndOfTurn becomes 1. Any other Duration value throws
             // instead of writing an unreadable number. The field header is already out by then,
             // but the throw aborts the write.
             switch (Duration)
             {
-                case BravoNor.Engine.Effects.EffectDuration.None:
+                case BravoNor.Engine.Effects.EffectDuration.Permanent:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case BravoNor.Engine.Effects.EffectDuration.Indefinite:
+                case BravoNor.Engine.Effects.EffectDuration.EndOfTurn:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
                 default:
@@ -308,13 +308,13 @@ public sealed partial class BitSmasher : TypeModel
             }
             BravoNor.Engine.Components.Data.ActivationTime ActivationTime = descriptor.ActivationTime;
             ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-            // Mapping: DrawPhase becomes 0 and EndPhase becomes 1. Other values throw.
+            // Mapping: Immediate becomes 0 and NextTurn becomes 1. Other values throw.
             switch (ActivationTime)
             {
-                case BravoNor.Engine.Components.Data.ActivationTime.DrawPhase:
+                case BravoNor.Engine.Components.Data.ActivationTime.Immediate:
                     ProtoWriter.WriteInt32(0, writer);
                     break;
-                case BravoNor.Engine.Components.Data.ActivationTime.EndPhase:
+                case BravoNor.Engine.Components.Data.ActivationTime.NextTurn:
                     ProtoWriter.WriteInt32(1, writer);
                     break;
                 default:
@@ -350,16 +350,16 @@ public sealed partial class BitSmasher : TypeModel
                             descriptor = aNew;
                         }
                         int durationValue = reader.ReadInt32();
-                        // This must stay the exact inverse of the write mapping, with 0 as None
-                        // and 1 as Indefinite. A wire value such as 2 throws instead of producing
+                        // This must stay the exact inverse of the write mapping, with 0 as Permanent
+                        // and 1 as EndOfTurn. A wire value such as 2 throws instead of producing
                         // an undefined enum.
                         switch (durationValue)
                         {
                             case 0:
-                                Duration = BravoNor.Engine.Effects.EffectDuration.None;
+                                Duration = BravoNor.Engine.Effects.EffectDuration.Permanent;
                                 break;
                             case 1:
-                                Duration = BravoNor.Engine.Effects.EffectDuration.Indefinite;
+                                Duration = BravoNor.Engine.Effects.EffectDuration.EndOfTurn;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(BravoNor.Engine.Effects.EffectDuration), durationValue);
@@ -377,15 +377,15 @@ public sealed partial class BitSmasher : TypeModel
                             descriptor = aNew;
                         }
                         int activationValue = reader.ReadInt32();
-                        // This is the inverse of the write mapping: 0 is DrawPhase and 1 is
-                        // EndPhase. Anything else throws.
+                        // This is the inverse of the write mapping: 0 is Immediate and 1 is
+                        // NextTurn. Anything else throws.
                         switch (activationValue)
                         {
                             case 0:
-                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.DrawPhase;
+                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.Immediate;
                                 break;
                             case 1:
-                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.EndPhase;
+                                ActivationTime = BravoNor.Engine.Components.Data.ActivationTime.NextTurn;
                                 break;
                             default:
                                 reader.ThrowEnumException(typeof(BravoNor.Engine.Components.Data.ActivationTime), activationValue);
