@@ -19,7 +19,7 @@ namespace BravoNor.Tests.CoreSystems
     /// </summary>
     public class BootstrappedMatchTests
     {
-        const int ZombieBrute = 1, PlantSprout = 2, PlantShooter = 3, PlantPowerUp = 4;
+        const int ZombieBrute = 1, PlantSprout = 2, PlantShooter = 3, PlantPowerUp = 4, PlantSniper = 5;
 
         class Cards : CardDataProvider
         {
@@ -47,6 +47,13 @@ namespace BravoNor.Tests.CoreSystems
                 var descriptor = buff.AddComponent<BuffEffectDescriptor>();
                 descriptor.AttackAmount = 3;
                 descriptor.BuffDuration = EffectDuration.EndOfTurn;
+                // When played: 3 damage to a fighter its player chooses.
+                var sniper = Ability(Fighter<Plants>(PlantSniper, 1, 1));
+                sniper.AddComponent<TriggerTargetFilter>().Query = new SelfQuery();
+                var sniperFilter = sniper.AddComponent<PrimaryTargetFilter>();
+                sniperFilter.Query = new FighterQuery();
+                sniperFilter.SelectionType = TargetSelectionType.Manual;
+                sniper.AddComponent<DamageEffectDescriptor>().DamageAmount = 3;
             }
 
             CardData Add(int guid)
@@ -186,6 +193,66 @@ namespace BravoNor.Tests.CoreSystems
         int HealthOf(Entity entity)
         {
             return entity.GetComponent<Health>().CalculateHealth();
+        }
+
+        [Fact]
+        public void AManualTargetIsChosenBeforeTheAbilityActs()
+        {
+            Effects.AddGroup(Binder.GetInstance<InstanceManager>().Acquire<StartGameEffect>());
+            Run();
+            Play(Zombies, ZombieBrute, Lane0);
+            EndPhase();
+            Entity brute = Model.GetEntityById(Lane0.GetComponent<Lane>().GetFrontFighterForPlayer(Zombies.Id));
+            Entity sniper = Binder.GetInstance<CardEntityFactory>().CreateCardEntityWithDefaultOwner(PlantSniper);
+            Binder.GetInstance<HandModifier>().AddCard(PlayerUtils.GetHandEntityFromPlayer(Plants, Model), sniper);
+
+            Play(Plants, PlantSniper, Lane1);
+            var choice = Assert.IsType<ChooseTargetBlockingEffect>(Effects.Peek());
+            Assert.Equal(Plants.Id, choice.TargetId);
+            Assert.Single(Records<ChooseTargetPhaseStartRecord>());
+
+            var selection = Binder.GetInstance<InstanceManager>().Acquire<SelectTargetEffect>();
+            selection.AddTarget(brute.Id);
+            Effects.InterruptQueue(selection);
+            Run();
+
+            Assert.True(brute.HasComponent<Dead>());
+            Assert.Single(Records<ChooseTargetPhaseEndRecord>());
+            Assert.Equal(Plants.Id, Assert.IsType<BlockingEffect>(Effects.Peek()).TargetId);
+        }
+
+        [Fact]
+        public void AFullBlockMeterBlocksTheAttackAndOpensASuperblockPhase()
+        {
+            SuperBlocker blocker = Plants.AddComponent<SuperBlocker>();
+            blocker.SuperBlockTable = new SuperBlockTable();
+            blocker.MeterMax = 1;
+            blocker.MeterValue = 1;
+            Entity pool = Model.CreateEntity();
+            Entity superpower = Binder.GetInstance<CardEntityFactory>().CreateCardEntityWithDefaultOwner(PlantSprout);
+            pool.AddComponent<OrderedCardPool>().CardIds.Add(superpower.Id);
+            Plants.AddComponent<SuperpowerPoolAssociation>().SuperpowerPoolEntityId = pool.Id;
+
+            Effects.AddGroup(Binder.GetInstance<InstanceManager>().Acquire<StartGameEffect>());
+            Run();
+            Play(Zombies, ZombieBrute, Lane0);
+            EndPhase();
+            EndPhase();
+
+            Assert.Equal(Plants.Id, Assert.IsType<SuperblockPhaseBlockingEffect>(Effects.Peek()).TargetId);
+            Assert.Equal(10, HealthOf(Plants));
+            Assert.Equal(3, Records<BlockRecord>().Single().DamageAmount);
+            Assert.Equal(0, blocker.MeterValue);
+            Assert.Equal(PlayerUtils.GetHandEntityFromPlayer(Plants, Model).Id, superpower.GetComponent<HandElement>().HandEntityId);
+
+            var play = Binder.GetInstance<InstanceManager>().Acquire<PlaySuperblockCardEffect>();
+            play.TargetId = superpower.Id;
+            Effects.InterruptQueue(play);
+            Run();
+
+            Assert.Single(Records<PlaySuperblockRecord>());
+            Assert.Null(superpower.GetComponent<HandElement>());
+            Assert.Equal(Zombies.Id, Assert.IsType<BlockingEffect>(Effects.Peek()).TargetId);
         }
 
         [Fact]
