@@ -34,7 +34,7 @@ namespace BravoNor.Core.Utilities
         /// filter the trigger's own target is the target. A manual selection uses the valid ones of
         /// the targets already chosen into PrimaryTargets; with none chosen it yields a
         /// choose-target phase for the source's owner instead, and nothing when no target is
-        /// valid. Each
+        /// valid. A secondary target already chosen becomes each effect's SecondaryTargetId. Each
         /// effect carries the context's effect data, remapped by an EffectValueDescriptor. The
         /// list is pooled and the caller returns it.
         /// </summary>
@@ -107,6 +107,7 @@ namespace BravoNor.Core.Utilities
             EntityQueryContext context)
         {
             EffectValueDescriptor valueDescriptor = effectEntity.GetComponent<EffectValueDescriptor>();
+            SecondaryTargets secondaryTargets = effectEntity.GetComponent<SecondaryTargets>();
 
             foreach (Component component in effectEntity.ComponentMap.Values)
             {
@@ -118,6 +119,10 @@ namespace BravoNor.Core.Utilities
 
                 Effect effect = descriptor.ToEffect(Instances, effectEntity);
                 SetIds(effect, effectEntity, sourceId, targetId);
+                if (secondaryTargets != null)
+                {
+                    effect.SecondaryTargetId = secondaryTargets.GetFirstTarget();
+                }
                 effect.Data.CopyFrom(context.EffectData);
                 if (valueDescriptor != null)
                 {
