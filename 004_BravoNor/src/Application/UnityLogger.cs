@@ -1,5 +1,4 @@
 using UnityEngine;
-using PSLProject.Core;
 
 using NimbleBridge_Log_Level = NimbleBridge_Log.NimbleBridge_Log_Level;
 

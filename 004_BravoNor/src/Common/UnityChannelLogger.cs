@@ -18,7 +18,7 @@ namespace BravoNor.Common
         public Dictionary<string, BravoNor.Engine.ChannelLoggerLevel> LoggerLevelMap = new Dictionary<string, BravoNor.Engine.ChannelLoggerLevel>();
         private readonly static Dictionary<string, BravoNor.Engine.ChannelLoggerLevel> VersionDefaults = new Dictionary<string, BravoNor.Engine.ChannelLoggerLevel>();
 
-        private ChannelLoggerLevel DefaultLevel = ChannelLoggerLevel.Info;
+        private ChannelLoggerLevel DefaultLevel = ChannelLoggerLevel.Debug;
         private const string BASE_LOGCHANNEL_LEVEL_KEY = "LogChannelLevel";
         private const ChannelLoggerLevel DEFAULT_LEVEL = ChannelLoggerLevel.Error;
 

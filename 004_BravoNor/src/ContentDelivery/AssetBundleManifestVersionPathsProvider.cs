@@ -10,7 +10,7 @@ namespace BravoNor.ContentDelivery
         public static string GetManifestVersionFolder()
         {
             // Under Unity's persistentDataPath, which can be written at runtime.
-            return Path.Combine(Application.persistentDataPath, "LocalData");
+            return Path.Combine(UnityEngine.Application.persistentDataPath, "LocalData");
         }
 
         public static string GetManifestVersionPath()
