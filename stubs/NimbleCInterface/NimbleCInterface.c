@@ -1,15 +1,17 @@
 /*
  * Stand-in for the native platform SDK "NimbleCInterface" (sign-in, purchases, friends,
- * presence, messaging, tracking) that the NimbleBridge_* classes of 006_IxlaRia call through
+ * presence, messaging, tracking, push) that the NimbleBridge_* classes of 006_IxlaRia call through
  * P/Invoke. It exports every entry point their DllImports name and keeps everything in memory:
- *  - sign-in: initialize() makes an anonymous persona for this machine and an access token;
- *    the identity is READY once the status listeners have been told so;
+ *  - sign-in: initialize() makes the anonymous persona of the secret given and an access token;
+ *    the identity is READY at once and the status listeners are told so afterwards;
  *  - network status OK; age compliance from the stored birthdate (13 years and older);
  *  - friends, invitations, presence and messages of the local persona and of the other users
  *    this process knows (added with NimbleStub_addUser);
  *  - purchases answer unpaid (error 20000, nothing charged) unless a test calls
  *    NimbleStub_setPurchasesPaid(1);
  *  - Facebook, Game Center, Google and the email account report "not logged in";
+ *  - push registration fails (no push service reaches this machine);
+ *  - a device id from the host name; players under 13 are not age compliant;
  *  - tracking events and log lines go to stdout.
  * Callbacks never run inside the call: they come afterwards from the stand-in's own SDK thread.
  * Strings returned by value are strdup'ed (the managed marshaller frees them); handles passed to a
@@ -24,6 +26,7 @@
 #include <string.h>
 #include <strings.h>
 #include <time.h>
+#include <unistd.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -1680,3 +1683,49 @@ EXPORT void NimbleStub_addCatalogItem(const char *sku, const char *title, float 
     UNLOCK();
 }
 EXPORT void NimbleStub_setPurchasesPaid(int paid) { g_purchases_paid = paid; }
+
+/* ------------------------------------------------------------------------------------------ */
+/* environment and push                                                                       */
+/* ------------------------------------------------------------------------------------------ */
+
+/* this machine's device id: the same on every run */
+static char *device_id(void) {
+    char host[256] = "localhost";
+    gethostname(host, sizeof host - 1);
+    return sfmt("%016llx", hash_of(host));
+}
+EXPORT char *NimbleBridge_SynergyEnvironment_getEADeviceId(void) { return device_id(); }
+EXPORT char *NimbleBridge_SynergyEnvironment_getSynergyId(void) {
+    LOCK();
+    char *id = self() ? sfmt("synergy-%s", self()->personaId) : NULL;
+    UNLOCK();
+    return id;
+}
+
+/* players under this age do not use the online features */
+EXPORT int NimbleBridge_ApplicationEnvironment_getAgeCompliance(void) { return COPPA_AGE_YEARS; }
+EXPORT void NimbleBridge_ApplicationEnvironment_refreshAgeCompliance(void) {
+    notify("nimble.notification.age_compliance_refreshed", "result", "1");
+}
+
+/* push: no push service reaches this machine, so registering fails; turning push off is
+   taken as tracked */
+typedef struct { void *onRegistrationSuccess, *onConnectionError, *onTrackingSuccess, *onGetInAppSuccess, *data; } PushCallbacks;
+typedef void (*PushResponseCb)(int statusCode, const char *response, void *data);
+static void run_push_cb(Job *j) { ((PushResponseCb)j->cb)(j->n[0], j->s[0], j->data); }
+static void post_push(void *cb, void *data, int statusCode, const char *response) {
+    Job *j = job_new(run_push_cb, cb, data);
+    j->n[0] = statusCode;
+    j->s[0] = strdup(response);
+    post(j);
+}
+EXPORT void NimbleBridge_PushTNG_start(const char *userAlias, double dateOfBirth, int sandbox, PushCallbacks callbacks) {
+    (void)userAlias; (void)dateOfBirth; (void)sandbox;
+    post_push(callbacks.onConnectionError, callbacks.data, 503, "push service not available");
+}
+EXPORT void NimbleBridge_PushTNG_startDisabled(const char *userAlias, double dateOfBirth, int reason, int sandbox, PushCallbacks callbacks) {
+    (void)userAlias; (void)dateOfBirth; (void)sandbox;
+    char *response = sfmt("{\"disabled\":true,\"reason\":%d}", reason);
+    post_push(callbacks.onTrackingSuccess, callbacks.data, 200, response);
+    free(response);
+}
