@@ -9,7 +9,7 @@ using AOT;
 public class NimbleBridge_FriendsUser : SafeHandle {
 
     [DllImport ("NimbleCInterface", EntryPoint="NimbleBridge_FriendsUser_dispose")]
-    private static extern void NimbleBridge_FriendsUser_dispose(NimbleBridge_FriendsUser wrapper);
+    private static extern void NimbleBridge_FriendsUser_dispose(IntPtr wrapper);
 
     [DllImport ("NimbleCInterface", EntryPoint="NimbleBridge_FriendsUser_getUserId")]
     private static extern string NimbleBridge_FriendsUser_getUserId(NimbleBridge_FriendsUser wrapper);
@@ -31,7 +31,7 @@ public class NimbleBridge_FriendsUser : SafeHandle {
     }
 
     protected override bool ReleaseHandle () {
-        NimbleBridge_FriendsUser_dispose (this);
+        NimbleBridge_FriendsUser_dispose (handle);
         return true;
     }
 

@@ -11,7 +11,7 @@ public class NimbleBridge_InboxCursor : SafeHandle
 #region Externals
 
     [DllImport("NimbleCInterface")]
-    private static extern void                      NimbleBridge_MessagingInboxCursor_Dispose (NimbleBridge_InboxCursor wrapper);
+    private static extern void                      NimbleBridge_MessagingInboxCursor_Dispose (IntPtr wrapper);
 
     [DllImport("NimbleCInterface")]
     private static extern NimbleBridge_InboxCursor  NimbleBridge_MessagingInboxCursor_clone(NimbleBridge_InboxCursor wrapper);
@@ -43,7 +43,7 @@ public class NimbleBridge_InboxCursor : SafeHandle
 	/// </summary>
 	protected override bool ReleaseHandle ()
     {
-        NimbleBridge_MessagingInboxCursor_Dispose (this);
+        NimbleBridge_MessagingInboxCursor_Dispose (handle);
 		return true;
 	}
 

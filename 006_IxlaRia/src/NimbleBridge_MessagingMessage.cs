@@ -9,7 +9,7 @@ public class NimbleBridge_MessagingMessage : SafeHandle
 #region Externals
 
     [DllImport("NimbleCInterface")]
-    private static extern void NimbleBridge_MessagingMessage_Dispose (NimbleBridge_MessagingMessage wrapper);
+    private static extern void NimbleBridge_MessagingMessage_Dispose (IntPtr wrapper);
 
     [DllImport("NimbleCInterface")]
     private static extern Int32 NimbleBridge_MessagingMessage_getType (NimbleBridge_MessagingMessage wrapper);
@@ -48,7 +48,7 @@ public class NimbleBridge_MessagingMessage : SafeHandle
 	/// </summary>
 	protected override bool ReleaseHandle () 
 	{
-		NimbleBridge_MessagingMessage_Dispose (this);
+		NimbleBridge_MessagingMessage_Dispose (handle);
 		return true; 
 	}
 

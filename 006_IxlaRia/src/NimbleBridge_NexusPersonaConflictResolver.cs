@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 public class NimbleBridge_NexusPersonaConflictResolver : SafeHandle
 {
     [DllImport ("NimbleCInterface")]
-    private static extern void NimbleBridge_NexusPersonaConflictResolver_dispose (NimbleBridge_NexusPersonaConflictResolver wrapper);
+    private static extern void NimbleBridge_NexusPersonaConflictResolver_dispose (IntPtr wrapper);
 
 		[DllImport("NimbleCInterface")]
 		private static extern IntPtr NimbleBridge_NexusPersonaConflictResolver_getConflictedPersonaIds(NimbleBridge_NexusPersonaConflictResolver wrapper);
@@ -35,8 +35,8 @@ public class NimbleBridge_NexusPersonaConflictResolver : SafeHandle
     }
 
     protected override bool ReleaseHandle() {
-			// Passing the wrapper itself lets the marshaller pass the raw handle across.
-			NimbleBridge_NexusPersonaConflictResolver_dispose(this);
+			// The raw handle is passed: the wrapper itself is already closed while it is released.
+			NimbleBridge_NexusPersonaConflictResolver_dispose(handle);
       return true;
     }
 

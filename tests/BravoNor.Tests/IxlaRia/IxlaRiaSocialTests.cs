@@ -9,11 +9,18 @@ using Xunit;
 
 namespace BravoNor.Tests.IxlaRia
 {
-    // Shares the native SDK stand-in with NimbleBridgeTests, so it runs in the same collection.
+    // The native SDK stand-in and the engine's player loop are one per process: the classes that
+    // drive them run in this collection, alone.
+    [CollectionDefinition("NimbleSdk", DisableParallelization = true)]
+    public class NimbleSdkCollection
+    {
+    }
+
     [Collection("NimbleSdk")]
     public class IxlaRiaSocialTests
     {
         const string BobId = "2000000001";
+        const string CarolId = "2000000002";
 
         [DllImport("NimbleCInterface")]
         static extern void NimbleStub_addUser(string personaId, string displayName);
@@ -83,6 +90,30 @@ namespace BravoNor.Tests.IxlaRia
             Assert.Equal(NimbleCommandStatus.Fail_InviteeAlreadyFriend, RunCommand(new NimbleCommand_Friend_SendAddRequest("Bob")));
             Assert.Equal(NimbleCommandStatus.Fail_InviteeIsSelf, RunCommand(new NimbleCommand_Friend_SendAddRequest(IxlaRiaWrapper.Instance.NimbleNexus.GetDisplayName())));
             Assert.Equal(NimbleCommandStatus.Fail_PersonaNameInvalid, RunCommand(new NimbleCommand_Friend_SendAddRequest("Nobody")));
+        }
+
+        [Fact]
+        public void FriendsChatMessageArrivesUnreadUntilRead()
+        {
+            IxlaRiaInterface social = SignedIn();
+            NimbleStub_addUser(CarolId, "Carol");
+            RunCommand(new NimbleCommand_Friend_SendAddRequest("Carol"));
+            NimbleStub_inviteFrom(CarolId);
+            NimbleBridge_AgeCompliance.setBirthdate(DateTime.UtcNow.AddYears(-20));
+            social.DispatchSignal<AgeGateSelectionCompleteSignal>();
+            IxlaRiaWrapper.Instance.SetupSocial();
+            BootstrapController bootstrap = social.GetInstance<BootstrapController>();
+            RunFramesUntil(() => !bootstrap.IsConnectionInProgress && IxlaRiaWrapper.Instance.GetFriendsDatabase().IsKeyPresentInFriendsMap(CarolId));
+            int unreadBefore = social.ChatGetUnreadMessageCount();
+
+            NimbleStub_receiveCustomMessage(CarolId, "chat", "hello");
+            RunFramesUntil(() => social.ChatGetUnreadMessageCount() == unreadBefore + 1);
+
+            ChatLog log = IxlaRiaWrapper.Instance.GetChatDatabase().GetChatLogForPersonaId(CarolId);
+            Assert.Equal("hello", log.Log[log.Log.Count - 1].Message);
+            Assert.True(IxlaRiaWrapper.Instance.GetFriendsDatabase().GetRecordForPersonaId(CarolId).HasUnreadMessages());
+            IxlaRiaWrapper.Instance.GetChatDatabase().MarkAllRead(CarolId);
+            Assert.Equal(0, social.ChatGetUnreadMessageCount());
         }
     }
 }

@@ -6,8 +6,6 @@ using Xunit;
 
 namespace BravoNor.Tests.IxlaRia
 {
-    // The native SDK stand-in keeps one state per process: every test class that drives it is in
-    // the "NimbleSdk" collection, so they run one after the other.
     [Collection("NimbleSdk")]
     public class NimbleBridgeTests
     {
