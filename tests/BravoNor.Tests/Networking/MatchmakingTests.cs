@@ -71,6 +71,26 @@ namespace BravoNor.Tests.Networking
         }
 
         [Fact]
+        public void TwoFriendsWhoChallengeEachOtherAreMatched()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var first = new PvpTestClient(loop, server.BaseUrl, "first-friend", FactionType.Plants, ValidDeck());
+                var second = new PvpTestClient(loop, server.BaseUrl, "second-friend", FactionType.Zombies, ValidDeck());
+                first.Model.Mode = second.Model.Mode = PvpMode.Challenge;
+
+                first.Get<IChallengeMatchmakingClient>().CreateChallengeAsync("second-friend");
+                loop.RunUntil(() => first.Events.Contains("Waiting"));
+                second.Get<IChallengeMatchmakingClient>().CreateChallengeAsync("first-friend");
+                loop.RunUntil(() => first.Events.Contains("MatchMade") && second.Events.Contains("MatchMade"));
+
+                Assert.Equal("second-friend", first.Model.OpponentSelectionData.PlayerId);
+                Assert.Equal(first.Model.MatchmakingTicket, second.Model.MatchmakingTicket);
+            }
+        }
+
+        [Fact]
         public void AnInvalidDeckIsResyncedOnceThenFailsTheMatch()
         {
             using (var server = new GameServerProcess())
