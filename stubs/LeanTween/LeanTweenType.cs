@@ -1,7 +1,6 @@
 // Stand-in for LeanTween's LeanTweenType: the easing curve of a tween.
 public enum LeanTweenType
 {
-    notUsed,
     linear,
     easeOutQuad,
     easeInQuad,

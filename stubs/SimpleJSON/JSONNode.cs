@@ -1,7 +1,6 @@
 // Stand-in for SimpleJSON's JSONNode: a node of a JSON tree. The tree itself is a Newtonsoft.Json JToken;
 // JSONClass (object), JSONArray (array) and JSONData (string/number/bool/null) are views on its tokens.
 using System.Collections.Generic;
-using System.Globalization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -45,16 +44,6 @@ namespace SimpleJSON
             }
         }
 
-        /// <summary>Element of an array; out of range (or on a non-array) is a missing node.</summary>
-        public JSONNode this[int aIndex]
-        {
-            get
-            {
-                var array = Token as JArray;
-                return array == null || aIndex < 0 || aIndex >= array.Count ? new JSONMissing() : Wrap(array[aIndex]);
-            }
-        }
-
         /// <summary>The text of a value: strings as they are, numbers and booleans as written in JSON;
         /// "" for objects, arrays and missing nodes.</summary>
         public virtual string Value
@@ -68,11 +57,6 @@ namespace SimpleJSON
                 }
                 return value.Type == JTokenType.String ? (string)value.Value : value.ToString(Formatting.None);
             }
-        }
-
-        public int Count
-        {
-            get { return Token is JContainer container ? container.Count : 0; }
         }
 
         /// <summary>The elements of an array or the member values of an object.</summary>
@@ -97,35 +81,9 @@ namespace SimpleJSON
             }
         }
 
-        public int AsInt
-        {
-            get { return int.TryParse(Value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int v) ? v : (int)AsDouble; }
-        }
-
-        public float AsFloat
-        {
-            get { return (float)AsDouble; }
-        }
-
-        public double AsDouble
-        {
-            get { return double.TryParse(Value, NumberStyles.Float, CultureInfo.InvariantCulture, out double v) ? v : 0.0; }
-        }
-
-        /// <summary>"true"/"false" read as such; any other non-empty text counts as true.</summary>
-        public bool AsBool
-        {
-            get { return bool.TryParse(Value, out bool v) ? v : !string.IsNullOrEmpty(Value); }
-        }
-
         public JSONArray AsArray
         {
             get { return this as JSONArray; }
-        }
-
-        public JSONClass AsObject
-        {
-            get { return this as JSONClass; }
         }
 
         internal virtual bool IsMissing
@@ -137,16 +95,6 @@ namespace SimpleJSON
         public override string ToString()
         {
             return Token.ToString(Formatting.None);
-        }
-
-        public static implicit operator JSONNode(string s)
-        {
-            return new JSONData(s);
-        }
-
-        public static implicit operator string(JSONNode d)
-        {
-            return ReferenceEquals(d, null) ? null : d.Value;
         }
 
         public static bool operator ==(JSONNode a, object b)
@@ -197,10 +145,6 @@ namespace SimpleJSON
     /// <summary>A JSON string, number, boolean or null.</summary>
     public class JSONData : JSONNode
     {
-        public JSONData(string aData) : base(new JValue(aData))
-        {
-        }
-
         internal JSONData(JValue value) : base(value)
         {
         }

@@ -2,7 +2,6 @@
 public enum AKRESULT
 {
     AK_Success = 1,
-    AK_Fail = 2,
     AK_InvalidParameter,
     AK_IDNotFound
 }

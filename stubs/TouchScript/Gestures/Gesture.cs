@@ -9,15 +9,12 @@ namespace TouchScript.Gestures
 {
     public class GestureStateChangeEventArgs : EventArgs
     {
-        public GestureStateChangeEventArgs(Gesture.GestureState state, Gesture.GestureState previousState)
+        public GestureStateChangeEventArgs(Gesture.GestureState state)
         {
             State = state;
-            PreviousState = previousState;
         }
 
         public Gesture.GestureState State { get; }
-
-        public Gesture.GestureState PreviousState { get; }
     }
 
     public abstract class Gesture : MonoBehaviour
@@ -114,9 +111,8 @@ namespace TouchScript.Gestures
 
         internal void SetState(GestureState next)
         {
-            GestureState previous = state;
             state = next;
-            StateChanged?.Invoke(this, new GestureStateChangeEventArgs(next, previous));
+            StateChanged?.Invoke(this, new GestureStateChangeEventArgs(next));
             if (next == GestureState.Ended || next == GestureState.Cancelled || next == GestureState.Failed)
             {
                 state = GestureState.Possible;
