@@ -1,0 +1,9 @@
+namespace BravoNor.Common
+{
+	public enum AssetBundleErrorType
+	{
+		None,
+		NetworkError,
+		DiskError
+	}
+}

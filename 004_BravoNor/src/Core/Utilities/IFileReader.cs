@@ -1,0 +1,7 @@
+namespace BravoNor.Core.Utilities
+{
+    public interface IFileReader
+    {
+        string ReadFile(string fileName);
+    }
+}
