@@ -34,7 +34,7 @@ namespace BravoNor.Core.Utilities
         /// filter the trigger's own target is the target. A manual selection uses the valid ones of
         /// the targets already chosen into PrimaryTargets; with none chosen it yields a
         /// choose-target phase for the source's owner instead, and nothing when no target is
-        /// valid. Each
+        /// valid. A secondary target already chosen becomes each effect's SecondaryTargetId. Each
         /// effect carries the context's effect data, remapped by an EffectValueDescriptor. The
         /// list is pooled and the caller returns it.
         /// </summary>
@@ -107,6 +107,7 @@ namespace BravoNor.Core.Utilities
             EntityQueryContext context)
         {
             EffectValueDescriptor valueDescriptor = effectEntity.GetComponent<EffectValueDescriptor>();
+            SecondaryTargets secondaryTargets = effectEntity.GetComponent<SecondaryTargets>();
 
             foreach (Component component in effectEntity.ComponentMap.Values)
             {
@@ -118,6 +119,10 @@ namespace BravoNor.Core.Utilities
 
                 Effect effect = descriptor.ToEffect(Instances, effectEntity);
                 SetIds(effect, effectEntity, sourceId, targetId);
+                if (secondaryTargets != null)
+                {
+                    effect.SecondaryTargetId = secondaryTargets.GetFirstTarget();
+                }
                 effect.Data.CopyFrom(context.EffectData);
                 if (valueDescriptor != null)
                 {
@@ -137,7 +142,7 @@ namespace BravoNor.Core.Utilities
         /// </summary>
         private void AddChooseTargetPhase(List<Effect> createdEffects, Entity effectEntity, int sourceId)
         {
-            int chooserId = GetOwnerId(sourceId);
+            int chooserId = PlayerUtils.GetPlayerId(Model.GetEntityById(sourceId));
 
             TargetDescriptor targetDescriptor = effectEntity.GetAssignableComponent<TargetDescriptor>();
             Effect choice = targetDescriptor != null
@@ -165,24 +170,6 @@ namespace BravoNor.Core.Utilities
             effect.EffectEntityId = effectEntity.Id;
         }
 
-        /// <summary>
-        /// A player owns itself; -1 when the source has no owner.
-        /// </summary>
-        private int GetOwnerId(int entityId)
-        {
-            Entity entity = Model.GetEntityById(entityId);
-            if (entity == null)
-            {
-                return -1;
-            }
-            if (entity.HasComponent<Player>())
-            {
-                return entity.Id;
-            }
-
-            Owner owner = entity.GetComponent<Owner>();
-            return owner == null ? -1 : owner.OwnerId;
-        }
 
         /// <summary>
         /// Once-per-turn and once-per-game abilities remember that they fired.
