@@ -54,8 +54,12 @@ namespace BravoNor.Tests.Networking
             Binder.Bind<InstanceManager>().ToSingleton();
             Binder.Bind<History>().ToSingleton();
             Binder.Bind<GameStateUtils>().ToSingleton();
+            Binder.Bind<EffectCollection>().To<EffectQueue>().ToSingleton();
+            Binder.Bind<TargetEntityFinder>().ToSingleton();
+            Binder.Bind<ValidatorFactory>().ToSingleton();
             Binder.Bind<ServiceFactory>().ToSingleton();
             Binder.Bind<EntityModel>().ToSingleton();
+            Binder.Bind<EntityFinder>().ToValue(new EntityFinder(Binder.GetInstance<EntityModel>()));
             Binder.Bind<MtRandom>().ToSingleton();
             Binder.Bind<PlayerEntityFinder>().ToSingleton();
             Binder.Bind<GameModel>().ToSingleton();

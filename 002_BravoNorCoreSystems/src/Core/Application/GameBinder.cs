@@ -107,6 +107,7 @@ namespace BravoNor.Core.Application
             {
                 binder.Bind(helper).ToSingleton();
             }
+            AddGameBindings(binder);
 
             EffectRouter router = binder.GetInstance<EffectRouter>();
             AddSystem(binder, router, typeof(EffectValidationSystem));
@@ -126,7 +127,6 @@ namespace BravoNor.Core.Application
             {
                 AddSystem(binder, router, system);
             }
-            AddGameBindings(binder);
         }
 
         /// <summary>
