@@ -1,6 +1,7 @@
 // Stand-in for LeanTween's LeanTween class: starts tweens of a GameObject's transform, colour and alpha, of LTRects
 // and of plain values, and delayed calls. The running tweens advance once per frame of the engine stand-in's player
-// loop (PlayerLoop.Updating) by Time.deltaTime * TimeScale; a tween whose GameObject was destroyed is dropped.
+// loop (PlayerLoop.Updating) by Time.deltaTime * TimeScale; a tween whose GameObject was destroyed is dropped. A hidden
+// "~LeanTween" object ends every tween when the application quits (all objects are destroyed then).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +12,7 @@ public class LeanTween
     private static readonly List<LTDescr> tweens = new List<LTDescr>();
     private static int lastId;
     private static bool hooked;
+    private static LeanTweenHolder holder;
 
     /// <summary>Speed of every tween (1 = real time).</summary>
     public static float TimeScale { get; set; } = 1f;
@@ -22,6 +24,13 @@ public class LeanTween
             hooked = true;
             PlayerLoop.Updating += Update;
         }
+        if (holder == null)
+        {
+            var go = new GameObject("~LeanTween");
+            go.hideFlags = HideFlags.HideAndDontSave;
+            UnityEngine.Object.DontDestroyOnLoad(go);
+            holder = go.AddComponent<LeanTweenHolder>();
+        }
         var tween = new LTDescr(++lastId, target, time) { begin = begin };
         tweens.Add(tween);
         return tween;
@@ -30,6 +39,11 @@ public class LeanTween
     internal static void Remove(LTDescr tween)
     {
         tweens.Remove(tween);
+    }
+
+    internal static void Clear()
+    {
+        tweens.Clear();
     }
 
     private static void Update()
@@ -401,5 +415,13 @@ public class LeanTween
         LTDescr tween = Rect(rect, delayTime, null);
         tween.destroysRect = rect;
         return tween;
+    }
+}
+
+internal sealed class LeanTweenHolder : MonoBehaviour
+{
+    private void OnDestroy()
+    {
+        LeanTween.Clear();
     }
 }
