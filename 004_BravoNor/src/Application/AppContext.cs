@@ -28,8 +28,6 @@ using BravoNor.Progression;
 using BravoNor.PVP;
 using BravoNor.PushNotifications;
 using BravoNor.Quests;
-using BravoNor.ScreenLoader;
-using BravoNor.LevelLoader;
 using BravoNor.SplashScreen;
 using BravoNor.Store;
 using BravoNor.Social;
@@ -53,11 +51,6 @@ using Assets.Scripts.UI;
 using BravoNor.Common.AssetBundles;
 using ProtoBuf;
 using BravoNor.Engine;
-using BravoNor.Core.Networking;
-using BravoNor.Engine.GameState.Model;
-using BravoNor.Engine.GameState.Model.Plants;
-using BravoNor.Engine.GameState.Model.Zombies;
-using BravoNor.Engine.GameState.State;
 
 namespace BravoNor.Application
 {

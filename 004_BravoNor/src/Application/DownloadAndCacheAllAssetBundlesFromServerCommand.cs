@@ -1,4 +1,3 @@
-using NimbleBridge_Network;
 using BravoNor.Application;
 using BravoNor.ContentDelivery;
 using BravoNor.CopernicusEvents;

@@ -1,4 +1,3 @@
-using Multiplayer;
 using ProtoBuf;
 
 namespace BravoNor.Application

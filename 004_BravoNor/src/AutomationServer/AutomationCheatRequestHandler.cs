@@ -18,11 +18,7 @@ using System.Linq;
 using UnityEngine;
 using System.Collections;
 using BravoNor.Core.Utilities;
-using Multiplayer.Command;
 using BravoNor.UI;
-using BravoNor.Core.Menus;
-using BravoNor.UI.Overworld;
-using BravoNor.Quests.UI;
 
 namespace BravoNor.AutomationServer
 {

@@ -1,12 +1,6 @@
 using System;
-using BravoNor.BaseCommands.Spawn;
 using BravoNor.Game;
-using BravoNor.Library.Controller.Model.Actions;
-using BravoNor.Library.Controller.Model.Phases;
-using BravoNor.Library.Controller.Model.Tiles;
-using BravoNor.Core.Logging;
 using strange.extensions.context.api;
-using BravoNor.Gameplay.Core.Player;
 using BravoNor.Core.Utilities;
 using UnityEngine;
 

@@ -1,11 +1,3 @@
-using BravoNor.Gameplay.Core.Map;
-using EngineLib;
-using BravoNor.Library.Controller.Model;
-using BravoNor.Gameplay.GraphManipulation;
-using BravoNor.Mode.Model;
-using BravoNor.Gameplay.Core.Map.Model.BuildingBlocks;
-using EngineLib.Map;
-using M3GHook;
 
 namespace BravoNor.AutomationServer
 {

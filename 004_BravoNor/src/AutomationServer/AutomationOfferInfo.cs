@@ -1,13 +1,3 @@
-using BravoNor.Library.Controller.Model;
-using BravoNor.Mode.Model;
-using BravoNor.Gameplay.GraphManipulation;
-using BravoNor.Library.Controller.Model.Actions;
-using BravoNor.Library.Controller.Model.Tiles;
-using BravoNor.Library.Controller.Model.CardTypes;
-using BravoNor.Library.Controller.Model.Abilities;
-using BravoNor.BaseCommands.Spawn;
-using BravoNor.Gameplay.Core.Player;
-using BravoNor.Library.Controller.Model.Phases;
 
 namespace BravoNor.AutomationServer
 {

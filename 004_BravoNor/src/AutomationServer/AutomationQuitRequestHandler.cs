@@ -1,7 +1,6 @@
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.framework.api;
-using BravoNor.Library.Api;
 using UnityEngine;
 
 namespace BravoNor.AutomationServer
@@ -15,7 +14,7 @@ namespace BravoNor.AutomationServer
         /// </summary>
         public void HandleRequest()
         {
-            Application.Quit();
+            UnityEngine.Application.Quit();
             return;
         }
     }

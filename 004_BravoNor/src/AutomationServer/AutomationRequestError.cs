@@ -1,8 +1,6 @@
 using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.framework.api;
-using Assets.Scripts.AutomationServer;
-using BravoNor.Game.Advice;
 
 namespace BravoNor.AutomationServer
 {

@@ -1,4 +1,4 @@
-using BravoNor.Core.Annotations;
+using JetBrains.Annotations;
 using BravoNor.Core.Services;
 using BravoNor.Utilities;
 using strange.extensions.injector.api;

@@ -7,15 +7,8 @@ using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.AutomationServer;
 using BravoNor.LocalDataStore;
-using BravoNor.PVE;
 using BravoNor.PVP;
-using BravoNor.PVP.Animations;
-using BravoNor.PVP.Handlers;
-using BravoNor.PVP.Stubs;
-using BravoNor.Ranking;
-using BravoNor.Ranking.Views;
 using BravoNor.Utilities;
-using BravoNor.InitialSequences;
 using BravoNor.Cheats.Automation;
 
 namespace BravoNor.Cheats

@@ -7,9 +7,7 @@ using UnityEngine.Playables;
 
 using BravoNor.Engine;
 
-using BravoNor.UI.ProgressionScreen;
 
-using BravoNor.Localization;
 
 namespace BravoNor.HeadQuarters
 {

@@ -1,4 +1,3 @@
-using Nimble.PlayerRenamePopup;
 
 using BravoNor.Game;
 using BravoNor.Identity;

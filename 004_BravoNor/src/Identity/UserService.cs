@@ -1,5 +1,4 @@
 using BravoNor.Core.Data;
-using BravoNor.Core.Data.Machina.Logic;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Records;

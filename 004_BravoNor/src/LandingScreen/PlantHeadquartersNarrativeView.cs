@@ -1,5 +1,5 @@
+using JetBrains.Annotations;
 using BravoNor.Common;
-using BravoNor.Core.Annotations;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

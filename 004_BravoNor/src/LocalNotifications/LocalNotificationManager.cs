@@ -1,6 +1,5 @@
 using MiniJSON;
 using BravoNor.Engine;
-using BravoNor.Engine.pb;
 using BravoNor.LocalDataStore;
 using strange.extensions.signal.impl;
 using System;

@@ -1,5 +1,4 @@
 using BravoNor.Core.Data;
-using BravoNor.Game.QuestModels;
 using BravoNor.Engine.Data;
 
 namespace BravoNor.LocalNotifications

@@ -1,4 +1,3 @@
-using CardsCoreLib.Code.DebugCommands;
 using Lanronix.Copernicus;
 using BravoNor.Application;
 using BravoNor.CopernicusEvents;

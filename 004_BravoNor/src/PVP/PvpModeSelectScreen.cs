@@ -1,7 +1,5 @@
 using BravoNor.Common;
 using BravoNor.DeckEditor.Selector;
-using BravoNor.Graphics;
-using BravoNor.Onboarding;
 using BravoNor.UI;
 using UnityEngine;
 using BravoNor.Multiplayer.Networking;

@@ -1,4 +1,3 @@
-using BravoNor.Cards;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.LocalDataStore;

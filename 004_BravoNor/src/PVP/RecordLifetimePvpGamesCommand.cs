@@ -1,7 +1,6 @@
 using UnityEngine;
 using BravoNor.Application;
 using BravoNor.Core.Utilities;
-using BravoNor.Cards;
 using BravoNor.Engine.Data;
 using BravoNor.Identity;
 

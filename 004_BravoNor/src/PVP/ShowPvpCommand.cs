@@ -1,12 +1,10 @@
 using UnityEngine;
 using BravoNor.Application;
-using BravoNor.Graphics;
 using BravoNor.Decks;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Social;
 using BravoNor.Common;
 using BravoNor.UI;
-using BravoNor.Core.Achievements;
 
 namespace BravoNor.PVP {
 	public class ShowPvpCommand : HeroesCommand

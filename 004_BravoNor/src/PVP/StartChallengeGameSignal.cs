@@ -1,7 +1,6 @@
 using BravoNor.Common;
 using BravoNor.Inventory;
 using BravoNor.Social;
-using UI.Menu;
 using IxlaRia;
 using strange.extensions.signal.impl;
 using BravoNor.UI;

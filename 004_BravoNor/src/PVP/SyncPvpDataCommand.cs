@@ -1,5 +1,3 @@
-using BravoNor.Authentication;
-using BravoNor.Cards;
 using BravoNor.Decks;
 using UnityEngine;
 using BravoNor.Multiplayer.Networking;

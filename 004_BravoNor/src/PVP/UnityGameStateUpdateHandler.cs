@@ -1,20 +1,12 @@
 using UnityEngine;
-using BravoNor.Cards;
-using BravoNor.Core.Rules;
 using BravoNor.Core.Utilities;
-using BravoNor.Cards.Catalog;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Game;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.Analytics;
 using IxlaRia;
-using BravoNor.Core.Resources;
 using BravoNor.Audio;
-using BravoNor.Core.Achievements;
 using BravoNor.Core;
-using BravoNor.Core.ChallengeStates;
-using BravoNor.Storage.Messages;
 using BravoNor.Engine.Dtos;
 
 namespace BravoNor.PVP {

@@ -1,8 +1,6 @@
 using BravoNor.Core.Utilities;
 using BravoNor.Matchmaking;
 using BravoNor.Multiplayer.Networking;
-using BravoNor.Core.Tutorials;
-using BravoNor.Cards;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.CopernicusEvents;

@@ -7,7 +7,6 @@ using BravoNor.Multiplayer.Networking;
 using BravoNor.Multiplayer.Config;
 using BravoNor.Engine.Dtos;
 using BravoNor.Common;
-using UData;
 using WebRequest = BravoNor.Multiplayer.Networking.WebRequest;
 
 namespace BravoNor.Social

@@ -5,7 +5,6 @@ using BravoNor.Audio;
 using BravoNor.Common;
 using BravoNor.Cheats;
 using BravoNor.CopernicusEvents;
-using BravoNor.Disconnect;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.Identity;

@@ -4,14 +4,10 @@ using BravoNor.Identity;
 using BravoNor.Common;
 using BravoNor.Progression;
 using BravoNor.CopernicusEvents;
-using BravoNor.Analytics;
 using BravoNor.Game;
 
-using BravoNor.Engine.Properties;
-using BravoNor.Engine.Logging;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Platform;
 using strange.extensions.signal.impl;
 using BravoNor.Store;
 

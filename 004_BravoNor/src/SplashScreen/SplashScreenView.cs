@@ -1,5 +1,4 @@
 using BravoNor.Common;
-using BravoNor.Juicer;
 
 using UnityEngine;
 using UnityEngine.UI;
