@@ -23,6 +23,7 @@ namespace BravoNor.Multiplayer.Networking
         [Inject] public PlayerEntityFinder PlayerEntityFinder { private get; set; }
         [Inject] public GameModel GameModel { private get; set; }
         [Inject] public InstanceManager Instances { private get; set; }
+        [Inject] public PvpMessagePoller MessagePoller { private get; set; }
 
         public Dictionary<string, object> Data { get; set; }
 
@@ -71,6 +72,8 @@ namespace BravoNor.Multiplayer.Networking
                 SetEntityModel(response);
                 SetRngSeedData(response);
                 GameStateUpdateHandler.HandleGameInitialized();
+                // The game has begun: from now on the opponent's plays are polled for.
+                MessagePoller.PollForMessages();
             }
             catch (Exception)
             {

@@ -57,13 +57,13 @@ namespace BravoNor.Tests.Networking
                 Assert.Equal(plantsGame.LocalPlayerId, zombiesGame.OpponentPlayerId);
                 Assert.Equal(plantsGame.OpponentPlayerId, zombiesGame.LocalPlayerId);
 
-                // The plants player's play reaches the zombies player's card service through polling.
+                // The plants player's play reaches the zombies player's card service through the
+                // polling that game start began.
                 var received = new RecordingPlayCardService();
                 zombies.Binder.Bind<PlayCardService>().ToValue(received);
                 var play = new Play { Type = PlayType.PlayCard, CardId = 7, PlayerId = 1 };
                 var bytes = plants.Get<ISerializationPlatform>().Serialize(new GameCommandDto { Play = play });
                 plants.Get<PvPGameConnector>().Send(EnvelopeMessageDataType.PVP_PLAY, bytes);
-                zombies.Get<PvpMessagePoller>().PollForMessages();
                 loop.RunUntil(() => zombies.Events.Contains("GameStateUpdated"));
 
                 Assert.Equal(new[] { 7 }, received.CardIds);
