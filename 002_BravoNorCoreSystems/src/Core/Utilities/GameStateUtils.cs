@@ -154,7 +154,10 @@ namespace BravoNor.Core.Utilities
                 {
                     foreach (int cardId in GetHandCardsForPlayer(playerId))
                     {
-                        plays.Add(CreatePlay(PlayType.Mulligan, playerId, cardId));
+                        if (Model.GetComponentByEntityId<InitialDraw>(cardId) != null)
+                        {
+                            plays.Add(CreatePlay(PlayType.Mulligan, playerId, cardId));
+                        }
                     }
                     plays.Add(CreatePlay(PlayType.EndMulligan, playerId, -1));
                 }
