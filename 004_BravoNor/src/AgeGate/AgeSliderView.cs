@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using strange.framework.impl;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using strange.framework.impl;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using TMPro;

@@ -73,7 +73,7 @@ namespace BravoNor.AgeGate
         private void MigrateData()
         {
             // Transfer age into server data
-            if (!UserService.GetDate(NamedDates.Birthday).HasValue && LocalDataHasBirthDate())
+            if (!UserService.GetDate(NamedDates.Birth).HasValue && LocalDataHasBirthDate())
             {
                 SetBirthDate(LocalDataProvider.GetLocalData().Birthdate);
             }
@@ -81,14 +81,14 @@ namespace BravoNor.AgeGate
 
         private void SetBirthDate(DateTime birthDate)
         {
-            UserService.SetDate(NamedDates.Birthday, birthDate);
+            UserService.SetDate(NamedDates.Birth, birthDate);
             UserService.Save();
             SyncBirthDate();
         }
 
         private void SyncBirthDate()
         {
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.Required);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.MustSucceed);
             ServerSyncCoordinator.SyncData();
         }
 
@@ -134,7 +134,7 @@ namespace BravoNor.AgeGate
 
         public DateTime? GetBirthDate()
         {
-            return UserService.GetDate(NamedDates.Birthday);
+            return UserService.GetDate(NamedDates.Birth);
         }
 
         public bool IsAgeCompliant()
@@ -222,7 +222,7 @@ namespace BravoNor.AgeGate
 
         public bool HasEnteredAge()
         {
-            return UserService.GetDate(NamedDates.Birthday).HasValue;
+            return UserService.GetDate(NamedDates.Birth).HasValue;
         }
     }
 }
