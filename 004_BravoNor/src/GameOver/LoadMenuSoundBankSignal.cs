@@ -2,7 +2,6 @@ using UnityEngine;
 using BravoNor.Application;
 using strange.extensions.context.api;
 using strange.extensions.signal.impl;
-using BravoNor.Analytics;
 using BravoNor.Common;
 using BravoNor.Identity;
 

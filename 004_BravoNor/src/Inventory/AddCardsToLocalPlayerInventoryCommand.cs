@@ -3,7 +3,6 @@ using BravoNor.Application;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.LocalDataStore;
-using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace BravoNor.Inventory
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using strange.extensions.signal.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace BravoNor.Inventory
 {

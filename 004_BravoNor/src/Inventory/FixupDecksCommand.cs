@@ -7,7 +7,6 @@ using BravoNor.Core.Utilities;
 using BravoNor.Decks;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
-using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace BravoNor.Inventory
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using BravoNor.Application;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Data;
-using strange.extensions.dispatcher.eventdispatcher.api;
 
 namespace BravoNor.Inventory
 {

@@ -24,9 +24,9 @@ namespace BravoNor.Progression
         {
             switch (result)
             {
-                case MatchResult.Victory:
+                case MatchResult.Win:
                     return PvpModel.Mode == PvpMode.Ranked ? (IExecutable)RankedWinUpdater : UnrankedWinUpdater;
-                case MatchResult.Defeat:
+                case MatchResult.Loss:
                     return PvpModel.Mode == PvpMode.Ranked ? (IExecutable)RankedLossUpdater : new NullExecutable();
                 default:
                     return new NullExecutable();

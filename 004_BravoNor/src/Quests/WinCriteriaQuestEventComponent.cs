@@ -16,7 +16,7 @@ namespace BravoNor.Quests
         /// <summary>
         /// Defaults to COUNT, the value past the last faction.
         /// </summary>
-        public FactionType Faction = FactionType.COUNT;
+        public FactionType Faction = FactionType.All;
         public string HeroId = string.Empty;
         public List<CardColor> Colors;
 
