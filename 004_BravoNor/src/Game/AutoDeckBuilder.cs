@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using CardsCoreLib.Cards.Sets;
 using BravoNor.Core.Data;
 using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Services;
@@ -13,7 +12,6 @@ using BravoNor.HeroSelect;
 using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
 using BravoNor.Utilities;
-using strange.extensions.reflection.api;
 using UnityEngine;
 
 namespace BravoNor.Game

@@ -1,5 +1,4 @@
 using System;
-using BravoNor.Boards;
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Components;

@@ -1,4 +1,3 @@
-using BravoNor.Boards;
 using BravoNor.Engine.Records;
 
 namespace BravoNor.Game

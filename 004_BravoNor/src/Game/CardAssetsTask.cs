@@ -103,7 +103,7 @@ namespace BravoNor.Game
 
         bool ShouldAddGravestone()
         {
-            return CardData.Faction == FactionType.ZOMBIE;
+            return CardData.Faction == FactionType.Zombies;
         }
 
         CardShellAssetTask AddNewCardShellAssetTask()

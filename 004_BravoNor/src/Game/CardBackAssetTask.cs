@@ -13,7 +13,7 @@ namespace BravoNor.Game
 
         static string GetCardbackPath( BravoNor.Core.Utilities.CardData cardData )
         {
-            string assetPath = cardData.Faction == BravoNor.Engine.FactionType.ZOMBIE ?
+            string assetPath = cardData.Faction == BravoNor.Engine.FactionType.Zombies ?
                 "Prefabs/CardShell/CardBack_Zombies" : "Prefabs/CardShell/CardBack";
 
             return assetPath;

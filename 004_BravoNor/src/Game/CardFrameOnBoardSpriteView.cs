@@ -29,11 +29,11 @@ namespace BravoNor.Game
             
             switch (laneType)
             {
-                case LaneType.HIGH_GROUND: 
+                case LaneType.Highground: 
                     BaseBackSpriteRenderer.sprite = OnBoardSprites.HighgroundBaseBackSprite;
                     BaseFrontSpriteRenderer.sprite = OnBoardSprites.HighgroundBaseFrontSprite;
                     break;
-                case LaneType.WATER: 
+                case LaneType.Water: 
                     BaseBackSpriteRenderer.sprite = OnBoardSprites.WaterBaseBackSprite;
                     BaseFrontSpriteRenderer.sprite = OnBoardSprites.WaterBaseFrontSprite;
                     break;

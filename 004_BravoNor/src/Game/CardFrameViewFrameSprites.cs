@@ -35,7 +35,7 @@ namespace BravoNor.Game
             var isR0 = IsRarityZero(data.Set);
 
             // Any faction that is not PLANT, including unknown values, takes the zombie frames.
-            return data.Faction == FactionType.PLANT
+            return data.Faction == FactionType.Plants
                 ? GetFrameForPlant(data.Rarity, isR0, data.IsFighter, data.IsPower)
                 : GetFrameForZombie(data.Rarity, isR0, data.IsFighter, data.IsPower);
         }
@@ -67,7 +67,7 @@ namespace BravoNor.Game
             {
                 switch (rarity)
                 {
-                    case RarityValue.LEGENDARY:
+                    case RarityValue.R4:
                         return PlantSignaturePowerFrameSprite;
                 }
                 return PlantNonSignaturePowerFrameSprite;
@@ -81,7 +81,7 @@ namespace BravoNor.Game
             {
                 switch (rarity)
                 {
-                    case RarityValue.LEGENDARY:
+                    case RarityValue.R4:
                         return ZombieSignaturePowerFrameSprite;
                 }
                 return ZombieNonSignaturePowerFrameSprite;
@@ -105,10 +105,10 @@ namespace BravoNor.Game
                 
             switch (rarity)
             {
-                case RarityValue.COMMON:    return TrickFrameSpriteR1;
-                case RarityValue.RARE:      return TrickFrameSpriteR2;
-                case RarityValue.EPIC:      return TrickFrameSpriteR3;
-                case RarityValue.LEGENDARY: return TrickFrameSpriteR4;
+                case RarityValue.R1:    return TrickFrameSpriteR1;
+                case RarityValue.R2:      return TrickFrameSpriteR2;
+                case RarityValue.R3:      return TrickFrameSpriteR3;
+                case RarityValue.R4: return TrickFrameSpriteR4;
             }
             // Unlisted rarities fall back to the common frame.
             return TrickFrameSpriteR1;
@@ -123,10 +123,10 @@ namespace BravoNor.Game
             
             switch (rarity)
             {
-                case RarityValue.COMMON:    return FighterFrameSpriteR1;
-                case RarityValue.RARE:      return FighterFrameSpriteR2;
-                case RarityValue.EPIC:      return FighterFrameSpriteR3;
-                case RarityValue.LEGENDARY: return FighterFrameSpriteR4;
+                case RarityValue.R1:    return FighterFrameSpriteR1;
+                case RarityValue.R2:      return FighterFrameSpriteR2;
+                case RarityValue.R3:      return FighterFrameSpriteR3;
+                case RarityValue.R4: return FighterFrameSpriteR4;
             }
             return FighterFrameSpriteR1;
         }

@@ -22,7 +22,7 @@ namespace BravoNor.Game
         /// </summary>
         public void SetCardPlayability(CardView card)
         {
-            if (InputState.GameInputState == GameInputState.Disabled)
+            if (InputState.GameInputState == GameInputState.NotAccepted)
             {
                 return;
             }

@@ -37,7 +37,7 @@ namespace BravoNor.Game
         {
             if (cardData.IsFighter)
             {
-                return cardData.Faction == FactionType.Plant ? LOCKEY_TYPE_PLANT : LOCKEY_TYPE_ZOMBIE;
+                return cardData.Faction == FactionType.Plants ? LOCKEY_TYPE_PLANT : LOCKEY_TYPE_ZOMBIE;
             }
             else if (cardData.IsPower)
             {

@@ -17,7 +17,7 @@ namespace BravoNor.Game
 
         public override void Execute()
         {
-            if(GameModel.GameState == GameState.ERROR)
+            if(GameModel.GameState == GameState.Error)
             {
                 ErrorNotifier.NotifyOfFatalError(GameModel.GameError);
                 Fail();

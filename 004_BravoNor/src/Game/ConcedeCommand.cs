@@ -50,7 +50,7 @@ namespace BravoNor.Game
 			// The play is pooled and handed back right after Process, so the service must not keep
 			// a reference to it past that call.
 			var concedeDto = Instances.Acquire<Play>(true);
-			concedeDto.Type = PlayType.PLAYER_CONCEDE;
+			concedeDto.Type = PlayType.Concede;
 			concedeDto.PlayerId = GetPlayerId(GameModel);
 			service.Process(concedeDto);
 

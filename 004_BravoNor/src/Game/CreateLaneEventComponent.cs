@@ -14,7 +14,7 @@ namespace BravoNor.Game
 		/// </summary>
 		[Range(0, 4)]
 		public int LaneIndex;
-		public LaneType Type = LaneType.NORMAL;
+		public LaneType Type = LaneType.Grass;
 		public string PrefabPath = "Prefabs/Boards/Lawn/LaneRollout3";
 
 		/// <summary>

@@ -58,7 +58,7 @@ namespace BravoNor.Game
         private bool IsLocalFactionCompatibleWithConfig()
         {
             // ALLIANCE counts for either faction; any other faction must match the local player's.
-            return Config.Faction == FactionType.ALLIANCE || Config.Faction == GameModel.GetLocalPlayerFaction();
+            return Config.Faction == FactionType.All || Config.Faction == GameModel.GetLocalPlayerFaction();
         }
 
         private bool IsDamageSourceLocal(DataBagRecord damageRecord)

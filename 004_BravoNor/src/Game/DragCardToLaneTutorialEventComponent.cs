@@ -31,7 +31,7 @@ namespace BravoNor.Game
             // except ZOMBIE uses the plant phase.
             config.TriggerConfig.Type = GameEventTriggerType.EndOfRecord;
 
-            if (Faction == FactionType.ZOMBIE)
+            if (Faction == FactionType.Zombies)
             {
                 config.TriggerConfig.RecordType = RecordType.ZOMBIE_MAIN_PHASE_START;
             }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BravoNor.Core.FTUE;
 using BravoNor.Utilities;
 
 namespace BravoNor.Game

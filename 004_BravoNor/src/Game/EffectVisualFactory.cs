@@ -2,7 +2,6 @@ using JetBrains.Annotations;
 using BravoNor.Common;
 using UnityEngine;
 using System.Collections.Generic;
-using BravoNor.VisualsEditor;
 
 namespace BravoNor.Game
 {

@@ -58,7 +58,7 @@ namespace BravoNor.Game
             // The pooled Play goes back to the pool right after Process, so the service must not
             // keep a reference to it.
             var play = Instances.Acquire<Play>(true);
-            play.Type = PlayType.FORCE_END_TURN;
+            play.Type = PlayType.ForceEndTurn;
             play.PlayerId = GameModel.LocalPlayerId;
             ForceEndTurnService.Process(play);
             Instances.Return(play);

@@ -1,6 +1,4 @@
 using UnityEngine;
-using BravoNor.Execution;
-using StrangeIoC.scripts.strange.extensions.context.impl;
 using strange.extensions.signal.impl;
 
 namespace BravoNor.Game

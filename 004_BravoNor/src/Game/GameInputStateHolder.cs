@@ -95,7 +95,7 @@ namespace BravoNor.Game
         /// </summary>
         private GameInputState DetermineCurrentInputState()
         {
-            if (GameModel.GameState != GameState.Running)
+            if (GameModel.GameState != GameState.Playing)
             {
                 return GameInputState.NotAccepted;
             }

@@ -1,18 +1,12 @@
-using Assets.Scripts.Assembly_CSharp;
 using Assets.Scripts.Game;
-using Assets.Scripts.Game.Effects;
-using Assets.Scripts.Game.Util;
 using Assets.Scripts.Utilities;
 using MiniJSON;
-using BravoNor.Game.Animations;
 using BravoNor.Utilities;
 using UnityEngine;
 using strange.extensions.mediation.impl;
 
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Dtos;
-using BravoNor.Core.Animations;
-using BravoNor.Core.GUI;
 
 namespace BravoNor.Game
 {

@@ -1,11 +1,5 @@
 using strange.extensions.injector.api;
-using BravoNor.Engine.Animation;
 using BravoNor.Engine.Records;
-using BravoNor.Engine.RecordProcessors;
-using BravoNor.Game.FTUEQuests;
-using BravoNor.Game.GameEvents;
-using BravoNor.Game.GameEvents.Triggers;
-using BravoNor.Game.GameEvents.GameEventDismisser;
 
 namespace BravoNor.Game 
 {

@@ -45,7 +45,7 @@ namespace BravoNor.Game
         private void KeepSuperBlock()
         {
             var play = Instances.Acquire<Play>(true);
-            play.Type = PlayType.EndSuperblockPhase;
+            play.Type = PlayType.KeepSuperBlock;
             play.PlayerId = GameModel.LocalPlayerId;
             EndSuperblockService.Process(play);
             // The pooled play goes back to the pool right after Process, so the service must not

@@ -1,7 +1,5 @@
 using strange.extensions.signal.impl;
 using strange.extensions.context.api;
-using BravoNor.Game.Signals;
-using BravoNor.View;
 using BravoNor.Engine;
 using BravoNor.Utilities;
 using strange.extensions.mediation.impl;

@@ -1,5 +1,4 @@
 using BravoNor.Common;
-using BravoNor.Core.DataJson;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using UnityEngine;

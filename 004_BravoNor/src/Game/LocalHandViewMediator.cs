@@ -157,7 +157,7 @@ namespace BravoNor.Game
             // updated it synchronously.
             DragModel.InHand = View.ShouldDragCardFromHand(DragModel.CardEntityId, DragModel.DragPosition);
 
-            StateMachine.Event(DragModel.InHand ? CardInHandStateMachine.DragEvent.HandToBattlefield : CardInHandStateMachine.DragEvent.BattlefieldToHand);
+            StateMachine.Event(DragModel.InHand ? CardInHandStateMachine.DragEvent.OnDragOverPlayfield : CardInHandStateMachine.DragEvent.OnDragOverHand);
         }
 
 		private void TapGestureOnTapped(object sender, EventArgs args)

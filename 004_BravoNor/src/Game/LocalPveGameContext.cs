@@ -1,6 +1,4 @@
 using UnityEngine;
-using BravoNor.Execution;
-using StrangeIoC.scripts.strange.extensions.context.impl;
 
 namespace BravoNor.Game
 {

@@ -1,5 +1,4 @@
 using BravoNor.Core.Utilities;
-using BravoNor.Execution;
 using UnityEngine;
 using Assets.Scripts.Utilities;
 using BravoNor.Common;

@@ -75,11 +75,11 @@ namespace BravoNor.Game
             ZombiesBoardName = "Lawn_Zombies";
             Lanes = new List<LaneEntry>
             {
-                new LaneEntry { LaneType = LaneType.Ground },
+                new LaneEntry { LaneType = LaneType.Grass },
                 new LaneEntry { LaneType = LaneType.Water },
                 new LaneEntry { LaneType = LaneType.Water },
                 new LaneEntry { LaneType = LaneType.Water },
-                new LaneEntry { LaneType = LaneType.Air },
+                new LaneEntry { LaneType = LaneType.Highground },
             };
             BoardAbilities = new List<int>();
         }

@@ -1,5 +1,4 @@
 using System;
-using BravoNor.Core.Model;
 using TMPro;
 using UnityEngine;
 

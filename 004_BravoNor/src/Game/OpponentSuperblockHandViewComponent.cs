@@ -1,6 +1,3 @@
-using Assets.Scripts.Assembly_CSharp;
-using BravoNor.Core.Animations;
-using BravoNor.Core.GUI;
 using BravoNor.Engine;
 using BravoNor.Game;
 

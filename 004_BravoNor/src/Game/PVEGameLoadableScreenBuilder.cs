@@ -19,12 +19,12 @@ namespace BravoNor.Game
         /// </summary>
         protected override HeroesPresenceKey GetPresenceKey()
         {
-            if (GameConfig.PlayerSelectionData.Faction == FactionType.PLANT)
+            if (GameConfig.PlayerSelectionData.Faction == FactionType.Plants)
             {
                 return HeroesPresenceKey.GamePvePlant;
             }
 
-            if (GameConfig.PlayerSelectionData.Faction == FactionType.ZOMBIE)
+            if (GameConfig.PlayerSelectionData.Faction == FactionType.Zombies)
             {
                 return HeroesPresenceKey.GamePveZombie;
             }

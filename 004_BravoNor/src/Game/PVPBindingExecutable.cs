@@ -1,7 +1,6 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using strange.extensions.command.api;
-using Assets.Scripts.Core.Utilities;
 using BravoNor.PVP;
 
 namespace BravoNor.Game

@@ -1,8 +1,6 @@
 using UnityEngine;
 using BravoNor.Game;
-using BravoNor.Game.Animations;
 using BravoNor.Utilities;
-using BravoNor.Core.Animations;
 
 namespace BravoNor.Game
 {

@@ -2,7 +2,6 @@ using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Records;
 using BravoNor.Game;
-using BravoNor.Game.Boss;
 using BravoNor.PVP;
 using BravoNor.Utilities;
 
@@ -120,7 +119,7 @@ namespace BravoNor.Game
 		{
 			bool isLocal = IsRecordForLocalPlayer(record);
 			// A missing player id reads as -1 and is treated by GameModel like any other id.
-			SubTurn subTurn = isLocal ? SubTurn.CombatPhaseSelf : SubTurn.CombatPhaseOpponent;
+			SubTurn subTurn = isLocal ? SubTurn.LocalTargetPhase : SubTurn.OpponentTargetPhase;
 
 			AddStartSubTurnStateAnimation(subTurn);
 			ChooseTargetPhaseStartSignal.Dispatch();

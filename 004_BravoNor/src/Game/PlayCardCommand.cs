@@ -46,7 +46,7 @@ namespace BravoNor.Game
             // The Play comes from the instance pool and goes back to it right after Process, so
             // the service has to use it before Process returns.
             var play = Instances.Acquire<Play>(true);
-            play.Type = PlayType.Normal;
+            play.Type = PlayType.PlayCard;
             play.CardId = EntityGestureData.SourceEntity;
             play.PlayerId = GameModel.LocalPlayerId;
             play.Targets.Add(EntityGestureData.TargetEntity);

@@ -3,13 +3,10 @@ using UnityEngine;
 using BravoNor.Core.Utilities;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Systems;
-using BravoNor.Core.Commands;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Exceptions;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
-using BravoNor.Application.CommandBinders;
 using BravoNor.Application;
 
 namespace BravoNor.Game
@@ -33,15 +30,15 @@ namespace BravoNor.Game
 
             // A missing target gets its own sound only for burst cards; other cards with no target
             // hear just the generic sound.
-            if (failureReasons.Contains(ServiceFailure.FailNoTarget) && CardTypeUtils.IsBurstCard(CardEntityId))
+            if (failureReasons.Contains(ServiceFailure.HasNoTarget) && CardTypeUtils.IsBurstCard(CardEntityId))
             {
                 SoundSignal.Dispatch(GenericSoundData.GetInstance("Play_UI_Game_Error_InvalidTarget"));
             }
-            if (failureReasons.Contains(ServiceFailure.FailInsufficientResources))
+            if (failureReasons.Contains(ServiceFailure.NotEnoughResources))
             {
                 SoundSignal.Dispatch(GenericSoundData.GetInstance("Play_UI_Game_Error_NotEnoughResource"));
             }
-            if (failureReasons.Contains(ServiceFailure.FailBadLane))
+            if (failureReasons.Contains(ServiceFailure.IsNotALane))
             {
                 SoundSignal.Dispatch(GenericSoundData.GetInstance("Play_UI_Game_Error_BadLane"));
             }

@@ -64,7 +64,7 @@ namespace BravoNor.Game
 
       // A legendary card makes its owners celebrate and the opposing heroes react with a whoa. Any
       // other card gets only a head nod from its owners.
-      if (CardTypeUtils.IsRarity(record.CardId, RarityValue.Legendary))
+      if (CardTypeUtils.IsRarity(record.CardId, RarityValue.R4))
       {
         AddCelebrateAnimations(localPlayerEntities);
         AddWhoaAnimations(opposingPlayerEntities);

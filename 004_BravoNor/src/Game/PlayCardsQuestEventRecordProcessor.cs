@@ -67,8 +67,8 @@ namespace BravoNor.Game {
         }
 
         private bool IsLocalFactionCompatibleWithConfig() {
-            // FactionType.None in the config accepts either faction.
-            return Config.Faction == FactionType.None || Config.Faction == GameModel.GetLocalPlayerFaction();
+            // FactionType.All in the config accepts either faction.
+            return Config.Faction == FactionType.All || Config.Faction == GameModel.GetLocalPlayerFaction();
         }
 
         private bool MatchesCriteria(DataBagRecord playRecord) {

@@ -46,7 +46,7 @@ namespace BravoNor.Game
             int targetLaneId = EntityGestureData.TargetEntity;
 
             var play = PlayBuilder.BuildFromParameters(cardId, localPlayerId, targetLaneId);
-            play.Type = PlayType.SuperblockCard;
+            play.Type = PlayType.PlaySuperBlock;
 
             return play;
         }

@@ -1,5 +1,4 @@
 using BravoNor.Application;
-using BravoNor.Core.Animation;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using strange.extensions.signal.impl;

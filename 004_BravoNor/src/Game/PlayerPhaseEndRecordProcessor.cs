@@ -1,5 +1,4 @@
 using BravoNor.Engine.Records;
-using BravoNor.Engine.Systems.MetaSystems;
 
 namespace BravoNor.Game
 {

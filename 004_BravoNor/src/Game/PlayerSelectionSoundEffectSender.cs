@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.UI.Screens.Heroes;
 using BravoNor.Audio;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Engine;

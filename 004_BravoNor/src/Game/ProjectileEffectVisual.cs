@@ -1,9 +1,7 @@
 using UnityEngine;
 using strange.extensions.context.api;
 using BravoNor.Engine;
-using BravoNor.Splat;
 using BravoNor.Core.Utilities;
-using Game.WorldSpace;
 
 namespace BravoNor.Game
 {

@@ -10,7 +10,6 @@ using strange.framework.impl;
 using UnityEngine;
 using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Common.Patterns;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;

@@ -7,7 +7,6 @@ using BravoNor.UI;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Common;
-using BravoNor.Common.Patterns;
 using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.CopernicusEvents;

@@ -1,13 +1,11 @@
 using System;
 using UnityEngine;
-using BravoNor.Background;
 using BravoNor.Utilities;
 using BravoNor.Core.Data;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Core.Utilities;
-using BravoNor.Core.Exceptions;
 using BravoNor.Game;
 
 public enum PvpState

@@ -147,27 +147,27 @@ namespace BravoNor.Game
 
             board.LaneEntries.Add(new LaneEntry
             {
-                LaneType = Engine.Components.LaneType.Hill
+                LaneType = Engine.Components.LaneType.Highground
             });
 
             board.LaneEntries.Add(new LaneEntry
             {
-                LaneType = Engine.Components.LaneType.Normal
+                LaneType = Engine.Components.LaneType.Grass
             });
 
             board.LaneEntries.Add(new LaneEntry
             {
-                LaneType = Engine.Components.LaneType.Normal
+                LaneType = Engine.Components.LaneType.Grass
             });
 
             board.LaneEntries.Add(new LaneEntry
             {
-                LaneType = Engine.Components.LaneType.Normal
+                LaneType = Engine.Components.LaneType.Grass
             });
 
             board.LaneEntries.Add(new LaneEntry
             {
-                LaneType = Engine.Components.LaneType.Pool
+                LaneType = Engine.Components.LaneType.Water
             });
 
             return board;

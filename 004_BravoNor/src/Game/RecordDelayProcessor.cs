@@ -53,19 +53,19 @@ namespace BravoNor.Game {
 
         public void AddZombieMainPhaseDelay(ZombieMainPhaseStartRecord record) {
             // The thinking delay is added only when the zombie side is the opponent.
-            if (!LocalPlayerBelongsToFaction(FactionType.ZOMBIE)) {
+            if (!LocalPlayerBelongsToFaction(FactionType.Zombies)) {
                 AddAnimationDelay(GamePaceConfig.AiThinkingDelay);
             }
         }
 
         public void AddZombieSurprisePhaseDelay(ZombieSurprisePhaseStartRecord record) {
-            if (!LocalPlayerBelongsToFaction(FactionType.ZOMBIE)) {
+            if (!LocalPlayerBelongsToFaction(FactionType.Zombies)) {
                 AddAnimationDelay(GamePaceConfig.AiThinkingDelay);
             }
         }
 
         public void AddPlantMainPhaseDelay(PlantMainPhaseStartRecord record) {
-            if (!LocalPlayerBelongsToFaction(FactionType.PLANT)) {
+            if (!LocalPlayerBelongsToFaction(FactionType.Plants)) {
                 AddAnimationDelay(GamePaceConfig.AiThinkingDelay);
             }
         }

@@ -1,4 +1,3 @@
-using BravoNor.Game.DrawSuperblockAnimation;
 using BravoNor.Core.Utilities;
 using BravoNor.Utilities;
 using UnityEngine;

@@ -44,7 +44,7 @@ namespace BravoNor.Game
 				{
 					ScreenLoader.PopScreen();
 					
-					if (GameConfig.PlayerSelectionData.Faction == FactionType.PLANTS)
+					if (GameConfig.PlayerSelectionData.Faction == FactionType.Plants)
 					{
 						ShowPlantHeadQuartersSignal.Dispatch();
 					}
@@ -59,7 +59,7 @@ namespace BravoNor.Game
 		private string GetProgressionScreenName()
 		{
 			// Any faction other than PLANTS maps to the zombie screen.
-			return GameConfig.PlayerSelectionData.Faction == FactionType.PLANTS ? "PlantProgression" : "ZombieProgression";
+			return GameConfig.PlayerSelectionData.Faction == FactionType.Plants ? "PlantProgression" : "ZombieProgression";
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using BravoNor.Sound;
 namespace BravoNor.Game
 {
 	public class ReturnToHandFromPlayAnimation : EffectAnimation

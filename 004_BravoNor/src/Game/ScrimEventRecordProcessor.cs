@@ -1,6 +1,5 @@
 using BravoNor.Core.Data;
 using BravoNor.Engine.Records;
-using BravoNor.Sound;
 
 namespace BravoNor.Game{
 	public class ScrimEventRecordProcessor : DataBagRecordProcessor

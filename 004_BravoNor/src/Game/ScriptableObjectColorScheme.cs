@@ -43,25 +43,25 @@ namespace BravoNor.Game
 		{
 			switch (cardColor)
 			{
-				case CardColor.KABLOOM:
+				case CardColor.Kabloom:
 					return this.Kabloom;
-				case CardColor.MEGAGRO:
+				case CardColor.MegaGro:
 					return this.MegaGro;
-				case CardColor.GUARDIAN:
+				case CardColor.Guardian:
 					return this.Guardian;
-				case CardColor.SMARTY:
+				case CardColor.Smarty:
 					return this.Smarty;
-				case CardColor.SOLAR:
+				case CardColor.Solar:
 					return this.Solar;
-				case CardColor.BRAINY:
+				case CardColor.Brainy:
 					return this.Brainy;
-				case CardColor.HEARTY:
+				case CardColor.Hearty:
 					return this.Hearty;
-				case CardColor.SNEAKY:
+				case CardColor.Sneaky:
 					return this.Sneaky;
-				case CardColor.HUNGRY:
+				case CardColor.Hungry:
 					return this.Hungry;
-				case CardColor.MADCAP:
+				case CardColor.Madcap:
 					return this.Madcap;
 			}
 			return this.Colorless;

@@ -2,7 +2,6 @@ using BravoNor.Core.Services;
 using BravoNor.Common;
 using BravoNor.Core;
 using BravoNor.Core.Data;
-using BravoNor.Core.Systems.Events;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;

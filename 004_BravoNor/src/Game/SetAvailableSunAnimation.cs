@@ -1,7 +1,6 @@
 using BravoNor.Engine;
 using BravoNor.Common;
 using UnityEngine;
-using BravoNor.Core.Systems.Events;
 using BravoNor.Core.Systems.Utilities;
 
 namespace BravoNor.Game

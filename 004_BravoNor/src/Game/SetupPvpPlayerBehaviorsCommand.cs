@@ -1,7 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Core.Utilities;
-using BravoNor.Core.Utilities.Gesture;
 using BravoNor.Engine;
 using BravoNor.UI;
 using BravoNor.Utilities;

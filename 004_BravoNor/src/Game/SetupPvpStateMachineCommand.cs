@@ -9,7 +9,6 @@ using BravoNor.Multiplayer.Networking;
 using BravoNor.UI;
 using BravoNor.Engine;
 using BravoNor.Common;
-using BravoNor.Common.Patterns;
 using BravoNor.CopernicusEvents;
 using BravoNor.Utilities;
 

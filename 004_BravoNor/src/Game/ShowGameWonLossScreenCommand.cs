@@ -2,7 +2,6 @@ using BravoNor.Common;
 using BravoNor.Core.Services;
 using BravoNor.GameOver;
 using BravoNor.Progression;
-using BravoNor.ValidationAndParsing;
 using strange.extensions.signal.impl;
 using BravoNor.Engine;
 using BravoNor.Application;
@@ -90,7 +89,7 @@ namespace BravoNor.Game
         {
             string eventName;
             // Any faction other than plant gets the zombie stinger.
-            if (PlayedAs == FactionType.PLANT)
+            if (PlayedAs == FactionType.Plants)
             {
                 eventName = DidWin == true ? "Play_WinStinger_Plants__": "Play_LoseStinger_Plants__";
             }
@@ -105,10 +104,10 @@ namespace BravoNor.Game
         {
             if (DidWin)
             {
-                return PlayedAs == FactionType.PLANT ? PLANTS_WIN_PREFAB : ZOMBIES_WIN_PREFAB;
+                return PlayedAs == FactionType.Plants ? PLANTS_WIN_PREFAB : ZOMBIES_WIN_PREFAB;
             }
 
-            return PlayedAs == FactionType.PLANT ? PLANTS_LOSS_PREFAB : ZOMBIES_LOSS_PREFAB;
+            return PlayedAs == FactionType.Plants ? PLANTS_LOSS_PREFAB : ZOMBIES_LOSS_PREFAB;
         }
     }
 }

@@ -41,7 +41,7 @@ namespace BravoNor.Game
         private void StartGame()
         {
             Play play = Instances.Acquire<Play>(true);
-            play.Type = PlayType.START_GAME;
+            play.Type = PlayType.StartGame;
             // Process must be done with the play before it returns, because it goes back to the
             // pool right after.
             Service.Process(play);

@@ -1,7 +1,5 @@
-using BravoNor.Core.Messages;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
-using BravoNor.Core.Vos;
 using BravoNor.Engine;
 using BravoNor.Utilities;
 using BravoNor.Common;

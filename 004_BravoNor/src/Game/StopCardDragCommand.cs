@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using strange.extensions.context.api;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
-using BravoNor.Core.Vos;
 using UnityEngine;
-using BravoNor.Game.ServiceCall;
 using BravoNor.Application;
 
 namespace BravoNor.Game

@@ -1,7 +1,6 @@
 using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Records;
-using BravoNor.HistoryPlayback;
 using strange.extensions.injector.api;
 
 namespace BravoNor.Game

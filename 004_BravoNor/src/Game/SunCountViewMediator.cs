@@ -57,7 +57,7 @@ namespace BravoNor.Game
         private void HandleCouldNotGetYourShipOut(int cardId)
         {
             PoolableList<ServiceFailure> failureReasons = FailReasonModel.FailureReasons;
-            if (failureReasons.Contains(ServiceFailure.NotEnoughSun))
+            if (failureReasons.Contains(ServiceFailure.NotEnoughResources))
             {
                 // Plays the could-not-afford animation only on the counter that belongs to the
                 // card's owner.

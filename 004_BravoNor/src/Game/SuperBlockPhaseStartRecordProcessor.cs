@@ -46,7 +46,7 @@ namespace BravoNor.Game
         private void AddPhaseAnimations(EffectRecord record)
         {
             bool isLocal = IsRecordForLocalPlayer(record);
-            SubTurn newSubTurnState = isLocal ? SubTurn.SuperblockLocal : SubTurn.SuperblockRemote;
+            SubTurn newSubTurnState = isLocal ? SubTurn.LocalSuperblockPhase : SubTurn.OpponentSuperblockPhase;
 
             AddStartSubTurnStateAnimation(newSubTurnState);
             StartOrSkipSuperBlockPhase(isLocal);

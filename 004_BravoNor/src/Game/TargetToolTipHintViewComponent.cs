@@ -1,5 +1,4 @@
 using BravoNor.Core;
-using BravoNor.Core.Attributes;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;

@@ -4,7 +4,6 @@ using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Engine.Card.Stacker;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Records;
 using BravoNor.Progression;

@@ -2,7 +2,6 @@ using BravoNor.CopernicusEvents;
 using BravoNor.Core.Data;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
-using BravoNor.Engine.Card.Stacker;
 using BravoNor.Engine.Records;
 using BravoNor.Progression;
 using BravoNor.Utilities;

@@ -1,15 +1,10 @@
 using BravoNor.Common;
 using BravoNor.Core;
-using BravoNor.Core.Controller.Commands;
-using BravoNor.Core.Controller.States;
 using BravoNor.Core.Data;
 using BravoNor.Engine;
-using BravoNor.Core.Schema;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Records;
 using BravoNor.Engine.Utilities;
-using BravoNor.NodeModel;
-using BravoNor.NodeModel.Events;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

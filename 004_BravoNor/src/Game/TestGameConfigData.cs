@@ -7,8 +7,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Utilities;
 using BravoNor.Multiplayer;
-using BravoNor.Multiplayer.Net;
-using BravoNor.Protocol;
 using strange.extensions.pool.api;
 using UnityEngine;
 
@@ -38,8 +36,8 @@ namespace BravoNor.Game
 		/// <summary>
 		/// Both factions start from the same defaults, differing only in faction.
 		/// </summary>
-		public PlayerParameters PlantParameters = CreatePlayerConfig(FactionType.plants);
-		public PlayerParameters ZombieParameters = CreatePlayerConfig(FactionType.zombies);
+		public PlayerParameters PlantParameters = CreatePlayerConfig(FactionType.Plants);
+		public PlayerParameters ZombieParameters = CreatePlayerConfig(FactionType.Zombies);
 
 
 		public virtual List<int> GetPlantCardIds()

@@ -1,7 +1,6 @@
 using BravoNor.Core;
 using BravoNor.Engine;
 using BravoNor.Multiplayer;
-using BravoNor.NodeModel;
 using UnityEngine;
 
 namespace BravoNor.Game

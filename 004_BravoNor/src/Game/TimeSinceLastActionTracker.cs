@@ -6,7 +6,6 @@ using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.Core.Services;
-using BravoNor.Core.Schema;
 using BravoNor.Common;
 
 namespace BravoNor.Game

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using BravoNor.Application.Scenes;
-using BravoNor.Core.Controller.States;
 using BravoNor.Core.Data;
-using BravoNor.Core.Schema;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;

@@ -72,7 +72,7 @@ namespace BravoNor.Game
         {
             var backHighlight = ViewElementProvider.GetBackHighlight();
 
-            return backHighlight.Overlaps(position) ? LaneUIPosition.FrontSpot : LaneUIPosition.None;
+            return backHighlight.Overlaps(position) ? LaneUIPosition.FrontSpot : LaneUIPosition.Invalid;
         }
 
         private void RemoveViewListeners()

@@ -74,7 +74,7 @@ namespace BravoNor.Game
                 return false;
             }
 
-            if (Config.Faction != FactionType.NONE && GameModel.GetLocalPlayerFaction() != Config.Faction)
+            if (Config.Faction != FactionType.All && GameModel.GetLocalPlayerFaction() != Config.Faction)
             {
                 return false;
             }

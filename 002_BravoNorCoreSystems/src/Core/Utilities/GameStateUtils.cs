@@ -129,9 +129,11 @@ namespace BravoNor.Core.Utilities
                 ReturnPlays(plays);
                 if (any)
                 {
+                    Instances.Return(validator);
                     return true;
                 }
             }
+            Instances.Return(validator);
             return false;
         }
 
@@ -200,6 +202,7 @@ namespace BravoNor.Core.Utilities
                     cardPlays.Clear();
                     Instances.Return(cardPlays);
                 }
+                Instances.Return(validator);
                 plays.Add(CreatePlay(PlayType.EndTurn, playerId, -1));
             }
             return plays;
