@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using Lanronix.Copernicus;
+using LanroNix.Utilities;
 using strange.extensions.injector.api;
 using strange.extensions.signal.impl;
 using UnityEngine;

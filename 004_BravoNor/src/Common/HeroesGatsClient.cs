@@ -25,6 +25,13 @@ namespace BravoNor.Common
         [Inject] public HttpFactory HttpFactory { private get; set; }
         [Inject] public ChannelLogger ChannelLogger { private get; set; }
         [Inject] public FilePaths FilePaths { private get; set; }
+        [Inject] public BravoNor.Utilities.PlayerPrefsProvider PlayerPrefsProvider { private get; set; }
+
+        /// <summary>
+        /// Player pref that points the client at another configuration server (a test server on
+        /// this machine); when unset the environment's own server is used.
+        /// </summary>
+        public const string GATS_SERVER_URL_KEY = "gatsServerUrl";
 
         private GATSClient Gats = null;
         private GatsKeyProvider GatsKeyProvider = null;
@@ -171,6 +178,12 @@ namespace BravoNor.Common
         /// </summary>
         private String GetEnvironmentGatsUrl()
         {
+            String serverUrl = PlayerPrefsProvider.GetString(GATS_SERVER_URL_KEY, String.Empty);
+            if (!String.IsNullOrEmpty(serverUrl))
+            {
+                return serverUrl;
+            }
+
             String environment = "live";
 
             switch (BuildInfoProvider.GetBuildEnvironment())

@@ -4,6 +4,13 @@ using System;
 namespace BravoNor.Purchasing
 {
     /// <summary>
+    /// Grants the goods of a purchase in any currency: cash (from the receipt), gems or silver.
+    /// </summary>
+    public interface PurchaseFulfillmentService : PurchaseWithCashFulfillmentService, PurchaseWithGemsFulfillmentService, PurchaseWithSilverFulfillmentService
+    {
+    }
+
+    /// <summary>
     /// Grants the goods for a purchase paid in gems, after the request is committed.
     /// </summary>
     public interface PurchaseWithGemsFulfillmentService

@@ -7,7 +7,7 @@ using BravoNor.Engine.Data;
 using BravoNor.Engine.Utilities;
 using System;
 using System.Collections.Generic;
-using NimbleBridge_Network;
+using static NimbleBridge_Network;
 
 namespace BravoNor.Purchasing
 {

@@ -1,6 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Multiplayer.Networking;
-using NimbleBridge_Network;
+using static NimbleBridge_Network;
 using BravoNor.NetworkRequest;
 using BravoNor.Identity;
 using BravoNor.Common;

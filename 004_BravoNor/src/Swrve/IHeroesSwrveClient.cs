@@ -1,5 +1,4 @@
 using IxlaRia;
-using IxlaRia.Connection.Requests.Identity;
 using System;
 
 namespace BravoNor.Swrve

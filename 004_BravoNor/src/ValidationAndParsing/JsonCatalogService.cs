@@ -3,7 +3,6 @@ namespace ValidationAndParsing
     using System;
     using System.Collections.Generic;
     using BravoNor.Core.Utilities;
-    using strange.extensions.promise.impl;
     using BravoNor.Engine;
     using BravoNor.Game;
     using BravoNor.Catalog;

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.CopernicusEvents
+{
+    /// <summary>
+    /// Sends one FuQuestEvent metric (bound to SendCopernicusFuQuestEventCommand).
+    /// </summary>
+    public class SendCopernicusFuQuestEventSignal : Signal<CopernicusFuQuestEvent>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.CopernicusEvents
+{
+    /// <summary>
+    /// Sends one SessionStartEvent metric (bound to SendCopernicusSessionStartEventCommand).
+    /// </summary>
+    public class SendCopernicusSessionStartEventSignal : Signal<CopernicusSessionStartEvent>
+    {
+    }
+}
