@@ -1,7 +1,8 @@
-// Stand-in for the game's servers: matchmaking and the PvP relay over HTTP on 127.0.0.1.
-// Usage: GameServer [--port N] [--poll-hold-ms N]; port 0 (the default) picks a free port. The
-// first line on standard output is "Listening on http://127.0.0.1:PORT/"; the server stops when
-// standard input closes.
+// Stand-in for the game's servers: matchmaking and the PvP relay, player data (inventory sync, crafting,
+// quests) over HTTP on 127.0.0.1.
+// Usage: GameServer [--port N] [--poll-hold-ms N] [--cards FILE] [--quests FILE] (see PlayerDataServer);
+// port 0 (the default) picks a free port. The first line on standard output is
+// "Listening on http://127.0.0.1:PORT/"; the server stops when standard input closes.
 using System;
 using System.Globalization;
 
@@ -13,6 +14,8 @@ namespace GameServer
         {
             int port = 0;
             int pollHoldMs = PvpServer.DEFAULT_POLL_HOLD_MS;
+            string cardsFile = null;
+            string questsFile = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -23,6 +26,12 @@ namespace GameServer
                     case "--poll-hold-ms":
                         pollHoldMs = int.Parse(args[i + 1], CultureInfo.InvariantCulture);
                         break;
+                    case "--cards":
+                        cardsFile = args[i + 1];
+                        break;
+                    case "--quests":
+                        questsFile = args[i + 1];
+                        break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);
                         return 2;
@@ -30,9 +39,11 @@ namespace GameServer
             }
 
             var pvp = new PvpServer(pollHoldMs);
+            var playerData = new PlayerDataServer(cardsFile, questsFile);
             using (var server = new HttpServer(port))
             {
                 pvp.Register(server);
+                playerData.Register(server);
                 server.Start();
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.Out.Flush();

@@ -40,7 +40,7 @@ namespace BravoNor.Crafting
         {
             ChannelLogger.LogDebug("INV", "[CraftCardCommand] Execute");
 
-            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.AuthSucceeded)
+            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK)
             {
                 ChannelLogger.LogDebug("INV", "[CraftCardCommand] Offline");
                 SellRequest.OnCompletionArgIsSuccess(false);

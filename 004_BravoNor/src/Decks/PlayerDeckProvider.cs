@@ -101,8 +101,8 @@ namespace BravoNor.Decks
 
                 HeroConfig heroConfig = HeroDataService.GetHero( deck.HeroId );
 
-                // Brainz returns every deck that has a hero id, not only Brainz heroes.
-                if( faction == FactionType.Brainz || heroConfig.Faction == faction )
+                // All returns every deck that has a hero id.
+                if( faction == FactionType.All || heroConfig.Faction == faction )
                 {
                     factionSpecificDeckIds.Add( deck.Id );
                 }

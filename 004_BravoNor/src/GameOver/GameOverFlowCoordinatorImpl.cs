@@ -459,7 +459,7 @@ namespace BravoNor.GameOver
 			foreach (string questId in activeQuestIds)
 			{
 				QuestProgression.ProgressionState state = QuestUtils.GetUpdatedProgressionState(questId);
-				if (state != QuestProgression.ProgressionState.CanBeClaimed || !QuestUtils.IsFeatureUnlockQuest(questId))
+				if (state != QuestProgression.ProgressionState.PendingTurnIn || !QuestUtils.IsFeatureUnlockQuest(questId))
 				{
 					continue;
 					

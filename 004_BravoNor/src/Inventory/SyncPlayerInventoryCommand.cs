@@ -1,4 +1,4 @@
-using NimbleBridge_Network;
+using static NimbleBridge_Network;
 using BravoNor.Application;
 using BravoNor.Core.Data;
 using BravoNor.Engine;
@@ -71,7 +71,7 @@ namespace BravoNor.Inventory
         {
             ChannelLogger.LogDebug("PERSISTENCE", "[SyncPlayerInventoryCommand] Execute");
 
-            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network_Status.NBNetworkStatusConnected)
+            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network_Status.STATUS_OK)
             {
                 ChannelLogger.LogDebug("PERSISTENCE", "[SyncPlayerInventoryCommand] Offline");
                 SyncRequest.OnCompletion(false);
@@ -96,7 +96,7 @@ namespace BravoNor.Inventory
         /// </summary>
         private bool LevelIsIfDeltaAndNothingToSync()
         {
-            return SyncRequest.LevelRequired == SyncLevelRequired.Delta &&
+            return SyncRequest.LevelRequired == SyncLevelRequired.IfDelta &&
                     !SyncPersister.FileExists() &&
                     !DeltaHolder.NeedsSync();
         }

@@ -11,7 +11,7 @@ namespace BravoNor.Progression
     {
         public override QuestProgression.ProgressionState GetUpdatedProgressionState(string questId)
         {
-            return QuestProgression.ProgressionState.Claimed;
+            return QuestProgression.ProgressionState.Complete;
         }
 
         public override int GetLinearQuestProgress()

@@ -1,7 +1,7 @@
 using BravoNor.Application;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 
 namespace BravoNor.Quests
 {
@@ -33,7 +33,7 @@ namespace BravoNor.Quests
             {
                 QuestProgressProvider.RecordPlayerProgress(QuestId, questData.EventId, questData.GetGoal());
             }
-            QuestProgressProvider.SetQuestProgressionState(QuestId, ProgressionState.COMPLETED);
+            QuestProgressProvider.SetQuestProgressionState(QuestId, ProgressionState.PendingTurnIn);
             // Dispatched with TapToComplete false, then pending quests are turned in at once.
             QuestCompletedSignal.Dispatch(QuestId, false);
             TurnInPendingQuestsSignal.Dispatch();

@@ -1,6 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Engine;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 
 namespace BravoNor.Quests
 {
@@ -37,7 +37,7 @@ namespace BravoNor.Quests
         public override void Execute()
         {
             ProgressionState progressionState = QuestUtils.GetUpdatedProgressionState(QuestId);
-            if (progressionState == ProgressionState.COMPLETED)
+            if (progressionState == ProgressionState.PendingTurnIn)
             {
                 Logger.LogVerbose("QUESTS", $"Quest '{QuestId}' completed");
                 // Feature unlock quests finish without QuestCompletedSignal.
@@ -54,10 +54,10 @@ namespace BravoNor.Quests
                     ShowQuestPopupsSignal.Dispatch();
                 }
             }
-            else if(progressionState == ProgressionState.IN_PROGRESS)
+            else if(progressionState == ProgressionState.InProgress)
             {
                 // The state is reset to ACTIVE before the progressed signal is dispatched.
-                QuestProgressProvider.SetQuestProgressionState(QuestId, ProgressionState.ACTIVE);
+                QuestProgressProvider.SetQuestProgressionState(QuestId, ProgressionState.InProgress);
                 QuestProgressedSignal.Dispatch(QuestId, false);
             }
         }

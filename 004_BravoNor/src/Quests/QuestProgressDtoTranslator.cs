@@ -1,7 +1,7 @@
 using System;
 using BravoNor.Core.Services;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Game;
 using BravoNor.Store.Purchasables;
 using BravoNor.UI;

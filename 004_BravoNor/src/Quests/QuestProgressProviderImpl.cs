@@ -61,7 +61,7 @@ namespace BravoNor.Quests
             }
 
             // An unknown quest is reported as COMPLETED rather than as not started.
-            return QuestProgression.ProgressionState.COMPLETED;
+            return QuestProgression.ProgressionState.PendingTurnIn;
         }
 
         public void SetQuestProgressionState(string questId, QuestProgression.ProgressionState progressState)
@@ -113,7 +113,7 @@ namespace BravoNor.Quests
                 questProgression = new QuestProgression
                 {
                     QuestData = questData,
-                    State = QuestProgression.ProgressionState.STARTED
+                    State = QuestProgression.ProgressionState.New
                 };
 
                 playerProgress.Progression.Add(questProgression);
@@ -172,15 +172,14 @@ namespace BravoNor.Quests
 
         /// <summary>
         /// Wipes both files on disk but leaves the in-memory holders untouched. It also resets
-        /// every user tag in the enum range from ONE_DIAMOND_PURCHASED up to INVALID, excluding
-        /// INVALID.
+        /// every user tag in the enum range from its first member to its last.
         /// </summary>
         public void UnsafeClearAllProgress()
         {
             LocalQuestProgressPersister.Write(new QuestProgress());
             LocalQuestProgressDeltaPersister.Write(new QuestProgress());
 
-            for (var tag = UserTag.ONE_DIAMOND_PURCHASED; tag < UserTag.INVALID; tag++)
+            for (var tag = UserTag.PvEGamesCompletedAsPlants; tag <= UserTag.LinearQuestMigrations; tag++)
             {
                 UnsafeSetTagValue(tag, 0);
             }

@@ -1,6 +1,5 @@
 using BravoNor.Engine.Data;
 using BravoNor.Identity;
-using BravoNor.Timeout;
 using System;
 using System.Collections.Generic;
 using BravoNor.Engine.Dtos;

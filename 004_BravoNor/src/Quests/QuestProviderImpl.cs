@@ -182,7 +182,7 @@ namespace BravoNor.Quests
             foreach (var quest in quests)
             {
                 QuestProgression.ProgressionState progressionState = QuestUtils.GetUpdatedProgressionState(quest);
-                if (progressionState != QuestProgression.ProgressionState.COMPLETE)
+                if (progressionState != QuestProgression.ProgressionState.PendingTurnIn)
                 {
                     persist = true;
                     var data = new ClientQuestData();
@@ -276,7 +276,7 @@ namespace BravoNor.Quests
                 // quests are also sent to redeem but still kept in the result. OnTurnInComplete
                 // looks them up in AvailableQuests, so it only acts if the list holds them when
                 // the reply arrives.
-                if (QuestUtils.GetUpdatedProgressionState(questId) != QuestProgression.ProgressionState.COMPLETE )
+                if (QuestUtils.GetUpdatedProgressionState(questId) != QuestProgression.ProgressionState.PendingTurnIn )
                 {
                     if (IsDeprecatedQuest(questProgress.QuestData))
                     {
@@ -361,7 +361,7 @@ namespace BravoNor.Quests
             var isMigrated = false;
 
             // Migrate any quest completion data
-            var questIsCompleted = QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.COMPLETE;
+            var questIsCompleted = QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.PendingTurnIn;
             // The FirstTimeGame tag holds the migrated completion flag. A value of 1 marks it as
             // done.
             var alreadyMigrated = UserService.GetTagValue(DynamicTagType.FirstTimeGame, questId) > 0;
@@ -743,7 +743,7 @@ namespace BravoNor.Quests
             var questData = GetData(questId);
             // Only quests in the list and in the READY state are turned in. Other states are
             // ignored.
-            if (questData != null && QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.READY)
+            if (questData != null && QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.PendingTurnIn)
             {
                 if (QuestUtils.IsFeatureUnlockQuest(questId))
                 {

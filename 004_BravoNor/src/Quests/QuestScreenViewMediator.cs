@@ -230,7 +230,7 @@ namespace BravoNor.Quests
                     string questId = quests[i];
                     VisibleQuestIds[i] = questId;
 
-                    bool newQuest = QuestProgressProvider.GetPlayerQuestProgressionState(questId) == QuestProgression.ProgressionState.Undiscovered;
+                    bool newQuest = QuestProgressProvider.GetPlayerQuestProgressionState(questId) == QuestProgression.ProgressionState.New;
                     if (newQuest) {
                         // The active panel is left blank underneath while the incoming panel
                         // slides in over it.
@@ -258,7 +258,7 @@ namespace BravoNor.Quests
 
                 // A completed quest shows the turn-in text and can no longer be refreshed,
                 // whatever the caller passed in.
-                if (QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.Completed) { 
+                if (QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.PendingTurnIn) { 
                     questDescription = LocalizationMapper.TranslateString("QUEST_TURN_IN");
                     refreshable = false;
                 }

@@ -6,7 +6,6 @@ using System;
 using BravoNor.Game;
 using BravoNor.Utilities;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.ValidationAndParsing;
 
 namespace BravoNor.Quests
 {
@@ -30,7 +29,7 @@ namespace BravoNor.Quests
         public virtual bool IsQuestCompleted(string questId)
         {
             var state = QuestProgressProvider.GetPlayerQuestProgressionState(questId);
-            return state == QuestProgression.ProgressionState.TurnedIn;
+            return state == QuestProgression.ProgressionState.Complete;
         }
 
         public virtual bool HasNewQuests(string playerId)
@@ -38,7 +37,7 @@ namespace BravoNor.Quests
             var activeQuests = QuestProvider.GetActiveQuests();
 
             foreach (var questId in activeQuests) {
-                if (GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.Undiscovered)
+                if (GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.New)
                     return true;
             }
 
@@ -92,7 +91,7 @@ namespace BravoNor.Quests
                             return currentState;
                     }
 
-                    return QuestProgression.ProgressionState.Completed;
+                    return QuestProgression.ProgressionState.PendingTurnIn;
                 }
             }
 
@@ -106,9 +105,9 @@ namespace BravoNor.Quests
         }   
 
         public bool IsProgressable(QuestProgression.ProgressionState currentState) {
-            return currentState == QuestProgression.ProgressionState.Undiscovered ||
+            return currentState == QuestProgression.ProgressionState.New ||
                    currentState == QuestProgression.ProgressionState.InProgress ||
-                   currentState == QuestProgression.ProgressionState.ProgressedPendingServerUpdate;
+                   currentState == QuestProgression.ProgressionState.Progressed;
         }
 
         /// <summary>
@@ -159,7 +158,7 @@ namespace BravoNor.Quests
                 bool progressed = false;
 
                 foreach (var questComponent in progression.Quests2[i].QuestList) {
-                    if (UserService.GetTagValue(DynamicTagType.QuestLinearProgression, questComponent.name) >= 1) {
+                    if (UserService.GetTagValue(DynamicTagType.LinearQuestCompletions, questComponent.name) >= 1) {
                         progressed = true;
                         break;
                     }
@@ -182,7 +181,7 @@ namespace BravoNor.Quests
 
             for (int i = 0; i < progression.Quests2.Count; ++i) {
                 foreach (var questComponent in progression.Quests2[i].QuestList) {
-                    UnsafeSetTagValue(DynamicTagType.QuestLinearProgression, questComponent.name, i < progress ? 1 : 0);
+                    UnsafeSetTagValue(DynamicTagType.LinearQuestCompletions, questComponent.name, i < progress ? 1 : 0);
                 }
             }
 
@@ -242,15 +241,15 @@ namespace BravoNor.Quests
         /// </summary>
         public virtual void MigrateLinearTags()
         {
-            if (UserService.GetTagValue(UserTag.LinearQuestMigration) > 0) {
+            if (UserService.GetTagValue(UserTag.LinearQuestMigrations) > 0) {
                 return;
             }
             
             LinearQuestProgression progression = HeroesQuestSettings.GetActiveLocalQuestProgression();
 
-            // Depends on the legacy tags being declared in sequence between Position_1 and Noop;
-            // Noop itself is left out.
-            for (UserTag tag = UserTag.LinearQuestProgression_Position_1; tag < UserTag.LinearQuestProgression_Noop; ++tag) {
+            // Depends on the legacy tags being declared in sequence between LinearQuest1 and LinearQuestMax;
+            // LinearQuestMax itself is left out.
+            for (UserTag tag = UserTag.LinearQuest1; tag < UserTag.LinearQuestMax; ++tag) {
                 if (UserService.GetTagValue(tag) <= 0) {
                     continue;
                 }
@@ -258,12 +257,12 @@ namespace BravoNor.Quests
                 var questIds = FindLegacyQuestIds(tag, progression);
 
                 foreach (var id in questIds) {
-                    UserService.Tag(DynamicTagType.QuestLinearProgression, id, 1);
+                    UserService.Tag(DynamicTagType.LinearQuestCompletions, id, 1);
                 }
             }
 
             // Setting the migration flag last means a run that stops early gets repeated.
-            UserService.Tag(UserTag.LinearQuestMigration, 1);
+            UserService.Tag(UserTag.LinearQuestMigrations, 1);
             UserService.Save();
         }
 

@@ -105,7 +105,7 @@ namespace BravoNor.Quests
             else if (syncOnEmptyQueue)
             {
                 CurrentRedemption = null;
-                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Requests, SyncLevelRequired.RequestLevel);
+                ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.AlwaysTry);
                 ServerSyncCoordinator.SyncData();
             }
             else {

@@ -1,7 +1,7 @@
 using BravoNor.Application;
 using BravoNor.Core.Data;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Identity;
 using BravoNor.Utilities;
 
@@ -38,7 +38,7 @@ namespace BravoNor.Quests
             ProgressionState oldState = QuestProgressProvider.GetPlayerQuestProgressionState(QuestEventConfig.QuestId);
             ProgressionState newState = RecordProgressAndUpdateState();
 
-            if (oldState != ProgressionState.Completed && newState == ProgressionState.Completed)
+            if (oldState != ProgressionState.PendingTurnIn && newState == ProgressionState.PendingTurnIn)
             {
                 UpdateLastQuestCompletedDate();
             }
@@ -50,7 +50,7 @@ namespace BravoNor.Quests
             ProgressionState updatedState = QuestUtils.GetUpdatedProgressionState(QuestEventConfig.QuestId);
             // Any state other than Completed is stored as InProgress. Recording progress therefore
             // always moves a quest out of its not-started state.
-            if(updatedState != ProgressionState.Completed)
+            if(updatedState != ProgressionState.PendingTurnIn)
             {
                 updatedState = ProgressionState.InProgress;
             }

@@ -3,7 +3,7 @@ using BravoNor.Identity;
 using BravoNor.LocalDataStore;
 using BravoNor.Quests;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Data.QuestProgression;
+using static BravoNor.Engine.Data.QuestProgression;
 using strange.extensions.mediation.impl;
 
 namespace BravoNor.Tutorial
@@ -53,7 +53,7 @@ namespace BravoNor.Tutorial
             }
 
             ProgressionState unlockQuestProgressState = QuestUtils.GetUpdatedProgressionState(trigger.GetFeatureUnlockQuestId());
-            return unlockQuestProgressState == ProgressionState.COMPLETE;
+            return unlockQuestProgressState == ProgressionState.PendingTurnIn;
         }
 
         private bool HasSeenScreenEnoughTimes(TutorialTrigger trigger, string screenRequestName)

@@ -26,7 +26,7 @@ namespace BravoNor.Utilities
 
 		private static string GenerateDefaultFullPath(string pathRelativeToPersistentDataPath)
 		{
-			return Application.persistentDataPath + pathRelativeToPersistentDataPath;
+			return UnityEngine.Application.persistentDataPath + pathRelativeToPersistentDataPath;
 		}
 
 		/// <summary>

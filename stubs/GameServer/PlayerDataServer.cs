@@ -1,0 +1,225 @@
+// Stand-in for the game's player-data servers: inventory sync, crafting and quests, kept in memory per
+// player (the Authorization header names the player). Card prices come from the shipped card list
+// (004_BravoNor/Resources/DataAssets/Cards/cards.json, or --cards FILE); the quests it hands out come
+// from --quests FILE ({"Quests": [{"Id": ..., "Rewards": {"gems": N}}]}), none without it.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using BravoNor.Crafting;
+using BravoNor.Engine.Data;
+using BravoNor.Inventory;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace GameServer
+{
+    public class PlayerDataServer
+    {
+        public const string CARDS_PATH = "004_BravoNor/Resources/DataAssets/Cards/cards.json";
+
+        class CardPrice
+        {
+            public int Buy;
+            public int Sell;
+        }
+
+        class PlayerData
+        {
+            public PlayerInventory Inventory = new PlayerInventory();
+            public readonly HashSet<string> CompletedQuests = new HashSet<string>();
+        }
+
+        readonly Dictionary<int, CardPrice> Prices = new Dictionary<int, CardPrice>();
+        readonly List<IndividualQuest> OfferedQuests = new List<IndividualQuest>();
+        readonly Dictionary<string, PlayerData> Players = new Dictionary<string, PlayerData>();
+        readonly PlayerInventoryDtoTranslator Translator = new PlayerInventoryDtoTranslator();
+        readonly object Lock = new object();
+
+        public PlayerDataServer(string cardsFile, string questsFile)
+        {
+            foreach (JObject card in JArray.Parse(File.ReadAllText(cardsFile ?? FindShippedCards())))
+            {
+                Prices[(int)card["Id"]] = new CardPrice
+                {
+                    Buy = (int?)card["CraftingBuy"] ?? 0,
+                    Sell = (int?)card["CraftingSell"] ?? 0
+                };
+            }
+            if (questsFile != null)
+            {
+                OfferedQuests.AddRange(JsonConvert.DeserializeObject<AwardedQuests>(File.ReadAllText(questsFile)).Quests);
+            }
+        }
+
+        static string FindShippedCards()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, CARDS_PATH)))
+            {
+                dir = dir.Parent;
+            }
+            if (dir == null)
+            {
+                throw new FileNotFoundException("no " + CARDS_PATH + " above " + AppContext.BaseDirectory + "; pass --cards FILE");
+            }
+            return Path.Combine(dir.FullName, CARDS_PATH);
+        }
+
+        public void Register(HttpServer server)
+        {
+            server.Route("/v1/inventory/sync", SyncInventory);
+            server.Route("/v1/inventory/clearUnviewedPacks", ClearUnviewedPacks);
+            server.Route("/v1/craftBuy", request => Craft(request, true));
+            server.Route("/v1/craftSell", request => Craft(request, false));
+            server.Route("/v1/getActiveQuests", GetActiveQuests);
+            server.RoutePrefix("/v1/quest/", CompleteQuest);
+        }
+
+        PlayerData Player(Request request)
+        {
+            string key = request.Headers("Authorization") ?? string.Empty;
+            PlayerData player;
+            if (!Players.TryGetValue(key, out player))
+            {
+                player = new PlayerData();
+                Players[key] = player;
+            }
+            return player;
+        }
+
+        static Response Ok(object body)
+        {
+            return Response.Json(200, JsonConvert.SerializeObject(body));
+        }
+
+        /// <summary>
+        /// The posted inventory holds the changes since the last sync: they are added to the stored
+        /// inventory, and the whole stored inventory is the answer.
+        /// </summary>
+        Task<Response> SyncInventory(Request request)
+        {
+            var delta = Translator.FromDto(JsonConvert.DeserializeObject<PlayerInventoryDto>(request.Body));
+            lock (Lock)
+            {
+                var stored = Player(request).Inventory;
+                foreach (var card in delta.Cards)
+                {
+                    int owned;
+                    stored.Cards.TryGetValue(card.Key, out owned);
+                    stored.Cards[card.Key] = Math.Max(0, owned + card.Value);
+                }
+                foreach (var hero in delta.Heroes)
+                {
+                    stored.Heroes[hero.Key] = hero.Value;
+                }
+                stored.GemsEarned += delta.GemsEarned;
+                stored.GemsPurchased += delta.GemsPurchased;
+                stored.SilverAcquired += delta.SilverAcquired;
+                stored.SilverSpent += delta.SilverSpent;
+                stored.Sparks += delta.Sparks;
+                if (stored.InstallDate == 0)
+                {
+                    stored.InstallDate = delta.InstallDate;
+                }
+                stored.UnopenedBoosterPacks.AddRange(delta.UnopenedBoosterPacks);
+                return Task.FromResult(Ok(Translator.ToDto(stored)));
+            }
+        }
+
+        Task<Response> ClearUnviewedPacks(Request request)
+        {
+            lock (Lock)
+            {
+                Player(request).Inventory.UnopenedBoosterPacks.Clear();
+            }
+            return Task.FromResult(Response.Json(200, string.Empty));
+        }
+
+        /// <summary>
+        /// A buy spends the card's buy price per copy and is refused when the sparks fall short; a
+        /// sell needs the copies and gives the sell price per copy.
+        /// </summary>
+        Task<Response> Craft(Request request, bool buy)
+        {
+            var dto = JsonConvert.DeserializeObject<CraftCardDto>(request.Body);
+            CardPrice price;
+            if (dto == null || dto.amount <= 0 || !Prices.TryGetValue(dto.cardId, out price))
+            {
+                return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "unknown card or bad amount"));
+            }
+            lock (Lock)
+            {
+                var inventory = Player(request).Inventory;
+                int owned;
+                inventory.Cards.TryGetValue(dto.cardId, out owned);
+                var result = new CraftCardResponseDto();
+                if (buy)
+                {
+                    result.sparksSpent = price.Buy * dto.amount;
+                    if (price.Buy <= 0 || result.sparksSpent > inventory.Sparks)
+                    {
+                        return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "not enough sparks"));
+                    }
+                    inventory.Cards[dto.cardId] = owned + dto.amount;
+                }
+                else
+                {
+                    result.sparksGained = price.Sell * dto.amount;
+                    if (price.Sell <= 0 || owned < dto.amount)
+                    {
+                        return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "not enough copies"));
+                    }
+                    inventory.Cards[dto.cardId] = owned - dto.amount;
+                }
+                inventory.Sparks += result.sparksGained - result.sparksSpent;
+                return Task.FromResult(Ok(result));
+            }
+        }
+
+        /// <summary>
+        /// The offered quests the player has not completed yet, as many as asked for.
+        /// </summary>
+        Task<Response> GetActiveQuests(Request request)
+        {
+            var asked = JObject.Parse(string.IsNullOrEmpty(request.Body) ? "{}" : request.Body);
+            int max = (int?)asked["maxQuests"] ?? OfferedQuests.Count;
+            var answer = new AwardedQuests();
+            lock (Lock)
+            {
+                var player = Player(request);
+                foreach (var quest in OfferedQuests)
+                {
+                    if (answer.Quests.Count < max && !player.CompletedQuests.Contains(quest.Id))
+                    {
+                        answer.Quests.Add(quest.Clone());
+                    }
+                }
+            }
+            return Task.FromResult(Ok(answer));
+        }
+
+        /// <summary>
+        /// "/v1/quest/{id}/complete": grants the quest's gems once; the next inventory sync carries them.
+        /// </summary>
+        Task<Response> CompleteQuest(Request request)
+        {
+            string[] parts = request.Path.Substring("/v1/quest/".Length).Split('/');
+            var quest = OfferedQuests.Find(q => q.Id == parts[0]);
+            if (parts.Length != 2 || parts[1] != "complete" || quest == null)
+            {
+                return Task.FromResult(Errors.Reply(404, Errors.INVALID_PARAMETER, "no such quest"));
+            }
+            lock (Lock)
+            {
+                var player = Player(request);
+                if (!player.CompletedQuests.Add(quest.Id))
+                {
+                    return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "quest already completed"));
+                }
+                player.Inventory.GemsEarned += quest.Rewards.gems;
+            }
+            return Task.FromResult(Response.Json(200, string.Empty));
+        }
+    }
+}
