@@ -1,8 +1,8 @@
 namespace BravoNor.CopernicusEvents
 {
     /// <summary>
-    /// One craft or recycle for the metrics: what was crafted, the card and spark changes, and the
-    /// spark balance after it.
+    /// Data for one Crafting metric: what was crafted or liquidated (Type) and the card and spark
+    /// changes with the spark balance after them.
     /// </summary>
     public class CraftingEvent
     {
