@@ -13,7 +13,9 @@ namespace BravoNor.Tests.Game
     /// <summary>
     /// Matches against the AI from the shipped node: the local player's plays go through the
     /// local services, the AI answers through the same services, and a match ends with a winner.
+    /// They run the engine stand-in's frames, so no other test runs beside them.
     /// </summary>
+    [Collection("PveMatch")]
     public class PveMatchTests
     {
         static readonly System.TimeSpan TimeLimit = System.TimeSpan.FromSeconds(120);
@@ -128,5 +130,10 @@ namespace BravoNor.Tests.Game
             Assert.Equal(zombies, match.Get<EffectCollection>().Peek().TargetId);
             Assert.True(match.Rules.IsPlayCardPhase());
         }
+    }
+
+    [CollectionDefinition("PveMatch", DisableParallelization = true)]
+    public class PveMatchCollection
+    {
     }
 }
