@@ -118,6 +118,7 @@ namespace BravoNor.Application
             binding.InSequence();
 
             binding.To<FirstCommandTimingStepCommand>()
+                .To<StartAutomationServerCommand>()
                 .To<InitializeMainThreadActionRouterCommand>()
                 .To<MigrateExternalStorageDataCommand>()
                 .To<CopyGatsDefaultLocalFileCommand>()

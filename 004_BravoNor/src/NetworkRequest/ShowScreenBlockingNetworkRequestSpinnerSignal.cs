@@ -1,0 +1,6 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.NetworkRequest
+{
+    public class ShowScreenBlockingNetworkRequestSpinnerSignal : Signal { }
+}
