@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using BravoNor.Core.Application;
 using BravoNor.Core.Serialization;
 using BravoNor.Core.Services;
 using BravoNor.Core.Systems.Utilities;
@@ -51,34 +52,12 @@ namespace BravoNor.Tests.Networking
                 .Bind<ISyncCoordinator>().ToValue(this);
             Binder.Bind<PvpModel>().ToSingleton();
             Binder.Bind<BasicStateMachine<Cancelable>>().ToSingleton();
-            Binder.Bind<InstanceManager>().ToSingleton();
-            Binder.Bind<History>().ToSingleton();
-            Binder.Bind<GameStateUtils>().ToSingleton();
-            Binder.Bind<EffectCollection>().To<EffectQueue>().ToSingleton();
-            Binder.Bind<TargetEntityFinder>().ToSingleton();
-            Binder.Bind<ValidatorFactory>().ToSingleton();
-            Binder.Bind<ServiceFactory>().ToSingleton();
-            Binder.Bind<EntityModel>().ToSingleton();
-            Binder.Bind<EntityFinder>().ToValue(new EntityFinder(Binder.GetInstance<EntityModel>()));
-            Binder.Bind<MtRandom>().ToSingleton();
-            Binder.Bind<PlayerEntityFinder>().ToSingleton();
+            // The match side as the game context binds it: the engine and game helpers, the model.
+            GameBinder.AddBindings(Binder.injector, new ExternalBindings { CardDataProvider = new NoCards() });
             Binder.Bind<GameModel>().ToSingleton();
             MatchmakingClientBinder.BindDependencies(Binder.injector);
             PvpServerCommunicationBinder.BindDependencies(Binder.injector);
-            // As PvpClientBinder.BindDependencies binds them (that binder waits for 004/Game's
-            // local services to be in the build).
-            Binder.Bind<PlayIdProvider>().ToSingleton();
-            Binder.Bind<PlayIdTracker>().ToSingleton();
-            Binder.Bind<ServiceSubscription>().To<ServiceSubscription>();
-            Binder.Bind<PvpPlaySerializationUtil>().ToSingleton();
-            Binder.Bind<PvpGameInitializer>().To<PvpGameInitializer>();
-            Binder.Bind<PvPGameConnector>().To<PvPGameConnectorImpl>();
-            Binder.Bind<PvpPlayPoster>().ToSingleton();
-            Binder.Bind<PvpMessagePoller>().ToSingleton();
-            Binder.Bind<PvpGameMessageFactory>().ToSingleton();
-            Binder.Bind<PvpPlayResponseExecutable>().To<PvpPlayResponseExecutable>();
-            Binder.Bind<PvpMessagesExecutable>().To<PvpMessagesExecutable>();
-            Binder.Bind<PvpPlayExecutable>().To<PvpPlayExecutable>();
+            PvpClientBinder.BindDependencies(Binder.injector);
 
             // The matchmaking screen's states; nothing here cancels.
             var machine = Binder.GetInstance<BasicStateMachine<Cancelable>>();
@@ -91,6 +70,13 @@ namespace BravoNor.Tests.Networking
                 Faction = faction,
                 Deck = new Dictionary<string, Dictionary<int, int>> { { PlayerSelectionData.MainDeckKey, mainDeck } }
             };
+        }
+
+        // No card is played through the engine here.
+        sealed class NoCards : CardDataProvider
+        {
+            public CardData GetCardData(int cardGuid) { return null; }
+            public void GetAllCards(ICollection<CardData> cards) { }
         }
 
         public T Get<T>()
