@@ -41,7 +41,8 @@ namespace BravoNor.Core.AI.AiActions
         public override void UpdateAction()
         {
             Done = true;
-            if (Context.HasBestPlay && Submit(Context.BestPlay))
+            Play best = Context.GetBestPlay(PlayerId);
+            if (best != null && Submit(best))
             {
                 return;
             }

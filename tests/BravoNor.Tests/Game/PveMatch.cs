@@ -55,7 +55,7 @@ namespace BravoNor.Tests.Game
             }
         }
 
-        public PveMatch(ulong seed, bool canMulligan)
+        public PveMatch(ulong seed, bool canMulligan, bool localPlayerIsAi = false)
         {
             Binder = InjectorUtil.CreateInjector().binder;
             Binder.Bind<IInjectionBinder>().ToValue(Binder);
@@ -135,7 +135,7 @@ namespace BravoNor.Tests.Game
                     {
                         Model.OpponentPlayerId = id.EntityId;
                     }
-                    behaviors.SetPlayerBehavior((local ? node.PlayerConfig : node.OpponentConfig).Parameters.Faction, !local, id.EntityId);
+                    behaviors.SetPlayerBehavior((local ? node.PlayerConfig : node.OpponentConfig).Parameters.Faction, !local || localPlayerIsAi, id.EntityId);
                 }
                 Model.GameState = GameState.Playing;
             };
@@ -177,6 +177,40 @@ namespace BravoNor.Tests.Game
                 Get<GameStateUpdatedSignal>().Dispatch();
             }
             return result;
+        }
+
+        /// <summary>
+        /// Runs frames until the match is over or the time is up. The AI plays on a worker
+        /// thread; the game is looked at, and the local player asked, only while it waits.
+        /// </summary>
+        public void RunToTheEnd(System.TimeSpan limit, System.Action localTurn)
+        {
+            var aiActions = Get<Core.AI.AiActions.AiActionQueue>();
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (clock.Elapsed < limit)
+            {
+                PlayerLoop.RunFrame();
+                if (aiActions.HasAction())
+                {
+                    continue;
+                }
+                if (Rules.IsGameOver())
+                {
+                    return;
+                }
+                if (localTurn != null && Rules.IsPlayerTurn(Model.LocalPlayerId))
+                {
+                    localTurn();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The players who put a fighter on the board.
+        /// </summary>
+        public List<int> PlayersWhoPlayedFighters()
+        {
+            return Records<PlayCardToLanesRecord>().Select(r => Entity(r.CardId).GetComponent<Owner>().OwnerId).Distinct().ToList();
         }
 
         public List<Play> ValidPlays(int playerId)

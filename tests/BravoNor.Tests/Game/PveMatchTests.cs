@@ -33,40 +33,41 @@ namespace BravoNor.Tests.Game
             int local = match.Model.LocalPlayerId;
             int ai = match.Model.OpponentPlayerId;
             int localPlays = 0;
-            var aiActions = match.Get<Core.AI.AiActions.AiActionQueue>();
 
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed < TimeLimit)
+            match.RunToTheEnd(TimeLimit, () =>
             {
-                PlayerLoop.RunFrame();
-                // The AI plays on a worker thread; the game is looked at only while it waits.
-                if (aiActions.HasAction())
-                {
-                    continue;
-                }
-                if (match.Rules.IsGameOver())
-                {
-                    break;
-                }
-                if (match.Rules.IsPlayerTurn(local))
-                {
-                    var plays = match.ValidPlays(local);
-                    Play play = plays.FirstOrDefault(p => p.Type == PlayType.PlayCard || p.Type == PlayType.Mulligan && localPlays == 0)
-                        ?? plays.FirstOrDefault(p => p.Type == PlayType.SelectTarget || p.Type == PlayType.PlaySuperBlock)
-                        ?? plays.Last();
-                    Assert.Equal(ServiceFailure.DidNotFail, match.Process(play));
-                    localPlays++;
-                }
-            }
+                var plays = match.ValidPlays(local);
+                Play play = plays.FirstOrDefault(p => p.Type == PlayType.PlayCard || p.Type == PlayType.Mulligan && localPlays == 0)
+                    ?? plays.FirstOrDefault(p => p.Type == PlayType.SelectTarget || p.Type == PlayType.PlaySuperBlock)
+                    ?? plays.Last();
+                Assert.Equal(ServiceFailure.DidNotFail, match.Process(play));
+                localPlays++;
+            });
 
             Assert.True(match.Rules.IsGameOver(), "no winner within " + TimeLimit);
-            var cardsPlayed = match.Records<PlayCardToLanesRecord>().Select(r => match.Entity(r.CardId).GetComponent<Owner>().OwnerId).ToList();
-            Assert.Contains(local, cardsPlayed);
-            Assert.Contains(ai, cardsPlayed);
+            Assert.Contains(local, match.PlayersWhoPlayedFighters());
+            Assert.Contains(ai, match.PlayersWhoPlayedFighters());
             int loser = match.Records<LoseRecord>().Single().TargetId;
             Assert.Contains(loser, new[] { local, ai });
             int health = match.Entity(loser).GetComponent<Health>().CalculateHealth();
-            Assert.True(health <= 0, "loser health " + health + " turns " + match.Records<TurnStartRecord>().Count);
+            Assert.True(health <= 0, "loser health " + health);
+        }
+
+        /// <summary>
+        /// With the local player played by the AI too (GameConfig.LocalPlayerIsAI), both sides
+        /// answer, the mulligan at once, through the one runner.
+        /// </summary>
+        [Fact]
+        public void Two_AIs_play_a_match_from_the_node_to_a_winner()
+        {
+            var match = new PveMatch(7, true, true);
+            match.StartGame();
+
+            match.RunToTheEnd(TimeLimit, null);
+
+            Assert.True(match.Rules.IsGameOver(), "no winner within " + TimeLimit);
+            Assert.Equal(2, match.PlayersWhoPlayedFighters().Count);
+            Assert.Empty(match.Get<EntityModel>().GetAllEntities().Where(e => e.HasComponent<Mulligan>()));
         }
 
         [Fact]
