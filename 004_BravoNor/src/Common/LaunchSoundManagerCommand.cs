@@ -1,0 +1,26 @@
+using BravoNor.Application;
+using UnityEngine;
+
+namespace BravoNor.Common
+{
+    /// <summary>
+    /// Creates the sound manager object that lives for the whole run: the sound bank manager and
+    /// the sound manager on one object kept across scene loads.
+    /// </summary>
+    public class LaunchSoundManagerCommand : HeroesCommand
+    {
+        public const string SOUND_MANAGER_OBJECT_NAME = "SoundManager";
+
+        public override void Execute()
+        {
+            if (SoundManager.GetInstance() != null)
+            {
+                return;
+            }
+            var soundManagerObject = new GameObject(SOUND_MANAGER_OBJECT_NAME);
+            Object.DontDestroyOnLoad(soundManagerObject);
+            soundManagerObject.AddComponent<SoundBankManager>();
+            soundManagerObject.AddComponent<SoundManager>();
+        }
+    }
+}
