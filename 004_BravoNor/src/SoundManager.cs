@@ -86,7 +86,7 @@ public class SoundManager : View, SoundManagerInterface
 
     public void MusicEvent(FactionType _factionType)
     {
-        AkSoundEngine.SetState("Music_Game_Flow_State", _factionType == FactionType.PLANTS ? "Music_Gameplay_Plant_Plan" : "Music_Gameplay_Zombie_Plan");
+        AkSoundEngine.SetState("Music_Game_Flow_State", _factionType == FactionType.Plants ? "Music_Gameplay_Plant_Plan" : "Music_Gameplay_Zombie_Plan");
     }
 
     public void PlayLaneCombatEffectAnimationSound(string playableType, FactionType faction, string guid, string stateName, GameObject card)

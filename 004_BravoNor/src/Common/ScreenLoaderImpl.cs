@@ -396,11 +396,11 @@ namespace BravoNor.Common
 
 		private void SetPresenceFromTransition(ScreenTransition transition)
 		{
-			// If the screen has a non-None presence, set it.
+			// If the screen names a presence (not KeepPreviousPresence), set it.
 			if (transition.NextScreen != null &&
 			    transition.NextScreen.Request != null &&
 			    transition.NextScreen.Request.ScreenConfig != null &&
-			    transition.NextScreen.Request.ScreenConfig.Presence != Social.HeroesPresenceKey.None)
+			    transition.NextScreen.Request.ScreenConfig.Presence != Social.HeroesPresenceKey.KeepPreviousPresence)
 			{
 				SetPresenceStatusSignal.Dispatch(transition.NextScreen.Request.ScreenConfig.Presence);
 			}

@@ -62,12 +62,12 @@ namespace BravoNor.Game
         /// </summary>
         public bool LocalPlayerChosePlants()
         {
-            return FactionType.PLANTS == PlayerSelectionData.Faction;
+            return FactionType.Plants == PlayerSelectionData.Faction;
         }
 
         public bool LocalPlayerChoseZombies()
         {
-            return FactionType.ZOMBIES == PlayerSelectionData.Faction;
+            return FactionType.Zombies == PlayerSelectionData.Faction;
         }
     }
 }
