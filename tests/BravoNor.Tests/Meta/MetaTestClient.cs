@@ -1,0 +1,157 @@
+using System.Collections.Generic;
+using BravoNor.Application;
+using BravoNor.Cheats;
+using BravoNor.Common;
+using BravoNor.Core.DeckEditor;
+using BravoNor.Core.Services;
+using BravoNor.Core.Utilities;
+using BravoNor.CopernicusEvents;
+using BravoNor.Crafting;
+using BravoNor.Engine;
+using BravoNor.Engine.Dtos;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
+using BravoNor.Game;
+using BravoNor.Identity;
+using BravoNor.Matchmaking;
+using BravoNor.Inventory;
+using BravoNor.Multiplayer.Config;
+using BravoNor.Multiplayer.Networking;
+using BravoNor.NetworkRequest;
+using BravoNor.Tests.Networking;
+using BravoNor.Utilities;
+using strange.extensions.command.api;
+using strange.extensions.command.impl;
+using strange.extensions.injector.api;
+using UnityEngine;
+using ValidationAndParsing;
+
+namespace BravoNor.Tests.Meta
+{
+    /// <summary>
+    /// The app's collection services bound as their binders bind them, over the shipped card, hero
+    /// and pack data; the servers are reached through the player pref the server environment reads.
+    /// </summary>
+    public sealed class MetaTestClient : AuthTokenProvider, BuildInfoProvider
+    {
+        /// <summary>
+        /// The remote config's toggles as shipped for a build with crafting on.
+        /// </summary>
+        /// <summary>
+        /// The shipped heroes through the hero config service (the app's own hero data service
+        /// stays out of the build until its exception type is in).
+        /// </summary>
+        sealed class ShippedHeroes : HeroDataService
+        {
+            [Inject] public JsonHeroConfigDataService Configs { private get; set; }
+            [Inject] public JsonHeroListDataService List { private get; set; }
+
+            public BravoNor.Core.Data.HeroConfig GetHero(string heroId) { return Configs.GetData(heroId); }
+            public List<string> GetAllHeroIds() { return List.GetData("HeroList"); }
+        }
+
+        sealed class CraftingToggles : FeatureTogglesInterface
+        {
+            public void Initialize(FeatureToggleList toggleList) { }
+            public bool IsEnabled(string key) { return key == "EnableCrafting"; }
+            public FeatureToggle Get(string key) { return null; }
+            public List<KeyValuePair<string, DebugEntryNode>> BuildCheatList() { return null; }
+        }
+
+        public readonly IInjectionBinder Binder;
+        public readonly ICommandBinder Commands;
+        readonly string Token;
+
+        public MetaTestClient(FrameLoop loop, string serverUrl = null, string token = "meta-player")
+        {
+            Token = token;
+            Binder = InjectorUtil.CreateInjector().binder;
+            Binder.Bind<IInjectionBinder>().ToValue(Binder);
+            Binder.Bind<BravoNor.Application.Logger>().To<UnityLogger>().ToSingleton();
+            Binder.Bind<ChannelLoggerHistory>().ToSingleton();
+            Binder.Bind<TimeProvider>().To<UnityTimeProvider>().ToSingleton();
+            Binder.Bind<PlayerPrefsProvider>().To<UnityPlayerPrefsProvider>().ToSingleton();
+            Binder.Bind<ChannelLogger>().To<UnityChannelLogger>().ToSingleton();
+            Binder.Bind<AsyncScheduler>().ToValue(new GameObject("Scheduler").AddComponent<AsyncSchedulerComponent>());
+            Binder.Bind<DebugConfig>().To<NoCheatsConfig>().ToSingleton();
+            Binder.Bind<ResourceLoader>().To<UnityResourceLoader>().ToSingleton();
+            Binder.Bind<StringLoader>().To<ResourceStringLoader>().ToSingleton();
+            Binder.Bind<JsonClassDeserializationWrapper>().ToSingleton();
+            Binder.Bind<LocaleProvider>().ToValue(HardCodedLocaleProvider.GetEnUsLocaleProvider());
+            Binder.Bind<ILanguageCodeCorrector>().To<LanguageCodeCorrector>().ToSingleton();
+            Binder.Bind<FilePaths>().ToSingleton();
+            var mapper = new CardDataMapper();
+            Binder.Bind<CardDataProvider>().ToValue(mapper);
+            Binder.Bind<CardDataSetter>().ToValue(mapper);
+            Binder.Bind<CardDataLoaderAndMapper>().ToSingleton();
+            Binder.Bind<JsonHeroConfigDataService>().ToSingleton();
+            Binder.Bind<JsonHeroListDataService>().ToSingleton();
+            Binder.Bind<HeroDataService>().To<ShippedHeroes>().ToSingleton();
+            Binder.Bind<LoadAllCardDataCommand>();
+            Binder.GetInstance<LoadAllCardDataCommand>().Execute();
+
+            Binder.Bind<PlayerInventoryHolder>().To<PlayerInventoryHolderImpl>().ToSingleton();
+            Binder.Bind<DeckEditorDeckValidator>().ToSingleton();
+            Binder.Bind<IPackFactory>().To<PackFactory>().ToSingleton();
+            Binder.Bind<PackDataCollectionFactory>().To<PackCollectionFactoryImpl>();
+            Binder.Bind<ICardDataProvider>().To<HeroesEditorCardDataProvider>().ToSingleton();
+            Binder.Bind<PackDataModel>().ToSingleton();
+
+            if (serverUrl != null)
+            {
+                PlayerPrefs.SetString(ServerEnvironment.SERVER_URL_KEY, serverUrl);
+            }
+            Binder.Bind<ServerEnvironment>().ToSingleton();
+            Binder.Bind<IRoutineRunner>().ToValue(loop);
+            Binder.Bind<CancelableDelayHandler>().ToValue(loop);
+            Binder.Bind<HttpFactory>().To<RealHttpFactory>().ToSingleton();
+            Binder.Bind<AuthTokenProvider>().Bind<BuildInfoProvider>().ToValue(this);
+            Binder.Bind<WebRequestProcessor>().To<JsonWebRequestProcessor>();
+            Binder.Bind<WebRequestFactory>().To<WebRequestFactory>();
+            Binder.Bind<HttpResponseDelegateFactory>().ToSingleton();
+            Binder.Bind<NimbleNetwork>().To<NimbleNetworkWrapper>().ToSingleton();
+            Binder.Bind<FeatureTogglesInterface>().ToValue(new CraftingToggles());
+            Binder.Bind<GuidGenerator>().ToSingleton();
+            Binder.Bind<FileSystem>().To<FileSystemImpl>().ToSingleton();
+            Binder.Bind<ISerializationPlatform>().ToValue(new ModelSerializationPlatform(new BitSmasher()));
+            var identity = new IdentityProvider();
+            identity.SetIdentity("meta-" + System.Guid.NewGuid().ToString("N"), token);
+            Binder.Bind<IdentityProvider>().ToValue(identity);
+            Binder.Bind<PlayerDataStoreLocator>().ToSingleton();
+            Binder.Bind<LocalPlayerInventoryPersister>().ToSingleton();
+            Binder.Bind<LocalPlayerInventoryDeltaPersister>().ToSingleton();
+            Binder.Bind<LocalPlayerInventorySyncPersister>().ToSingleton();
+            Binder.Bind<PlayerInventoryDeltaHolder>().To<PlayerInventoryDeltaHolderImpl>().ToSingleton();
+            Binder.Bind<PlayerInventoryDtoTranslator>().ToSingleton();
+            Binder.Bind<PlayerInventoryModifiedSignal>().ToSingleton();
+            Binder.Bind<AddCardsToLocalPlayerInventoryWithoutSettingDeltaSignal>().ToSingleton();
+            Binder.Bind<ProgressCraftingQuestSignal>().ToSingleton();
+            Binder.Bind<SendCopernicusCraftingEventSignal>().ToSingleton();
+
+            // A new player: empty inventory, no changes to sync yet.
+            Get<PlayerInventoryHolder>().SetLocalPlayerInventory(new PlayerInventory());
+            Get<PlayerInventoryDeltaHolder>().SetLocalPlayerInventory(new PlayerInventory());
+
+            Commands = new SignalCommandBinder();
+            Binder.injector.Inject(Commands);
+            CraftingBinder.GetInstance().BindInjections(Binder);
+            CraftingBinder.GetInstance().BindCommands(Commands);
+            Commands.Bind<SyncPlayerInventorySignal>().To<SyncPlayerInventoryCommand>();
+        }
+
+        public T Get<T>()
+        {
+            return Binder.GetInstance<T>();
+        }
+
+        public PlayerInventory Inventory
+        {
+            get { return Get<PlayerInventoryHolder>().GetLocalPlayerInventory(); }
+        }
+
+        public string GetCurrentAuthToken() { return Token; }
+        public string GetBuildVersion() { return "test"; }
+        public bool IsLiveEnvironment() { return false; }
+        public BuildEnvironment GetBuildEnvironment() { return BuildEnvironment.Development; }
+    }
+}

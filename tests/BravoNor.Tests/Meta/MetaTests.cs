@@ -1,0 +1,108 @@
+using System.Collections.Generic;
+using System.Linq;
+using BravoNor.Core.DeckEditor;
+using BravoNor.Core.Utilities;
+using BravoNor.Crafting;
+using BravoNor.Engine.Utilities;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.Tests.Networking;
+using Xunit;
+
+namespace BravoNor.Tests.Meta
+{
+    public class MetaTests
+    {
+        sealed class RecordingSyncRequest : SyncRequest
+        {
+            public bool? Success;
+
+            public override void OnCompletion(bool success)
+            {
+                Success = success;
+            }
+        }
+
+        static DeckData Deck(params int[] cardIds)
+        {
+            return new DeckData { MainDeckCardIds = cardIds.ToList() };
+        }
+
+        [Fact]
+        public void A_deck_is_valid_only_with_owned_cards_of_its_hero_within_the_copy_limit_and_size()
+        {
+            var client = new MetaTestClient(new FrameLoop());
+            var validator = client.Get<DeckEditorDeckValidator>();
+            var inventory = client.Inventory;
+            foreach (int card in new[] { 101, 102, 103, 104, 201 })
+            {
+                inventory.Cards[card] = 5;
+            }
+
+            // Penelopea: plants, Guardian and Solar.
+            var deck = Deck(101, 101, 102, 103, 104, 104);
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.Valid, validator.GetValidityOfDeck("Penelopea", deck, 6, inventory));
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.TooFew, validator.GetValidityOfDeck("Penelopea", deck, 7, inventory));
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.OverCopyLimit,
+                validator.GetValidityOfDeck("Penelopea", Deck(101, 101, 101, 101, 101, 102), 6, inventory));
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.CardNotAllowed,
+                validator.GetValidityOfDeck("Penelopea", Deck(101, 102, 103, 104, 201, 201), 6, inventory));
+            inventory.Cards[104] = 1;
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.CardNotOwned, validator.GetValidityOfDeck("Penelopea", deck, 6, inventory));
+            Assert.Equal(new[] { 101, 101, 102, 103, 104 }, validator.SanitizeDeckList("Penelopea", Deck(101, 101, 201, 102, 103, 104, 104), inventory));
+        }
+
+        [Fact]
+        public void A_pack_opens_into_cards_of_its_definition_that_the_player_may_still_own()
+        {
+            var client = new MetaTestClient(new FrameLoop());
+            var packs = client.Get<BravoNor.Application.PackDataModel>();
+            packs.SetPackData(client.Get<BravoNor.Game.StringLoader>().Load(client.Get<BravoNor.Application.FilePaths>().GetPackDataPath()));
+
+            var rewards = packs.GetRewards("PlantsPack");
+
+            Assert.Equal(3, rewards.Count);
+            Assert.Contains(rewards[0], new[] { 101, 102 });
+            Assert.Contains(rewards[2], new[] { 103, 104 });
+            Assert.Empty(packs.GetRewards("NoSuchPack"));
+            Assert.Empty(client.Inventory.Cards);
+        }
+
+        [Fact]
+        public void Crafting_spends_the_synced_sparks_and_is_refused_when_they_fall_short()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = new MetaTestClient(loop, server.BaseUrl);
+                // 150 sparks reach the server with the next inventory sync.
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().Sparks += 150;
+                var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+                client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
+                loop.RunUntil(() => sync.Success.HasValue);
+                Assert.True(sync.Success);
+                Assert.Equal(150, client.Inventory.Sparks);
+
+                var broker = client.Get<CraftBroker>();
+                broker.StartCraftTransaction(101);
+                broker.TryBuy();
+                Assert.False(broker.CanBuy());
+                bool? crafted = null;
+                broker.CommitCurrentTransaction(success => crafted = success);
+                loop.RunUntil(() => crafted.HasValue);
+                Assert.True(crafted);
+                Assert.Equal(50, client.Inventory.Sparks);
+
+                // The server holds 50 sparks: a buy the client was told it could afford is refused.
+                client.Inventory.Sparks = 500;
+                broker.StartCraftTransaction(102);
+                broker.TryBuy();
+                crafted = null;
+                broker.CommitCurrentTransaction(success => crafted = success);
+                loop.RunUntil(() => crafted.HasValue);
+                Assert.False(crafted);
+                Assert.Equal(500, client.Inventory.Sparks);
+            }
+        }
+    }
+}
