@@ -58,7 +58,7 @@ namespace BravoNor.Inventory
         public WebRequestFactory WebRequestFactory { private get; set; }
 
         [Inject]
-        public NimbleNetwork NimbleNetworkWrapper { private get; set; }
+        public BravoNor.Common.NimbleNetwork NimbleNetworkWrapper { private get; set; }
 
         [Inject]
         public GuidGenerator GuidGenerator { private get; set; }
