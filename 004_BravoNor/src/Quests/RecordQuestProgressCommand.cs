@@ -48,7 +48,7 @@ namespace BravoNor.Quests
         {
             QuestProgressProvider.RecordPlayerProgress(QuestEventConfig.QuestId, QuestEventConfig.EventId, Progress);
             ProgressionState updatedState = QuestUtils.GetUpdatedProgressionState(QuestEventConfig.QuestId);
-            // Any state other than Completed is stored as InProgress. Recording progress therefore
+            // Any state other than PendingTurnIn is stored as InProgress. Recording progress therefore
             // always moves a quest out of its not-started state.
             if(updatedState != ProgressionState.PendingTurnIn)
             {

@@ -32,8 +32,13 @@ namespace BravoNor.Tests.Meta
     /// The app's collection services bound as their binders bind them, over the shipped card, hero
     /// and pack data; the servers are reached through the player pref the server environment reads.
     /// </summary>
-    public sealed class MetaTestClient : AuthTokenProvider, BuildInfoProvider
+    public sealed class MetaTestClient : AuthTokenProvider, BuildInfoProvider, ISyncCoordinator
     {
+        /// <summary>
+        /// The data kinds the app asked to sync; the test runs the syncs it needs itself.
+        /// </summary>
+        public readonly List<SyncDataType> SyncRequests = new List<SyncDataType>();
+
         /// <summary>
         /// The remote config's toggles as shipped for a build with crafting on.
         /// </summary>
@@ -105,7 +110,7 @@ namespace BravoNor.Tests.Meta
             Binder.Bind<IRoutineRunner>().ToValue(loop);
             Binder.Bind<CancelableDelayHandler>().ToValue(loop);
             Binder.Bind<HttpFactory>().To<RealHttpFactory>().ToSingleton();
-            Binder.Bind<AuthTokenProvider>().Bind<BuildInfoProvider>().ToValue(this);
+            Binder.Bind<AuthTokenProvider>().Bind<BuildInfoProvider>().Bind<ISyncCoordinator>().ToValue(this);
             Binder.Bind<WebRequestProcessor>().To<JsonWebRequestProcessor>();
             Binder.Bind<WebRequestFactory>().To<WebRequestFactory>();
             Binder.Bind<HttpResponseDelegateFactory>().ToSingleton();
@@ -123,6 +128,7 @@ namespace BravoNor.Tests.Meta
             Binder.Bind<LocalPlayerInventorySyncPersister>().ToSingleton();
             Binder.Bind<PlayerInventoryDeltaHolder>().To<PlayerInventoryDeltaHolderImpl>().ToSingleton();
             Binder.Bind<PlayerInventoryDtoTranslator>().ToSingleton();
+            Binder.Bind<BravoNor.Quests.QuestWebRedeemer>().ToSingleton();
             Binder.Bind<PlayerInventoryModifiedSignal>().ToSingleton();
             Binder.Bind<AddCardsToLocalPlayerInventoryWithoutSettingDeltaSignal>().ToSingleton();
             Binder.Bind<ProgressCraftingQuestSignal>().ToSingleton();
@@ -152,6 +158,11 @@ namespace BravoNor.Tests.Meta
         public string GetCurrentAuthToken() { return Token; }
         public string GetBuildVersion() { return "test"; }
         public bool IsLiveEnvironment() { return false; }
+        public SyncDataType[] AllSyncDataTypes { get { return (SyncDataType[])System.Enum.GetValues(typeof(SyncDataType)); } }
+        public void RequestSyncLevel(SyncDataType dataType, SyncLevelRequired syncLevel) { SyncRequests.Add(dataType); }
+        public void SyncData() { }
+        public void AddSyncCompleteAction(System.Action callback) { }
+        public void RemoveSyncCompleteAction(System.Action callback) { }
         public BuildEnvironment GetBuildEnvironment() { return BuildEnvironment.Development; }
     }
 }

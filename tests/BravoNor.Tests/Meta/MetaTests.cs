@@ -3,7 +3,10 @@ using System.Linq;
 using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Utilities;
 using BravoNor.Crafting;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
+using BravoNor.Quests;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Tests.Networking;
@@ -68,6 +71,51 @@ namespace BravoNor.Tests.Meta
             Assert.Empty(client.Inventory.Cards);
         }
 
+        static void Sync(MetaTestClient client, FrameLoop loop)
+        {
+            var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+            client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
+            loop.RunUntil(() => sync.Success.HasValue);
+            Assert.True(sync.Success);
+        }
+
+        [Fact]
+        public void A_completed_quest_grants_its_gems_once_through_the_next_inventory_sync()
+        {
+            var quests = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(quests, "{\"Quests\": [{\"Id\": \"WinThree\", \"Rewards\": {\"gems\": 25}}]}");
+            try
+            {
+                using (var server = new GameServerProcess(2000, "--quests", quests))
+                {
+                    var loop = new FrameLoop();
+                    var client = new MetaTestClient(loop, server.BaseUrl);
+                    var redeemer = client.Get<QuestWebRedeemer>();
+                    AwardedQuests awarded = null;
+                    redeemer.GetActiveQuests(new GetActiveQuestsData { maxQuests = 3 }, q => awarded = q, e => { });
+                    loop.RunUntil(() => awarded != null);
+                    Assert.Equal("WinThree", awarded.Quests.Single().Id);
+
+                    bool redeemed = false;
+                    redeemer.RedeemQuest("WinThree", () => redeemed = true, e => { });
+                    loop.RunUntil(() => redeemed);
+                    Assert.Contains(SyncDataType.PlayerInventory, client.SyncRequests);
+                    Sync(client, loop);
+                    Assert.Equal(25, client.Inventory.GemsEarned);
+
+                    ServerErrorResponseDto refused = null;
+                    redeemer.RedeemQuest("WinThree", () => { }, e => refused = e);
+                    loop.RunUntil(() => refused != null);
+                    Sync(client, loop);
+                    Assert.Equal(25, client.Inventory.GemsEarned);
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(quests);
+            }
+        }
+
         [Fact]
         public void Crafting_spends_the_synced_sparks_and_is_refused_when_they_fall_short()
         {
@@ -77,10 +125,7 @@ namespace BravoNor.Tests.Meta
                 var client = new MetaTestClient(loop, server.BaseUrl);
                 // 150 sparks reach the server with the next inventory sync.
                 client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().Sparks += 150;
-                var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
-                client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
-                loop.RunUntil(() => sync.Success.HasValue);
-                Assert.True(sync.Success);
+                Sync(client, loop);
                 Assert.Equal(150, client.Inventory.Sparks);
 
                 var broker = client.Get<CraftBroker>();

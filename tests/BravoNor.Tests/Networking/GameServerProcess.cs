@@ -13,7 +13,7 @@ namespace BravoNor.Tests.Networking
 
         public readonly string BaseUrl;
 
-        public GameServerProcess(int pollHoldMs = 2000)
+        public GameServerProcess(int pollHoldMs = 2000, params string[] options)
         {
             var testDir = new DirectoryInfo(AppContext.BaseDirectory);
             var root = testDir;
@@ -32,6 +32,10 @@ namespace BravoNor.Tests.Networking
             start.ArgumentList.Add(dll);
             start.ArgumentList.Add("--poll-hold-ms");
             start.ArgumentList.Add(pollHoldMs.ToString());
+            foreach (var option in options)
+            {
+                start.ArgumentList.Add(option);
+            }
             Server = Process.Start(start);
             var line = Server.StandardOutput.ReadLine() ?? string.Empty;
             const string prefix = "Listening on ";
