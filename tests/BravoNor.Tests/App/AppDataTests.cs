@@ -1,17 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using BravoNor.Application;
-using BravoNor.Cheats;
 using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Utilities;
 using strange.extensions.injector.api;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.App
@@ -26,19 +23,7 @@ namespace BravoNor.Tests.App
 
         public AppDataTests()
         {
-            Binder = InjectorUtil.CreateInjector().binder;
-            Binder.Bind<IInjectionBinder>().ToValue(Binder);
-            Binder.Bind<BravoNor.Application.Logger>().To<UnityLogger>().ToSingleton();
-            Binder.Bind<ChannelLoggerHistory>().ToSingleton();
-            Binder.Bind<TimeProvider>().To<UnityTimeProvider>().ToSingleton();
-            Binder.Bind<PlayerPrefsProvider>().To<UnityPlayerPrefsProvider>().ToSingleton();
-            Binder.Bind<ChannelLogger>().To<UnityChannelLogger>().ToSingleton();
-            Binder.Bind<AsyncScheduler>().ToValue(new GameObject("Scheduler").AddComponent<AsyncSchedulerComponent>());
-            Binder.Bind<DebugConfig>().To<NoCheatsConfig>().ToSingleton();
-            Binder.Bind<ResourceLoader>().To<UnityResourceLoader>().ToSingleton();
-            Binder.Bind<FileSystem>().To<FileSystemImpl>().ToSingleton();
-            Binder.Bind<StringLoader>().To<ResourceStringLoader>().ToSingleton();
-            Binder.Bind<JsonClassDeserializationWrapper>().ToSingleton();
+            Binder = AppBindings.Create();
             var mapper = new CardDataMapper();
             Binder.Bind<CardDataProvider>().ToValue(mapper);
             Binder.Bind<CardDataSetter>().ToValue(mapper);
