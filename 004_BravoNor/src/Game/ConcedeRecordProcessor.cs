@@ -88,7 +88,7 @@ namespace BravoNor.Game
 		{
 			MessageEventConfig config = new MessageEventConfig();
 
-			DismissConfig dismissConfig = config.DismissConfig;
+			GameEventDismissConfig dismissConfig = config.DismissConfig;
 			// The message dismisses itself after the configured concede time rather than waiting
 			// for input.
 			dismissConfig.TimeToWait = GameConfig.GamePaceConfig.ConcedeMessageTime;

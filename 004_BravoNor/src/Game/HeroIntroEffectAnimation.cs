@@ -1,3 +1,5 @@
+using BravoNor.Common;
+
 namespace BravoNor.Game
 {
     public class HeroIntroEffectAnimation : EffectAnimation

@@ -1,6 +1,7 @@
 using UnityEngine;
 using BravoNor.Core.Systems.Utilities;
 using BravoNor.Engine.Components;
+using BravoNor.Engine;
 using BravoNor.Core.Utilities;
 using System.Collections.Generic;
 

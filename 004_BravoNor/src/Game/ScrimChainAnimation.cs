@@ -48,7 +48,7 @@ namespace BravoNor.Game{
 				}
 				else
 				{
-					Logger.LogError(Channel.Game, "Missing Scrim Prefab: " + SCRIM_PREFAB_PATH + path);
+					Logger.LogError(LogChannels.GAME, "Missing Scrim Prefab: " + SCRIM_PREFAB_PATH + path);
 				}
 			}
 		}
