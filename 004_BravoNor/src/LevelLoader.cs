@@ -5,6 +5,8 @@ namespace BravoNor
     /// </summary>
     public interface LevelLoader
     {
+	void LoadLevelAdditiveAsync(string levelName);
+
 	void LoadLevelAdditiveAsync(LevelRequest request);
 
 	void UnloadAllLevels();

@@ -11,7 +11,7 @@ namespace BravoNor
         /// </summary>
         public virtual RuntimePlatform GetPlatform()
         {
-            return Application.platform;
+            return UnityEngine.Application.platform;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace BravoNor.Common
 
         private bool IsNetworkReachabilityState(NetworkReachability reachability)
         {
-            return Application.internetReachability == reachability;
+            return UnityEngine.Application.internetReachability == reachability;
         }
     }
 }

@@ -36,25 +36,25 @@ namespace BravoNor.Constants
         {
             switch (color)
             {
-                case CardColor.KABLOOM:
+                case CardColor.Kabloom:
                     return KabloomColor;
-                case CardColor.MEGAGRO:
+                case CardColor.MegaGro:
                     return MegaGroColor;
-                case CardColor.GUARDIAN:
+                case CardColor.Guardian:
                     return GuardianColor;
-                case CardColor.SMARTY:
+                case CardColor.Smarty:
                     return SmartyColor;
-                case CardColor.SOLAR:
+                case CardColor.Solar:
                     return SolarColor;
-                case CardColor.BRAINY:
+                case CardColor.Brainy:
                     return BrainyColor;
-                case CardColor.HEARTY:
+                case CardColor.Hearty:
                     return HeartyColor;
-                case CardColor.SNEAKY:
+                case CardColor.Sneaky:
                     return SneakyColor;
-                case CardColor.HUNGRY:
+                case CardColor.Hungry:
                     return HungryColor;
-                case CardColor.MADCAP:
+                case CardColor.Madcap:
                     return MadcapColor;
                 default:
                     throw new ArgumentOutOfRangeException("color", color, null);

@@ -24,64 +24,64 @@ namespace FastJsonSerializer
 
         public override void WriteValue(int value)
         {
-            // AutoComplete must run first so the base writer emits any pending separator or
+            // SetWriteState must run first so the base writer emits any pending separator or
             // property colon and tracks state before the value text.
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             this.Writer.Write(value);
         }
 
         public override void WriteValue(uint value)
         {
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             this.Writer.Write(value);
         }
 
         public override void WriteValue(long value)
         {
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             this.Writer.Write(value);
         }
 
         public override void WriteValue(ulong value)
         {
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             this.Writer.Write(value);
         }
 
         public override void WriteValue(float value)
         {
-            this.AutoComplete(JsonToken.Float);
+            this.SetWriteState(JsonToken.Float, null);
             this.Writer.Write(value);
         }
 
         public override void WriteValue(double value)
         {
-            this.AutoComplete(JsonToken.Float);
+            this.SetWriteState(JsonToken.Float, null);
             this.Writer.Write(value);
         }
 
         public override void WriteValue(short value)
         {
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             // Small integer types widen to int so they reach the allocation-free int overload.
             this.Writer.Write((int)value);
         }
 
         public override void WriteValue(ushort value)
         {
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             this.Writer.Write((int)value);
         }
 
         public override void WriteValue(byte value)
         {
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             this.Writer.Write((int)value);
         }
 
         public override void WriteValue(sbyte value)
         {
-            this.AutoComplete(JsonToken.Integer);
+            this.SetWriteState(JsonToken.Integer, null);
             this.Writer.Write((int)value);
         }
     }

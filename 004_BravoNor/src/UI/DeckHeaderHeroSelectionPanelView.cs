@@ -66,7 +66,7 @@ namespace BravoNor.UI
 
 		public void ConfigureViewForFaction(FactionType faction)
 		{
-			bool plants = faction == FactionType.Plant;
+			bool plants = faction == FactionType.Plants;
 			this.PlantBackground.SetActive(plants);
 			this.ZombieBackground.SetActive(!plants);
 

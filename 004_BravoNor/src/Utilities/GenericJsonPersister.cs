@@ -21,7 +21,7 @@ namespace BravoNor.Utilities
 		{
 			// Plain concatenation, so the relative path must start with a separator, for example
 			// "/settings.json".
-			return Application.persistentDataPath + PathRelativeToPersistentDataPath;
+			return UnityEngine.Application.persistentDataPath + PathRelativeToPersistentDataPath;
 		}
 
 		/// <summary>
