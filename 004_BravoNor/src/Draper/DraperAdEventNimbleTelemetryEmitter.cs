@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LanroNix.DraperClient.DraperBase;
+using static LanroNix.DraperClient.DraperBase;
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.Engine;

@@ -4,7 +4,6 @@ using BravoNor;
 using BravoNor.AgeGate;
 using BravoNor.Cheats;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Draper;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BravoNor;
-using BravoNor.Engine.Draper;
 using BravoNor.Store;
 using BravoNor.Utilities;
 

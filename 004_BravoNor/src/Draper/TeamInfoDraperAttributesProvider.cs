@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using BravoNor;
 using BravoNor.Engine.Components;
-using BravoNor.Engine.Draper;
 using BravoNor.Inventory;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine.Data;

@@ -2,8 +2,6 @@ using BravoNor.CopernicusEvents;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
-using BravoNor.Engine.Messages;
-using BravoNor.Engine.Services;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
@@ -15,6 +13,8 @@ using ValidationAndParsing;
 
 namespace BravoNor.Purchasing
 {
+    using Catalog = ValidationAndParsing.Catalog;
+
     /// <summary>
     /// Drives one purchase at a time through a state machine; all per-request data lives in
     /// PurchaseRequestScratchState, which is replaced at the start of each request.

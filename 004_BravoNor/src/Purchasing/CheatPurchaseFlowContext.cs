@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 
-using BravoNor.InAppPurchase;
 
 #pragma warning disable 67
 

@@ -4,6 +4,8 @@ using strange.extensions.mediation.impl;
 
 namespace BravoNor.Purchasing
 {
+    using Catalog = ValidationAndParsing.Catalog;
+
     /// <summary>
     /// Debug screen that lets a tester pick the simulated outcome of a pending purchase; the
     /// buttons stay disabled until the catalog says whether the SKU costs gems.

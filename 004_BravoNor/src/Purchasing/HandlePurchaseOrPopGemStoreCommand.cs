@@ -3,11 +3,14 @@ using BravoNor.Common;
 using ValidationAndParsing;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
+using BravoNor.Application;
 using BravoNor.Engine.Data;
 using BravoNor.Inventory;
 
 namespace BravoNor.Purchasing
 {
+    using Catalog = ValidationAndParsing.Catalog;
+
     /// <summary>
     /// Checks the player's balance for gem or silver SKUs and either starts the purchase or sends
     /// the player to top up.

@@ -1,5 +1,4 @@
 using System;
-using BravoNor.Core.Gameplay;
 using strange.extensions.signal.impl;
 
 namespace BravoNor.Purchasing

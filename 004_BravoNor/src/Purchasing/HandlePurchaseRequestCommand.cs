@@ -7,7 +7,6 @@ using BravoNor.Common;
 using BravoNor.Inventory;
 using BravoNor.Utilities;
 using strange.extensions.signal.impl;
-using BravoNor.Configuration;
 using BravoNor.Application;
 
 namespace BravoNor.Purchasing

@@ -4,7 +4,6 @@ using BravoNor.Application;
 using BravoNor.Cheats;
 using BravoNor.Store;
 using BravoNor.Engine;
-using BravoNor.Configuration;
 
 namespace BravoNor.Purchasing
 {

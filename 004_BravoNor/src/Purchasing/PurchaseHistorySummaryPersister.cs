@@ -1,6 +1,5 @@
 using BravoNor.Engine.Data;
 using BravoNor.Identity;
-using BravoNor.IO;
 
 namespace BravoNor.Purchasing
 {

@@ -7,6 +7,8 @@ using ValidationAndParsing;
 
 namespace BravoNor.Purchasing
 {
+    using Catalog = ValidationAndParsing.Catalog;
+
     /// <summary>
     /// Resolves a catalog SKU to its id on the current platform, then starts the purchase or opens
     /// the gem store.

@@ -6,6 +6,8 @@ using ValidationAndParsing;
 
 namespace BravoNor.Purchasing
 {
+    using Catalog = ValidationAndParsing.Catalog;
+
     /// <summary>
     /// Looks up a platform SKU id and sends it either to the real purchase flow or, when debug
     /// config asks for it, to the cheat flow.

@@ -1,8 +1,5 @@
 using BravoNor.Application;
 using BravoNor.Identity;
-using BravoNor.Engine.Catalog;
-using BravoNor.Engine.Logging;
-using BravoNor.Engine.Properties;
 using ValidationAndParsing;
 
 namespace BravoNor.Store

@@ -1,4 +1,3 @@
-using BravoNor.PopUps;
 using BravoNor.Common;
 using BravoNor.Application;
 

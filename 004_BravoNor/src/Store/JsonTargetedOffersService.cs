@@ -7,7 +7,6 @@ using BravoNor.Utilities;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using BravoNor.Engine.Exceptions;
 using UnityEngine;
 
 namespace BravoNor.Store

@@ -1,18 +1,12 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using BravoNor.Analytics.Events;
-using BravoNor.Audio;
 using BravoNor.CopernicusEvents;
 using BravoNor.Engine.Utilities;
 using BravoNor.LocalDataStore;
 using BravoNor.Multiplayer;
-using BravoNor.Navigation;
 using BravoNor.PackOpening;
 using BravoNor.Purchasing;
-using BravoNor.SelfManagingView;
-using BravoNor.Store.Assets;
-using BravoNor.Wallet;
 using Object = UnityEngine.Object;
 
 namespace BravoNor.Store {

@@ -1,8 +1,5 @@
 using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Analytics.Events;
-using BravoNor.Wallet;
-using BravoNor.Navigation;
 using UnityEngine;
 using BravoNor.CopernicusEvents;
 using BravoNor.LocalDataStore;

@@ -3,7 +3,6 @@ using strange.extensions.command.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;
-using BravoNor.Audio;
 using BravoNor.Engine;
 using BravoNor.Common;
 using BravoNor.Purchasing;

@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Multiplayer;
-using NimbleBridge_Network;
+using static NimbleBridge_Network;
 using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Identity;
@@ -13,6 +12,8 @@ using ValidationAndParsing;
 
 namespace BravoNor.Store
 {
+    using Catalog = ValidationAndParsing.Catalog;
+
     /// <summary>
     /// Turns server-targeted offers into display-ready store offers per placement, caches them in
     /// StoreOffersHolder and notifies waiting listeners once per load.
