@@ -17,7 +17,7 @@ namespace BravoNor.Common
         public string GetPlatformAssetBundleFolder()
         {
             // Lowercased, so "iOS" becomes "ios" and "OSX" becomes "osx".
-            return GetPlatformFolderForAssetBundles(Application.platform).ToLowerInvariant();
+            return GetPlatformFolderForAssetBundles(UnityEngine.Application.platform).ToLowerInvariant();
         }
 
         public string GetPlatformString<T>(T platform) where T : struct
@@ -37,7 +37,7 @@ namespace BravoNor.Common
 	public string GetCurrentPlatformString()
 	{
 	    // Returns the mixed-case name, unlike GetPlatformAssetBundleFolder.
-	    return GetPlatformString(Application.platform);
+	    return GetPlatformString(UnityEngine.Application.platform);
 	}
 
         private string GetPlatformFolderForAssetBundles(RuntimePlatform platform)

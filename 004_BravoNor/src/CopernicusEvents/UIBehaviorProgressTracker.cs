@@ -43,7 +43,7 @@ namespace BravoNor.CopernicusEvents
 
             // IsTracking is only set by StartTracking, so on a fresh instance this check is false
             // and saved progress is discarded.
-            if (HasPendingDataToReport() && UIBehaviorPersistence.UIBehaviorType != (int) UIBehaviorType.Invalid)
+            if (HasPendingDataToReport() && UIBehaviorPersistence.UIBehaviorType != (int) UIBehaviorType.InvalidType)
             {
                 SendCopernicusEvent((UIBehaviorEntrySource)UIBehaviorPersistence.UIBehaviorEntrySource, (UIBehaviorType)UIBehaviorPersistence.UIBehaviorType,
                                     null , UIBehaviorPersistence.TimeSpentSoFarOnCurrentEvent);

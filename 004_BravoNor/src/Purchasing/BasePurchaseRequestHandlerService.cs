@@ -494,15 +494,15 @@ private void GeneratePurchaseWithSilverRequest()
 
         private int GetTotalGamesPlayed()
         {
-            var wins = UserService.GetTagValue(UserTag.LifetimeAdventureWins);
-            var losses = UserService.GetTagValue(UserTag.LifetimeAdventureLosses);
-            // Counts adventure games only, for example 12 wins plus 5 losses gives 17.
-            return wins + losses;
+            var asPlants = UserService.GetTagValue(UserTag.PvEGamesCompletedAsPlants);
+            var asZombies = UserService.GetTagValue(UserTag.PvEGamesCompletedAsZombies);
+            // Counts adventure games only (won or lost), for example 12 as plants plus 5 as zombies gives 17.
+            return asPlants + asZombies;
         }
 
         private int GetPvEElo()
         {
-            return UserService.GetTagValue(UserTag.CurrentEloRating);
+            return UserService.GetTagValue(UserTag.PvEPlayerElo);
         }
 
         private void HandleServiceRequestFailed(PurchaseRequestResult purchaseRequestResult)

@@ -30,7 +30,7 @@ namespace BravoNor.Purchasing
 
         public void RequestPurchase(string platformSku, System.Action<PlatformPurchaseServiceResults, PurchaseReceipt> onCompletion)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[CheatPurchaseFlowPlatformPurchaseService] RequestPurchase");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[CheatPurchaseFlowPlatformPurchaseService] RequestPurchase");
             OnCompletion = onCompletion;
             RoutineRunner.StartCoroutine(FakeServiceCall(platformSku));
         }

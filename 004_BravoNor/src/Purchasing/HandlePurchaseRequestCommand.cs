@@ -58,7 +58,7 @@ namespace BravoNor.Purchasing
 
         public override void Execute()
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, $"[HandlePurchaseRequestCommand] Execute use cheat flow: {DebugConfig.UseCheatsPurchaseFlow}");
+            ChannelLogger.LogDebug(LogChannels.MTX, $"[HandlePurchaseRequestCommand] Execute use cheat flow: {DebugConfig.UseCheatsPurchaseFlow}");
 
             // Retain keeps the command alive after Execute returns. Every completion path below
             // must call Release, or the command leaks.
@@ -83,7 +83,7 @@ namespace BravoNor.Purchasing
 
         private void HandlePurchaseRequestCompleted(string sku, PurchaseRequestResult result)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[HandlePurchaseRequestCommand] HandlePurchaseRequestCompleted result: " + result);
+            ChannelLogger.LogDebug(LogChannels.MTX, "[HandlePurchaseRequestCommand] HandlePurchaseRequestCompleted result: " + result);
             // Unsubscribe first so a later purchase's completion cannot reach this finished
             // command.
             PurchaseRequestCompletedSignal.RemoveListener(HandlePurchaseRequestCompleted);
@@ -116,7 +116,7 @@ namespace BravoNor.Purchasing
                 // nothing. In the cheat flow they are still shown so testers see every result.
                 if (!DebugConfig.UseCheatsPurchaseFlow && (IsFailureResultFromPlatformThatShouldNotBeMessaged(result)))
                 {
-                    ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, $"[HandlePurchaseRequestCommand] Platform messaged error-do not message without cheats");
+                    ChannelLogger.LogDebug(LogChannels.MTX, $"[HandlePurchaseRequestCommand] Platform messaged error-do not message without cheats");
                     OnCompletionAction();
                     Release();
                     return;
@@ -174,7 +174,7 @@ namespace BravoNor.Purchasing
 
         private void HandleInventoryUpdated()
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[HandlePurchaseRequestCommand] HandleInventoryUpdated");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[HandlePurchaseRequestCommand] HandleInventoryUpdated");
             PlayerInventoryModifiedSignal.RemoveListener(HandleInventoryUpdated);
 
             OnCompletionAction();

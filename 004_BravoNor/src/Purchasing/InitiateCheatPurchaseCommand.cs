@@ -35,12 +35,12 @@ namespace BravoNor.Purchasing
         /// </summary>
         public override void Execute()
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[InitiateCheatPurchaseCommand] Execute");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[InitiateCheatPurchaseCommand] Execute");
             PurchaseRequestHandlerService.RequestPurchase(CheatPurchaseFlowContext.GetSku(), HandleRequestCompleted);
         }
         private void HandleRequestCompleted(PurchaseRequestResult result)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[InitiateCheatPurchaseCommand] HandleRequestCompleted result: " + result);
+            ChannelLogger.LogDebug(LogChannels.MTX, "[InitiateCheatPurchaseCommand] HandleRequestCompleted result: " + result);
 
             // The sku is read again when the result arrives, so changing the context mid-request
             // changes the sku that is reported.

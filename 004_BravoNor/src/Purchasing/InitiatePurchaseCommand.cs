@@ -29,7 +29,7 @@ namespace BravoNor.Purchasing
 
         public override void Execute()
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[InitiatePurchaseCommand] Execute");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[InitiatePurchaseCommand] Execute");
             // Retained until the store callback arrives. If that callback never fires, the command
             // is never released.
             Retain();
@@ -38,7 +38,7 @@ namespace BravoNor.Purchasing
         }
         private void HandleRequestCompleted(PurchaseRequestResult result)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, $"[InitiatePurchaseCommand] HandleRequestCompleted result: {result}");
+            ChannelLogger.LogDebug(LogChannels.MTX, $"[InitiatePurchaseCommand] HandleRequestCompleted result: {result}");
 
             PurchaseRequestCompletedSignal.Dispatch(Sku, result);
             Release();

@@ -147,12 +147,12 @@ namespace BravoNor.Purchasing
         {
             NimbleBridge_MTXCatalogItem[] catalog = HeroesNimbleMtxFactory.GetInstance().GetAvailableCatalogItems();
 
-            Logger.LogDebug(ChannelLogger.Channel.MTX, "[NimbleMTX] Found " + catalog.Length + " item(s) in catalog");
+            Logger.LogDebug(LogChannels.MTX, "[NimbleMTX] Found " + catalog.Length + " item(s) in catalog");
 
             int itemNum = 1;
             foreach (NimbleBridge_MTXCatalogItem item in catalog)
             {
-                Logger.LogDebug(ChannelLogger.Channel.MTX, "[NimbleMTX] Item #" + itemNum
+                Logger.LogDebug(LogChannels.MTX, "[NimbleMTX] Item #" + itemNum
                                 + "\n  - Sku: " + item.GetSku()
                                 + "\n  - Title: " + item.GetTitle()
                                 + "\n  - Description: " + item.GetDescription()

@@ -77,7 +77,7 @@ namespace BravoNor.Purchasing
     private void MainThreadHandleNimblePurchase(HeroesNimbleMtxTransaction transaction)
     {
       this.Logger.LogDebug("MTX", "[NimblePlatformPurchaseService] HandleNimblePurchase!");
-      NimblePlatformPurchaseService.DebugPrintNimbleTransaction(this.Logger, ChannelLoggerLevel.Info, transaction);
+      NimblePlatformPurchaseService.DebugPrintNimbleTransaction(this.Logger, ChannelLoggerLevel.Debug, transaction);
       if (!transaction.GetError().IsNull())
       {
         this.Logger.LogWarning("MTX", "[NimblePlatformPurchaseService] Received Error (Code: " + (object) transaction.GetError().GetCode() + ", Reason: " + transaction.GetError().GetReason() + ")");

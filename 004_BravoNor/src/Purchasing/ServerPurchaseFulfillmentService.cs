@@ -47,7 +47,7 @@ namespace BravoNor.Purchasing
         /// </summary>
         public void RequestPurchaseWithCashFulfillment(PurchaseReceipt receipt, Action<PurchaseFulfillmentServiceResults> onCompletion)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[ServerPurchaseFulfillmentService] RequestCashPurchaseFulfillment");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[ServerPurchaseFulfillmentService] RequestCashPurchaseFulfillment");
 
             // The SKU is captured here so a failure can be logged against the product that was
             // attempted.
@@ -77,7 +77,7 @@ namespace BravoNor.Purchasing
         /// </summary>
         public void RequestPurchaseWithGemFulfillment(CommitGemsPurchaseRequestDto requestDto, Action<PurchaseFulfillmentServiceResults> onCompletion)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[ServerPurchaseFulfillmentService] RequestGemPurchaseFulfillment");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[ServerPurchaseFulfillmentService] RequestGemPurchaseFulfillment");
 
             Action<ServerErrorResponseDto> onFailure = serverErrorResponseDto => {
                 MapFailure(requestDto.Sku, serverErrorResponseDto, onCompletion);
@@ -102,15 +102,15 @@ namespace BravoNor.Purchasing
         /// that is sent again does not count as a failure.
         /// </summary>
         private void MapFailure(string sku, ServerErrorResponseDto responseDto, Action<PurchaseFulfillmentServiceResults> onCompletion) {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[ServerPurchaseFulfillmentService] Error: " + responseDto);
+            ChannelLogger.LogDebug(LogChannels.MTX, "[ServerPurchaseFulfillmentService] Error: " + responseDto);
             switch (responseDto.ErrorCode) {
-                case ServerErrorResponseDto.ErrorCodes.PURCHASE_ALREADY_COMPLETED:
+                case ServerErrorResponseDto.ErrorCodes.PurchasingAlreadyGranted:
                     onCompletion(PurchaseFulfillmentServiceResults.PurchasingAlreadyGranted);
                     break;
-                case ServerErrorResponseDto.ErrorCodes.RVS_FAIL:
+                case ServerErrorResponseDto.ErrorCodes.PurchasingRvsFail:
                     onCompletion(PurchaseFulfillmentServiceResults.RvsFail);
                     break;
-                case ServerErrorResponseDto.ErrorCodes.INSUFFICIENT_FUNDS:
+                case ServerErrorResponseDto.ErrorCodes.PurchasingInsufficientFunds:
                     onCompletion(PurchaseFulfillmentServiceResults.InsufficientFunds);
                     break;
                 // Only unrecognised codes are logged at error level, together with the network
@@ -125,7 +125,7 @@ namespace BravoNor.Purchasing
         private void LogFulfillmentError(string sku, ServerErrorResponseDto responseDto)
         {
             NimbleBridge_Network_Status status = NimbleNetwork.GetNetworkStatus();
-            ChannelLogger.LogError (ChannelLogger.Channel.MTX, string.Format("Purchase fullfilment error for sku:{0}, networkStatus:{1}, serverResponse:{2}", sku, status, responseDto));
+            ChannelLogger.LogError (LogChannels.MTX, string.Format("Purchase fullfilment error for sku:{0}, networkStatus:{1}, serverResponse:{2}", sku, status, responseDto));
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace BravoNor.Purchasing
         /// spend and counts by the time the caller acts on the result.
         /// </summary>
         private void OnSuccess(Action<PurchaseFulfillmentServiceResults> onCompletion, PurchaseSuccessResultDto successResult) {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX,"[ServerPurchaseFulfillmentService] OnSuccess: " + successResult);
+            ChannelLogger.LogDebug(LogChannels.MTX,"[ServerPurchaseFulfillmentService] OnSuccess: " + successResult);
             PurchaseHistoryResultsReceivedSignal.Dispatch(new PurchaseHistorySummary() {
                 ProductPurchaseCounts = successResult.ProductPurchaseCounts,
                 LifetimeCashSpend = successResult.LifetimeCashSpend,

@@ -50,7 +50,7 @@ namespace BravoNor.Purchasing
         {
             // Tags the local data with where the player entered the store from.
             LocalDataProvider.GetLocalData ().StoreEntrySource = "Draper";
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[StartOneClickPurchaseCommand] Execute");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[StartOneClickPurchaseCommand] Execute");
             // Retain keeps the command alive through the async catalog fetch; every exit path must
             // call Release.
             Retain();
@@ -59,7 +59,7 @@ namespace BravoNor.Purchasing
 
         private void OnGetCatalogCompletion(bool success, Catalog catalog)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[StartOneClickPurchaseCommand] OnGetCatalogCompletion success: " + success);
+            ChannelLogger.LogDebug(LogChannels.MTX, "[StartOneClickPurchaseCommand] OnGetCatalogCompletion success: " + success);
             // A failed catalog fetch, an unknown SKU or a SKU with no id for this platform all end
             // silently, and no start signal is sent.
             if (!success)
@@ -90,7 +90,7 @@ namespace BravoNor.Purchasing
 
         private void HandleCompletion()
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[StartOneClickPurchaseCommand] HandleCompletion");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[StartOneClickPurchaseCommand] HandleCompletion");
             // If packs are waiting, pack opening takes over and the finish signal is not sent.
             if (UnopenedPacksService.HasPacksToOpen())
             {

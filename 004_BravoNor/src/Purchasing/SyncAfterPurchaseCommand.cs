@@ -26,7 +26,7 @@ namespace BravoNor.Purchasing
             // The listener is added before the sync starts, so a sync that completes at once is
             // still caught.
             SyncDataCompleteSignal.AddListener(HandleComplete);
-            ServerSyncCoordinator.RequestSyncLevel (SyncDataType.PLAYER_INFO, SyncLevelRequired.WITH_RETRY);
+            ServerSyncCoordinator.RequestSyncLevel (SyncDataType.PlayerInventory, SyncLevelRequired.MustSucceed);
             ServerSyncCoordinator.SyncData();
         }
 

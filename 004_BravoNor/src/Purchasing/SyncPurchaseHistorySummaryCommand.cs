@@ -40,11 +40,11 @@ namespace BravoNor.Purchasing
 
         protected override void OnExecute()
         {
-            ChannelLogger.LogDebug (ChannelLogger.Channel.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] Execute");
+            ChannelLogger.LogDebug (LogChannels.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] Execute");
             // When offline, no request is made and the sync reports failure at once; Retain is
             // skipped, so no Release is needed.
             if (IsOffline ()) {
-                ChannelLogger.LogDebug (ChannelLogger.Channel.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] Offline");
+                ChannelLogger.LogDebug (LogChannels.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] Offline");
                 SyncRequest.OnCompletion (false);
             } else {
                 // Retained until HandleSuccess or HandleFailure runs, and each of those releases
@@ -65,21 +65,21 @@ namespace BravoNor.Purchasing
 
         private void HandleFailure(ServerErrorResponseDto serverErrorResponseDto)
         {
-            ChannelLogger.LogDebug (ChannelLogger.Channel.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] HandleFailure: " + serverErrorResponseDto);
+            ChannelLogger.LogDebug (LogChannels.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] HandleFailure: " + serverErrorResponseDto);
             SyncRequest.OnCompletion(false);
             Release();
         }
 
         private void HandleSuccess(PlayerInfoSummaryDto fromServer)
         {
-            ChannelLogger.LogVerbose (ChannelLogger.Channel.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] HandleSuccess received " + fromServer);
+            ChannelLogger.LogVerbose (LogChannels.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] HandleSuccess received " + fromServer);
 
             // Local history is updated before completion is reported, so the success callback sees
             // the new data.
             PurchaseHistoryProvider.UpdateLocalHistory(fromServer.PurchaseHistorySummary);
 
             SyncRequest.OnCompletion (true);
-            ChannelLogger.LogDebug (ChannelLogger.Channel.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] HandleSuccess done");
+            ChannelLogger.LogDebug (LogChannels.PERSISTENCE, "[SyncPurchaseHistorySummaryCommand] HandleSuccess done");
             Release();
         }
 
@@ -91,7 +91,7 @@ namespace BravoNor.Purchasing
         private bool IsOffline()
         {
             // Any status other than REACHABLE counts as offline.
-            return (NimbleBridge_Network_Status.REACHABLE != NimbleNetworkWrapper.GetNetworkStatus ());
+            return (NimbleBridge_Network_Status.STATUS_OK != NimbleNetworkWrapper.GetNetworkStatus ());
         }
     }
 }

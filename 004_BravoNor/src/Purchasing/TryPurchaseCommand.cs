@@ -41,7 +41,7 @@ namespace BravoNor.Purchasing
 
         public override void Execute()
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[TryPurchaseCommand] Execute");
+            ChannelLogger.LogDebug(LogChannels.MTX, "[TryPurchaseCommand] Execute");
             Retain();
 
             CatalogService.GetCatalog(OnGetCatalogCompletion);
@@ -49,7 +49,7 @@ namespace BravoNor.Purchasing
 
         private void OnGetCatalogCompletion(bool success, Catalog catalog)
         {
-            ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[TryPurchaseCommand] OnGetCatalogCompletion success: " + success);
+            ChannelLogger.LogDebug(LogChannels.MTX, "[TryPurchaseCommand] OnGetCatalogCompletion success: " + success);
             if (!success)
             {
                 Release();
@@ -67,7 +67,7 @@ namespace BravoNor.Purchasing
 
             if (DebugConfig.UseCheatsPurchaseFlow)
             {
-                ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[TryPurchaseCommand] OnGetCatalogCompletion using cheats flow");
+                ChannelLogger.LogDebug(LogChannels.MTX, "[TryPurchaseCommand] OnGetCatalogCompletion using cheats flow");
                 // Gem and silver purchases in the cheat flow succeed automatically after one
                 // second; any other currency opens the selector so the tester can pick the
                 // outcome.
@@ -83,7 +83,7 @@ namespace BravoNor.Purchasing
             }
             else
             {
-                ChannelLogger.LogDebug(ChannelLogger.Channel.MTX, "[TryPurchaseCommand] OnGetCatalogCompletion using real flow");
+                ChannelLogger.LogDebug(LogChannels.MTX, "[TryPurchaseCommand] OnGetCatalogCompletion using real flow");
                 InitiatePurchaseSignal.Dispatch(SkuId);
             }
             // Released right after dispatching; the command does not wait for the purchase to

@@ -41,7 +41,7 @@ namespace BravoNor.Purchasing
 
         public void RemoveUnfulfilledPurchaseReceipt(PurchaseReceipt receipt)
         {
-            Logger.LogDebug (ChannelLogger.Channel.MTX, "[UnfulfilledPurchaseTracker] RemoveReceipt (Id: " + receipt.TransactionId + ", Sku: " + receipt.PlatformSku + ")");
+            Logger.LogDebug (LogChannels.MTX, "[UnfulfilledPurchaseTracker] RemoveReceipt (Id: " + receipt.TransactionId + ", Sku: " + receipt.PlatformSku + ")");
             // Removes by transaction id, so a different receipt object for the same transaction is
             // removed too; an unknown id does nothing.
             UnfulfilledPurchaseReceipts.RemoveAll (checkReceipt => receipt.TransactionId == checkReceipt.TransactionId);
@@ -49,7 +49,7 @@ namespace BravoNor.Purchasing
 
         private bool AddReceiptIfNotAlreadyRegistered (PurchaseReceipt receipt)
         {
-            Logger.LogDebug (ChannelLogger.Channel.MTX, "[UnfulfilledPurchaseTracker] AddReceipt (Id: " + receipt.TransactionId + ", Sku: " + receipt.PlatformSku + ")");
+            Logger.LogDebug (LogChannels.MTX, "[UnfulfilledPurchaseTracker] AddReceipt (Id: " + receipt.TransactionId + ", Sku: " + receipt.PlatformSku + ")");
             if (UnfulfilledPurchaseReceipts.FindIndex (candidate => candidate.TransactionId == receipt.TransactionId) == -1) {
                 UnfulfilledPurchaseReceipts.Add (receipt);
                 return true;
