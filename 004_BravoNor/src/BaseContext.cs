@@ -4,7 +4,6 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.mediation.api;
 using strange.extensions.mediation.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using BravoNor.Application;
 using strange.extensions.signal.impl;
