@@ -1,17 +1,13 @@
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
-using TMPro;
 
 namespace BravoNor.Social
 {
     /// <summary>
-    /// The chat icon of the HUD: a tap opens the friends and chat list; the counter shows the
-    /// unread chat messages.
+    /// The chat icon of the HUD; taps are dropped while interaction is disabled.
     /// </summary>
     public class ChatHudIconView : View
     {
-        public TextMeshProUGUI UnreadCountText;
-
         public readonly Signal OnButtonTappedSignal = new Signal();
 
         private bool InteractionDisabled = false;
@@ -24,14 +20,6 @@ namespace BravoNor.Social
             }
 
             OnButtonTappedSignal.Dispatch();
-        }
-
-        public void SetUnreadCount(int count)
-        {
-            if (UnreadCountText != null)
-            {
-                UnreadCountText.text = count > 0 ? count.ToString() : string.Empty;
-            }
         }
 
         public void SetInteractionDisabled(bool disable)

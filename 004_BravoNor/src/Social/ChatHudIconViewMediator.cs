@@ -3,8 +3,7 @@ using strange.extensions.mediation.impl;
 namespace BravoNor.Social
 {
     /// <summary>
-    /// Opens the friends and chat list when the HUD's chat icon is tapped, and shows the unread
-    /// chat message count when the icon appears.
+    /// Opens the friends and chat list when the HUD's chat icon is tapped.
     /// </summary>
     public class ChatHudIconViewMediator : Mediator
     {
@@ -17,7 +16,6 @@ namespace BravoNor.Social
         public override void OnRegister()
         {
             View.OnButtonTappedSignal.AddListener(HandleButtonTapped);
-            View.SetUnreadCount(SocialService.GetChatUnreadMessageCount());
         }
 
         public override void OnRemove()
