@@ -88,6 +88,18 @@ namespace GameServer
             return player;
         }
 
+        /// <summary>
+        /// Runs a change on the stored inventory of the request's player (the purchase endpoints
+        /// grant and spend through it).
+        /// </summary>
+        public T ChangeInventory<T>(Request request, Func<PlayerInventory, T> change)
+        {
+            lock (Lock)
+            {
+                return change(Player(request).Inventory);
+            }
+        }
+
         static Response Ok(object body)
         {
             return Response.Json(200, JsonConvert.SerializeObject(body));

@@ -1,6 +1,7 @@
 // Stand-in for the game's servers: matchmaking and the PvP relay, player data (inventory sync, crafting,
-// quests) over HTTP on 127.0.0.1.
-// Usage: GameServer [--port N] [--poll-hold-ms N] [--cards FILE] [--quests FILE] (see PlayerDataServer);
+// quests), remote configuration, telemetry intake and purchase fulfilment, over HTTP on 127.0.0.1.
+// Usage: GameServer [--port N] [--poll-hold-ms N] [--cards FILE] [--quests FILE] (see PlayerDataServer)
+// [--config FILE] (see ConfigServer) [--catalog FILE] (see PurchaseServer);
 // port 0 (the default) picks a free port. The first line on standard output is
 // "Listening on http://127.0.0.1:PORT/"; the server stops when standard input closes.
 using System;
@@ -16,6 +17,8 @@ namespace GameServer
             int pollHoldMs = PvpServer.DEFAULT_POLL_HOLD_MS;
             string cardsFile = null;
             string questsFile = null;
+            string configFile = null;
+            string catalogFile = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -32,6 +35,12 @@ namespace GameServer
                     case "--quests":
                         questsFile = args[i + 1];
                         break;
+                    case "--config":
+                        configFile = args[i + 1];
+                        break;
+                    case "--catalog":
+                        catalogFile = args[i + 1];
+                        break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);
                         return 2;
@@ -40,10 +49,16 @@ namespace GameServer
 
             var pvp = new PvpServer(pollHoldMs);
             var playerData = new PlayerDataServer(cardsFile, questsFile);
+            var config = new ConfigServer(configFile);
+            var telemetry = new TelemetryServer();
+            var purchases = new PurchaseServer(catalogFile, playerData);
             using (var server = new HttpServer(port))
             {
                 pvp.Register(server);
                 playerData.Register(server);
+                config.Register(server);
+                telemetry.Register(server);
+                purchases.Register(server);
                 server.Start();
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.Out.Flush();

@@ -1,0 +1,242 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Net.Http;
+using System.Runtime.InteropServices;
+using BravoNor.Application;
+using BravoNor.Catalog;
+using BravoNor.Cheats;
+using BravoNor.Common;
+using BravoNor.Engine;
+using BravoNor.Engine.Utilities;
+using BravoNor.Game;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.Purchasing;
+using BravoNor.Tests.Meta;
+using BravoNor.Tests.Networking;
+using Lanronix.Copernicus;
+using Lanronix.Copernicus.Unity;
+using LanroNix.Utilities;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using ValidationAndParsing;
+using Xunit;
+
+namespace BravoNor.Tests.Store
+{
+    [Collection("NimbleSdk")]
+    public class StoreTests
+    {
+        [DllImport("NimbleCInterface")]
+        static extern void NimbleStub_addCatalogItem(string sku, string title, float priceDecimal);
+
+        [DllImport("NimbleCInterface")]
+        static extern void NimbleStub_setPurchasesPaid(int paid);
+
+        sealed class RecordingSyncRequest : SyncRequest
+        {
+            public bool? Success;
+
+            public override void OnCompletion(bool success)
+            {
+                Success = success;
+            }
+        }
+
+        /// <summary>
+        /// The device's platform: the engine stand-in runs as a Linux player, which has no store.
+        /// </summary>
+        sealed class AndroidDevice : TrackingConstants
+        {
+            public override string GetPlatformString() { return PLATFORM_STRING_ANDROID; }
+        }
+
+        sealed class TestGatsConfig : GatsConfig
+        {
+            public string GetPlatformName() { return "test"; }
+        }
+
+        sealed class NoAbTests : GatsKeyProvider
+        {
+            public string GetAbTestedGatsKey(string key) { return key; }
+        }
+
+        sealed class TestFilePersistor : UnityFilePersistor
+        {
+            readonly string BasePath;
+            public TestFilePersistor(string basePath) : base("metrics_") { BasePath = basePath; }
+            protected override string GetBasePath() { return BasePath; }
+        }
+
+        /// <summary>
+        /// The store's bindings over the meta client: the SDK purchase service, the server
+        /// fulfilment, the catalog and the remote-config client (its server set by the player pref).
+        /// </summary>
+        static MetaTestClient StoreClient(FrameLoop loop, GameServerProcess server)
+        {
+            var client = new MetaTestClient(loop, server.BaseUrl, "store-" + Guid.NewGuid().ToString("N"));
+            var binder = client.Binder;
+            binder.Bind<IActionRouter>().To<MainThreadActionRouter>().ToSingleton();
+            binder.Bind<HeroesNimbleMtxFactory>().To<HeroesNimbleMtxFactoryImpl>().ToSingleton();
+            binder.Bind<TrackingConstants>().To<AndroidDevice>().ToSingleton();
+            binder.Bind<NimbleSynergyEnvironment>().To<NimbleSynergyEnvironmentWrapper>().ToSingleton();
+            binder.Bind<PlatformPurchaseService>().To<NimblePlatformPurchaseService>().ToSingleton();
+            binder.Bind<PurchaseHistoryResultsReceivedSignal>().ToSingleton();
+            binder.Bind<PurchaseWithCashFulfillmentService>().Bind<PurchaseWithGemsFulfillmentService>().To<ServerPurchaseFulfillmentService>().ToSingleton();
+            CatalogBinder.GetInstance().BindInjections(binder);
+            binder.Bind<GatsFactory>().ToSingleton();
+            binder.Bind<GatsConfig>().ToValue(new TestGatsConfig());
+            binder.Bind<HeroesNetworkLog>().ToSingleton();
+            binder.Bind<GatsClientInterface>().To<HeroesGatsClient>().ToSingleton();
+            binder.Bind<GatsThrottle>().ToSingleton();
+            client.Get<IActionRouter>().Initialize();
+            PlayerPrefs.SetString(HeroesGatsClient.GATS_SERVER_URL_KEY, server.BaseUrl + "gats");
+            return client;
+        }
+
+        /// <summary>
+        /// Frames until the condition holds: the test loop's routines, the engine's coroutines and
+        /// the callbacks the SDK queued.
+        /// </summary>
+        static void RunUntil(FrameLoop loop, Func<bool> condition)
+        {
+            loop.RunUntil(() =>
+            {
+                PlayerLoop.RunFrame();
+                NimbleBridge_CallbackHelper.Get().Update();
+                return condition();
+            });
+        }
+
+        static void Sync(MetaTestClient client, FrameLoop loop)
+        {
+            var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+            client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
+            RunUntil(loop, () => sync.Success.HasValue);
+            Assert.True(sync.Success);
+        }
+
+        static Tuple<PlatformPurchaseServiceResults, PurchaseReceipt> BuyOnPlatform(MetaTestClient client, FrameLoop loop, string platformSku)
+        {
+            Tuple<PlatformPurchaseServiceResults, PurchaseReceipt> answer = null;
+            client.Get<PlatformPurchaseService>().RequestPurchase(platformSku, (result, receipt) => answer = Tuple.Create(result, receipt));
+            RunUntil(loop, () => answer != null);
+            return answer;
+        }
+
+        static PurchaseFulfillmentServiceResults Fulfil(MetaTestClient client, FrameLoop loop, PurchaseReceipt receipt)
+        {
+            PurchaseFulfillmentServiceResults? result = null;
+            client.Get<PurchaseWithCashFulfillmentService>().RequestPurchaseWithCashFulfillment(receipt, r => result = r);
+            RunUntil(loop, () => result.HasValue);
+            return result.Value;
+        }
+
+        [Fact]
+        public void The_shipped_catalog_gives_each_sku_its_price_platform_id_and_items()
+        {
+            var client = new MetaTestClient(new FrameLoop());
+            CatalogBinder.GetInstance().BindInjections(client.Binder);
+            ValidationAndParsing.Catalog catalog = null;
+            client.Get<CatalogService>().GetCatalog((ok, loaded) => catalog = loaded);
+
+            Sku gems = catalog.GetSkuFromPlatformIdentifier("gems_small");
+            Assert.Equal("cash", gems.Currency);
+            Assert.Equal("com.example.mtx.gems_small", gems.GetSkuIdForPlatform("ios"));
+            Assert.Equal(100, gems.FulfillmentItems[0].Quantity);
+            Sku pack = catalog.GetSku("plants_pack_gems");
+            Assert.Equal(100, pack.Cost);
+            Assert.Equal("PlantsPack", pack.FulfillmentItems[0].PackId);
+            Assert.Null(new JsonCatalogParser().Parse("{\"products\": [{\"id\": \"x\", \"skus\": [{\"id\": \"y\"}]}]}", null));
+        }
+
+        [Fact]
+        public void A_real_money_purchase_is_granted_only_when_paid_and_only_once_by_the_server()
+        {
+            NimbleStub_addCatalogItem("gems_small", "Small gems", 1.99f);
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = StoreClient(loop, server);
+
+                var unpaid = BuyOnPlatform(client, loop, "gems_small");
+                Assert.Equal(PlatformPurchaseServiceResults.ErrorNotCharged, unpaid.Item1);
+                Assert.Null(unpaid.Item2);
+
+                NimbleStub_setPurchasesPaid(1);
+                try
+                {
+                    var paid = BuyOnPlatform(client, loop, "gems_small");
+                    Assert.Equal(PlatformPurchaseServiceResults.Success, paid.Item1);
+                    Assert.Equal(PurchaseFulfillmentServiceResults.Success, Fulfil(client, loop, paid.Item2));
+                    Assert.Equal(PurchaseFulfillmentServiceResults.PurchasingAlreadyGranted, Fulfil(client, loop, paid.Item2));
+                }
+                finally
+                {
+                    NimbleStub_setPurchasesPaid(0);
+                }
+
+                Sync(client, loop);
+                Assert.Equal(100, client.Inventory.GemsPurchased);
+            }
+        }
+
+        [Fact]
+        public void The_served_remote_config_is_read_and_a_metric_reaches_the_intake_it_names()
+        {
+            string configFile = Path.GetTempFileName();
+            string metricsDir = Path.Combine(Path.GetTempPath(), "store-metrics-" + Guid.NewGuid().ToString("N"));
+            File.WriteAllText(configFile, "{\"Throttles\": {\"Ecomm\": {\"value\": 1.0}}, \"Properties\": {\"MinimumAppVersion\": \"99.0.0\"}}");
+            try
+            {
+                using (var server = new GameServerProcess(2000, "--config", configFile))
+                {
+                    var loop = new FrameLoop();
+                    var client = StoreClient(loop, server);
+                    var gats = client.Get<GatsClientInterface>();
+                    gats.Initialize(new NoAbTests());
+                    gats.Update();
+                    RunUntil(loop, gats.IsInitialized);
+                    Assert.Equal("99.0.0", gats.GetStringProperty("MinimumAppVersion", string.Empty));
+
+                    var throttle = new ThrottleFrom(client.Get<GatsThrottle>());
+                    var persistor = new TestFilePersistor(metricsDir);
+                    ICopernicus copernicus = new CopernicusFactory().CreateCopernicus(
+                        new GameObject("Metrics").AddComponent<HeroesCopernicusComponent>(), throttle,
+                        gats.GetEnvironmentStringProperty("CopernicusUrl", null), "test", "test", "1.0", "1.0", "device",
+                        client.Get<HeroesNetworkLog>(), true, persistor, new DefaultSamplingKeyProvider(persistor, client.Get<HeroesNetworkLog>()));
+                    copernicus.SendMetric("Ecomm", new Hashtable { { "SKU", "gems_small" } });
+
+                    JArray received = null;
+                    using (var http = new HttpClient())
+                    {
+                        RunUntil(loop, () =>
+                        {
+                            copernicus.Update();
+                            received = JArray.Parse(http.GetStringAsync(server.BaseUrl + "metrics/received").Result);
+                            return received.Count > 0;
+                        });
+                    }
+                    Assert.Equal("Ecomm", (string)received[0]["MetricsType"]);
+                    Assert.Equal("gems_small", (string)received[0]["SKU"]);
+                }
+            }
+            finally
+            {
+                File.Delete(configFile);
+                if (Directory.Exists(metricsDir))
+                {
+                    Directory.Delete(metricsDir, true);
+                }
+            }
+        }
+
+        sealed class ThrottleFrom : IThrottleProvider
+        {
+            readonly IThrottle Throttle;
+            public ThrottleFrom(IThrottle throttle) { Throttle = throttle; }
+            public IThrottle GetThrottle() { return Throttle; }
+        }
+    }
+}
