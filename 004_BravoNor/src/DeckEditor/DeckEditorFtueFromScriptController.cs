@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BravoNor.Bootstrap;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Core.DeckEditor;
@@ -8,7 +7,6 @@ using BravoNor.DeckEditor.Ftue;
 using BravoNor.Decks;
 using BravoNor.Game;
 using BravoNor.Identity;
-using BravoNor.Narrative;
 using BravoNor.Progression;
 using BravoNor.Tutorial;
 using BravoNor.UI;

@@ -1,12 +1,9 @@
 using System.Collections.Generic;
-using Com.LanroNix.Solitaire.FTUE.TriggerContainers;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Decks;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
-using BravoNor.Graph.Tasks;
-using BravoNor.Narrative;
 using BravoNor.Progression;
 using BravoNor.Tutorial;
 using BravoNor.UI;

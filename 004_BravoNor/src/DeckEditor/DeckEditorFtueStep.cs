@@ -1,6 +1,4 @@
 using System;
-using Com.LanroNix.Solitaire.FTUE;
-using Com.LanroNix.Solitaire.FTUE.TriggerContainers.Focused;
 using BravoNor.CopernicusEvents;
 using BravoNor.Engine.Data;
 using BravoNor.Game;

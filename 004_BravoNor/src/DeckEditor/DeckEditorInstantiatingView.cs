@@ -1,4 +1,3 @@
-using Com.LanroNix.Solitaire.ValidationAndParsing.Tikiri;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using TMPro;

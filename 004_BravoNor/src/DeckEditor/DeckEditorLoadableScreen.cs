@@ -1,7 +1,6 @@
 using BravoNor.Common;
 using BravoNor.Decks;
 using BravoNor.UI;
-using BravoNor.Universal;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

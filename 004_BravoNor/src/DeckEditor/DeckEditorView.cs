@@ -1,6 +1,3 @@
-using Com.LanroNix.Solitaire.ValidationAndParsing.Tikiri;
-using BravoNor.Abstraction;
-using BravoNor.Graph.Permissions;
 using BravoNor.UI;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
-using BravoNor.Engine.Providers;
 using BravoNor.Game;
 
 namespace BravoNor.Decks

@@ -4,10 +4,8 @@ using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
-using BravoNor.Forte.Scripts.Extensions;
 using BravoNor.Game;
 using BravoNor.Inventory;
-using BravoNor.Lineup.Manage;
 
 namespace BravoNor.Decks
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CommonLib;
 using LanroNix.DraperClient;
 using BravoNor.Common;
 using BravoNor.Cheats;

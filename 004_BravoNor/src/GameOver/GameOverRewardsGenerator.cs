@@ -2,7 +2,6 @@ using BravoNor.Core;
 using BravoNor.Engine;
 using BravoNor.Common;
 using BravoNor.Game;
-using BravoNor.Game.QuestModels;
 using BravoNor.Core.Data;
 using BravoNor.LocalDataStore;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using BravoNor.Common;
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
-using SmartLocalization;
 
 namespace BravoNor.GameOver
 {

@@ -1,5 +1,4 @@
 using BravoNor.Game;
-using BravoNor.Social.LeaderboardsCore.Model;
 using BravoNor.PVP;
 
 namespace BravoNor.GameOver

@@ -1,4 +1,3 @@
-using FMODUnity;
 using BravoNor.Application;
 using BravoNor.GameOver;
 

@@ -1,5 +1,4 @@
 using BravoNor.Application;
-using BravoNor.CardCollection;
 using BravoNor.Core.Services;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
@@ -7,11 +6,9 @@ using BravoNor.Inventory;
 using BravoNor.Identity;
 using BravoNor.GameOver;
 using BravoNor.PackOpening;
-using BravoNor.Packs;
 using BravoNor.Utilities;
 using UnityEngine;
 using BravoNor.Game;
-using BravoNor.Settings;
 
 namespace BravoNor.GameOver
 {

@@ -1,14 +1,10 @@
 using System.Collections.Generic;
-using Client;
 using BravoNor.Common;
-using BravoNor.Common.Audio;
-using BravoNor.Company;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Game;
 using strange.extensions.signal.impl;
 using TMPro;
-using UI.Mediator;
 using UnityEngine;
 
 namespace BravoNor.HeroReward

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Client;
 using BravoNor.Common;
-using BravoNor.Common.Audio;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Game;
@@ -9,7 +7,6 @@ using BravoNor.UI;
 using BravoNor.Utilities;
 using strange.extensions.signal.impl;
 using TMPro;
-using UI.Mediator;
 using UnityEngine;
 
 namespace BravoNor.HeroReward

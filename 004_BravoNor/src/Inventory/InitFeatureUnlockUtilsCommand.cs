@@ -2,7 +2,6 @@ using BravoNor.Application;
 using BravoNor.Game;
 using BravoNor.Inventory;
 using BravoNor.Quests;
-using BravoNor.Session.Commands;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 

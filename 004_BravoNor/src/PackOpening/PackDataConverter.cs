@@ -6,7 +6,6 @@ using BravoNor.Application;
 using System.Collections.Generic;
 using UnityEngine;
 using BravoNor.Engine.Components;
-using UI.Menu;
 
 namespace BravoNor.PackOpening {
     public class PackDataConverter

@@ -1,11 +1,7 @@
 using BravoNor.Application;
-using BravoNor.Cards;
-using BravoNor.Graphics;
 using BravoNor.Engine.Data;
 using BravoNor.CopernicusEvents;
 using BravoNor.Inventory;
-using BravoNor.Core.Achievements;
-using BravoNor.Storage.Messages;
 using strange.extensions.signal.impl;
 
 namespace BravoNor.PackOpening {

@@ -1,7 +1,4 @@
 using BravoNor.Core.Data;
-using BravoNor.Game.GameConfigData;
-using BravoNor.Game.QuestModels;
-using BravoNor.Game.QuestProgressTracking;
 using BravoNor.Engine.Data;
 
 namespace BravoNor.ProgressionScreen

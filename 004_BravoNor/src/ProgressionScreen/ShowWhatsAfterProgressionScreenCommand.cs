@@ -9,7 +9,6 @@ using BravoNor.Progression;
 using BravoNor.Common;
 using BravoNor.HeroReward;
 using BravoNor.HeroSelect;
-using Multiplayer;
 using strange.extensions.signal.impl;
 
 namespace BravoNor.ProgressionScreen

@@ -4,8 +4,6 @@ using BravoNor.Core.Services;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.Identity;
-using BravoNor.Session.Commands;
-using Session.Commands;
 using strange.extensions.command.api;
 using strange.extensions.command.impl;
 

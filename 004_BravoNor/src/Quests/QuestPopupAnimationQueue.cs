@@ -5,7 +5,6 @@ namespace BravoNor.Quests
     using BravoNor.Core.Data;
     using BravoNor.Core.Services;
     using BravoNor.Engine;
-    using BravoNor.GUI;
     using BravoNor.Utilities;
     using strange.extensions.context.api;
     using strange.extensions.signal.impl;

@@ -3,7 +3,6 @@ using BravoNor.Core.Services;
 using BravoNor.Engine.Data;
 using static BravoNor.Engine.Data.QuestProgression;
 using BravoNor.Game;
-using BravoNor.Store.Purchasables;
 using BravoNor.UI;
 
 namespace BravoNor.Quests

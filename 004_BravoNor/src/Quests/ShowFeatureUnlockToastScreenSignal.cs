@@ -1,8 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.Game;
-using BravoNor.Store.FreeGifts.Defaults.Quests;
-using BravoNor.Store.FreeGifts.Operations;
 using BravoNor.UI;
 using BravoNor.Utilities;
 using strange.extensions.signal.impl;

@@ -1,6 +1,5 @@
 using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Store.Purchasables;
 using BravoNor.UI;
 using strange.extensions.signal.impl;
 

@@ -4,7 +4,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
-using BravoNor.Engine.Utils;
 using BravoNor.Identity;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.NetworkRequest;

@@ -1,4 +1,3 @@
-using BravoNor.Languages;
 
 namespace BravoNor.Quests
 {
