@@ -153,7 +153,7 @@ namespace BravoNor.Common
                 PlatformSku = transaction.GetItemSku(),
                 TransactionId = transaction.GetTransactionId(),
                 DeviceId = NimbleSynergyEnvironment.GetEaDeviceId(),
-                Platform = TrackingConstants.GetPlatformString().Equals("iOS") ? PurchasePlatform.IOS : PurchasePlatform.Android,
+                Platform = TrackingConstants.GetPlatformString().Equals("iOS") ? PurchasePlatform.iOS : PurchasePlatform.Android,
                 Receipt = transaction.GetReceipt(),
                 SynergyId = NimbleSynergyEnvironment.GetSynergyId(),
                 AdditionalInfo = transaction.GetAdditionalInfo(),
