@@ -52,7 +52,7 @@ namespace BravoNor.Cheats
         {
             base.Awake();
             // ResetCountersButton must be assigned in the prefab, or Awake fails here.
-            ResetCountersButton.BindSignalToButton(OnResetCountersButtonClickedSignal);
+            ViewUtils.BindSignalToButton(ResetCountersButton, OnResetCountersButtonClickedSignal);
         }
 
         void OnGUI()
