@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using BravoNor.Application;
 using BravoNor.Common;
+using BravoNor.Common.AssetBundles;
 using BravoNor.Core.Services;
 using BravoNor.Engine;
 using BravoNor.PVP;
