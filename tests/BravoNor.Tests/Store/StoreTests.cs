@@ -183,6 +183,34 @@ namespace BravoNor.Tests.Store
         }
 
         [Fact]
+        public void A_gem_purchase_of_a_pack_takes_the_gems_and_adds_the_pack_or_is_refused_when_they_fall_short()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = StoreClient(loop, server);
+                // 150 earned gems reach the server with the next inventory sync.
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 150;
+                Sync(client, loop);
+
+                Func<PurchaseFulfillmentServiceResults> buyPack = () =>
+                {
+                    PurchaseFulfillmentServiceResults? result = null;
+                    client.Get<PurchaseWithGemsFulfillmentService>().RequestPurchaseWithGemFulfillment(
+                        new BravoNor.Engine.Dtos.CommitGemsPurchaseRequestDto { Sku = "plants_pack_gems" }, r => result = r);
+                    RunUntil(loop, () => result.HasValue);
+                    return result.Value;
+                };
+                Assert.Equal(PurchaseFulfillmentServiceResults.Success, buyPack());
+                Assert.Equal(PurchaseFulfillmentServiceResults.InsufficientFunds, buyPack());
+
+                Sync(client, loop);
+                Assert.Equal(50, client.Inventory.GetTotalGems());
+                Assert.Equal("PlantsPack", Assert.Single(client.Inventory.UnopenedBoosterPacks).PackTypeId);
+            }
+        }
+
+        [Fact]
         public void The_served_remote_config_is_read_and_a_metric_reaches_the_intake_it_names()
         {
             string configFile = Path.GetTempFileName();
