@@ -120,6 +120,13 @@ public class SoundManager : View, SoundManagerInterface
         GlobalStatUpdate(_statType, (float)_currentValue);
     }
 
+    // A value that is a name (such as a card's audio category) is set as the state of the group
+    // named after the RTPC.
+    public void GlobalStatUpdate(AudioRTPCList _statType, string _currentValue)
+    {
+        AkSoundEngine.SetState(_statType.ToString(), _currentValue);
+    }
+
     public void GameObjectStatUpdate(AudioRTPCList _statType, float _currentValue, GameObject _target)
     {
         AkSoundEngine.SetRTPCValue(_statType.ToID(), _currentValue, _target);

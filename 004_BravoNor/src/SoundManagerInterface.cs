@@ -21,6 +21,8 @@ public interface SoundManagerInterface
 
     void GlobalStatUpdate(AudioRTPCList _statType, int _currentValue);
 
+    void GlobalStatUpdate(AudioRTPCList _statType, string _currentValue);
+
     void GameObjectStatUpdate(AudioRTPCList _statType, float _currentValue, GameObject _target);
 
     void GameObjectStatUpdate(AudioRTPCList _statType, int _currentValue, GameObject _target);

@@ -4,7 +4,6 @@ using BravoNor.Core.Utilities;
 using LeanTween = global::LeanTween;
 using UnityEngine;
 using Assets.Scripts.Game;
-using LeanTweenType = global::LeanTweenType;
 using Assets.Scripts.Utilities;
 
 namespace BravoNor.Game

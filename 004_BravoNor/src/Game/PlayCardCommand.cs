@@ -1,4 +1,3 @@
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using BravoNor.Core.Services;

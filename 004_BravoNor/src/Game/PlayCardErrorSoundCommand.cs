@@ -1,4 +1,3 @@
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using BravoNor.Core.Utilities;
 using BravoNor.Core.Systems.Utilities;

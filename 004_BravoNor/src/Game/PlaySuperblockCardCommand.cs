@@ -1,4 +1,3 @@
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;

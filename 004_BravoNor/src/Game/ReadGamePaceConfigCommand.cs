@@ -1,7 +1,6 @@
 using MiniJSON;
 using FullSerializer;
 using UnityEngine;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using BravoNor.Engine;
 using BravoNor.Utilities;
 using BravoNor.Application;

@@ -1,7 +1,6 @@
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Effects;
-using strange.extensions.dispatcher.api;
 
 namespace BravoNor.Game
 {

@@ -7,7 +7,6 @@ using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Utilities;
 using BravoNor.Multiplayer;
-using strange.extensions.pool.api;
 using UnityEngine;
 
 namespace BravoNor.Game

@@ -5,7 +5,6 @@ using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Records;
 using BravoNor.Progression;
-using strange.extensions.pool.api;
 
 namespace BravoNor.Game
 {

@@ -2,7 +2,6 @@ using BravoNor.Common;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 namespace BravoNor.Game
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using strange.extensions.signal.impl;
-using TouchScript.Utils;
 using BravoNor.Utilities;
 using BravoNor.Application;
 using BravoNor.Common;
