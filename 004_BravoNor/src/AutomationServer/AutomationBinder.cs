@@ -1,5 +1,4 @@
 using BravoNor.Utilities;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 

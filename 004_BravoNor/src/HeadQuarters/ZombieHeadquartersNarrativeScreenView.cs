@@ -3,7 +3,6 @@ using BravoNor.Common;
 
 using TMPro;
 
-using UnityEngine.Playables;
 
 using BravoNor.Engine;
 

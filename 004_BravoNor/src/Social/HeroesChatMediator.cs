@@ -1,6 +1,5 @@
 using IxlaRia;
 using BravoNor.Game;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using IxlaRia;
 using BravoNor.Game;
 using BravoNor.PVP;
 using BravoNor.UI;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using IxlaRia;
 using BravoNor.Engine;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
 

@@ -2,7 +2,6 @@ using BravoNor.Common;
 
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Assertions;
 
 using strange.extensions.mediation.impl;
 using strange.extensions.signal.impl;
