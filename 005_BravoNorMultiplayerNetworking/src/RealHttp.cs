@@ -95,10 +95,12 @@ namespace BravoNor.Multiplayer.Networking
 
         static IEnumerator WaitForResponse(Task<KeyValuePair<int, string>> response, HttpResponseDelegate responseDelegate, PendingRequest request)
         {
-            while (!response.IsCompleted)
+            // As with the engine's web requests, the answer comes on a later frame, never inside the call that sent it.
+            do
             {
                 yield return null;
             }
+            while (!response.IsCompleted);
             if (!request.IsCancelled)
             {
                 responseDelegate(response.Result.Key, response.Result.Value);

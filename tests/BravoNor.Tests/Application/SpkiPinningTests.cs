@@ -112,6 +112,7 @@ namespace BravoNor.Tests.Application
                 TcpListener other = Serve(second, port);
                 var (completed, fatal) = RunStartStep(port);
                 other.Stop();
+                PlayerPrefs.DeleteKey(ServerEnvironment.CRAFTING_SERVER_URL_KEY);
                 Assert.False(completed);
                 Assert.Contains("127.0.0.1", fatal);
             }
