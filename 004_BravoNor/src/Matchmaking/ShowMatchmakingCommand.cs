@@ -34,7 +34,7 @@ namespace BravoNor.Matchmaking
             GameConfig.PlayerSelectionData.PlayerId = IdentityProvider.GetIdentity();
             GameConfig.PlayerSelectionData.PlayerName = NimbleNexus.GetDisplayName();
             // Fixes the progression node for every PvP session opened from here.
-            GameConfig.ProgressionNode = new ProgressionNode("PvP_Progression", 112, "PVP_Node");
+            GameConfig.ProgressionNode = new ProgressionNode("PvP_Progression", 112, "PVP_Node", 0);
             
             Screen.PrefabPaths.Add(MATCHMAKING_PREFAB_PATH);
             Screen.Name = "Matchmaking";

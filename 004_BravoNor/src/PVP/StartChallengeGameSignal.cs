@@ -15,7 +15,7 @@ namespace BravoNor.PVP {
         public ChallengeState ChallengeState { private get; set; }
 
         [Inject]
-        public ScreenLoader ScreenLoader { private get; set; }
+        public BravoNor.Common.ScreenLoader ScreenLoader { private get; set; }
 
         [Inject]
         public PrefabListLoadableScreenWithContext Screen { private get; set; }

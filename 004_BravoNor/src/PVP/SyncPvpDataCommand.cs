@@ -43,8 +43,8 @@ namespace BravoNor.PVP {
 
 		void HandleFailure(ServerErrorResponseDto obj)
 		{
-			// On failure the data is left as is and no fallback to the cache is requested.
-			SyncRequest.OnCompletion(failoverToCache:false);
+			// On failure the data is left as is and the request is reported failed.
+			SyncRequest.OnCompletion(success:false);
 			Release();
 		}
 
@@ -53,7 +53,7 @@ namespace BravoNor.PVP {
 			// Data is stored before signalling completion, so listeners see the new values.
 			PvpDataService.UpdatePvpData(pvpData);
 			
-			SyncRequest.OnCompletion(failoverToCache:true);
+			SyncRequest.OnCompletion(success:true);
 			Release();
 		}
 	}

@@ -1,5 +1,6 @@
 using System.IO;
 using BravoNor.Game;
+using BravoNor.Services;
 using UnityEngine;
 
 namespace BravoNor.Social

@@ -5,6 +5,7 @@ using BravoNor.DeckEditor.Selector;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
 using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
 using BravoNor.PVP;

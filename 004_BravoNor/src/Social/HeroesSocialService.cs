@@ -12,6 +12,7 @@ using BravoNor.PVP;
 using BravoNor.Progression;
 using BravoNor.UI;
 using BravoNor.Utilities;
+using IxlaRia;
 
 namespace BravoNor.Social
 {

@@ -1,4 +1,5 @@
 using System;
+using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.NetworkRequest;
 using BravoNor.Progression;

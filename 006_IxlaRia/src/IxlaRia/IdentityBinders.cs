@@ -15,6 +15,8 @@ namespace IxlaRia
 		{
 			injectionBinder.Bind<PersonaConflictSignal>().ToSingleton();
 			injectionBinder.Bind<ReconcilePersonaConflictSignal>().ToSingleton();
+			injectionBinder.Bind<ReconcilePersonaConflictDueToGameCenterSignal>().ToSingleton();
+			injectionBinder.Bind<OnAllowIdentityReconciliationScreenSignal>().ToSingleton();
 			injectionBinder.Bind<FakeIdentityConflictSignal>().ToSingleton();
 			injectionBinder.Bind<ResolveIdentityConflictSignal>().ToSingleton();
 			injectionBinder.Bind<StartFetchDataForIdentityReconciliationSignal>().ToSingleton();
