@@ -1,5 +1,6 @@
 using BravoNor.Application;
 using BravoNor.Common;
+using BravoNor.Utilities;
 
 namespace BravoNor.CopernicusEvents
 {

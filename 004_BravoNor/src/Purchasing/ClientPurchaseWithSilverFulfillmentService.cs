@@ -27,6 +27,38 @@ namespace BravoNor.Purchasing
 		}
 
 		/// <summary>
+		/// Grants the sku's packs and spends its silver cost, only when the catalog loaded, the sku
+		/// is sold for silver and the player holds enough of it.
+		/// </summary>
+		private void HandleRequestWithCatalog(bool isSuccess, ValidationAndParsing.Catalog catalog, CommitPurchaseWithSilverRequest request, Action<PurchaseFulfillmentServiceResults> onCompletion)
+		{
+			Sku sku = isSuccess && catalog != null ? catalog.GetSku(request.SkuId) : null;
+			if (sku == null || sku.Currency != "silver")
+			{
+				ChannelLogger.LogError("MTX", string.Format("Cannot fulfill silver purchase of sku: {0}", request.SkuId));
+				onCompletion(PurchaseFulfillmentServiceResults.Error);
+				return;
+			}
+			if (PlayerInventoryHolder.GetLocalPlayerInventory().GetAvailableSilver() < sku.Cost)
+			{
+				onCompletion(PurchaseFulfillmentServiceResults.InsufficientFunds);
+				return;
+			}
+			try
+			{
+				FulfillSku(sku);
+			}
+			catch (InvalidOperationException exception)
+			{
+				ChannelLogger.LogError("MTX", exception.Message);
+				onCompletion(PurchaseFulfillmentServiceResults.Error);
+				return;
+			}
+			SpendSilverInLocalPlayerInventorySignal.Dispatch(sku.Cost);
+			onCompletion(PurchaseFulfillmentServiceResults.Success);
+		}
+
+		/// <summary>
 		/// Silver SKUs may only grant packs; a null item or any other fulfillment type throws
 		/// before anything is granted, so a bad SKU grants nothing.
 		/// </summary>

@@ -92,7 +92,7 @@ namespace BravoNor.Store
                 {
                     if (!success)
                     {
-                        Logger.LogWarning(Channel.MTX, "[UnityStoreOffersService] TargetedOffersService.GetOffers failed");
+                        Logger.LogWarning(LogChannels.MTX, "[UnityStoreOffersService] TargetedOffersService.GetOffers failed");
                         OnOffersNotAvailableSignal.Dispatch();
                         return;
                     }
@@ -104,7 +104,7 @@ namespace BravoNor.Store
                         // successful load.
                         if (!catalogSuccess)
                         {
-                            Logger.LogWarning(Channel.MTX, "[UnityStoreOffersService] GetCatalog failed");
+                            Logger.LogWarning(LogChannels.MTX, "[UnityStoreOffersService] GetCatalog failed");
                             OnOffersNotAvailableSignal.Dispatch();
                             return;
                         }
@@ -116,7 +116,7 @@ namespace BravoNor.Store
                             // be built, and cash offers then fail per offer in CashPriceForSku.
                             if (!platformSuccess)
                             {
-                                Logger.LogWarning(Channel.MTX, "[UnityStoreOffersService] PlatformStoreService.StoreDataForSkus call failed!");
+                                Logger.LogWarning(LogChannels.MTX, "[UnityStoreOffersService] PlatformStoreService.StoreDataForSkus call failed!");
                             }
 
                             var storeOffers = new StoreOffers();
@@ -255,16 +255,16 @@ namespace BravoNor.Store
                     // ...to avoid alerting users regarding incorrectly configured product catalogs
                     if (NimbleNetwork.GetNetworkStatus() == NimbleBridge_Network_Status.ONLINE)
                     {
-                        Logger.LogError(Channel.MTX, exception.ToString());
+                        Logger.LogError(LogChannels.MTX, exception.ToString());
                     }
                     else
                     {
-                        Logger.LogWarning(Channel.MTX, exception.ToString());
+                        Logger.LogWarning(LogChannels.MTX, exception.ToString());
                     }
                 }
                 catch (StoreOffersServiceException exception)
                 {
-                    Logger.LogError(Channel.MTX, exception.ToString());
+                    Logger.LogError(LogChannels.MTX, exception.ToString());
                 }
             }
 

@@ -45,7 +45,7 @@ namespace BravoNor.Swrve
 				}
 				else
 				{
-					ChannelLogger.LogWarning(Channel.METRICS, "HeroesSwrveClient.GetUserResourcesDiffAsync called before the component was initialized");
+					ChannelLogger.LogWarning(LogChannels.METRICS, "HeroesSwrveClient.GetUserResourcesDiffAsync called before the component was initialized");
 				}
 
 				onCompletion.Invoke(false);
@@ -60,7 +60,7 @@ namespace BravoNor.Swrve
                     onCompletion.Invoke(true);
                 }, exception =>
                 {
-                	ChannelLogger.LogWarning(Channel.METRICS, string.Format("GetUserResourcesDiff from swrve failed: {0}", exception));
+                	ChannelLogger.LogWarning(LogChannels.METRICS, string.Format("GetUserResourcesDiff from swrve failed: {0}", exception));
                     ActiveCampaigns.Clear();
                     onCompletion.Invoke(false);
                 });

@@ -32,7 +32,7 @@ namespace LanroNix.DraperClient
 			public DraperAdEventType EventType;
 			public string Placement;
 			public string AdId;
-			public double TimeSinceRequested;
+			public TimeSpan TimeSinceRequested;
 		}
 
 		public event Action<DraperAdEvent> AdEvents;
@@ -145,7 +145,7 @@ namespace LanroNix.DraperClient
 						ids.Add(ad["id"] as string);
 					}
 				}
-				RaiseEvent(DraperAdEventType.REQUESTED, placementName, ids.Count > 0 ? ids[0] : null, (DateTime.UtcNow - requestedAt).TotalSeconds);
+				RaiseEvent(DraperAdEventType.REQUESTED, placementName, ids.Count > 0 ? ids[0] : null, DateTime.UtcNow - requestedAt);
 				onAnswer(ads, ids);
 			});
 		}
@@ -179,13 +179,13 @@ namespace LanroNix.DraperClient
 			return null;
 		}
 
-		private void RaiseEvent(DraperAdEventType type, string placement, string adId, double timeSinceRequested = 0)
+		private void RaiseEvent(DraperAdEventType type, string placement, string adId, TimeSpan timeSinceRequested = default(TimeSpan))
 		{
 			if (AdEvents != null)
 			{
 				if (type != DraperAdEventType.REQUEST && type != DraperAdEventType.REQUESTED)
 				{
-					timeSinceRequested = (DateTime.UtcNow - LoadRequestedAt).TotalSeconds;
+					timeSinceRequested = DateTime.UtcNow - LoadRequestedAt;
 				}
 				AdEvents(new DraperAdEvent { EventType = type, Placement = placement, AdId = adId, TimeSinceRequested = timeSinceRequested });
 			}

@@ -9,7 +9,7 @@ namespace LanroNix.DraperClient
 	{
 		protected string clickTrackUrl;
 		protected string viewTrackUrl;
-		protected string installTrackUrl;
+		public string installTrackUrl;
 		protected IHttp http;
 
 		public abstract bool IsLoaded { get; }
