@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using BravoNor.Core.Services;
+using BravoNor.Core.Data;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.Application;

@@ -22,6 +22,7 @@ using BravoNor.NetworkRequest;
 using BravoNor.Progression;
 using BravoNor.Inventory;
 using BravoNor.Utilities;
+using DateTimeUtils = BravoNor.Engine.Utilities.DateTimeUtils;
 
 namespace BravoNor.Quests
 {
@@ -281,22 +282,22 @@ namespace BravoNor.Quests
                     if (IsDeprecatedQuest(questProgress.QuestData))
                     {
 						QuestWebRedeemer.RedeemQuest(questId,
-							doSomethingOnSuccess: delegate
+							onSuccess: delegate
 							{
 								OnTurnInComplete(questId);
 							},
-							doSomethingOnFail: delegate (ServerErrorResponseDto doNothingOnFail) { });
+							onError: delegate (ServerErrorResponseDto doNothingOnFail) { });
                     }
                     result.Add(questProgress.QuestData);
                 }
                 else
                 {
 					QuestWebRedeemer.RedeemQuest(questId,
-						doSomethingOnSuccess: delegate
+						onSuccess: delegate
 						{
 							OnTurnInComplete(questId);
 						},
-						doSomethingOnFail: delegate (ServerErrorResponseDto doNothingOnFail) { });
+						onError: delegate (ServerErrorResponseDto doNothingOnFail) { });
                 }
 			}
 			return result;
@@ -748,7 +749,7 @@ namespace BravoNor.Quests
                 if (QuestUtils.IsFeatureUnlockQuest(questId))
                 {
                     QuestWebRedeemer.RedeemClientQuest(questId,
-                        doSomethingOnSuccess: delegate
+                        onSuccess: delegate
                         {
                             OnTurnInComplete(questId);
                             FeatureUnlockUtils.RecordFeatureUnlocked(questId);
@@ -760,8 +761,8 @@ namespace BravoNor.Quests
                 else
                 {
                     QuestWebRedeemer.RedeemQuest(questId,
-						doSomethingOnSuccess: delegate { OnTurnInComplete(questId); },
-						doSomethingOnFail: delegate (ServerErrorResponseDto doNothingOnFail) { });
+						onSuccess: delegate { OnTurnInComplete(questId); },
+						onError: delegate (ServerErrorResponseDto doNothingOnFail) { });
                 }
             }
         }

@@ -2,6 +2,7 @@ using BravoNor.Application;
 using BravoNor.AgeGate;
 using BravoNor.Common;
 using BravoNor.Core.Services;
+using BravoNor.Core.Data;
 using BravoNor.CopernicusEvents;
 using BravoNor.Crafting;
 using BravoNor.Engine;

@@ -28,6 +28,15 @@ namespace BravoNor.Quests
             return new List<string>();
         }
 
+        /// <summary>
+        /// No feature-unlock quests are configured under test, so there is no toast for any quest.
+        /// </summary>
+        public void GetToastMessageAndImage(string questId, out string toastMessage, out string toastImageName)
+        {
+            toastMessage = string.Empty;
+            toastImageName = string.Empty;
+        }
+
         public int GetQuestFunnelNumber(string questId)
         {
             return 0;
