@@ -353,7 +353,7 @@ namespace BravoNor.DeckEditor
 
 			// A subclass that handled the focus forces the scroll even when the panel reports the
 			// card already visible.
-			if (focusEventHandled || panel.NeedsToScrollToFocusOnChildElement(cardRectTransform, normalUpperBuffer, lowerBuffer) != ScrollToFocusOnChildElementResult.NoScrollingNeeded)
+			if (focusEventHandled || panel.NeedsToScrollToFocusOnChildElement(cardRectTransform, normalUpperBuffer, lowerBuffer) != CardCollectionPanelView.ScrollDir.None)
 			{
 				// Passes the same value either way, since lowerBuffer already equals the upper
 				// buffer when not expanded.

@@ -35,10 +35,11 @@ namespace BravoNor.DeckEditor
             return this;
         }
 
-        public void TrackTargetCardHolder(RectTransform targetTransform)
+        public DeckEditorFlyingCardController TrackTargetCardHolder(RectTransform targetTransform)
         {
             TargetTransform = targetTransform;
             HasTargetLocation = false;
+            return this;
         }
 
         public void TrackSpecificTarget(Vector2 canvasLocation)

@@ -11,7 +11,7 @@ using BravoNor.Progression;
 using BravoNor.Tutorial;
 using BravoNor.UI;
 using UnityEngine;
-using PlayerInventoryHolder = BravoNor.Game.PlayerInventoryHolder;
+using PlayerInventoryHolder = BravoNor.Inventory.PlayerInventoryHolder;
 using UserTag = BravoNor.Engine.Data.UserTag;
 
 namespace BravoNor.DeckEditor

@@ -17,7 +17,7 @@ namespace BravoNor.UI
 	/// </summary>
 	public class DeckEditorTestController : MonoBehaviour
 	{
-		public DeckAndCollectionView DeckAndCollectionView;
+		public CardScreenPanelManager DeckAndCollectionView;
 
 		public CollectionCardFrameView CardPrefab;
 
@@ -37,7 +37,7 @@ namespace BravoNor.UI
 		public float CardFlightFadeTime;
 		public LeanTweenType CardFlightTweenType;
 
-		private readonly Random Rando = new Random();
+		private readonly System.Random Rando = new System.Random();
 
 		private readonly List<int> DeckCardViewIds = new List<int>();
 		private readonly List<int> CollectionCardViewIds = new List<int>();
@@ -150,7 +150,7 @@ namespace BravoNor.UI
 				controller.SetOverlayCanvas(this.OverlayCanvas);
 				controller
 					.SetSourceCard(flyingView, sourceCardHolder.GetComponent<RectTransform>())
-					.TrackCurrentTargetCardHolderPosition(targetCardHolder.GetComponent<RectTransform>())
+					.TrackTargetCardHolder(targetCardHolder.GetComponent<RectTransform>())
 					.SetFlightStyle(CardFlightTime, CardFlightTweenType)
 					.SetFadeOut(CardFlightFadeTime);
 
