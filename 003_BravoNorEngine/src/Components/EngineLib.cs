@@ -787,7 +787,8 @@ namespace BravoNor.Engine.Components {
     }
     public enum NamedTriggeredAbility {
         Unnamed,
-        Ambush
+        Ambush,
+        Upgradeable
     }
     public enum QueryEntityConditionEvaluationType {
         All,
@@ -812,7 +813,8 @@ namespace BravoNor.Engine.Components {
         Afterlife,
         MinHealth,
         Armor,
-        Ambush
+        Ambush,
+        Savaged
     }
     public interface TargetDescriptor {
         Effect ToTargetEffect(InstanceManager instances);
@@ -940,7 +942,37 @@ namespace BravoNor.Engine.Data {
         HasCompletedDeckbuilderFtue2,
         HasCompletedDeckbuilderFtue3,
         HasSeenAcquiredAllSilver,
-        LinearQuestMigrations
+        LinearQuestMigrations,
+        CumulativeAiCompleted,
+        CumulativeAiWon,
+        CumulativePvEWon,
+        CumulativePvELost,
+        ProvisionalPeriodStartBattle,
+        PlayedFirstBattlegroundBattle,
+        ReceivedInitialInstallNote,
+        TrackPlayedFlexibleHq,
+        TrackWon,
+        AttemptedBoosterPack,
+        PurchasedBox,
+        FirstBowlingCardSeen,
+        FirstCarterCardSeen,
+        FirstDivineCardSeen,
+        FirstFuturePlantCardSeen,
+        FirstImpCardSeen,
+        FirstIndieVideoGameCardSeen,
+        FirstInventorCardSeen,
+        FirstJacobsCardSeen,
+        FirstMintCardSeen,
+        FirstPaintingAcronymCardSeen,
+        FirstPlushCardSeen,
+        FirstRoutineCardSeen,
+        FirstScholarCardSeen,
+        FirstSuitCardSeen,
+        FirstObelisk,
+        FirstSeal,
+        TutorialReputationBooster,
+        TutorialEnergyCap,
+        TutorialFlipper
     }
 }
 namespace BravoNor.Engine.Dtos {

@@ -172,9 +172,9 @@ namespace BravoNor.Application
 				PackArtAsset = "stickerpack_starter", PackId = "blargh",
 				Rewards = new List<PackOpeningScreenConfig.PackRewardDisplay>
 				{
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "Gargantuar", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Hero, Rarity = RarityValue.GOLD },
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "1", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.RARE },
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "36", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.COMMON },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "Gargantuar", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Hero, Rarity = RarityValue.R4 },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "1", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R3 },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "36", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R1 },
 				}
 			});
 			packs.Add(new PackOpeningScreenConfig.PackAndRewards
@@ -183,9 +183,9 @@ namespace BravoNor.Application
 				PackId = "blargh",
 				Rewards = new List<PackOpeningScreenConfig.PackRewardDisplay>
 				{
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "217", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.COMMON },
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "2", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.UNCOMMON },
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "37", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.RARE },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "217", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R1 },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "2", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R2 },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "37", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R3 },
 				}
 			});
 			packs.Add(new PackOpeningScreenConfig.PackAndRewards
@@ -194,9 +194,9 @@ namespace BravoNor.Application
 				PackId = "blargh",
 				Rewards = new List<PackOpeningScreenConfig.PackRewardDisplay>
 				{
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "216", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.UNCOMMON },
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "3", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.RARE },
-					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "38", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.GOLD },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "216", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R2 },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "3", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R3 },
+					new PackOpeningScreenConfig.PackRewardDisplay() { AssetId = "38", Banner = PackOpeningScreenConfig.PackRewardDisplay.BannerType.None, Type = PackReward.RewardType.Card, Rarity = RarityValue.R4 },
 				}
 			});
 			

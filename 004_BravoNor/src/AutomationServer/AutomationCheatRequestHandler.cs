@@ -293,7 +293,7 @@ namespace BravoNor.AutomationServer
 
                         case AutomationCheatCommandType.SkipTutorials:
 
-                            for (UserTag tag = UserTag.TrackPlayedFlexibleHq; tag < (UserTag.TrackWon | UserTag.TrackPlayedZombie); ++tag)
+                            for (UserTag tag = UserTag.TrackPlayedFlexibleHq; tag < (UserTag.TrackWon | UserTag.PvEGamesCompletedAsZombies); ++tag)
                             {
                                 QuestProgressionDebugEntryNode node = new QuestProgressionDebugEntryNode(23);
                                 node.SetProgressionSignal.AddListener(InjectionBinder.GetInstance<DebugSetQuestLinearProgressionSignal>().Dispatch);
@@ -329,13 +329,13 @@ namespace BravoNor.AutomationServer
 
                             // The parameter is an absolute count. The helper converts it to the
                             // delta that Tag expects.
-                            UnsafeSetTagValue(this.InjectionBinder.GetInstance<UserService>(), UserTag.TrackPlayedPlant, int.Parse(request.Parameter.Trim()));
+                            UnsafeSetTagValue(this.InjectionBinder.GetInstance<UserService>(), UserTag.PvEGamesCompletedAsPlants, int.Parse(request.Parameter.Trim()));
 
                             break;
 
                         case AutomationCheatCommandType.SetGamesCompletedAsZombies:
 
-                            UnsafeSetTagValue(this.InjectionBinder.GetInstance<UserService>(), UserTag.TrackPlayedZombie, int.Parse(request.Parameter.Trim()));
+                            UnsafeSetTagValue(this.InjectionBinder.GetInstance<UserService>(), UserTag.PvEGamesCompletedAsZombies, int.Parse(request.Parameter.Trim()));
 
                             break;
 

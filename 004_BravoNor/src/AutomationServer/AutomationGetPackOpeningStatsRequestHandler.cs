@@ -91,19 +91,19 @@ namespace BravoNor.AutomationServer
                         if(!cardsCount.Contains(cardId))
                         {
                             cardsCount.Add(cardId);
-                            if(GetRarity(cardId) == RarityValue.Rarity1)
+                            if(GetRarity(cardId) == RarityValue.R1)
                             {
                                 R1Count++;
                             }
-                            else if(GetRarity(cardId) == RarityValue.Rarity2)
+                            else if(GetRarity(cardId) == RarityValue.R2)
                             {
                                 R2Count++;
                             }
-                            else if (GetRarity(cardId) == RarityValue.Rarity3)
+                            else if (GetRarity(cardId) == RarityValue.R3)
                             {
                                 R3Count++;
                             }
-                            else if (GetRarity(cardId) == RarityValue.Rarity4)
+                            else if (GetRarity(cardId) == RarityValue.R4)
                             {
                                 R4Count++;
                             }
@@ -169,7 +169,7 @@ namespace BravoNor.AutomationServer
                         break;
                     case AutomationPackOpeningCommandType.FourOfAllR1Cards:
 
-                        while(!HasFourOfRarity(RarityValue.Rarity1, currentCardsCount))
+                        while(!HasFourOfRarity(RarityValue.R1, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
                     
@@ -178,7 +178,7 @@ namespace BravoNor.AutomationServer
                         break;
                     case AutomationPackOpeningCommandType.FourOfAllR2Cards:
 
-                        while (!HasFourOfRarity(RarityValue.Rarity2, currentCardsCount))
+                        while (!HasFourOfRarity(RarityValue.R2, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
                            
@@ -188,7 +188,7 @@ namespace BravoNor.AutomationServer
                         break;
                     case AutomationPackOpeningCommandType.FourOfAllR3Cards:
 
-                        while (!HasFourOfRarity(RarityValue.Rarity3, currentCardsCount))
+                        while (!HasFourOfRarity(RarityValue.R3, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
                      
@@ -198,7 +198,7 @@ namespace BravoNor.AutomationServer
                         break;
                     case AutomationPackOpeningCommandType.FourOfAllR4Cards:
 
-                        while (!HasFourOfRarity(RarityValue.Rarity4, currentCardsCount))
+                        while (!HasFourOfRarity(RarityValue.R4, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
 
@@ -212,7 +212,7 @@ namespace BravoNor.AutomationServer
                         // 100 cards of that rarity. The result is cards of that rarity per pack,
                         // not packs opened; 100 cards in 25 packs adds 4.0.
                         int packOpened = 0;
-                        while (!HasHundredOfRarityType(RarityValue.Rarity1, currentCardsCount))
+                        while (!HasHundredOfRarityType(RarityValue.R1, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
 
@@ -223,7 +223,7 @@ namespace BravoNor.AutomationServer
                         break;
                     case AutomationPackOpeningCommandType.RarityRatesR2:
                         packOpened = 0;
-                        while (!HasHundredOfRarityType(RarityValue.Rarity2, currentCardsCount))
+                        while (!HasHundredOfRarityType(RarityValue.R2, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
 
@@ -234,7 +234,7 @@ namespace BravoNor.AutomationServer
                     case AutomationPackOpeningCommandType.RarityRatesR3:
 
                         packOpened = 0;
-                        while (!HasHundredOfRarityType(RarityValue.Rarity3, currentCardsCount))
+                        while (!HasHundredOfRarityType(RarityValue.R3, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
 
@@ -246,7 +246,7 @@ namespace BravoNor.AutomationServer
                     case AutomationPackOpeningCommandType.RarityRatesR4:
 
                         packOpened = 0;
-                        while (!HasHundredOfRarityType(RarityValue.Rarity4, currentCardsCount))
+                        while (!HasHundredOfRarityType(RarityValue.R4, currentCardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
 
@@ -466,19 +466,19 @@ namespace BravoNor.AutomationServer
         private int GetExpectedTotalCardsOfThisRarity(RarityValue rarity)
         {
             int expectedCardsCount = 0;
-            if(rarity == RarityValue.Rarity1)
+            if(rarity == RarityValue.R1)
             {
                 expectedCardsCount = R1Count;
             }
-            else if(rarity == RarityValue.Rarity2)
+            else if(rarity == RarityValue.R2)
             {
                 expectedCardsCount = R2Count;
             }
-            else if(rarity == RarityValue.Rarity3)
+            else if(rarity == RarityValue.R3)
             {
                 expectedCardsCount = R3Count;
             }
-            else if (rarity == RarityValue.Rarity4)
+            else if (rarity == RarityValue.R4)
             {
                 expectedCardsCount = R4Count;
             }

@@ -33,11 +33,11 @@ namespace BravoNor.AutomationServer
                 // the exception message.
                 if (request.Faction.ToLower() == "plants")
                 {
-                    container.ResponseMessage.HeroList = progressionUtility.GetUnlockedHeroes(FactionType.PVZ);
+                    container.ResponseMessage.HeroList = progressionUtility.GetUnlockedHeroes(FactionType.Plants);
                 }
                 else if (request.Faction.ToLower() == "zombies")
                 {
-                    container.ResponseMessage.HeroList = progressionUtility.GetUnlockedHeroes(FactionType.ZOM);
+                    container.ResponseMessage.HeroList = progressionUtility.GetUnlockedHeroes(FactionType.Zombies);
                 }
                 
 

@@ -15,7 +15,7 @@ namespace BravoNor.CardInspection
         
         private bool HasColor(CardColor combinedColor, CardColor testColor)
         {
-            return (combinedColor & testColor) != CardColor.NONE;
+            return (combinedColor & testColor) != 0;
         }
 
         public override void SetCardColor(CardColor cardColor)

@@ -26,7 +26,7 @@ namespace BravoNor.CardInspection
         private bool HasColor(CardColor combinedColor, CardColor testColor)
         {
             // CardColor is used as bit flags, so any overlap with testColor counts as a match.
-            return (combinedColor & testColor) != CardColor.NONE;
+            return (combinedColor & testColor) != 0;
         }
 
         public override void SetCardColor(CardColor cardColor)
@@ -78,52 +78,52 @@ namespace BravoNor.CardInspection
         /// </summary>
         private Sprite FindSpriteForColor (CardColor cardColor)
         {
-            if (HasColor(cardColor, CardColor.BRAINY))
+            if (HasColor(cardColor, CardColor.Brainy))
             {
                 return BrainySprite;
             }
             
-            if (HasColor(cardColor, CardColor.GUARDIAN))
+            if (HasColor(cardColor, CardColor.Guardian))
             {
                 return GuardianSprite;
             }
             
-            if (HasColor(cardColor, CardColor.HEARTY))
+            if (HasColor(cardColor, CardColor.Hearty))
             {
                 return HeartySprite;
             }
             
-            if (HasColor(cardColor, CardColor.HUNGRY))
+            if (HasColor(cardColor, CardColor.Hungry))
             {
                 return HungrySprite;
             }
             
-            if (HasColor(cardColor, CardColor.KABLOOM))
+            if (HasColor(cardColor, CardColor.Kabloom))
             {
                 return KabloomSprite;
             }
             
-            if (HasColor(cardColor, CardColor.MADCAP))
+            if (HasColor(cardColor, CardColor.Madcap))
             {
                 return MadcapSprite;
             }
             
-            if (HasColor(cardColor, CardColor.MEGAGRO))
+            if (HasColor(cardColor, CardColor.MegaGro))
             {
                 return MegaGroSprite;
             }
             
-            if (HasColor(cardColor, CardColor.SMARTY))
+            if (HasColor(cardColor, CardColor.Smarty))
             {
                 return SmartySprite;
             }
             
-            if (HasColor(cardColor, CardColor.SNEAKY))
+            if (HasColor(cardColor, CardColor.Sneaky))
             {
                 return SneakySprite;
             }
             
-            if (HasColor(cardColor, CardColor.SOLAR))
+            if (HasColor(cardColor, CardColor.Solar))
             {
                 return SolarSprite;
             }

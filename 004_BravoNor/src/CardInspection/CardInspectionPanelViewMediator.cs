@@ -283,13 +283,13 @@ namespace BravoNor.CardInspection
         {
             switch (rarity)
             {
-                case RarityValue.RARITY_COMMON:
+                case RarityValue.R1:
                     return "RARITY_R1";
-                case RarityValue.RARITY_RARE:
+                case RarityValue.R2:
                     return "RARITY_R2";
-                case RarityValue.RARITY_EPIC:
+                case RarityValue.R3:
                     return "RARITY_R3";
-                case RarityValue.RARITY_LEGENDARY:
+                case RarityValue.R4:
                     return "RARITY_R4";
                 default:
                     return string.Empty;

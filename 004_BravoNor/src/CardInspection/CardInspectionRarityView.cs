@@ -58,16 +58,16 @@ namespace BravoNor.CardInspection
         {
             switch (rarity)
             {
-                case RarityValue.RARITY_COMMON:
+                case RarityValue.R1:
                     CommonRarityHolder.SetActive(true);
                     break;
-                case RarityValue.RARITY_RARE:
+                case RarityValue.R2:
                     RareRarityHolder.SetActive(true);
                     break;
-                case RarityValue.RARITY_EPIC:
+                case RarityValue.R3:
                     SuperRareRarityHolder.SetActive(true);
                     break;
-                case RarityValue.RARITY_LEGENDARY:
+                case RarityValue.R4:
                     LegendaryRarityHolder.SetActive(true);
                     break;
             }

@@ -36,8 +36,8 @@ namespace BravoNor.CardInspection
         /// </summary>
         public void SetFaction(FactionType faction)
         {
-            bool sunFaction = faction == FactionType.SUN;
-            bool zombieFaction = faction == FactionType.ZOMBIE;
+            bool sunFaction = faction == FactionType.Plants;
+            bool zombieFaction = faction == FactionType.Zombies;
             
             SunIcon.SetActive(sunFaction);
             BrainIcon.SetActive(zombieFaction);

@@ -167,7 +167,7 @@ namespace BravoNor.CollectionScreen
 			// A value of 1 scrolls to the top, so each faction switch starts at the first group.
 			CollectionPanel.ScrollRect.verticalNormalizedPosition = 1;
 
-			bool isInPlantMode = newFaction == BravoNor.Engine.FactionType.Plant;
+			bool isInPlantMode = newFaction == BravoNor.Engine.FactionType.Plants;
 
 			// We order the cards as plants first so we want to show them first every time we enter plant mode.
 			// Pain though, we either only use 1 panel and move cards between the panels and slow run time (3.4 ms vs 5.4 ms)

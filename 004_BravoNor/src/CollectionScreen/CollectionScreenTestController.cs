@@ -36,7 +36,7 @@ namespace BravoNor.CollectionScreen
 
             // Fills the view once on start so the screen is not empty before any faction is
             // picked.
-            HandleFactionSelected(FactionType.Plant);
+            HandleFactionSelected(FactionType.Plants);
         }
 
         /// <summary>

@@ -31,13 +31,13 @@ namespace BravoNor.CollectionScreen
         //NOTE: Hook these up to the OnClicked events on the FactionSelection plant/zombie buttons:
         public void HandlePlantFactionTapped()
         {
-            OnFactionSelectButtonTapped.Dispatch(FactionType.Plant);
+            OnFactionSelectButtonTapped.Dispatch(FactionType.Plants);
         }
 
         //NOTE: Hook these up to the OnClicked events on the FactionSelection plant/zombie buttons:
         public void HandleZombieFactionTapped()
         {
-            OnFactionSelectButtonTapped.Dispatch(FactionType.Zombie);
+            OnFactionSelectButtonTapped.Dispatch(FactionType.Zombies);
         }
 
         /// <summary>

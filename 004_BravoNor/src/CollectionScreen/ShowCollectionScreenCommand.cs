@@ -26,12 +26,12 @@ namespace BravoNor.CollectionScreen
 
             // The data provider and the card screen config both start on Plant so they agree when
             // the controller checks for a faction change.
-            CollectionScreenDataProvider.Faction = FactionType.Plant;
+            CollectionScreenDataProvider.Faction = FactionType.Plants;
             Screen.CardScreenConfig = new CardScreenConfig
             {
                 DeckEditorControllerType = typeof (CollectionScreenController),
                 HeroId = string.Empty,
-                Faction = FactionType.Plant,
+                Faction = FactionType.Plants,
                 DeckEditorDataProvider = CollectionScreenDataProvider
             };
 

@@ -19,7 +19,7 @@ namespace BravoNor.DeckEditor
         /// All multicolour cards share one holder, stored under this single key so each multicolour
         /// combination does not trigger its own load.
         /// </summary>
-        private const CardColor CANONICAL_MULTICOLOR_COLOR = CardColor.Multicolor_Purple_Green;
+        private const CardColor CANONICAL_MULTICOLOR_COLOR = CardColor.Kabloom | CardColor.MegaGro;
         
         private readonly ResourceLoader ResourceLoader;
         private readonly CardDataProvider CardDataProvider;

@@ -67,13 +67,13 @@ namespace BravoNor.DeckEditor
 			switch (controller.ProgressionUtility.GetPlantFtueProgress())
 			{
 				case PlantFtueProgress.InDeckbuilderTutorial1:
-					controller.UserService.Tag(UserTag.ClosedDeckBuilderTutorial1);
+					controller.UserService.Tag(UserTag.HasCompletedDeckbuilderFtue1);
 					break;
 				case PlantFtueProgress.InDeckbuilderTutorial2:
-					controller.UserService.Tag(UserTag.ClosedDeckBuilderTutorial2);
+					controller.UserService.Tag(UserTag.HasCompletedDeckbuilderFtue2);
 					break;
 				case PlantFtueProgress.InDeckbuilderTutorial3:
-					controller.UserService.Tag(UserTag.ClosedDeckBuilderTutorial3);
+					controller.UserService.Tag(UserTag.HasCompletedDeckbuilderFtue3);
 					break;
 			}
 			controller.UserService.Save();

@@ -40,7 +40,7 @@ namespace BravoNor.DeckEditor
 
         public UserTag GetTutorialTag()
         {
-            return UserTag.DeckEditorFtueTutorial;
+            return UserTag.HasSeenTeamBuilderTutorial;
         }
 
         public bool IsDebugIgnoreSeenTag()

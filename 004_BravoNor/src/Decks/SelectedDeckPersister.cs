@@ -60,7 +60,7 @@ namespace BravoNor.Decks
         /// </summary>
         public virtual void SelectDefaultDeck(FactionType faction)
         {
-            if (faction == FactionType.NEUTRAL)
+            if (faction == FactionType.All)
             {
                 ClearSelections();
 

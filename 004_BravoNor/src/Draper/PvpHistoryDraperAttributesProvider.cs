@@ -24,18 +24,18 @@ namespace BravoNor.Draper
 		private bool GetHasUserPlayedPvpBefore()
 		{
 			// True when the played-before tag is greater than 0.
-			return 0 < UserService.GetTagValue(UserTag.PlayedPvPMatchBefore);
+			return 0 < UserService.GetTagValue(UserTag.LifetimePvpGames);
 		}
 
 		private int GetTotalPvpGamesPlayed()
 		{
 			// The total and casual counts both read the same tag value.
-			return UserService.GetTagValue(UserTag.PlayedPvPMatchBefore);
+			return UserService.GetTagValue(UserTag.LifetimePvpGames);
 		}
 
 		private int GetTotalCasualPvpGamesPlayed()
 		{
-			return UserService.GetTagValue(UserTag.PlayedPvPMatchBefore);
+			return UserService.GetTagValue(UserTag.LifetimePvpGames);
 		}
 	}
 }

@@ -28,7 +28,7 @@ namespace BravoNor.Draper
 
 		private void RecordTotalPvEWinsForFaction()
 		{
-			UserTag tag = DidPlayAsPlants ? UserTag.TOTAL_PVE_WINS_PLANTS : UserTag.TOTAL_PVE_WINS_ZOMBIES;
+			UserTag tag = DidPlayAsPlants ? UserTag.TotalPlantPvEWins : UserTag.TotalZombiePvEWins;
 			// Save follows Tag so the increment is persisted.
 			UserService.Tag(tag, 1);
 			UserService.Save();

@@ -125,8 +125,8 @@ namespace BravoNor.Draper
         /// </summary>
         private string GetPrimarySide()
         {
-            int plantGames = UserService.GetTagValue(UserTag.LastOnPcpWins);
-            int zombieGames = UserService.GetTagValue(UserTag.LastOnZcpWins);
+            int plantGames = UserService.GetTagValue(UserTag.PvEGamesCompletedAsPlants);
+            int zombieGames = UserService.GetTagValue(UserTag.PvEGamesCompletedAsZombies);
             return plantGames > zombieGames ? "plants" : "zombies";
         }
 
@@ -138,7 +138,7 @@ namespace BravoNor.Draper
 
         private string GetTotalPlantPvEWinsString()
         {
-            return GetTagValue (BravoNor.Engine.Data.UserTag.TotalPlantWinsPve);
+            return GetTagValue (BravoNor.Engine.Data.UserTag.TotalPlantPvEWins);
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace BravoNor.Draper
 
         private string GetTotalZombiesPvEWinsString()
         {
-            return GetTagValue(UserTag.TotalZombieWinsPve);
+            return GetTagValue(UserTag.TotalZombiePvEWins);
         }
 
         /// <summary>
@@ -217,8 +217,8 @@ namespace BravoNor.Draper
         /// </summary>
         private string GetTotalGamesPlayed()
         {
-            int plantGames = UserService.GetTagValue(UserTag.LastOnPcpWins);
-            int zombieGames = UserService.GetTagValue(UserTag.LastOnZcpWins);
+            int plantGames = UserService.GetTagValue(UserTag.PvEGamesCompletedAsPlants);
+            int zombieGames = UserService.GetTagValue(UserTag.PvEGamesCompletedAsZombies);
             return (plantGames + zombieGames).ToString(INTEGER_FORMAT);
         }
 
@@ -236,7 +236,7 @@ namespace BravoNor.Draper
 
         private string GetTotalQuestCompletionsString()
         {
-            return GetTagValue (UserTag.QuestsCompleted);
+            return GetTagValue (UserTag.TotalQuestCompletions);
         }
 
         private string GetDaysSinceLastQuestCompleted()

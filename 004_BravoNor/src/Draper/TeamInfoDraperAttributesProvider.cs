@@ -51,12 +51,12 @@ namespace BravoNor.Draper
 
         private void AddR3Attributes(Dictionary<string, string> attributesDictionary)
         {
-            AddRarityAttributes(attributesDictionary, RarityValue.Rare);
+            AddRarityAttributes(attributesDictionary, RarityValue.R3);
         }
 
         private void AddR4Attributes(Dictionary<string, string> attributesDictionary)
         {
-            AddRarityAttributes(attributesDictionary, RarityValue.Epic);
+            AddRarityAttributes(attributesDictionary, RarityValue.R4);
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace BravoNor.Draper
             {
                 CardData cardData = CardDataProvider.GetCardData(cardCount.Key);
                 CardColor color = cardData.Color;
-                if (color != CardColor.Invalid)
+                if (color != 0)
                 {
                     if (!colorCounts.ContainsKey(color))
                     {

@@ -37,7 +37,7 @@ namespace BravoNor.Game
         /// </summary>
         public virtual void ProcessRecord(AbilityGrantedRecord record)
         {
-            int entityId = record.GetInt(RecordKey.TargetEntityId);
+            int entityId = record.GetInt(RecordKey.TargetId);
             AbilityGrantableTarget target = EntityViewMapper.GetViewObject<AbilityGrantableTarget>(entityId);
             GrantableAbilityType abilityType = record.GetValue<GrantableAbilityType>(RecordKey.GrantableAbilityType);
             EffectAnimation animation = target.CreateAbilityGrantedAnimation(EffectAnimationFactory, abilityType);

@@ -228,7 +228,7 @@ namespace BravoNor.Game
             var eventAction = CreateAction<GrantAbilityEventAction>(record);
             eventAction.EventData.EventType = AnimationEventType.GrantAbility;
             // Falls back to None when the record holds no ability type.
-            eventAction.AbilityType = record.GetValue(RecordKey.AbilityType, BravoNor.Engine.Components.GrantableAbilityType.None);
+            eventAction.AbilityType = record.GetValue(RecordKey.GrantableAbilityType, BravoNor.Engine.Components.GrantableAbilityType.None);
 
             return eventAction;
         }
@@ -238,7 +238,7 @@ namespace BravoNor.Game
             var eventAction = CreateAction<RemoveAbilityEventAction>(record);
             // Removal fires on the grant trigger, since both share one event type.
             eventAction.EventData.EventType = AnimationEventType.GrantAbility;
-            eventAction.AbilityType = record.GetValue(RecordKey.AbilityType, BravoNor.Engine.Components.GrantableAbilityType.None);
+            eventAction.AbilityType = record.GetValue(RecordKey.GrantableAbilityType, BravoNor.Engine.Components.GrantableAbilityType.None);
 
             return eventAction;
         }
@@ -319,11 +319,11 @@ namespace BravoNor.Game
         {
             var eventAction = new T();
             Injector.Inject(eventAction);
-            eventAction.SourceId = record.GetEntityId(RecordKey.SourceEntityId);
+            eventAction.SourceId = record.GetEntityId(RecordKey.SourceId);
             eventAction.LaneId = record.GetEntityId(RecordKey.LaneId);
             // Each action starts with exactly one target, which the event actions read as
             // TargetIds[0].
-            eventAction.TargetIds.Add(record.GetEntityId(RecordKey.TargetEntityId));
+            eventAction.TargetIds.Add(record.GetEntityId(RecordKey.TargetId));
             eventAction.EventData = new AnimationEventData { ApplyTargetReaction = true };
 
             return eventAction;

@@ -321,13 +321,13 @@ namespace BravoNor.Game
 
 		private bool MatchesHeroColor(CardColor heroColors, CardColor cardColor)
 		{
-			if (cardColor == CardColor.Neutral)
+			if (cardColor == 0)
 			{
 				return true;
 			}
 			// Neutral compares equal to no bits set; a card matches if it shares any colour bit
 			// with the hero.
-			return (heroColors & cardColor) != CardColor.Neutral;
+			return (heroColors & cardColor) != 0;
 		}
 
 		private int NumCardInstancesInDeck(int cardId, DeckData deck)

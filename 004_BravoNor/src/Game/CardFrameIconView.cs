@@ -109,11 +109,11 @@ namespace BravoNor.Game
                 // A single type with no case here leaves the previous sprite in place.
                 switch (AttackSpritesEnabled[0])
                 {
-                    case SpecialAbilityType.DEADLY: AttackSpriteRenderer.sprite = IconSprites.DeadlySprite; break;
-                    case SpecialAbilityType.FRENZY: AttackSpriteRenderer.sprite = IconSprites.FrenzySprite; break;
-                    case SpecialAbilityType.STRIKETHROUGH: AttackSpriteRenderer.sprite = IconSprites.StrikethroughSprite; break;
-                    case SpecialAbilityType.TRUESTRIKE: AttackSpriteRenderer.sprite = IconSprites.TruestrikeSprite; break;
-                    case SpecialAbilityType.AMBUSH: AttackSpriteRenderer.sprite = IconSprites.AmbushSprite; break;
+                    case SpecialAbilityType.Deadly: AttackSpriteRenderer.sprite = IconSprites.DeadlySprite; break;
+                    case SpecialAbilityType.Frenzy: AttackSpriteRenderer.sprite = IconSprites.FrenzySprite; break;
+                    case SpecialAbilityType.Strikethrough: AttackSpriteRenderer.sprite = IconSprites.StrikethroughSprite; break;
+                    case SpecialAbilityType.Truestrike: AttackSpriteRenderer.sprite = IconSprites.TruestrikeSprite; break;
+                    case SpecialAbilityType.Ambush: AttackSpriteRenderer.sprite = IconSprites.AmbushSprite; break;
                 }
                 return;
             }
@@ -158,8 +158,8 @@ namespace BravoNor.Game
             {
                 switch (HealthSpritesEnabled[0])
                 {
-                    case SpecialAbilityType.ARMOR: HealthSpriteRenderer.sprite = IconSprites.ArmorSprite; break;
-                    case SpecialAbilityType.UNHURTABLE: HealthSpriteRenderer.sprite = IconSprites.UnhurtableSprite; break;
+                    case SpecialAbilityType.Armor: HealthSpriteRenderer.sprite = IconSprites.ArmorSprite; break;
+                    case SpecialAbilityType.Unhurtable: HealthSpriteRenderer.sprite = IconSprites.UnhurtableSprite; break;
                 }
                 return;
             }

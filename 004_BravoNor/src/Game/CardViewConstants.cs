@@ -49,7 +49,7 @@ namespace BravoNor.Game
         public static string GetCardSpriteHolderTagForColor(CardColor color)
         {
             // NONE is checked before the multicolor test so it always maps to the colorless tag.
-            if (color == CardColor.NONE)
+            if (color == 0)
             {
                 return CARD_FACE_HOLDER_COLORLESS_TAG;
             }

@@ -11,17 +11,17 @@ namespace BravoNor.Game
         public static bool IsAttackTypeSprite(SpecialAbilityType spriteType)
         {
             // SAVAGED counts as an attack icon though no grantable ability maps to it.
-            return spriteType == SpecialAbilityType.DEADLY
-                   || spriteType == SpecialAbilityType.FRENZY
-                   || spriteType == SpecialAbilityType.STRIKETHROUGH
-                   || spriteType == SpecialAbilityType.TRUE_STRIKE
-                   || spriteType == SpecialAbilityType.SAVAGED;
+            return spriteType == SpecialAbilityType.Deadly
+                   || spriteType == SpecialAbilityType.Frenzy
+                   || spriteType == SpecialAbilityType.Strikethrough
+                   || spriteType == SpecialAbilityType.Truestrike
+                   || spriteType == SpecialAbilityType.Savaged;
         }
 
         public static bool IsHealthTypeSprite(SpecialAbilityType spriteType)
         {
-            return spriteType == SpecialAbilityType.INVINCIBLE
-                   || spriteType == SpecialAbilityType.ARMOR;
+            return spriteType == SpecialAbilityType.Unhurtable
+                   || spriteType == SpecialAbilityType.Armor;
         }
 
         public static SpecialAbilityType GetSpriteTypeFromGrantableAbilityType(GrantableAbilityType abilityType)
@@ -29,24 +29,24 @@ namespace BravoNor.Game
             // Only abilities listed here have icons; ARMOR and anything unlisted map to NONE.
             switch (abilityType)
             {
-                case GrantableAbilityType.DEADLY:
-                    return SpecialAbilityType.DEADLY;
-                case GrantableAbilityType.FRENZY:
-                    return SpecialAbilityType.FRENZY;
-                case GrantableAbilityType.STRIKETHROUGH:
-                    return SpecialAbilityType.STRIKETHROUGH;
-                case GrantableAbilityType.TRUE_STRIKE:
-                    return SpecialAbilityType.TRUE_STRIKE;
-                case GrantableAbilityType.DAMAGE_IMMUNITY:
-                    return SpecialAbilityType.INVINCIBLE;
+                case GrantableAbilityType.Deadly:
+                    return SpecialAbilityType.Deadly;
+                case GrantableAbilityType.Frenzy:
+                    return SpecialAbilityType.Frenzy;
+                case GrantableAbilityType.Strikethrough:
+                    return SpecialAbilityType.Strikethrough;
+                case GrantableAbilityType.Truestrike:
+                    return SpecialAbilityType.Truestrike;
+                case GrantableAbilityType.Unhurtable:
+                    return SpecialAbilityType.Unhurtable;
                 default:
-                    return SpecialAbilityType.NONE;
+                    return SpecialAbilityType.None;
             }
         }
 
         public bool GetEnableTriggeredIcon(Entity card)
         {
-            return card != null && HasNamedTriggeredAbility(card, NamedTriggeredAbility.BASIC_ABILITY);
+            return card != null && HasNamedTriggeredAbility(card, NamedTriggeredAbility.Unnamed);
         }
 
         /// <summary>
@@ -59,12 +59,12 @@ namespace BravoNor.Game
             {
                 if (card.HasGrantableAbility<DamageImmunity>())
                 {
-                    spriteTypes.Add(SpecialAbilityType.INVINCIBLE);
+                    spriteTypes.Add(SpecialAbilityType.Unhurtable);
                 }
 
                 if (card.HasComponent<Armor>())
                 {
-                    spriteTypes.Add(SpecialAbilityType.ARMOR);
+                    spriteTypes.Add(SpecialAbilityType.Armor);
                 }
             }
 
@@ -78,27 +78,27 @@ namespace BravoNor.Game
             {
                 if (card.HasGrantableAbility<Truestrike>())
                 {
-                    spriteTypes.Add(SpecialAbilityType.TRUE_STRIKE);
+                    spriteTypes.Add(SpecialAbilityType.Truestrike);
                 }
 
                 if (card.HasGrantableAbility<Deadly>())
                 {
-                    spriteTypes.Add(SpecialAbilityType.DEADLY);
+                    spriteTypes.Add(SpecialAbilityType.Deadly);
                 }
 
                 if (card.HasGrantableAbility<Frenzy>())
                 {
-                    spriteTypes.Add(SpecialAbilityType.FRENZY);
+                    spriteTypes.Add(SpecialAbilityType.Frenzy);
                 }
 
                 if (card.HasGrantableAbility<Strikethrough>())
                 {
-                    spriteTypes.Add(SpecialAbilityType.STRIKETHROUGH);
+                    spriteTypes.Add(SpecialAbilityType.Strikethrough);
                 }
 
-                if (HasNamedTriggeredAbility(card, NamedTriggeredAbility.BASIC_UPGRADEABLE_ABILITY))
+                if (HasNamedTriggeredAbility(card, NamedTriggeredAbility.Upgradeable))
                 {
-                    spriteTypes.Add(SpecialAbilityType.SAVAGED);
+                    spriteTypes.Add(SpecialAbilityType.Savaged);
                 }
             }
 
@@ -114,19 +114,19 @@ namespace BravoNor.Game
             switch (spriteType)
             {
                 //HEALTH
-                case SpecialAbilityType.INVINCIBLE:
+                case SpecialAbilityType.Unhurtable:
                     return "Prefabs/FX/Defense_InvincibleCard";
-                case SpecialAbilityType.ARMOR:
+                case SpecialAbilityType.Armor:
                     return "Prefabs/FX/Defense_ArmorCard";
 
                 //ATTACK
-                case SpecialAbilityType.DEADLY:
+                case SpecialAbilityType.Deadly:
                     return "Prefabs/FX/Attack_DeadlyCard";
-                case SpecialAbilityType.FRENZY:
+                case SpecialAbilityType.Frenzy:
                     return "Prefabs/FX/Attack_FrenzyCard";
-                case SpecialAbilityType.STRIKETHROUGH:
+                case SpecialAbilityType.Strikethrough:
                     return "Prefabs/FX/Attack_StrikethroughCard";
-                case SpecialAbilityType.TRUE_STRIKE:
+                case SpecialAbilityType.Truestrike:
                     return "Prefabs/FX/Attack_TrueStrikeCard";
             }
 
@@ -144,7 +144,7 @@ namespace BravoNor.Game
             // An empty NamedAbilities list counts as the basic ability only, so
             // BASIC_UPGRADEABLE_ABILITY needs an explicit entry.
             bool isEmpty = showIconComponent.NamedAbilities.Count == 0;
-            if (isEmpty && namedAbility == NamedTriggeredAbility.BASIC_ABILITY)
+            if (isEmpty && namedAbility == NamedTriggeredAbility.Unnamed)
             {
                 return true;
             }

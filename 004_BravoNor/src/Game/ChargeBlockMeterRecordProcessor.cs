@@ -23,8 +23,8 @@ namespace BravoNor.Game
         /// </summary>
         public virtual void ProcessRecord(Engine.Records.ChargeBlockMeterRecord record)
         {
-            var entityId = record.GetInt(Engine.Records.RecordKey.EntityId);
-            var startingBlock = record.GetInt(Engine.Records.RecordKey.BlockPercentage);
+            var entityId = record.GetInt(Engine.Records.RecordKey.PlayerId);
+            var startingBlock = record.GetInt(Engine.Records.RecordKey.BlockMeterValue);
 
             var playerView = EntityViewMapper.GetViewObject<PlayerView>(entityId);
 

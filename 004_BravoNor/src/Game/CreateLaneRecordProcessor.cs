@@ -37,10 +37,10 @@ namespace BravoNor.Game
 		/// </summary>
 		public void ProcessRecord (DataBagRecord record)
 		{
-			int laneId = record.GetEntityId(RecordKey.LANE);
+			int laneId = record.GetEntityId(RecordKey.LaneId);
 			// With no asset id, the value is an empty string, so the prefab lookup fails and the
 			// animation completes without playing.
-			string assetId = record.GetValue(RecordKey.ASSET_ID, string.Empty);
+			string assetId = record.GetValue(RecordKey.AssetId, string.Empty);
 
 			// The view mapping is done first so that anything reading the lane's controller
 			// afterwards can find it.

@@ -18,7 +18,7 @@ namespace BravoNor.Game {
             var laneIdToAnimationGroup = new Dictionary<int, CompositeEventAction>();
 
             foreach(var record in records) {
-                var laneId = record.GetEntityId(Engine.Records.RecordKey.SECOND_SOURCE_ID);
+                var laneId = record.GetEntityId(Engine.Records.RecordKey.LaneId);
 
                 var animationGroup = GetAnimationGroup(laneIdToAnimationGroup, laneId);
                 var damageAnimation = ActionFactory.CreateCommand(record, dataProvider);

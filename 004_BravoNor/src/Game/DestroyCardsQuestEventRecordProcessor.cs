@@ -56,7 +56,7 @@ namespace BravoNor.Game
 
         private bool IsDestroyedCardFighter(DataBagRecord destroyRecord)
         {
-            const RecordKey KEY = RecordKey.ENTITY_ID;
+            const RecordKey KEY = RecordKey.TargetId;
             // A record without an entity id gives -1, which reaches each helper unchanged.
             int destroyedEntity = destroyRecord.GetValue(KEY, -1);
             return CardTypeUtils.IsFighterCard(destroyedEntity);
@@ -64,7 +64,7 @@ namespace BravoNor.Game
 
         private bool MatchesFaction(DataBagRecord destroyRecord)
         {
-            const RecordKey KEY = RecordKey.ENTITY_ID;
+            const RecordKey KEY = RecordKey.TargetId;
             int destroyedEntity = destroyRecord.GetValue(KEY, -1);
             // The entity found for the id is used with no null check.
             return EntityModel.GetEntityById(destroyedEntity).GetFaction() == Config.Faction;
@@ -72,7 +72,7 @@ namespace BravoNor.Game
 
         private bool IsDestroyedCardNonLocal(DataBagRecord destroyRecord)
         {
-            const RecordKey KEY = RecordKey.ENTITY_ID;
+            const RecordKey KEY = RecordKey.TargetId;
             int destroyedEntity = destroyRecord.GetValue(KEY, -1);
             return !GameModel.IsLocalPlayersCard(destroyedEntity);
         }

@@ -61,7 +61,7 @@ namespace BravoNor.Game
             }
 
             var effectEntityId = abilityStartRecord.GetInt(RecordKey.EffectEntityId);
-            var destroyedCardIdFromRecord = abilityStartRecord.GetInt(RecordKey.EffectOriginatorId);
+            var destroyedCardIdFromRecord = abilityStartRecord.GetInt(RecordKey.SourceId);
             var abilityGroupId = abilityStartRecord.GetInt(RecordKey.AbilityGroupId);
 
             if (destroyedCardId != destroyedCardIdFromRecord)

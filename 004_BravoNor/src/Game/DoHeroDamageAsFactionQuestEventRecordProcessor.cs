@@ -37,7 +37,7 @@ namespace BravoNor.Game
         {
             if (IsRelevant(record))
             {
-                const RecordKey KEY = RecordKey.AMOUNT;
+                const RecordKey KEY = RecordKey.DamageAmount;
                 // A record without an amount adds 0.
                 int amount = record.GetValue(KEY, 0);
                 RecordQuestProgressSignal.Dispatch(Config, amount);
@@ -63,7 +63,7 @@ namespace BravoNor.Game
 
         private bool IsDamageSourceLocal(DataBagRecord damageRecord)
         {
-            const RecordKey KEY = RecordKey.SOURCE_ENTITY_ID;
+            const RecordKey KEY = RecordKey.SourceId;
             // Source and target fall back to -1 when missing.
             int source = damageRecord.GetValue(KEY, -1);
             return GameModel.IsLocalPlayersCard(source);
@@ -71,7 +71,7 @@ namespace BravoNor.Game
 
         private bool IsDamageTargetOpponentPlayer(DataBagRecord damageRecord)
         {
-            const RecordKey KEY = RecordKey.TARGET_ENTITY_ID;
+            const RecordKey KEY = RecordKey.TargetId;
             int target = damageRecord.GetValue(KEY, -1);
             // The opponent is found from the local player's faction.
             int opponentId = PlayerEntityFinder.GetOpponentId(GameModel.GetLocalPlayerFaction());

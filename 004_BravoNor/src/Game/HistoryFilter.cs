@@ -92,7 +92,7 @@ namespace BravoNor.Game
 
                 // Records with no effect entity (-1), and records for continuous effects, are
                 // skipped and do not end the run.
-                int recordEffectEntityId = record.GetEntityId(RecordKey.EFFECT_ENTITY_ID);
+                int recordEffectEntityId = record.GetEntityId(RecordKey.EffectEntityId);
                 if (recordEffectEntityId == -1)
                 {
                     continue;
@@ -104,7 +104,7 @@ namespace BravoNor.Game
                     continue;
                 }
 
-                int recordAttackerId = record.GetEntityId(RecordKey.SOURCE_ENTITY_ID);
+                int recordAttackerId = record.GetEntityId(RecordKey.SourceId);
                 bool hasDifferentAttacker = sourceCardId != recordAttackerId;
                 if (hasDifferentAttacker)
                 {
@@ -140,11 +140,11 @@ namespace BravoNor.Game
                 return false;
             }
 
-            int recordEffectEntityId = abilityStartRecord.GetEntityId(RecordKey.EFFECT_ENTITY_ID);
+            int recordEffectEntityId = abilityStartRecord.GetEntityId(RecordKey.EffectEntityId);
 
             foreach (var recordInList in recordList)
             {
-                int recordEffectEntityIdInList = recordInList.GetEntityId(RecordKey.EFFECT_ENTITY_ID);
+                int recordEffectEntityIdInList = recordInList.GetEntityId(RecordKey.EffectEntityId);
                 if (recordEffectEntityId == recordEffectEntityIdInList)
                 {
                     return true;

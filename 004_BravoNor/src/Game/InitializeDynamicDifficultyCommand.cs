@@ -56,7 +56,7 @@ namespace BravoNor.Game
         private void SetupDynamicDifficulty(PlayerSelectionData opponentData)
         {
             if (UserService.IsUserLoaded()) {
-                int progression = UserService.GetTagValue(UserTag.CardProgressionCurve);
+                int progression = UserService.GetTagValue(UserTag.PvEPlayerElo);
                 DynamicDifficultyConfig config = DynamicDifficultyDataService.GetDifficultyConfig(progression);
                 DynamicDifficultyConfigMap.SetConfigForPlayer(opponentData.PlayerId, config);
             }

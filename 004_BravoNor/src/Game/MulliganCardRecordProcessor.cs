@@ -51,7 +51,7 @@ namespace BravoNor.Game
             DrawCardRecord drawnCardRecord = HistoryFilter.FindFirstRecordOfType<DrawCardRecord>(startingIndex);
             CardReturnedToPlayersDeckRecord returnedToDeckRecord = HistoryFilter.FindFirstRecordOfType<CardReturnedToPlayersDeckRecord>(startingIndex);
 
-            var playerId = record.GetValue<int>(RecordKey.EntityId, -1);
+            var playerId = record.GetValue<int>(RecordKey.PlayerId, -1);
             var drawnCardId = drawnCardRecord.CardId;
             var returnedCardId = returnedToDeckRecord.CardId;
 

@@ -73,12 +73,12 @@ namespace BravoNor.Game {
 
         private bool MatchesCriteria(DataBagRecord playRecord) {
             // Records with no entity id yield -1.
-            int playedCardId = playRecord.GetValue(RecordKey.ENTITY_ID, -1);
+            int playedCardId = playRecord.GetValue(RecordKey.CardId, -1);
             return MatchesSubtype(playedCardId) && MatchesMaxCost(playedCardId) && MatchesMinCost(playedCardId) && MatchesFighterOrEffect(playedCardId);
         }
 
         private bool IsLocalPlayersCard(DataBagRecord playRecord) {
-            int playedCardId = playRecord.GetValue(RecordKey.ENTITY_ID, -1);
+            int playedCardId = playRecord.GetValue(RecordKey.CardId, -1);
             return GameModel.IsLocalPlayersCard(playedCardId);
         }
         

@@ -206,7 +206,7 @@ namespace BravoNor.Game
 
         public EffectAnimation CreateAbilityGrantedAnimation(EffectAnimationFactory factory, GrantableAbilityType abilityType)
         {
-            if (abilityType == GrantableAbilityType.PlayerDamageImmunity)
+            if (abilityType == GrantableAbilityType.Unhurtable)
             {
                 var animation = factory.CreateEffectAnimation<PlayerDamageImmunityGrantedAnimation>();
                 animation.Hero = HeroView;
@@ -220,7 +220,7 @@ namespace BravoNor.Game
 
         public EffectAnimation CreateAbilityRemovedAnimation(EffectAnimationFactory factory, GrantableAbilityType abilityType)
         {
-            if (abilityType == GrantableAbilityType.PlayerDamageImmunity)
+            if (abilityType == GrantableAbilityType.Unhurtable)
             {
                 var animation = factory.CreateEffectAnimation<PlayerDamageImmunityRemovedAnimation>();
                 animation.Hero = HeroView;

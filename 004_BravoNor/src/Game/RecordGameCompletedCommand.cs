@@ -18,7 +18,7 @@ namespace BravoNor.Game
 		private void RecordGameCompleted()
 		{
 			// Any faction other than Plant is counted as Zombie.
-			var userTag = (GameConfig.PlayerSelectionData.Faction == Engine.FactionType.Plants) ? UserTag.CompletedPVP_Plant : UserTag.CompletedPVP_Zombie;
+			var userTag = (GameConfig.PlayerSelectionData.Faction == Engine.FactionType.Plants) ? UserTag.PvEGamesCompletedAsPlants : UserTag.PvEGamesCompletedAsZombies;
 			// Tags with a value of 1, then saves at once so the completion persists even if the
 			// session ends right after.
 			UserService.Tag(userTag, 1);

@@ -40,9 +40,9 @@ namespace BravoNor.Game
 
 		public void ProcessRecord(TriggeredAbilityStartRecord record)
 		{
-			var innerRecordCount = record.GetInt(RecordKey.Count);
-			var cardEntityId = record.GetInt(RecordKey.CardEntityId);
-			var abilityGroupId = record.GetInt(RecordKey.TriggeredAbilityGroupId);
+			var innerRecordCount = record.GetInt(RecordKey.EffectEntityId);
+			var cardEntityId = record.GetInt(RecordKey.SourceId);
+			var abilityGroupId = record.GetInt(RecordKey.AbilityGroupId);
 
 			var isFighter = CardTypeUtils.IsFighterCard(cardEntityId);
 			var currentRecordIndex = HistoryProcessorModel.CurrentPositionInHistory;

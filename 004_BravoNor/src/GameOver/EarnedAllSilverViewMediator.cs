@@ -18,7 +18,7 @@ namespace BravoNor.GameOver
         {
             View.AllDoneSignal.AddListener(HandleAllDone);
             // Tag is set and saved as soon as the screen is shown, before the player dismisses it.
-            UserService.Tag(UserTag.EarnedAllSilverTagId, 1);
+            UserService.Tag(UserTag.HasSeenAcquiredAllSilver, 1);
             UserService.Save();
         }
 

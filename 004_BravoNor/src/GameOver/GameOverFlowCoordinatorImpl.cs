@@ -567,22 +567,22 @@ namespace BravoNor.GameOver
 			{
 				config = HeroRewardChoiceConfigBuilder.Build(HeroRewardChoice.Plants1);
 				config.IsFTUE = true;
-				tagToSet = UserTag.AckSeenPlantRewards1;
+				tagToSet = UserTag.HasChosenSecondPlantHero;
 			}
 			else if (FeatureUnlockUtils.ShouldShowFirstZombieUnlockChoice())
 			{
 				config = HeroRewardChoiceConfigBuilder.Build(HeroRewardChoice.Zombies1);
-				tagToSet = UserTag.AckSeenZombieRewards1;
+				tagToSet = UserTag.HasChosenFirstZombieHero;
 			}
 			else if (FeatureUnlockUtils.ShouldShowSecondPlantUnlockChoice())
 			{
 				config = HeroRewardChoiceConfigBuilder.Build(HeroRewardChoice.Plants2);
-				tagToSet = UserTag.AckSeenPlantRewards2;
+				tagToSet = UserTag.HasChosenThirdPlantHero;
 			}
 			else if (FeatureUnlockUtils.ShouldShowSecondZombieUnlockChoice())
 			{
 				config = HeroRewardChoiceConfigBuilder.Build(HeroRewardChoice.Zombies2);
-				tagToSet = UserTag.AckSeenZombieRewards2;
+				tagToSet = UserTag.HasChosenSecondZombieHero;
 			}
 			else
 			{
@@ -627,7 +627,7 @@ namespace BravoNor.GameOver
 
 		private string GetProgressionScreenName()
 		{
-			return GameConfig.PlayerSelectionData.Faction == FactionType.Plant ?
+			return GameConfig.PlayerSelectionData.Faction == FactionType.Plants ?
 				"PlantProgression" :
 				"ZombieProgression";
 		}

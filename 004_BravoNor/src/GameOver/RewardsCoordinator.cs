@@ -58,7 +58,7 @@ namespace BravoNor.GameOver
         {
             // The silver cap notice is shown only until the user tag records it. Otherwise the
             // flow moves straight on.
-            if (Rewards.MaxSilverAcquired && UserService.GetTagValue(UserTag.NoMoreSilverScreenShown) < 1)
+            if (Rewards.MaxSilverAcquired && UserService.GetTagValue(UserTag.HasSeenAcquiredAllSilver) < 1)
             {
                 ShowNoMoreSilverRewardsScreenSignal.Dispatch();
             }

@@ -25,8 +25,8 @@ namespace BravoNor.HeadQuarters
         {
             // Faction and default deck are set before the progression config and the screen are
             // built, since both read the current selection.
-            GameConfig.PlayerSelectionData.Faction = FactionType.Plant;
-            SelectedDeckPersister.SelectDefaultDeck(FactionType.Plant);
+            GameConfig.PlayerSelectionData.Faction = FactionType.Plants;
+            SelectedDeckPersister.SelectDefaultDeck(FactionType.Plants);
             ProgressionUtility.SetGameConfigForNextPlantProgression();
             
             // PrefabPaths is added to, not replaced, so the injected screen is expected to start

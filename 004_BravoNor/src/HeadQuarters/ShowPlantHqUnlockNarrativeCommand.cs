@@ -55,7 +55,7 @@ namespace BravoNor.HeadQuarters
         private void RecordUserProgress()
         {
             FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.ThirdComicStart);
-            UserService.Tag( UserTag.ZombieHqDidNarrativePlant );
+            UserService.Tag( UserTag.HasSeenPlantHqUnlock );
             UserService.Save();
         }
 

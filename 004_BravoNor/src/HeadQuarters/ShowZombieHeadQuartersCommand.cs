@@ -22,8 +22,8 @@ namespace BravoNor.HeadQuarters
         [Inject] public SelectedDeckPersister SelectedDeckPersister { private get; set; }
         public override void Execute()
         {
-            GameConfig.PlayerSelectionData.Faction = FactionType.Zombie;
-            SelectedDeckPersister.SelectDefaultDeck(FactionType.Zombie);
+            GameConfig.PlayerSelectionData.Faction = FactionType.Zombies;
+            SelectedDeckPersister.SelectDefaultDeck(FactionType.Zombies);
             ProgressionUtility.SetGameConfigForNextZombieProgression();
 
             Screen.PrefabPaths.Add("Prefabs/UI/ZombieInHeadquartersScreen");

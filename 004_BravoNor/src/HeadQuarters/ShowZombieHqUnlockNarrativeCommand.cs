@@ -22,7 +22,7 @@ namespace BravoNor.HeadQuarters
 
         public override void Execute()
         {
-            UserService.Tag(UserTag.ZombieHqDidNarrativeZombie);
+            UserService.Tag(UserTag.HasSeenZombieHqUnlock);
             UserService.Save();
             if(NarrativesDisabled())
             {

@@ -146,7 +146,7 @@ namespace BravoNor.HeroReward
             }
 
             string rewardHeader =
-                localizationMapper.TranslateString(Faction == FactionType.Plant ? "Hero_Reward_Cards_Collected_Plants" : "Hero_Reward_Cards_Collected_Zombies");
+                localizationMapper.TranslateString(Faction == FactionType.Plants ? "Hero_Reward_Cards_Collected_Plants" : "Hero_Reward_Cards_Collected_Zombies");
 
             string colorText = localizationMapper.TranslateString(CardColorUtils.GetLocString(color));
             // The header is a format string taking the card count as {0} and the colour name as

@@ -32,10 +32,10 @@ namespace BravoNor.HeroSelect
             {
                 try
                 {
-                    // FactionType.None means every faction; the hero lookup still runs first, so
+                    // FactionType.All means every faction; the hero lookup still runs first, so
                     // missing data is logged even then.
                     if (HeroDataService.GetHero(hero.Key).Faction == forFaction ||
-                        forFaction == FactionType.None)
+                        forFaction == FactionType.All)
                     {
                         unlockedHeroes.Add(hero.Key);
                     }

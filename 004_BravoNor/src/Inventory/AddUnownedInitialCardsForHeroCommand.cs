@@ -147,45 +147,45 @@ namespace BravoNor.Inventory
         {
             switch (color)
             {
-                case Engine.Components.CardColor.GRAY:
+                case Engine.Components.CardColor.Kabloom:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_GRAY;
+                    return UserTag.ReceivedCardPackKabloom;
                 }
-                case Engine.Components.CardColor.ORANGE:
+                case Engine.Components.CardColor.MegaGro:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_ORANGE;
+                    return UserTag.ReceivedCardPackMegaGro;
                 }
-                case Engine.Components.CardColor.GREEN:
+                case Engine.Components.CardColor.Guardian:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_GREEN;
+                    return UserTag.ReceivedCardPackGuardian;
                 }
-                case Engine.Components.CardColor.DARKBLUE:
+                case Engine.Components.CardColor.Smarty:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_DARK_BLUE;
+                    return UserTag.ReceivedCardPackSmarty;
                 }
-                case Engine.Components.CardColor.BROWN:
+                case Engine.Components.CardColor.Solar:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_BROWN;
+                    return UserTag.ReceivedCardPackSolar;
                 }
-                case Engine.Components.CardColor.GOLD:
+                case Engine.Components.CardColor.Brainy:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_GOLD;
+                    return UserTag.ReceivedCardPackBrainy;
                 }
-                case Engine.Components.CardColor.PINK:
+                case Engine.Components.CardColor.Hearty:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_PINK;
+                    return UserTag.ReceivedCardPackHearty;
                 }
-                case Engine.Components.CardColor.AQUA:
+                case Engine.Components.CardColor.Sneaky:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_AQUA;
+                    return UserTag.ReceivedCardPackSneaky;
                 }
-                case Engine.Components.CardColor.LAVENDER:
+                case Engine.Components.CardColor.Hungry:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_LAVENDER;
+                    return UserTag.ReceivedCardPackHungry;
                 }
-                case Engine.Components.CardColor.PURPLE:
+                case Engine.Components.CardColor.Madcap:
                 {
-                    return UserTag.COMPLETION_ESSENTIAL_PURPLE;
+                    return UserTag.ReceivedCardPackMadCap;
                 }
                 default:
                 {

@@ -19,7 +19,7 @@ namespace BravoNor.Inventory
         {
             // 1600 is used when the property InitialPveElo is not set.
             int pveElo = GatsClient.GetIntegerProperty(INITIAL_PVE_ELO, 1600);
-            UserService.Tag(UserTag.PVE_ELO, pveElo);
+            UserService.Tag(UserTag.PvEPlayerElo, pveElo);
             UserService.Save();
         }
     }

@@ -38,7 +38,7 @@ namespace BravoNor.LandingScreen
 		public UserTag GetTutorialTag()
 		{
 			// The tag recorded for this tutorial, as returned by GetTutorialTag.
-			return UserTag.QuestUnlockTutorialSeen;
+			return UserTag.HasSeenQuestsTutorial;
 		}
 
 		public bool IsDebugIgnoreSeenTag()

@@ -49,7 +49,7 @@ namespace BravoNor.PVP {
     		/// </summary>
     		public virtual void ResetSelections()
     		{
-    			const FactionType defaultFaction = FactionType.None;
+    			const FactionType defaultFaction = FactionType.All;
     			const PvpMode defaultMode = PvpMode.Normal;
     
     			var localData = LocalDataProvider.GetLocalData();
@@ -90,11 +90,11 @@ namespace BravoNor.PVP {
     		}
     
     		/// <summary>
-    		/// FactionType.None is the "nothing chosen" value, which ResetSelections also stores.
+    		/// FactionType.All is the "nothing chosen" value, which ResetSelections also stores.
     		/// </summary>
     		public bool HasSelectedFaction()
     		{
-    			return (Config.PlayerSelectionData.Faction != FactionType.None);
+    			return (Config.PlayerSelectionData.Faction != FactionType.All);
     		}
     	}
 }

@@ -18,7 +18,7 @@ namespace BravoNor.PVP {
 			// Only PVP match types add to the lifetime count; each execution adds one.
 			if (MatchType.IsPvp())
 			{
-				UserService.Tag(UserTag.LifetimePerformedPvpGames, 1);
+				UserService.Tag(UserTag.LifetimePvpGames, 1);
 			}
 		}
 	}

@@ -44,7 +44,7 @@ namespace BravoNor.PackOpening {
             foreach (BoosterPackContents item in pack.Contents)
             {
                 // Heroes are always shown as Plain; only cards look up a rarity.
-                RarityValue rarity = RarityValue.Plain;
+                RarityValue rarity = RarityValue.R1;
                 if (!item.IsHero)
                 {
                     // Card ids must be numeric text; a non-numeric id makes int.Parse throw and

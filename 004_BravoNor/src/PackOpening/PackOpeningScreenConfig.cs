@@ -38,7 +38,7 @@ namespace BravoNor.PackOpening
             /// <summary>
             /// Defaults to common, which also selects the common reveal trigger.
             /// </summary>
-            public RarityValue Rarity = RarityValue.RARITY_COMMON;
+            public RarityValue Rarity = RarityValue.R1;
             public BannerType Banner = BannerType.None;
 
             /// <summary>

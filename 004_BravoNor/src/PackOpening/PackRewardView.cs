@@ -106,13 +106,13 @@ namespace BravoNor.PackOpening
         {
             switch (rarity)
             {
-                case RarityValue.RARITY_COMMON:
+                case RarityValue.R1:
                     return "RevealCommonTrigger";
-                case RarityValue.RARITY_RARE:
+                case RarityValue.R2:
                     return "RevealRareTrigger";
-                case RarityValue.RARITY_SUPER_RARE:
+                case RarityValue.R3:
                     return "RevealSuperRareTrigger";
-                case RarityValue.RARITY_LEGENDARY:
+                case RarityValue.R4:
                     return "RevealLegendaryTrigger";
                 // Unknown rarities fall back to the common reveal.
                 default:

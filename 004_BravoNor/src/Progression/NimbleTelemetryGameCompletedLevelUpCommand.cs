@@ -72,7 +72,7 @@ namespace BravoNor.Progression
         private string GetTotalGamesPlayed()
         {
             // The user level is taken as PvE wins plus losses; PvP games do not count.
-            return (UserService.GetTagValue(UserTag.PVE_LOSSES) + UserService.GetTagValue(UserTag.PVE_WINS)).ToString();
+            return (UserService.GetTagValue(UserTag.CumulativePvELost) + UserService.GetTagValue(UserTag.CumulativePvEWon)).ToString();
         }
     }
 }

@@ -135,7 +135,7 @@ namespace BravoNor.Progression
 
         private string GetPvEElo()
         {
-            return UserService.GetTagValue(UserTag.PVE_ELO).ToString();
+            return UserService.GetTagValue(UserTag.PvEPlayerElo).ToString();
         }
 
         private string GetPvPElo()
@@ -156,7 +156,7 @@ namespace BravoNor.Progression
 
         private string GetQuestsCompleted()
         {
-            return UserService.GetTagValue(UserTag.QUESTS_COMPLETED).ToString();
+            return UserService.GetTagValue(UserTag.TotalQuestCompletions).ToString();
         }
 
         private string GetGemBalance()

@@ -453,7 +453,7 @@ namespace BravoNor.Progression
                 {
                     return PlantFtueProgress.Done;
                 }
-                if (UserService.GetTagValue(UserTag.CompletedTier1DeckBuilding) > 0)
+                if (UserService.GetTagValue(UserTag.HasCompletedDeckbuilderFtue3) > 0)
                 {
                     return PlantFtueProgress.Done;
                 }
@@ -467,14 +467,14 @@ namespace BravoNor.Progression
 
             if (currentFtueProgressionIndex == 1)
             {
-                return UserService.GetTagValue(UserTag.QuestNotificationDot) == 0
+                return UserService.GetTagValue(UserTag.HasCompletedDeckbuilderFtue1) == 0
                     ? PlantFtueProgress.InDeckbuilderTutorial1
                     : PlantFtueProgress.Done;
             }
 
             if (currentFtueProgressionIndex == 2)
             {
-                return UserService.GetTagValue(UserTag.PlayedLastFtueBattle) == 0
+                return UserService.GetTagValue(UserTag.HasCompletedDeckbuilderFtue2) == 0
                     ? PlantFtueProgress.InDeckbuilderTutorial2
                     : PlantFtueProgress.Done;
             }
@@ -550,7 +550,7 @@ namespace BravoNor.Progression
         {
             // AI and PvP completions together, the same sum that sets the Elo K value.
             int completedGameCount = UserService.GetTagValue(UserTag.CumulativeAiCompleted)
-                + UserService.GetTagValue(UserTag.CumulativePvpCompleted);
+                + UserService.GetTagValue(UserTag.LifetimePvpGames);
             return completedGameCount;
         }
 

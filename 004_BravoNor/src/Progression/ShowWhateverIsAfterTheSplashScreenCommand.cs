@@ -48,7 +48,7 @@ namespace BravoNor.Progression
             FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.FirstComicClose);
 
             // The prologue comes before any tutorial check, whatever the campaign progress.
-            if (UserService.GetTagValue(UserTag.NarrativePrologueComplete) == 0)
+            if (UserService.GetTagValue(UserTag.PrologueNarrativeShown) == 0)
             {
                 ShowPrologueNarrativeSignal.Dispatch();
                 return;

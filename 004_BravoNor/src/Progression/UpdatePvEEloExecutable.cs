@@ -32,7 +32,7 @@ namespace BravoNor.Progression
         {
             NodeConfig nodeConfig = Grabboid.GrabCurrentConfig();
 
-            int playerElo = UserService.GetTagValue(UserTag.SkillRating);
+            int playerElo = UserService.GetTagValue(UserTag.PvEPlayerElo);
             int opponentElo = GetOpponentElo(playerElo);
             int k = DetermineKValueForUser();
             int newPlayerElo = EloCalculator.CalculatePlayerElo(playerElo, opponentElo, k, result);
@@ -42,7 +42,7 @@ namespace BravoNor.Progression
             // Sent before the rating tag changes, so listeners get the old rating plus the delta.
             RecordPveEloUpdateSignal.Dispatch(playerElo, playerEloDelta);
             // Tag is given the delta, not the new rating.
-            UserService.Tag(UserTag.SkillRating, playerEloDelta);
+            UserService.Tag(UserTag.PvEPlayerElo, playerEloDelta);
 
             UserService.Save();
         }
@@ -58,7 +58,7 @@ namespace BravoNor.Progression
 
         private int DetermineKValueForUser()
         {
-            int cumulativeCompletedBattles = UserService.GetTagValue(UserTag.CumulativeAiCompleted) + UserService.GetTagValue(UserTag.CumulativePvpCompleted);
+            int cumulativeCompletedBattles = UserService.GetTagValue(UserTag.CumulativeAiCompleted) + UserService.GetTagValue(UserTag.LifetimePvpGames);
             int provisionalPeriodStartBattle = UserService.GetTagValue(UserTag.ProvisionalPeriodStartBattle);
             int completedBattlesSinceProvisionalPeriodStart = cumulativeCompletedBattles - provisionalPeriodStartBattle;
 

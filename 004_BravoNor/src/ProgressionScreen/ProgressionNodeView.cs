@@ -190,7 +190,7 @@ namespace BravoNor.ProgressionScreen
 
             GameObject node;
 
-            if (forFaction == FactionType.Plant)
+            if (forFaction == FactionType.Plants)
             {
                 if (baseState == NodeState.Completed || baseState == NodeState.Locked)
                 {
@@ -218,7 +218,7 @@ namespace BravoNor.ProgressionScreen
 
         private void SetIconState(bool lockVisible, bool checkVisible, FactionType faction)
         {
-            if (faction == FactionType.Plant)
+            if (faction == FactionType.Plants)
             {
                 LockIconPlants.SetActive(lockVisible);
                 LockIconZombies.SetActive(false);
@@ -270,14 +270,14 @@ namespace BravoNor.ProgressionScreen
 
         private string GetNormalTreasureChestPath(FactionType faction)
         {
-            return faction == FactionType.Plant ?
+            return faction == FactionType.Plants ?
                    TreasureChestPrefabPathPlants :
                    TreasureChestPrefabPathZombies;
         }
 
         private string GetSpecialTreasureChestPath(FactionType faction)
         {
-            return faction == FactionType.Plant ?
+            return faction == FactionType.Plants ?
                    SpecialTresureChestPrefabPathPlants :
                    SpecialTresureChestPrefabPathZombies;
         }

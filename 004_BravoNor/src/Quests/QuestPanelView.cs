@@ -49,13 +49,13 @@ namespace BravoNor.Quests
             // Other factions keep the current background.
             switch(faction)
             {
-                case FactionType.PLANT:
+                case FactionType.Plants:
                     BackgroundImage.sprite = PlantBackground;
                     break;
-                case FactionType.ZOMBIE:
+                case FactionType.Zombies:
                     BackgroundImage.sprite = ZombieBackground;
                     break;
-                case FactionType.COOP:
+                case FactionType.All:
                     BackgroundImage.sprite = CoopBackground;
                     break;
             }

@@ -179,7 +179,7 @@ namespace BravoNor.Quests
             LocalQuestProgressPersister.Write(new QuestProgress());
             LocalQuestProgressDeltaPersister.Write(new QuestProgress());
 
-            for (var tag = UserTag.PvEGamesCompletedAsPlants; tag <= UserTag.LinearQuestMigrations; tag++)
+            for (var tag = UserTag.PvEGamesCompletedAsPlants; tag <= UserTag.TutorialFlipper; tag++)
             {
                 UnsafeSetTagValue(tag, 0);
             }

@@ -790,7 +790,7 @@ namespace BravoNor.Quests
 			// data through GetData.
 			SendGameCurrencyMetrics(questId);
 			SendQuestMetrics(questId, CopernicusQuestEventType.Completed);
-            UserService.Tag(UserTag.GEMS_FROM_QUESTS_EARNED, 1);
+            UserService.Tag(UserTag.TotalQuestCompletions, 1);
 
             AvailableQuests.Remove(AvailableQuests.Find(q => q.Id == questId));
 			QuestAvailabilityUpdatedSignal.Dispatch();

@@ -190,7 +190,7 @@ namespace BravoNor.Quests
 
         public virtual bool IsPlantHqUnlocked()
         {
-            return !CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_PLANT_HQ);
+            return !CheckForTagNotPresent(UserTag.HasSeenPlantHqUnlock);
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace BravoNor.Quests
         /// </summary>
         public virtual bool ShouldShowZombieHqUnlockSequence()
         {
-            return IsZombieHqUnlocked() && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_ZOMBIE_HQ);
+            return IsZombieHqUnlocked() && CheckForTagNotPresent(UserTag.HasSeenZombieHqUnlock);
         }
 
         public virtual bool IsZombieHqUnlocked()
@@ -234,25 +234,25 @@ namespace BravoNor.Quests
         public virtual bool ShouldShowFirstZombieUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockZombieHero2")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_ZOMBIE_OPTION_1);
+                   && CheckForTagNotPresent(UserTag.HasChosenFirstZombieHero);
         }
 
         public virtual bool ShouldShowSecondZombieUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockZombieHero3")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_ZOMBIE_OPTION_2);
+                   && CheckForTagNotPresent(UserTag.HasChosenSecondZombieHero);
         }
 
         public virtual bool ShouldShowFirstPlantUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockPlantHero2")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_PLANT_OPTION_1);
+                   && CheckForTagNotPresent(UserTag.HasChosenSecondPlantHero);
         }
 
         public virtual bool ShouldShowSecondPlantUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockPlantHero3")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_PLANT_OPTION_2);
+                   && CheckForTagNotPresent(UserTag.HasChosenThirdPlantHero);
         }
 
         public virtual bool IsMulliganUnlocked()

@@ -114,12 +114,12 @@ namespace BravoNor.Social
 
 			HeroesIxlaRiaDeckSelectedSignal.AddListener (HandleDeckSelectedFromSelector);
 
-			PlantDeckWidgetView = HeroesIxlaRiaDeckWidgetFactory.CreateDeckWidget (FactionType.Plant, View.FactionSelectView.PlantWidget.WidgetAttachPoint);
+			PlantDeckWidgetView = HeroesIxlaRiaDeckWidgetFactory.CreateDeckWidget (FactionType.Plants, View.FactionSelectView.PlantWidget.WidgetAttachPoint);
 			PlantDeckWidgetView.SetVisible (false);
 			View.FactionSelectView.PlantWidget.SetDeckWidget (PlantDeckWidgetView);
 			PlantDeckWidgetView.SelectedDeckButton.TapSignal.AddListener (HandleDeckWidgetTapped);
 
-			ZombieDeckWidgetView = HeroesIxlaRiaDeckWidgetFactory.CreateDeckWidget (FactionType.Zombie, View.FactionSelectView.ZombieWidget.WidgetAttachPoint);
+			ZombieDeckWidgetView = HeroesIxlaRiaDeckWidgetFactory.CreateDeckWidget (FactionType.Zombies, View.FactionSelectView.ZombieWidget.WidgetAttachPoint);
 			ZombieDeckWidgetView.SetVisible (false);
 			View.FactionSelectView.ZombieWidget.SetDeckWidget (ZombieDeckWidgetView);
 			ZombieDeckWidgetView.SelectedDeckButton.TapSignal.AddListener (HandleDeckWidgetTapped);
@@ -198,9 +198,9 @@ namespace BravoNor.Social
             if (currentStatus == ChallengeStatus.None || currentStatus == ChallengeStatus.ChallengeSent)
             {
                 FactionType selectedFaction = LocalDataProvider.GetLocalData().PvpFaction;
-                if (selectedFaction != FactionType.Plant && selectedFaction != FactionType.Zombie)
+                if (selectedFaction != FactionType.Plants && selectedFaction != FactionType.Zombies)
                 {
-                    selectedFaction = FactionType.Plant;
+                    selectedFaction = FactionType.Plants;
                 }
                 HandleFactionSelected(selectedFaction.ToString());
             }
@@ -218,7 +218,7 @@ namespace BravoNor.Social
                 {
                     // Any opponent faction other than Plant maps the player to Plant. For example,
                     // an opponent of "Z" gives Plant, and an opponent of "P" gives Zombie.
-                    FactionType opponentFaction = opponentMetaData.GetFaction() == FactionType.Plant ? FactionType.Zombie : FactionType.Plant;
+                    FactionType opponentFaction = opponentMetaData.GetFaction() == FactionType.Plants ? FactionType.Zombies : FactionType.Plants;
                     ChannelLogger.LogDebug("SOCIAL", () => "Opponent faction parsed as " + opponentMetaData.GetFaction());
                     HandleFactionSelected(opponentFaction.ToString());
                     // Locking comes after HandleFactionSelected, because that method returns early
@@ -243,7 +243,7 @@ namespace BravoNor.Social
 	    private void DisableFactionSelection(FactionType forcedFactionSelection)
 	    {
 	        FactionSelectionDisabled = true;
-	        FactionType inactiveButton = forcedFactionSelection == FactionType.Plant ? FactionType.Zombie : FactionType.Plant;
+	        FactionType inactiveButton = forcedFactionSelection == FactionType.Plants ? FactionType.Zombies : FactionType.Plants;
 	        View.SetFactionButtonDisabled(inactiveButton);
 	    }
 
@@ -318,7 +318,7 @@ namespace BravoNor.Social
 		/// </summary>
 		private void UpdateDeckWidget (FactionType faction, bool hasAValidDeck)
 		{
-			if (faction == FactionType.Plant) {
+			if (faction == FactionType.Plants) {
 				if (!hasAValidDeck) {
 					DeckWidgetConfigurator.ConfigureForNoDeckAvailable (View.FactionSelectView.PlantWidget.DeckWidget);
 				} else {

@@ -23,7 +23,7 @@ namespace BravoNor.Social
 
         public void SetFaction(FactionType faction)
         {
-            FactionString = faction == FactionType.Plant ? HeroesChallengeMetadataConstants.PLANT_FACTION_STRING : HeroesChallengeMetadataConstants.ZOMBIE_FACTION_STRING;
+            FactionString = faction == FactionType.Plants ? HeroesChallengeMetadataConstants.PLANT_FACTION_STRING : HeroesChallengeMetadataConstants.ZOMBIE_FACTION_STRING;
         }
 
         /// <summary>
@@ -31,7 +31,7 @@ namespace BravoNor.Social
         /// </summary>
         public FactionType GetFaction()
         {
-            return FactionString == HeroesChallengeMetadataConstants.PLANT_FACTION_STRING ? FactionType.Plant : FactionType.Zombie;
+            return FactionString == HeroesChallengeMetadataConstants.PLANT_FACTION_STRING ? FactionType.Plants : FactionType.Zombies;
         }
     }
 }

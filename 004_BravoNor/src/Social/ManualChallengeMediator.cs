@@ -56,9 +56,9 @@ namespace BravoNor.Social
             // Only PvZ and Z are selectable here; any other stored faction is reset to PvZ, and
             // that is written back to the config.
             FactionType currentFaction = Config.PlayerSelectionData.Faction;
-            if (currentFaction != FactionType.PvZ && currentFaction != FactionType.Z)
+            if (currentFaction != FactionType.Plants && currentFaction != FactionType.Zombies)
             {
-                SetFactionType(FactionType.PvZ);
+                SetFactionType(FactionType.Plants);
             }
             else
             {
@@ -121,7 +121,7 @@ namespace BravoNor.Social
         private void HandleFactionToggled()
         {
             // Toggles between the two supported factions only.
-            FactionType newFaction = SelectedFaction == FactionType.PvZ ? FactionType.Z : FactionType.PvZ;
+            FactionType newFaction = SelectedFaction == FactionType.Plants ? FactionType.Zombies : FactionType.Plants;
             SetFactionType(newFaction);
         }
     }

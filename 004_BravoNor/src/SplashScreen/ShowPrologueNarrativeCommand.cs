@@ -56,7 +56,7 @@ namespace BravoNor.SplashScreen
 		{
 		    FunnelProgressTracker.CompleteEvent(CopernicusFunnelEventsVersionThree.FirstComicStart);
 			// Setting this tag makes the splash mediator skip the prologue on later launches.
-			UserService.Tag(UserTag.PrologueSeen, 1);
+			UserService.Tag(UserTag.PrologueNarrativeShown, 1);
 			UserService.Save();
 		}
 

@@ -62,7 +62,7 @@ namespace BravoNor.SplashScreen
 		private bool UserHasSeenPrologueNarrative()
 		{
 			// The prologue command sets this tag to 1, so any positive value counts as seen.
-			return UserService.GetTagValue(UserTag.PrologueSeen) > 0;
+			return UserService.GetTagValue(UserTag.PrologueNarrativeShown) > 0;
 		}
 		
 		private void HandleButtonPressed()

@@ -12,7 +12,7 @@ namespace BravoNor.Store
         public override void Execute()
         {
             // Tag is saved right away so the flag persists across sessions.
-            UserService.Tag(UserTag.LandingScreenStoreTutorialSeen, 1);
+            UserService.Tag(UserTag.StoreLandingScreenTutorialShown, 1);
             UserService.Save();
         }
     }

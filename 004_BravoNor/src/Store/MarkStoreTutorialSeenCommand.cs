@@ -13,8 +13,8 @@ namespace BravoNor.Store
         {
             // Sets both flags, so seeing the full store tutorial also suppresses the landing
             // screen one.
-            UserService.Tag(UserTag.LandingScreenStoreTutorialSeen, 1);
-            UserService.Tag(UserTag.StoreTutorialSeen, 1);
+            UserService.Tag(UserTag.StoreLandingScreenTutorialShown, 1);
+            UserService.Tag(UserTag.StoreTutorialShown, 1);
             UserService.Save();
         }
     }

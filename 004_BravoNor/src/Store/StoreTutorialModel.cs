@@ -28,19 +28,19 @@ namespace BravoNor.Store
 
         public virtual bool ShouldShowLandingScreenStoreTutorial()
         {
-            bool showTutorial = ShouldShowTutorial(UserTag.TagLandingScreenStoreTutorial);
+            bool showTutorial = ShouldShowTutorial(UserTag.StoreLandingScreenTutorialShown);
             return showTutorial;
         }
 
         public virtual bool ShouldShowStoreTutorial()
         {
-            bool showTutorial = ShouldShowTutorial(UserTag.TagCompletedStoreTutorial);
+            bool showTutorial = ShouldShowTutorial(UserTag.StoreTutorialShown);
             return showTutorial;
         }
         
         public virtual bool NeedsToSeeStoreTutorial()
         {
-            return NeedsToSeeTutorial(UserTag.TagCompletedStoreTutorial);
+            return NeedsToSeeTutorial(UserTag.StoreTutorialShown);
         }
 
         /// <summary>

@@ -180,7 +180,7 @@ namespace BravoNor.UI
 		{
 			// Each random card is a fighter half the time and a Plant or Zombie half the time.
 			bool isFighter = this.Rando.NextDouble() < 0.5;
-			FactionType FactionType = this.Rando.NextDouble() < 0.5 ? FactionType.Plant : FactionType.Zombie;
+			FactionType FactionType = this.Rando.NextDouble() < 0.5 ? FactionType.Plants : FactionType.Zombies;
 
 			// A colour is picked evenly from every CardColor value.
 			Array cardColorEnumValues = Enum.GetValues(typeof(CardColor));

@@ -108,7 +108,7 @@ namespace BravoNor.UI
 			config = new CollectionCardFrameViewConfiguration
 			{
 				Faction = faction,
-				Rarity = RarityValue.Superpower,
+				Rarity = RarityValue.R4,
 				IsFighter = false,
 				IsPower = true,
 				CardFace = cardImage,

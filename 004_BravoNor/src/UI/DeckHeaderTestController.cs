@@ -53,12 +53,12 @@ namespace BravoNor.UI
 
         public void ConfigureViewForPlants()
         {
-            TestPanel.ConfigureHeroSelectionPanelForFaction(Engine.FactionType.Plant);
+            TestPanel.ConfigureHeroSelectionPanelForFaction(Engine.FactionType.Plants);
         }
 
         public void ConfigureViewForZombies()
         {
-            TestPanel.ConfigureHeroSelectionPanelForFaction(Engine.FactionType.Zombie);
+            TestPanel.ConfigureHeroSelectionPanelForFaction(Engine.FactionType.Zombies);
         }
 
         public void SetHeroIconsEnabled(bool immediate)
@@ -95,7 +95,7 @@ namespace BravoNor.UI
             // every call passes the config at CurrentHeroConfigIndex.
             DeckHeaderHeroConfig panelConfigForHero = TestPanel.HeroConfigs.Find(
                 arg => arg.HeroId == ExampleHeroConfigs[CurrentHeroConfigIndex].HeroId);
-            if (panelConfigForHero.FactionType == Engine.FactionType.Plant)
+            if (panelConfigForHero.FactionType == Engine.FactionType.Plants)
             {
                 ConfigureViewForPlants();
             }

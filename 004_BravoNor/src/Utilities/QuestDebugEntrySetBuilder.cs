@@ -70,14 +70,14 @@ namespace BravoNor.Utilities
 			}
 			this.TargetSet = targetSet;
 			var plantQuestIntNode = new IntDataDebugEntryNode();
-			plantQuestIntNode.Data = this.UserService.GetTagValue(UserTag.PlantQuestFlow);
-			plantQuestIntNode.ValueChangedSignal.AddListener(updatedValue => this.UnsafeSetTagValue(UserTag.PlantQuestFlow, updatedValue));
+			plantQuestIntNode.Data = this.UserService.GetTagValue(UserTag.PvEGamesCompletedAsPlants);
+			plantQuestIntNode.ValueChangedSignal.AddListener(updatedValue => this.UnsafeSetTagValue(UserTag.PvEGamesCompletedAsPlants, updatedValue));
 			var plantGamePath = "Quests/Plant Games";
 			PushEntry(this.TargetSet, plantGamePath, plantQuestIntNode);
 			
 			var zombieQuestIntNode = new IntDataDebugEntryNode();
-			zombieQuestIntNode.Data = this.UserService.GetTagValue(UserTag.ZombieQuestFlow);
-			zombieQuestIntNode.ValueChangedSignal.AddListener(updatedValue => this.UnsafeSetTagValue(UserTag.ZombieQuestFlow, updatedValue));
+			zombieQuestIntNode.Data = this.UserService.GetTagValue(UserTag.PvEGamesCompletedAsZombies);
+			zombieQuestIntNode.ValueChangedSignal.AddListener(updatedValue => this.UnsafeSetTagValue(UserTag.PvEGamesCompletedAsZombies, updatedValue));
 			var zombieGamePath = "Quests/Zombie Games";
 			PushEntry(this.TargetSet, zombieGamePath, zombieQuestIntNode);
 			

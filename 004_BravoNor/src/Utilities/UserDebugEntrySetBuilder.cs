@@ -581,7 +581,7 @@ namespace BravoNor.Utilities
 
             // The slider opens at the stored rating. 50 is passed to the node's constructor, and
             // its meaning is not shown here.
-            int currentElo = UserService.GetTagValue(UserTag.PvEDifficultyRating);
+            int currentElo = UserService.GetTagValue(UserTag.PvEPlayerElo);
 
             var debugEntryNode = new FloatDataDebugEntryNode(50)
             {
@@ -594,9 +594,9 @@ namespace BravoNor.Utilities
                 // The tag is written as a delta on the current value, so the new rating is reached
                 // by difference. Example: stored 1200, slider set to 1350.7, delta is (int)1350.7
                 // - 1200 = 150, and the stored value becomes 1350. The fraction is truncated.
-                var oldValue = UserService.GetTagValue(UserTag.PvEDifficultyRating);
+                var oldValue = UserService.GetTagValue(UserTag.PvEPlayerElo);
                 var delta = (int)newValue - oldValue;
-                UserService.Tag(UserTag.PvEDifficultyRating, delta);
+                UserService.Tag(UserTag.PvEPlayerElo, delta);
                 UserService.Save();
             });
 
@@ -629,7 +629,7 @@ namespace BravoNor.Utilities
 
                 var node = NodeDataService.GetNode(progressNode.NodeId);
                 var nodeFaction = node.PlayerConfig.Parameters.Faction == FactionType.Plants ?
-                    UserTag.PlantVictories : UserTag.ZombieVictories;
+                    UserTag.TotalPlantPvEWins : UserTag.TotalZombiePvEWins;
                 // Adds one victory per skipped node, even if that node already had a win recorded.
                 UserService.Tag(nodeFaction, 1);
 
@@ -651,7 +651,7 @@ namespace BravoNor.Utilities
             PvEProgressTracker.Save();
             if (FeatureUnlockUtils.IsZombieHqUnlocked() && !wasZombieHqUnlocked)
             {
-                UserService.Tag(UserTag.HaveSeenZomboniHqDiscovery);
+                UserService.Tag(UserTag.HasSeenZombieHqUnlock);
             }
             UserService.Save();
         }
@@ -727,24 +727,24 @@ namespace BravoNor.Utilities
 
         private void SetDeckEditorFtueComplete()
         {
-            UserService.Tag(UserTag.HaveUsedDisplacementDuringFtue);
-            UserService.Tag(UserTag.HaveUsedOtherDuringFtue);
-            UserService.Tag(UserTag.HaveUsedStrengthDuringFtue);
+            UserService.Tag(UserTag.HasCompletedDeckbuilderFtue1);
+            UserService.Tag(UserTag.HasCompletedDeckbuilderFtue2);
+            UserService.Tag(UserTag.HasCompletedDeckbuilderFtue3);
             UserService.Save();
         }
 
         private void ClearStoreTutorialFlags()
         {
-            UserService.CheatClearTag(UserTag.ShowBasicStoreTutorial);
-            UserService.CheatClearTag(UserTag.ShowHeavyStoreTutorial);
+            UserService.CheatClearTag(UserTag.StoreLandingScreenTutorialShown);
+            UserService.CheatClearTag(UserTag.StoreTutorialShown);
 
             UserService.Save();
         }
 
         private void AddStoreTutorialFlags()
         {
-            UserService.Tag(UserTag.ShowBasicStoreTutorial);
-            UserService.Tag(UserTag.ShowHeavyStoreTutorial);
+            UserService.Tag(UserTag.StoreLandingScreenTutorialShown);
+            UserService.Tag(UserTag.StoreTutorialShown);
 
             UserService.Save();
         }

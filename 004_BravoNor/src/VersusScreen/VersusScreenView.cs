@@ -26,13 +26,13 @@ namespace BravoNor.VersusScreen
 		/// </summary>
 		public void SetAttachedHeroPrefab(FactionType forFaction, GameObject attachment)
 		{
-			GameObject attachPoint = forFaction == FactionType.PLANT ? PlantHeroAttachPoint : ZombieHeroAttachPoint;
+			GameObject attachPoint = forFaction == FactionType.Plants ? PlantHeroAttachPoint : ZombieHeroAttachPoint;
 			ReAttach(attachPoint, attachment);
 		}
 
 		public void SetAttachedProfileIcon(FactionType forFaction, GameObject attachment)
 		{
-			GameObject attachPoint = forFaction == FactionType.PLANT ? PlantProfileAttachPoint : ZombieProfileAttachPoint;
+			GameObject attachPoint = forFaction == FactionType.Plants ? PlantProfileAttachPoint : ZombieProfileAttachPoint;
 			ReAttach(attachPoint, attachment);
 		}
 
@@ -51,7 +51,7 @@ namespace BravoNor.VersusScreen
 		{
 			// Line breaks are turned into spaces so the hero name stays on one line.
 			heroName = heroName.Replace("\n"," ");
-			if (forFaction == FactionType.PLANT)
+			if (forFaction == FactionType.Plants)
 			{
 				PlantHeroName.text = heroName;
 			}
@@ -66,7 +66,7 @@ namespace BravoNor.VersusScreen
 		/// </summary>
 		public void SetPlayerName(FactionType forFaction, string playerName)
 		{
-			if (forFaction == FactionType.PLANT)
+			if (forFaction == FactionType.Plants)
 			{
 				PlantPlayerName.text = playerName;
 			}

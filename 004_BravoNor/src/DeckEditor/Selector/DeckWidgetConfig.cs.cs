@@ -186,7 +186,7 @@ namespace BravoNor.DeckEditor.Selector
       {
         case CardColor.Kabloom:
           return KabloomSprite;
-        case CardColor.MegaGrow:
+        case CardColor.MegaGro:
           return MegaGroSprite;
         case CardColor.Guardian:
           return GuardianSprite;

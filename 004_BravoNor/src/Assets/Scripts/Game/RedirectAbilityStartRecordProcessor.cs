@@ -16,8 +16,8 @@ namespace Assets.Scripts.Game
 		{
 			// The trigger type, redirector and ability group are all read through GetEntityId,
 			// keyed by RecordKey.
-			int triggerId = record.GetEntityId(RecordKey.RedirectTriggerTypeStr);
-			int redirectorEntityId = record.GetEntityId(RecordKey.RedirectorEntityId);
+			int triggerId = record.GetEntityId(RecordKey.EffectEntityId);
+			int redirectorEntityId = record.GetEntityId(RecordKey.SourceId);
 			int abilityGroupId = record.GetEntityId(RecordKey.AbilityGroupId);
 			// The search starts one past the current history position, so only records after this
 			// one are gathered.
