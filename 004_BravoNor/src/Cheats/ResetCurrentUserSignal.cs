@@ -1,0 +1,11 @@
+using strange.extensions.signal.impl;
+
+namespace BravoNor.Cheats
+{
+    /// <summary>
+    /// Cheat: starts the current user over; bound to ResetCurrentUserCommand.
+    /// </summary>
+    public class ResetCurrentUserSignal : Signal
+    {
+    }
+}
