@@ -12,6 +12,12 @@ namespace BravoNor.Engine {
     /// </summary>
     public delegate string MessageCreator();
 
+    /// <summary>
+    /// The persistence channel, the same name as LogChannels.PERSISTENCE; the sync classes name it through their
+    /// injected logger.
+    /// </summary>
+    public const string PERSISTENCE = LogChannels.PERSISTENCE;
+
     /// <summary>Logs a message, as long as the level is above the cutoff for the channel.</summary>
     /// <param name="channelName">The channel to log this message on.</param>
     /// <param name="level">The logging level threshold this message must be above in order to be logged.</param>

@@ -861,7 +861,8 @@ namespace BravoNor.Engine.Data {
         FeatureUnlockCompletion,
         PveProgressWins,
         PveProgressLosses,
-        LinearQuestCompletions
+        LinearQuestCompletions,
+        FeatureUnlockDelay
     }
     public enum NamedDates {
         LastQuestCompleted,

@@ -22,6 +22,7 @@ namespace BravoNor.Engine.Data
 		private const string PVE_PROGRESS_WINS_FORMAT      = "PW-{0}";
 		private const string PVE_PROGRESS_LOSSES_FORMAT    = "PL-{0}";
 		private const string LINEAR_QUEST_COMPLETION_FORMAT = "LQ-{0}";
+		private const string FUQ_DELAY_FORMAT              = "FQD-{0}";
 
 		[fsIgnore]
 		public string LegacyProperty_Id;
@@ -158,6 +159,12 @@ namespace BravoNor.Engine.Data
 				case DynamicTagType.LinearQuestCompletions:
 				{
 					tagTemplate = LINEAR_QUEST_COMPLETION_FORMAT;
+					break;
+				}
+
+				case DynamicTagType.FeatureUnlockDelay:
+				{
+					tagTemplate = FUQ_DELAY_FORMAT;
 					break;
 				}
 

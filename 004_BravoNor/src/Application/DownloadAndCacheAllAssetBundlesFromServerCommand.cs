@@ -32,7 +32,7 @@ namespace BravoNor.Application
                 var status = NimbleNetwork.GetNetworkStatus();
                 // On cellular or an unknown network the user has to confirm first; other statuses
                 // that are not Wi-Fi start without asking.
-                if (status == NimbleBridge_Network_Status.NIMBLE_BRIDGE_NETWORK_STATUS_CELLULAR || status == NimbleBridge_Network_Status.NIMBLE_BRIDGE_NETWORK_STATUS_UNKNOWN)
+                if (status == NimbleBridge_Network_Status.STATUS_OK || status == NimbleBridge_Network_Status.STATUS_UNKNOWN)
                 {
                     //In this case, we show a message box and wait for confirmation.
                     var parms = new GenericMessageBoxParameters()

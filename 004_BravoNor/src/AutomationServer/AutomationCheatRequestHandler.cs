@@ -342,7 +342,7 @@ namespace BravoNor.AutomationServer
                         case AutomationCheatCommandType.UnlockZombieHq:
 
                             // The feature unlock is not persisted here, because no Save is called.
-                            this.InjectionBinder.GetInstance<UserService>().Tag(DynamicTagType.Feature, "F_UnlockZombieHQ", 1);
+                            this.InjectionBinder.GetInstance<UserService>().Tag(DynamicTagType.FeatureUnlockCompletion, "F_UnlockZombieHQ", 1);
 
                             break;
 

@@ -189,8 +189,8 @@ namespace BravoNor.CollectionScreen
                 var inInv = playerInventory.Heroes.ContainsKey(heroId) && playerInventory.Heroes[heroId] > 0;
                 superpowerHaveCount += inInv ? 1 : 0;
                 CollectionScreenCollectionPanelView.SetHeroIconState(heroId, inInv ?
-                    DeckHeaderHeroSelectionPanelView.HeroIconState.InLocal :
-                    DeckHeaderHeroSelectionPanelView.HeroIconState.Absent, true);
+                    DeckHeaderHeroSelectionPanelView.HeroIconState.Enabled :
+                    DeckHeaderHeroSelectionPanelView.HeroIconState.Locked, true);
             }
 
             CollectionScreenView.CardScreenPanelManager.SetHeaderCardCount(CardLocation.Superpower,

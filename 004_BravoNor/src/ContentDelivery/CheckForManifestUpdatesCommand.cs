@@ -29,7 +29,7 @@ namespace BravoNor.ContentDelivery
         {
             Retain();
 
-            if (NimbleNetwork.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.Ok)
+            if (NimbleNetwork.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK)
             {
                 // When offline, an existing local manifest is used and no update is tried.
                 if (ManifestUpdater.SomeManifestExistsLocally(UriCreator))

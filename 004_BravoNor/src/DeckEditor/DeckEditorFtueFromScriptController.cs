@@ -62,7 +62,7 @@ namespace BravoNor.DeckEditor
 			// If the player did something dumb (removed all the ftue cards they just got to stand on a podium?), it's possible for their FTUE deck to be invalid. If it is,
 			//  give them the default deck for the hero instead
 			var deckValidity = DeckValidator.GetValidityOfDeck(heroId, ftueDeckData, 40, PlayerInventoryHolder.GetLocalPlayerInventory());
-			if (deckValidity != DeckEditorDeckValidator.DeckValidity.Ok)
+			if (deckValidity != DeckEditorDeckValidator.DeckValidity.Valid)
 			{
 				ChannelLogger.LogWarning("DECK_EDITOR", "User's post-ftue deck is not valid, reason: " + deckValidity + ". Saving an auto-built deck as their default instead.");
 				var result = AutoDeckBuilder.BuildDeckForHero(heroId, DeckEditorInstantiatingView.DefaultAutoDeckbuilderTheme, new DeckData());

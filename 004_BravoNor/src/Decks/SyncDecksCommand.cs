@@ -130,12 +130,12 @@ namespace BravoNor.Decks
 
         private bool IsOnline()
         {
-            return NimbleNetworkWrapper.GetNetworkStatus() == NimbleBridge_Network.NimbleBridge_Network_Status.CONNECTED;
+            return NimbleNetworkWrapper.GetNetworkStatus() == NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK;
         }
 
         private bool NeedToSync()
         {
-            return SyncRequest.LevelRequired == SyncLevelRequired.Full || SyncPersister.FileExists() ||
+            return SyncRequest.LevelRequired == SyncLevelRequired.AlwaysTry || SyncPersister.FileExists() ||
                    DeltaHolder.NeedsSync();
         }
 

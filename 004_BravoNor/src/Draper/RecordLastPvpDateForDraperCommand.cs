@@ -17,7 +17,7 @@ namespace BravoNor.Draper
 			// untouched.
 			if (MatchType.IsPvp()) {
 				var utcNow = DateTimeFactory.UtcNow();
-				UserService.SetDate(NamedDates.LAST_PVP_DATETIME, utcNow);
+				UserService.SetDate(NamedDates.LastPvpGamePlayed, utcNow);
 				UserService.Save();
 			}
 		}

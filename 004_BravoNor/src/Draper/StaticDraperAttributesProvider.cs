@@ -242,13 +242,13 @@ namespace BravoNor.Draper
         private string GetDaysSinceLastQuestCompleted()
         {
             // A null date means the event never happened, and WholeDaysSincePlus1 maps that to 0.
-            DateTime? dateQuestCompleted = UserService.GetDate(NamedDates.QuestComplete);
+            DateTime? dateQuestCompleted = UserService.GetDate(NamedDates.LastQuestCompleted);
             return WholeDaysSincePlus1(dateQuestCompleted).ToString("D");
         }
 
         private string GetDaysSinceLastPvpString()
         {
-            DateTime? dateOfLastPvp = UserService.GetDate(NamedDates.PvpMatchPlayed);
+            DateTime? dateOfLastPvp = UserService.GetDate(NamedDates.LastPvpGamePlayed);
             return WholeDaysSincePlus1(dateOfLastPvp).ToString(INTEGER_FORMAT);
         }
 

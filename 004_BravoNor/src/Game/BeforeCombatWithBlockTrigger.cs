@@ -17,7 +17,7 @@ namespace BravoNor.Game
 
 		public bool IsInterestedInThis(RecordType recordType)
 		{
-			return recordType == RecordType.EndCombatPhase;
+			return recordType == RecordType.CombatEnd;
 		}
 
 		public bool ShouldTrigger(DataBagRecord record)

@@ -14,7 +14,7 @@ namespace BravoNor.Game
 
 		public static bool IsCardPlayRelated(RecordType recordType)
 		{
-			return recordType == RecordType.PlayedCard || recordType == RecordType.SupportPlayedRecord;
+			return recordType == RecordType.PlayCardToLanes || recordType == RecordType.PlayOneTimeEffect;
 		}
 	}
 
@@ -70,7 +70,7 @@ namespace BravoNor.Game
 		public bool IsInterestedInThis(RecordType recordType)
 		{
 			bool isPlayerTurn = GameState.IsPlayerTurn(GameModel.LocalPlayerId);
-			bool isEndTurnRecordType = recordType == RecordType.UpdateTurnState;
+			bool isEndTurnRecordType = recordType == RecordType.PlayerPhaseEnd;
 			return isPlayerTurn && isEndTurnRecordType;
 		}
 

@@ -85,7 +85,7 @@ namespace BravoNor.Game
 
         public bool ProcessesType(Engine.Records.RecordType type)
         {
-            return type == Engine.Records.RecordType.CombatTutorial;
+            return type == Engine.Records.RecordType.LaneCombatStart;
         }
     }
 }

@@ -105,7 +105,7 @@ namespace BravoNor.Game
 			View.SendTrigger(AnimatorParameters.EnterTrigger);
 
 			// UNDEFINED means no start event should be reported.
-			if (View.StartFunnelEvent != null && View.StartFunnelEvent != CopernicusFunnelEventsVersionThree.UNDEFINED)
+			if (View.StartFunnelEvent != null && View.StartFunnelEvent != CopernicusFunnelEventsVersionThree.NoEventsCompleted)
 			{
 				FunnelProgressTracker.CompleteEvent(View.StartFunnelEvent.Value);
 			}

@@ -33,11 +33,11 @@ namespace BravoNor.Game
 
             if (Faction == FactionType.Zombies)
             {
-                config.TriggerConfig.RecordType = RecordType.ZOMBIE_MAIN_PHASE_START;
+                config.TriggerConfig.RecordType = RecordType.ZombieMainPhaseStart;
             }
             else
             {
-                config.TriggerConfig.RecordType = RecordType.PLANT_MAIN_PHASE_START;
+                config.TriggerConfig.RecordType = RecordType.PlantMainPhaseStart;
             }
 
             // A timer dismiss with a zero wait.

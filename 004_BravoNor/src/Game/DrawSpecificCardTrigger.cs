@@ -21,7 +21,7 @@ namespace BravoNor.Game
 
 		public bool IsInterestedInThis(RecordType recordType)
 		{
-			return recordType == RecordType.DrewCard;
+			return recordType == RecordType.DrawCard;
 		}
 
 		public bool ShouldTrigger(DataBagRecord record)

@@ -45,7 +45,7 @@ namespace BravoNor.Game
 		private void StartAnimation()
 		{
 			// The funnel event is reported when the message starts, not when it is dismissed.
-			if (View.TelemetryEvent != CopernicusFunnelEventsVersionThree.invalid)
+			if (View.TelemetryEvent != CopernicusFunnelEventsVersionThree.NoEventsCompleted)
 			{
 				FunnelProgressTracker.CompleteEvent(View.TelemetryEvent);
 			}

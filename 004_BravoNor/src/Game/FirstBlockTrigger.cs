@@ -11,7 +11,7 @@ namespace BravoNor.Game
 
 		public bool IsInterestedInThis(RecordType recordType)
 		{
-			return recordType == RecordType.CoordinateInLaneCombatRecord;
+			return recordType == RecordType.LaneCombatStart;
 		}
 
 		public bool ShouldTrigger(DataBagRecord record)

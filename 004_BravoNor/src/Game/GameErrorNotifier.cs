@@ -50,7 +50,7 @@ namespace BravoNor.Game
         /// selection screen.
         /// </summary>
         private void OnDialogDismissed() {
-            if (PvpModel.Mode == PvpMode.Event) {
+            if (PvpModel.Mode == PvpMode.Challenge) {
                 ShowLandingScreenSignal.Dispatch();
             }
             else

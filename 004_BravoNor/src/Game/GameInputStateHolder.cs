@@ -100,7 +100,7 @@ namespace BravoNor.Game
                 return GameInputState.NotAccepted;
             }
             Turn currentTurnState = VisualTurnPhaseModel.GetCurrentTurnPhase();
-            if (currentTurnState == Turn.LoadingBoard)
+            if (currentTurnState == Turn.StartingPhase)
             {
                 return GameInputState.Default;
             }

@@ -51,7 +51,7 @@ namespace BravoNor.Game
         {
             var url = DownloadConfiguration.GetServerEndpointUri() + "/" + ASSET_VERSION_MAPPING_FILE;
 
-            if (NimbleNetwork.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.NimbleNetworkStatus_Ok)
+            if (NimbleNetwork.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK)
             {
                 var args = new AssetBundleDownloadErrorEventArgs(url, "Offline and no previously known version.", 0);
                 HandleOffline(args);

@@ -101,7 +101,7 @@ namespace BravoNor.Game
         protected override void HandleAnimationEvent(AnimationEventData eventData)
         {
             AnimationEventType eventType = eventData.EventType;
-            if (eventType == AnimationEventType.Ability1 && eventData.ApplyTargetReaction)
+            if (eventType == AnimationEventType.Damage && eventData.ApplyTargetReaction)
             {
                 // Once loops run below zero, extra hits are only logged, and base handling is
                 // skipped so no extra damage event fires.

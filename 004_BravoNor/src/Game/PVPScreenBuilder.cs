@@ -20,12 +20,12 @@ namespace BravoNor.Game
         /// </summary>
         protected override HeroesPresenceKey GetPresenceKey()
         {
-            if (PvpModel.Mode == PvpMode.CASUAL)
+            if (PvpModel.Mode == PvpMode.Casual)
             {
                 return HeroesPresenceKey.GamePvpCasual;
             }
 
-            if (PvpModel.Mode == PvpMode.RANKED)
+            if (PvpModel.Mode == PvpMode.Ranked)
             {
                 return HeroesPresenceKey.GamePvpRanked;
             }

@@ -143,7 +143,7 @@ namespace BravoNor.Game
             var status = Network.GetNetworkStatus();
             Logger.LogDebug( "PVP", "Network Status: " + status );
 
-            return status != NimbleBridge_Network.NimbleBridge_Network_Status.Connected;
+            return status != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK;
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace BravoNor.Game
             // The opponent is not blamed when the local player is the one offline.
             PvpModel.OpponentConnectivity = Connectivity.NeitherDisconnected;
             var gameError = new GameError( GameErrorCode.PlayerDisconnected );
-            var errorCode = ServerErrorResponseDto.ErrorCodes.DEFAULT_NO_ERROR;
+            var errorCode = ServerErrorResponseDto.ErrorCodes.Unknown;
             var errorResponse = new ServerErrorResponseDto()
             {
                 ErrorDetail = "Player Disconnected",

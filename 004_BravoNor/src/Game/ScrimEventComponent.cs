@@ -16,7 +16,7 @@ namespace BravoNor.Game{
 	{
 		public int TurnNumber;
 		public GameEventTriggerType TriggerType;
-		public RecordType TriggerRecord = RecordType.PlayCard;
+		public RecordType TriggerRecord = RecordType.PlayCardToLanes;
 		public List<string> ScrimAssets;
 		
 		public override GameEventConfig ToGameEventConfig(string nodeId)

@@ -97,7 +97,7 @@ namespace BravoNor.Game
             // The card must match; lane type and lane order add further conditions only when they
             // are not set to Any.
             bool actionTaken = (cardPlayedId == Config.CardGuid);
-            if (Config.LaneType != LaneType.Any)
+            if (Config.LaneType != LaneType.None)
             {
                 LaneType targetLane = EntityUtils.GetLaneType(gestureData.TargetEntity);
                 actionTaken = actionTaken && (targetLane == Config.LaneType);

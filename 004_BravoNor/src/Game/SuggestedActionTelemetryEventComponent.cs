@@ -14,7 +14,7 @@ namespace BravoNor.Game
         [Space(10f)]
         public int TurnNumber;
         public GameEventTriggerType TriggerType;
-        public RecordType TriggerRecord = RecordType.Invalid;
+        public RecordType TriggerRecord = RecordType.Default;
 
         [Space(10f)]
         public CopernicusFunnelEventsVersionThree TelemetryEventId;
@@ -22,7 +22,7 @@ namespace BravoNor.Game
         [Space(10f)]
         public CardEntry CardToPlay;
         public LaneOrder OrderInLane = LaneOrder.Any;
-        public LaneType SuggestedLaneType = LaneType.Any;
+        public LaneType SuggestedLaneType = LaneType.None;
 
         /// <summary>
         /// Converts the editor fields into runtime config; the telemetry enum is stored as an int

@@ -112,8 +112,8 @@ namespace BravoNor.Game
         /// </summary>
         public bool ProcessesType(RecordType type)
         {
-            return type == RecordType.GAME_COMPLETE
-                   || type == RecordType.TRIGGER_VICTORY_MARKER;
+            return type == RecordType.LoseRecord
+                   || type == RecordType.ConcedeRecord;
         }
     }
 }

@@ -140,7 +140,7 @@ namespace BravoNor.GameOver
                     break;
                 // Unranked gives no silver. A mode not listed here also leaves Silver at its
                 // initial value.
-                case PvpMode.Unranked:
+                case PvpMode.Challenge:
                     rewards.Silver = 0;
                     break;
             }

@@ -19,7 +19,7 @@ namespace BravoNor.GameOver
             View.ExitButtonPressedSignal.AddListener(HandleExitButtonPressed);
             View.NewBattleButtonPressedSignal.AddListener(HandleNewBattleButtonPressed);
             // Unranked games cannot be re-queued from here, so the new battle button is hidden.
-            if (PvpModel.Mode == PvpMode.Unranked) {
+            if (PvpModel.Mode == PvpMode.Challenge) {
                 View.NewBattleButton.SetActive(false);
             }
         }

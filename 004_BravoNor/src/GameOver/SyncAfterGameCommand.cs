@@ -36,9 +36,9 @@ namespace BravoNor.GameOver
             // The listener is added before SyncData so a completion that fires right away is not
             // missed.
             SyncDataCompleteSignal.AddListener(HandleComplete);
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Currencies, SyncLevelRequired.ForceSync);
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.AccountLevel, SyncLevelRequired.ForceSync);
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Decks, SyncLevelRequired.ForceSync);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.AlwaysTry);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.AlwaysTry);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Decks, SyncLevelRequired.AlwaysTry);
             ServerSyncCoordinator.SyncData();
         }
 

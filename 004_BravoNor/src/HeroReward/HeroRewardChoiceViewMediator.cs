@@ -102,7 +102,7 @@ namespace BravoNor.HeroReward
             CardViewFactory.CancelActiveRequest();
             // Progression is synced immediately on leaving, so the claimed hero and cards reach
             // the server.
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Progression, SyncLevelRequired.Immediate);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.PlayerInventory, SyncLevelRequired.AlwaysTry);
             ServerSyncCoordinator.SyncData();
             LoadSubresourceSignal.RemoveListener(StartAssetLoadRequests);
         }

@@ -215,11 +215,11 @@ namespace BravoNor.Identity
         {
             switch (resolutionLogic)
             {
-                case DateConflictResolutionLogic.SERVER_ALWAYS_WINS:
+                case DateConflictResolutionLogic.HighestValueInUtcTimestampFormat:
                 {
                     return newTimeInSeconds > oldTimeInSeconds;
                 }
-                case DateConflictResolutionLogic.SERVER_EARLIEST_WINS:
+                case DateConflictResolutionLogic.LowestValueInUtcTimestampFormat:
                 {
                     return newTimeInSeconds < oldTimeInSeconds;
                 }
@@ -293,13 +293,13 @@ namespace BravoNor.Identity
         {
             // Promo expirations always use SERVER_ALWAYS_WINS, so a later expiration replaces an
             // earlier one.
-            return GetDate(GetKeyForPromoExpiration(promoId), DateConflictResolutionLogic.SERVER_ALWAYS_WINS);
+            return GetDate(GetKeyForPromoExpiration(promoId), DateConflictResolutionLogic.HighestValueInUtcTimestampFormat);
         }
 
         public void SetPromoExpiration(string promoId, DateTime expiration)
         {
             string keyForPromoExpiration = GetKeyForPromoExpiration(promoId);
-            SetDate(keyForPromoExpiration, expiration, DateConflictResolutionLogic.SERVER_ALWAYS_WINS);
+            SetDate(keyForPromoExpiration, expiration, DateConflictResolutionLogic.HighestValueInUtcTimestampFormat);
         }
     }
 }

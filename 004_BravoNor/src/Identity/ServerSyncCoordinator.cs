@@ -57,7 +57,7 @@ namespace BravoNor.Identity
             SyncDataType[] types = (SyncDataType[])Enum.GetValues(typeof(SyncDataType));
             for (int i = 0; i < types.Length; i++)
             {
-                SyncLevels.Add(types[i], SyncLevelRequired.NoSync);
+                SyncLevels.Add(types[i], SyncLevelRequired.None);
             }
 
             ServerSyncSet.SetFinishedArgumentIndicatesNeedsOnlineForRetry.AddListener(HandleServerSyncSetCompletion);
@@ -123,7 +123,7 @@ namespace BravoNor.Identity
 
                 foreach (var dataType in AllSyncDataTypes)
                 {
-                    if (SyncLevels[dataType] == SyncLevelRequired.NoSync)
+                    if (SyncLevels[dataType] == SyncLevelRequired.None)
                     {
                         continue;
                     }
@@ -131,7 +131,7 @@ namespace BravoNor.Identity
                     ServerSyncSet.AddRequest(dataType, SyncLevels[dataType], SyncDataTypeToSerial[dataType]);
                     // Cleared as it is queued, so a level requested during the batch shows up as
                     // new work at completion.
-                    SyncLevels[dataType] = SyncLevelRequired.NoSync;
+                    SyncLevels[dataType] = SyncLevelRequired.None;
                 }
 
                 ServerSyncSet.Sync();
@@ -149,7 +149,7 @@ namespace BravoNor.Identity
         {
             for (int i = 0; i < AllSyncDataTypes.Length; i++)
             {
-                if (SyncLevels[AllSyncDataTypes[i]] != SyncLevelRequired.NoSync)
+                if (SyncLevels[AllSyncDataTypes[i]] != SyncLevelRequired.None)
                 {
                     return true;
                 }

@@ -108,7 +108,7 @@ namespace BravoNor.Identity
             foreach (StatefulSyncRequest request in Requests)
             {
                 // Only untried RequireNow-or-higher requests block the screen with a spinner.
-                if (request.LevelRequired >= SyncLevelRequired.RequireNow && request.SyncStatus == SyncStatus.NotTried)
+                if (request.LevelRequired >= SyncLevelRequired.MustSucceed && request.SyncStatus == SyncStatus.NotTried)
                 {
                     return true;
                 }
@@ -211,7 +211,7 @@ namespace BravoNor.Identity
 
             // Only an exact RequireNow failure forces a retry; other failed levels are dropped
             // when the set resets.
-            if (request.SyncStatus == SyncStatus.Failed && request.LevelRequired == SyncLevelRequired.RequireNow)
+            if (request.SyncStatus == SyncStatus.Failed && request.LevelRequired == SyncLevelRequired.MustSucceed)
             {
                 HasRequestThatMustBeRetried = true;
             }
@@ -279,7 +279,7 @@ namespace BravoNor.Identity
                     throw new InvalidOperationException("Request is not InProgress");
                 }
 
-                SyncStatus = success ? SyncStatus.Success : SyncStatus.Failed;
+                SyncStatus = success ? SyncStatus.Succeeded : SyncStatus.Failed;
                 ServerSyncSet.HandleRequestCompletion(this);
             }
 

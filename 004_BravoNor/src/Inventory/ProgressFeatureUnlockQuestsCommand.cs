@@ -46,7 +46,7 @@ namespace BravoNor.Inventory {
             foreach (QuestEventConfig questEvent in quest.QuestEvents) {
                 FeatureUnlockQuestEventConfig featureUnlockQuestEventConfig = questEvent as FeatureUnlockQuestEventConfig;
                 if (featureUnlockQuestEventConfig != null) {
-                    UserService.Tag(DynamicTagType.POW_QUEST_ACHIEVED, questEvent.QuestId, 1);
+                    UserService.Tag(DynamicTagType.FeatureUnlockProgress, questEvent.QuestId, 1);
                     anyFeatureUnlockQuests = true;
                     
                     RecordQuestProgressSignal.Dispatch(questEvent, 1);

@@ -108,7 +108,7 @@ namespace BravoNor.LandingScreen
 		private void OnQuestTutorialDismissed()
 		{
 			ScrimHoleClickObjectSignal.Dispatch ();
-			ServerSyncCoordinator.RequestSyncLevel (SyncDataType.PLAYERINVENTORY, SyncLevelRequired.IMMEDIATE);
+			ServerSyncCoordinator.RequestSyncLevel (SyncDataType.PlayerInventory, SyncLevelRequired.AlwaysTry);
 			ServerSyncCoordinator.SyncData ();
 			EnableTopHudInteraction ();
 		}

@@ -34,7 +34,7 @@ namespace BravoNor.PVP
 		private bool ShouldStopGameDueToInactivity()
 		{
 			// Only a game in the Active state is stopped; other states ignore inactivity.
-			return TimeThresholdDecider.HasExceededThreshold(TimeInactive) && GameModel.GameState == GameState.Active;
+			return TimeThresholdDecider.HasExceededThreshold(TimeInactive) && GameModel.GameState == GameState.Playing;
 		}
 	}
 }

@@ -239,7 +239,7 @@ namespace BravoNor.PVP
 			else
 			{
 				detailedLevelEnabled = 1;
-				currentLevel = ChannelLoggerLevel.Extreme;
+				currentLevel = ChannelLoggerLevel.Verbose;
 			}
 
 			ToggleLevel(detailedLevelEnabled, currentLevel);

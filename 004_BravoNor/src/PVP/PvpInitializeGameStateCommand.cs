@@ -85,7 +85,7 @@ namespace BravoNor.PVP
         {
             PvPMatchProgressTracker.Send(PvPMatchProgressMetricsEvent.PreGame);
             RemoveListeners();
-            GameModel.GameState = GameState.GameReady;
+            GameModel.GameState = GameState.Playing;
             Release();
         }
 

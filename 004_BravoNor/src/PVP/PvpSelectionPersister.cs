@@ -50,7 +50,7 @@ namespace BravoNor.PVP {
     		public virtual void ResetSelections()
     		{
     			const FactionType defaultFaction = FactionType.All;
-    			const PvpMode defaultMode = PvpMode.Normal;
+    			const PvpMode defaultMode = PvpMode.None;
     
     			var localData = LocalDataProvider.GetLocalData();
     			localData.PvpMode = defaultMode;

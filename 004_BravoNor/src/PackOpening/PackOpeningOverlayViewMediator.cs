@@ -467,7 +467,7 @@ namespace BravoNor.PackOpening
                 for (var j = 0; j < pack.Rewards.Count; j++)
                 {
                     var reward = pack.Rewards[j];
-                    if (reward.Type == PackOpeningScreenConfig.RewardType.Hero)
+                    if (reward.Type == PackReward.RewardType.Hero)
                     {
                         heroIdsList.Add(reward.AssetId);
                     }

@@ -72,7 +72,7 @@ namespace BravoNor.Progression
             LocalPvEProgressPersister.Delete();
 
             // A verbose server sync pushes the migrated tags up at once.
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.SERVER, SyncLevelRequired.VERBOSE);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.User, SyncLevelRequired.AlwaysTry);
             ServerSyncCoordinator.SyncData();
 
             ChannelLogger.LogDebug("PERSISTENCE", "[MigratePveProgressToUserTagsCommand Execute] Finished");

@@ -26,7 +26,7 @@ namespace BravoNor.Progression
         {
             // Adds one to the node's win counter rather than setting it, so repeated wins
             // accumulate.
-            UserService.Tag(DynamicTagType.PveWins, TagIdForProgressionNode(progressionId, nodeIndex), 1);
+            UserService.Tag(DynamicTagType.PveProgressWins, TagIdForProgressionNode(progressionId, nodeIndex), 1);
         }
 
         /// <summary>
@@ -40,17 +40,17 @@ namespace BravoNor.Progression
 
         public void RecordLoss(int progressionId, int nodeIndex)
         {
-            UserService.Tag(DynamicTagType.PveLosses, TagIdForProgressionNode(progressionId, nodeIndex), 1);
+            UserService.Tag(DynamicTagType.PveProgressLosses, TagIdForProgressionNode(progressionId, nodeIndex), 1);
         }
 
         public int GetWins(int progressionId, int nodeIndex)
         {
-            return UserService.GetTagValue(DynamicTagType.PveWins, TagIdForProgressionNode(progressionId, nodeIndex));
+            return UserService.GetTagValue(DynamicTagType.PveProgressWins, TagIdForProgressionNode(progressionId, nodeIndex));
         }
 
         public int GetLosses(int progressionId, int nodeIndex)
         {
-            return UserService.GetTagValue(DynamicTagType.PveLosses, TagIdForProgressionNode(progressionId, nodeIndex));
+            return UserService.GetTagValue(DynamicTagType.PveProgressLosses, TagIdForProgressionNode(progressionId, nodeIndex));
         }
 
         /// <summary>
@@ -92,13 +92,13 @@ namespace BravoNor.Progression
             int winsToSubtract = GetWins(progressionId, nodeIndex);
             if (winsToSubtract != 0)
             {
-                UserService.Tag(DynamicTagType.PveWins, TagIdForProgressionNode(progressionId, nodeIndex), -winsToSubtract);
+                UserService.Tag(DynamicTagType.PveProgressWins, TagIdForProgressionNode(progressionId, nodeIndex), -winsToSubtract);
             }
 
             int lossesToSubtract = GetLosses(progressionId, nodeIndex);
             if (lossesToSubtract != 0)
             {
-                UserService.Tag(DynamicTagType.PveLosses, TagIdForProgressionNode(progressionId, nodeIndex), -lossesToSubtract);
+                UserService.Tag(DynamicTagType.PveProgressLosses, TagIdForProgressionNode(progressionId, nodeIndex), -lossesToSubtract);
             }
         }
 

@@ -28,7 +28,7 @@ namespace BravoNor.Quests
             
             QuestProvider.LoadAvailableQuestsAndSync(new QuestProviderImpl.IsolatedSyncRequest
             {
-                LevelRequired = SyncLevelRequired.ONLY_ISOLATED_EVENT_CHECK
+                LevelRequired = SyncLevelRequired.AlwaysTry
             });
         }
     }

@@ -20,7 +20,7 @@ namespace BravoNor.Quests
             };
 
             // Counts CardDestroyed records by key and compares the count with the goal.
-            config.GetTriggerConfig().RecordType = RecordType.CardDestroyed;
+            config.GetTriggerConfig().RecordType = RecordType.Destroy;
             config.GetTriggerConfig().Type = GameEventTriggerType.KeyCountCompare;
             return config;
         }

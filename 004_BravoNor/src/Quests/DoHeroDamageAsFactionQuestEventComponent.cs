@@ -20,7 +20,7 @@ namespace BravoNor.Quests
             };
 
             // Counts HeroDamage records by key; Damage is the amount to reach.
-            config.GetTriggerConfig().RecordType = RecordType.HeroDamage;
+            config.GetTriggerConfig().RecordType = RecordType.Damage;
             config.GetTriggerConfig().Type = GameEventTriggerType.KeyCountCompare;
             return config;
         }

@@ -345,11 +345,11 @@ namespace BravoNor.Quests
                 // most once.
                 var legacyQuestDataExists = questName == "FeatureUnlock";
                 var questInProgress = questProgressValue > 0;
-                var alreadyMigrated = UserService.GetTagValue(DynamicTagType.SecondsPlayed, questId) > 0;
+                var alreadyMigrated = UserService.GetTagValue(DynamicTagType.FeatureUnlockProgress, questId) > 0;
 
                 if (legacyQuestDataExists && questInProgress && !alreadyMigrated)
                 {
-                    UserService.Tag(DynamicTagType.SecondsPlayed, questId, questProgressValue);
+                    UserService.Tag(DynamicTagType.FeatureUnlockProgress, questId, questProgressValue);
                     isMigrated = true;
                 }
             }
@@ -365,10 +365,10 @@ namespace BravoNor.Quests
             var questIsCompleted = QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.PendingTurnIn;
             // The FirstTimeGame tag holds the migrated completion flag. A value of 1 marks it as
             // done.
-            var alreadyMigrated = UserService.GetTagValue(DynamicTagType.FirstTimeGame, questId) > 0;
+            var alreadyMigrated = UserService.GetTagValue(DynamicTagType.FeatureUnlockCompletion, questId) > 0;
             if (questIsCompleted && !alreadyMigrated)
             {
-                UserService.Tag(DynamicTagType.FirstTimeGame, questId, 1);
+                UserService.Tag(DynamicTagType.FeatureUnlockCompletion, questId, 1);
                 isMigrated = true;
             }
 
@@ -593,7 +593,7 @@ namespace BravoNor.Quests
 			{
 				yield return new WaitForSeconds(1);
 			}
-			GetActiveQuestsFromServer( new IsolatedSyncRequest{LevelRequired = SyncLevelRequired.USER} );
+			GetActiveQuestsFromServer( new IsolatedSyncRequest{LevelRequired = SyncLevelRequired.AlwaysTry} );
 		}
 
 		/// <summary>
@@ -685,7 +685,7 @@ namespace BravoNor.Quests
 				QuestProgressProvider.ResetLocalFeatureUnlockProgress(quest);
 			}
 
-			var featureUnlockSecondsPlayed = UserService.GetTagValue(DynamicTagType.SecondsPlayed, quest);
+			var featureUnlockSecondsPlayed = UserService.GetTagValue(DynamicTagType.FeatureUnlockProgress, quest);
 			QuestProgressProvider.RecordPlayerProgress(quest, "FeatureUnlock", featureUnlockSecondsPlayed);
 		}
 		
@@ -783,7 +783,7 @@ namespace BravoNor.Quests
 			// Linear quests get a Won tag so that the linear progression can move past them.
 			if (completedQuest.LinearProgression)
 			{
-				UserService.Tag(DynamicTagType.Won, questId, 1);
+				UserService.Tag(DynamicTagType.LinearQuestCompletions, questId, 1);
 				UserService.Save();
 			}
 			

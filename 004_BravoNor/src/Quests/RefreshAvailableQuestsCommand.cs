@@ -14,7 +14,7 @@ namespace BravoNor.Quests
         protected override void OnExecute()
         {
             // The level must be requested before SyncData, otherwise the sync runs without it.
-            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.QuestsEssentialOnly);
+            ServerSyncCoordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry);
             ServerSyncCoordinator.SyncData();
         }
     }

@@ -58,7 +58,7 @@ namespace BravoNor.Quests
         public override void Execute()
         {
             // When offline it reports failure right away and does not touch any file.
-            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.NETWORK_ONLINE)
+            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK)
             {
                 ChannelLogger.LogDebug("PERSISTENCE", "[SyncQuestProgressCommand] Offline");
                 SyncRequest.OnCompletion(false);
@@ -82,7 +82,7 @@ namespace BravoNor.Quests
 
         private bool LevelIsIfDeltaAndNothingToSync()
         {
-            return SyncRequest.LevelRequired == SyncLevelRequired.QuestsForNotNew
+            return SyncRequest.LevelRequired == SyncLevelRequired.IfDelta
                 && !SyncPersister.FileExists()
                 && !DeltaHolder.NeedsSync();
         }

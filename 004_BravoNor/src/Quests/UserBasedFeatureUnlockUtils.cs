@@ -127,7 +127,7 @@ namespace BravoNor.Quests
         private bool IsFeatureUnlockQuestCompleted(string questId)
         {
             // A quest counts as completed once its QUEST tag is above 0.
-            return UserService.GetTagValue(DynamicTagType.QUEST, questId) > 0;
+            return UserService.GetTagValue(DynamicTagType.FeatureUnlockCompletion, questId) > 0;
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace BravoNor.Quests
         {
             // Sets the tag to 1, which marks the quest completed for
             // IsFeatureUnlockQuestCompleted.
-            UserService.Tag(DynamicTagType.QUEST, questId, 1);
+            UserService.Tag(DynamicTagType.FeatureUnlockCompletion, questId, 1);
         }
 
         public virtual bool IsPlantHqUnlocked()
@@ -221,7 +221,7 @@ namespace BravoNor.Quests
         public virtual int GetZombieHqUnlockCount()
         {
             int minToUnlock = GetGamesPlayedToShowForQuest(F_UNLOCK_ZOMBIE_HQ);
-            int delinquency = UserService.GetTagValue(DynamicTagType.FEATURE_UNLOCK_DELAY, F_UNLOCK_ZOMBIE_HQ);
+            int delinquency = UserService.GetTagValue(DynamicTagType.FeatureUnlockDelay, F_UNLOCK_ZOMBIE_HQ);
             int postponedUnlocks = minToUnlock + delinquency;
             postponedUnlocks -= ProgressionUtility.GetCompletedGameCount();
             return postponedUnlocks;

@@ -42,7 +42,7 @@ namespace BravoNor.Quests
             config.Color = color;
 
             // Counted from DuelDataReported records; Wins is the number to reach.
-            config.GetTriggerConfig().RecordType = RecordType.DuelDataReported;
+            config.GetTriggerConfig().RecordType = RecordType.LoseRecord;
             config.GetTriggerConfig().Type = GameEventTriggerType.KeyCountCompare;
             return config;
         }

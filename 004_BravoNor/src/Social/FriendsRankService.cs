@@ -108,7 +108,7 @@ namespace BravoNor.Social
 
             // Only a Wi-Fi status contacts the server; any other status keeps the cached data and
             // sends no update signal.
-            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.NIMBLE_NETWORK_WIFI_ON)
+            if (NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK)
             {
                 Logger.LogVerbose("SOCIAL", "Wifi turned on, loading from cache");
                 return;

@@ -185,7 +185,7 @@ namespace BravoNor.Social
 
         public bool IsOffline()
         {
-            return NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.OK;
+            return NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK;
         }
 
         public List<string> GetConflictedPersonaIDs()

@@ -94,7 +94,7 @@ namespace BravoNor.Social
             // Picking the default deck is what fills DeckId and HeroId, so the checks below must
             // come after it.
             DeckPersister.SelectDefaultDeck(SelectedFaction);
-            PvpModel.Mode = PvpMode.CreateChallenge;
+            PvpModel.Mode = PvpMode.Challenge;
             PvpModel.OpponentPlayerId = opponentId;
 
             Debug.Log("Gonna challenge " + opponentId + " as " + SelectedFaction + " with deck " + Config.PlayerSelectionData.DeckId + " for hero " + Config.PlayerSelectionData.HeroId);

@@ -70,7 +70,7 @@ namespace BravoNor.Social
 		private void UpdateNetworkStatus()
 		{
 			// Any status other than OK counts as offline.
-			IsOffline = NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.OK;
+			IsOffline = NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK;
 		}
 
 		private void OnNetworkLost()

@@ -53,7 +53,7 @@ namespace BravoNor.Store {
 
         void StartTrackingUIBehavior() {
             // Anything other than Gems counts as entering packs.
-            UIBehaviorProgressTracker.StartTracking(ScreenEntrySource, DefaultStoreTab == StoreTab.Gems ? UIBehaviorType.EnterGems : UIBehaviorType.EnterPacks);
+            UIBehaviorProgressTracker.StartTracking(ScreenEntrySource, DefaultStoreTab == StoreTab.Gems ? UIBehaviorType.GemStore : UIBehaviorType.CardStore);
         }
     }
 }

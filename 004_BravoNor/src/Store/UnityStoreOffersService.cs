@@ -253,7 +253,7 @@ namespace BravoNor.Store
                     // this is typically due to a pricing region mismatch between client and store
                     // we should log it by in release builds we shouldn't alert the user unless there is an actual network problem
                     // ...to avoid alerting users regarding incorrectly configured product catalogs
-                    if (NimbleNetwork.GetNetworkStatus() == NimbleBridge_Network_Status.ONLINE)
+                    if (NimbleNetwork.GetNetworkStatus() == NimbleBridge_Network_Status.STATUS_OK)
                     {
                         Logger.LogError(LogChannels.MTX, exception.ToString());
                     }

@@ -150,7 +150,7 @@ namespace BravoNor.Utilities
             Play systemHorribleFailurePlay = new Play
             {
                 PlayerId = GameModel.LocalPlayerId,
-                Type = PlayType.SystemHorribleFailure
+                Type = PlayType.HorribleFailure
             };
 
             HorribleFailureService.Process(systemHorribleFailurePlay);
@@ -236,7 +236,7 @@ namespace BravoNor.Utilities
             Entity card = CardEntityFactory.CreateCardEntity(cardGuid);
             PlayerUtils.AssociateCardsWithPlayer(player, new List<Entity> { card });
 
-            DeckModifier.AddCardToPosition(card.Id, deck.Id, DeckPosition.First);
+            DeckModifier.AddCardToPosition(card.Id, deck.Id, DeckPosition.Top);
 
             Validator cardIsValidToBePlayedValidator = ValidatorFactory.CreateForceToPlayCardValidator();
 

@@ -44,7 +44,7 @@ namespace BravoNor.Utilities
             {
                 // Turning the toggle off drops the DECKBUILDER channel back to errors only.
                 // Turning it on opens that channel to verbose output.
-                var logLevel = updatedValue ? ChannelLoggerLevel.VERBOSE : ChannelLoggerLevel.ERROR;
+                var logLevel = updatedValue ? ChannelLoggerLevel.Verbose : ChannelLoggerLevel.Error;
 
                 AutoDeckBuilder.VerboseLogging = updatedValue;
                 ChannelLogger.SetThreshold("DECKBUILDER", logLevel, false);

@@ -329,7 +329,7 @@ namespace BravoNor.Utilities
                 // types go in one pass.
                 foreach (SyncDataType syncDataType in System.Enum.GetValues(typeof(SyncDataType)))
                 {
-                    ServerSyncCoordinator.RequestSyncLevel(syncDataType, SyncLevelRequired.Delta);
+                    ServerSyncCoordinator.RequestSyncLevel(syncDataType, SyncLevelRequired.IfDelta);
                 }
                 ServerSyncCoordinator.SyncData();
             });
