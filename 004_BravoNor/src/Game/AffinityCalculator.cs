@@ -53,7 +53,7 @@ namespace BravoNor.Game
         {
             // Rarity must be a valid index into the theme's rarity list.
             var rarityAffinities = theme.GetRarityAffinities();
-            return rarityAffinities[candidate.Data.Rarity];
+            return rarityAffinities[(int)candidate.Data.Rarity];
         }
 
         /// <summary>

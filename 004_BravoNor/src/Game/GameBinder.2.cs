@@ -20,7 +20,7 @@ namespace BravoNor.Core.Application
             typeof(PlayerEntityFinder), typeof(PlayableLocationEntityFinder), typeof(ValidatorFactory),
             typeof(SunCostCalculator), typeof(PlayBuilder), typeof(ServiceFactory),
             typeof(AiContext), typeof(AiActionQueue), typeof(AiActionGenerator), typeof(AiActionExecutorFactory),
-            typeof(AiGameStateScorer), typeof(AiGameSimulator), typeof(DynamicDifficultyConfigMap), typeof(LaneCombatUtils),
+            typeof(AiGameStateScorer), typeof(AiGameSimulator), typeof(DynamicDifficultyConfigMap), typeof(LaneCombatUtils), typeof(DeckDataFinder),
         };
 
         static partial void AddGameBindings(IInjectionBinder binder)

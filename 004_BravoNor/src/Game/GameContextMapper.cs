@@ -40,7 +40,7 @@ namespace BravoNor.Game {
         public void MapCommonBindings()          {
             CommonMediationBindings.AddCommonBindings(this.Context.mediationBinder);
             this.MapInjectionBindings(this.Context.injectionBinder);
-            this.MapMediationBindings(this.Context.mediationBinder);
+            MapMediationBindings(this.Context.mediationBinder);
             this.MapCommandBindings(this.Context.commandBinder);
             TurnTimerBinder timerBinder = new TurnTimerBinder();
             timerBinder.Bind(Context);

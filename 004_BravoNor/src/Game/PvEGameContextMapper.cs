@@ -6,7 +6,6 @@ using strange.extensions.injector.api;
 using strange.extensions.mediation.api;
 using strange.extensions.reflector.api;
 using strange.framework.api;
-using strange.framework.impl;
 using UnityEngine;
 using BravoNor.Application;
 using BravoNor.Common;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Core.Services;
 using BravoNor.UI;

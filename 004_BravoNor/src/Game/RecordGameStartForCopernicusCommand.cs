@@ -1,6 +1,7 @@
 using System.Collections;
 using Lanronix.Copernicus;
 using BravoNor.Application;
+using BravoNor.Common.AssetBundles;
 using BravoNor.CopernicusEvents;
 using BravoNor.Multiplayer.Config;
 using BravoNor.Multiplayer.Networking;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using BravoNor.Application.AppContext;
+using static BravoNor.Application.AppContext;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
 using UnityEngine;

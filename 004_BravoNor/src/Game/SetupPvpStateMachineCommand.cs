@@ -1,5 +1,4 @@
 using strange.extensions.command.impl;
-using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine;
 using UnityEngine.UI;
 using BravoNor.Application;

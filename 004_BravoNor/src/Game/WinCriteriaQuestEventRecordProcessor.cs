@@ -80,7 +80,7 @@ namespace BravoNor.Game
             }
 
             // Color is a bit flag, so sharing any one color with the selected hero is enough.
-            if (Config.Color != ColorsType.Nothing)
+            if (Config.Color != 0)
             {
                 var heroConfig = HeroDataService.GetHero(GameConfig.PlayerSelectionData.HeroId);
                 if ((heroConfig.Colors & Config.Color) == 0)

@@ -52,5 +52,14 @@ namespace BravoNor.Core.Utilities
                 card.GetOrAddComponent<Owner>().OwnerId = player.Id;
             }
         }
+
+        /// <summary>
+        /// The id of the hero the player plays; null when the player has no hero.
+        /// </summary>
+        public static string GetHeroIdFromPlayer(Entity player)
+        {
+            Hero hero = player.GetComponent<Hero>();
+            return hero == null ? null : hero.Guid;
+        }
     }
 }
