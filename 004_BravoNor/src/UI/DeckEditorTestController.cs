@@ -17,7 +17,7 @@ namespace BravoNor.UI
 	/// </summary>
 	public class DeckEditorTestController : MonoBehaviour
 	{
-		public DeckAndCollectionView DeckAndCollectionView;
+		public CardScreenPanelManager DeckAndCollectionView;
 
 		public CollectionCardFrameView CardPrefab;
 
@@ -37,7 +37,7 @@ namespace BravoNor.UI
 		public float CardFlightFadeTime;
 		public LeanTweenType CardFlightTweenType;
 
-		private readonly Random Rando = new Random();
+		private readonly System.Random Rando = new System.Random();
 
 		private readonly List<int> DeckCardViewIds = new List<int>();
 		private readonly List<int> CollectionCardViewIds = new List<int>();
@@ -150,7 +150,7 @@ namespace BravoNor.UI
 				controller.SetOverlayCanvas(this.OverlayCanvas);
 				controller
 					.SetSourceCard(flyingView, sourceCardHolder.GetComponent<RectTransform>())
-					.TrackCurrentTargetCardHolderPosition(targetCardHolder.GetComponent<RectTransform>())
+					.TrackTargetCardHolder(targetCardHolder.GetComponent<RectTransform>())
 					.SetFlightStyle(CardFlightTime, CardFlightTweenType)
 					.SetFadeOut(CardFlightFadeTime);
 
@@ -180,7 +180,7 @@ namespace BravoNor.UI
 		{
 			// Each random card is a fighter half the time and a Plant or Zombie half the time.
 			bool isFighter = this.Rando.NextDouble() < 0.5;
-			FactionType FactionType = this.Rando.NextDouble() < 0.5 ? FactionType.Plant : FactionType.Zombie;
+			FactionType FactionType = this.Rando.NextDouble() < 0.5 ? FactionType.Plants : FactionType.Zombies;
 
 			// A colour is picked evenly from every CardColor value.
 			Array cardColorEnumValues = Enum.GetValues(typeof(CardColor));
