@@ -3,7 +3,7 @@ using BravoNor.Engine.Records;
 namespace BravoNor.Game
 {
     /// <summary>
-    /// Fires once, on the first in-lane combat record.
+    /// Fires once, on the first block record.
     /// </summary>
     public class FirstBlockTrigger : GameEventTrigger
     {
@@ -11,7 +11,7 @@ namespace BravoNor.Game
 
 		public bool IsInterestedInThis(RecordType recordType)
 		{
-			return recordType == RecordType.LaneCombatStart;
+			return recordType == RecordType.Block;
 		}
 
 		public bool ShouldTrigger(DataBagRecord record)

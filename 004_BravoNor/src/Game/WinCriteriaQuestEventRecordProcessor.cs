@@ -98,12 +98,12 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// The record's player id names the loser; the local player has not lost when that id is
+        /// The record's target id names the loser; the local player has not lost when that id is
         /// someone else.
         /// </summary>
         public bool LocalPlayerDidntLose(DataBagRecord loseRecord)
         {
-            var playerId = loseRecord.GetEntityId( RecordKey.PlayerId );
+            var playerId = loseRecord.GetEntityId( RecordKey.TargetId );
             return !GameModel.IsLocalPlayer(playerId);
         }
 
