@@ -194,9 +194,13 @@ public class SoundManager : View, SoundManagerInterface
         {
             AkSoundEngine.SetRTPCValue(key.ToID(), floatValue);
         }
+        else if (value is string stringValue)
+        {
+            GlobalStatUpdate(key, stringValue);
+        }
         else
         {
-            // Only int and float values are accepted; a null value throws here when GetType is
+            // Only int, float and string values are accepted; a null value throws here when GetType is
             // called.
             throw new ArgumentException("Unhandled RTPC value type: " + value.GetType().Name);
         }

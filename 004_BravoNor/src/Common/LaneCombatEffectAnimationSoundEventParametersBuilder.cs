@@ -8,13 +8,13 @@ public class LaneCombatEffectAnimationSoundEventParametersBuilder : SoundEventPa
     private readonly EffectAnimation EffectAnimation;
     private readonly bool IsLocal;
     private readonly int SidekicksAmount;
-	private readonly int AudioCardType;
+	private readonly string AudioCardType;
 	private readonly int CardHealth;
 	private readonly int CardAttack;
     private readonly int OtherSidekicksAmount;
     private readonly int TotalSidekicksAmount;
 
-    public LaneCombatEffectAnimationSoundEventParametersBuilder(EffectAnimation effectAnimation, bool isLocal, int sidekicksAmount, int audioCardType = 0, int cardHealth = 0, int cardAttack = 0, int otherSidekicksAmount = 0, int totalSidekicksAmount = 0) {
+    public LaneCombatEffectAnimationSoundEventParametersBuilder(EffectAnimation effectAnimation, bool isLocal, int sidekicksAmount, string audioCardType = null, int cardHealth = 0, int cardAttack = 0, int otherSidekicksAmount = 0, int totalSidekicksAmount = 0) {
         EffectAnimation = effectAnimation;
         IsLocal = isLocal;
         SidekicksAmount = sidekicksAmount;

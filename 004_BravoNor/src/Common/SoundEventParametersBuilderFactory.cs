@@ -97,7 +97,7 @@ namespace BravoNor.Common
 					updatePhaseIndicatorAnimation,
 					true,
 					allySidekicksAmount,
-					0,
+					null,
 					0,
 					0,
 					enemySidekicksAmount,

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BravoNor.Common;
 
 namespace BravoNor.Game
 {
@@ -25,7 +26,7 @@ namespace BravoNor.Game
             var animation = damagedObject.CreateBlockAnimation(AnimationFactory, BlocksRemaining);
             // Reset runs after the animation is built, so the animation captures the meter state
             // before reset.
-            damagedObject.ResetBlockMeterStateForNextAnimation();
+            damagedObject.ResetBlockMeterStateForNextAnimation(0);
             return animation;
         }
     }

@@ -232,7 +232,7 @@ namespace BravoNor.Game
                 visual.Hide();
                 // Destroy is deferred to end of frame, so the component still exists for the rest
                 // of this frame.
-                Destroy(visual);
+                Destroy(visual as MonoBehaviour);
             }
         }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using BravoNor.Common;
 using BravoNor.Engine.Records;
 
 namespace BravoNor.Game

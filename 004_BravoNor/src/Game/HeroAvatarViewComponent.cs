@@ -174,12 +174,12 @@ namespace BravoNor.Game
         {
             // Only takes effect from Visible; from Hidden or an already armored state the event
             // matches no handler.
-            SafetyMachine.Event(Transitions.ArmorUp);
+            SafetyMachine.Event(Transitions.ArmorUp, null);
         }
 
         public void ArmorDown()
         {
-            SafetyMachine.Event(Transitions.ArmorDown);
+            SafetyMachine.Event(Transitions.ArmorDown, null);
             // Fired after leaving the armored state so the trigger is not swallowed while still
             // ArmoredImmobile.
             SetAnimationTrigger(AnimatorParameters.ExitTrigger.Id);

@@ -1,4 +1,5 @@
 using BravoNor.Game;
+using BravoNor.Common;
 using BravoNor.Utilities;
 using BravoNor.Core.Utilities;
 using LeanTween = global::LeanTween;

@@ -1,4 +1,5 @@
 using BravoNor.Core.Utilities;
+using BravoNor.Common;
 using BravoNor.Utilities;
 using UnityEngine;
 

@@ -31,5 +31,13 @@ namespace BravoNor.Core.Utilities
 
             return grouping.AbilityGroupId;
         }
+
+        /// <summary>
+        /// A continuous effect stays in force while its source is in play (it carries Continuous).
+        /// </summary>
+        public bool IsContinuousEffect(int effectEntityId)
+        {
+            return Model.GetComponentByEntityId<Continuous>(effectEntityId) != null;
+        }
     }
 }

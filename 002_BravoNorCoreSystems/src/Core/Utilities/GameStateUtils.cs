@@ -103,9 +103,9 @@ namespace BravoNor.Core.Utilities
             return choice == null ? -1 : choice.SourceId;
         }
 
-        public List<int> GetHandCardsForPlayer(int playerId)
+        public PoolableList<int> GetHandCardsForPlayer(int playerId)
         {
-            List<int> cards = new List<int>();
+            PoolableList<int> cards = Instances.Acquire<PoolableList<int>>();
             Entity player = Model.GetEntityById(playerId);
             Entity hand = player == null ? null : PlayerUtils.GetHandEntityFromPlayer(player, Model);
             if (hand != null)

@@ -25,6 +25,15 @@ namespace BravoNor.Core.Utilities
         }
 
         /// <summary>
+        /// The asset id of the player's hero (its avatar prefab); null when the player has no hero.
+        /// </summary>
+        public static string GetHeroAssetIdFromPlayer(Entity player)
+        {
+            Hero hero = player.GetComponent<Hero>();
+            return hero == null ? null : hero.AssetId;
+        }
+
+        /// <summary>
         /// The player an entity belongs to: a player is its own, a card its owner's; -1 for none.
         /// </summary>
         public static int GetPlayerId(Entity entity)
