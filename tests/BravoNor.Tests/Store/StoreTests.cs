@@ -12,6 +12,8 @@ using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
+using BravoNor.LocalDataStore;
+using BravoNor.PackOpening;
 using BravoNor.Purchasing;
 using BravoNor.Tests.Meta;
 using BravoNor.Tests.Networking;
@@ -207,6 +209,39 @@ namespace BravoNor.Tests.Store
                 Sync(client, loop);
                 Assert.Equal(50, client.Inventory.GetTotalGems());
                 Assert.Equal("PlantsPack", Assert.Single(client.Inventory.UnopenedBoosterPacks).PackTypeId);
+            }
+        }
+
+        [Fact]
+        public void A_silver_purchase_of_a_pack_spends_the_silver_and_adds_the_pack_or_is_refused_when_short()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var client = StoreClient(new FrameLoop(), server);
+                var binder = client.Binder;
+                LocalDataBinder.GetInstance().BindInjections(binder);
+                client.Commands.Bind<AddCardsToLocalPlayerInventorySignal>().To<AddCardsToLocalPlayerInventoryCommand>();
+                client.Commands.Bind<SpendSilverInLocalPlayerInventorySignal>().To<SpendSilverInLocalPlayerInventoryCommand>();
+                binder.Bind<SilverCardsInfoProvider>().To<SilverCardsInfoProviderImpl>().ToSingleton();
+                binder.Bind<PackOpenedSignal>().ToSingleton();
+                binder.Bind<ClearAllUnopenedPacksOnServerSignal>().ToSingleton();
+                binder.Bind<UnopenedPacksService>().ToSingleton();
+                binder.Bind<PurchaseWithSilverFulfillmentService>().To<ClientPurchaseWithSilverFulfillmentService>().ToSingleton();
+                client.Get<PackDataModel>().SetPackData(client.Get<StringLoader>().Load(client.Get<FilePaths>().GetPackDataPath()));
+                client.Inventory.SilverAcquired += 150;
+
+                Func<PurchaseFulfillmentServiceResults> buyPack = () =>
+                {
+                    PurchaseFulfillmentServiceResults? result = null;
+                    client.Get<PurchaseWithSilverFulfillmentService>().RequestPurchaseWithSilverFulfillment(
+                        new CommitPurchaseWithSilverRequest { SkuId = "plants_pack_silver" }, r => result = r);
+                    return result.Value;
+                };
+                Assert.Equal(PurchaseFulfillmentServiceResults.Success, buyPack());
+                Assert.Equal(PurchaseFulfillmentServiceResults.InsufficientFunds, buyPack());
+
+                Assert.Equal(50, client.Inventory.GetAvailableSilver());
+                Assert.Equal("PlantsPack", Assert.Single(client.Get<UnopenedPacksService>().GetPacksToOpen()).PackTypeId);
             }
         }
 
