@@ -3,12 +3,17 @@ using System.Linq;
 using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Utilities;
 using BravoNor.Crafting;
+using BravoNor.DeckEditor;
+using BravoNor.Decks;
+using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
 using BravoNor.Quests;
 using BravoNor.Identity;
 using BravoNor.Inventory;
+using BravoNor.LocalDataStore;
+using BravoNor.Utilities;
 using BravoNor.Tests.Networking;
 using Xunit;
 
@@ -53,6 +58,52 @@ namespace BravoNor.Tests.Meta
             inventory.Cards[104] = 1;
             Assert.Equal(DeckEditorDeckValidator.DeckValidity.CardNotOwned, validator.GetValidityOfDeck("Penelopea", deck, 6, inventory));
             Assert.Equal(new[] { 101, 101, 102, 103, 104 }, validator.SanitizeDeckList("Penelopea", Deck(101, 101, 201, 102, 103, 104, 104), inventory));
+        }
+
+        [Fact]
+        public void The_deck_editor_keeps_a_deck_within_owned_copies_and_refuses_a_fifth_copy()
+        {
+            var client = new MetaTestClient(new FrameLoop());
+            // The deck services as DecksBinder and LocalDataBinder bind them.
+            client.Binder.Bind<PlayerDeckProvider>().To<PlayerDeckProviderImpl>().ToSingleton();
+            client.Binder.Bind<PlayerDeckCollectionPersister>().ToSingleton();
+            client.Binder.Bind<PlayerDeckCollectionDeltaPersister>().ToSingleton();
+            client.Binder.Bind<DecksHolder>().To<DecksHolderImpl>().ToSingleton();
+            client.Binder.Bind<DecksDeltaHolder>().To<DecksDeltaHolderImpl>().ToSingleton();
+            client.Binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
+            client.Binder.Bind<LocalDataPersister>().ToSingleton();
+            client.Binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
+            client.Binder.Bind<CsvUtilFactory>().ToSingleton();
+            client.Binder.Bind<LocalizationMapper>().ToSingleton();
+            client.Binder.Bind<RecentDeckHelper>().ToSingleton();
+            client.Binder.Bind<PlayerDeckDeckEditorDataProvider>();
+            client.Binder.Bind<CardScreenCardCountHolder>();
+            client.Inventory.Cards[101] = 5;
+            client.Inventory.Cards[102] = 1;
+
+            var decks = client.Get<PlayerDeckProvider>();
+            var deck = decks.CreateNewDeck("Penelopea");
+            deck.Cards.AddRange(new[] { 101, 101, 101, 101, 101, 102, 102 });
+            var editor = client.Get<PlayerDeckDeckEditorDataProvider>();
+            editor.DeckId = deck.Id;
+            var counts = client.Get<CardScreenCardCountHolder>();
+            counts.BuildFromDeckDataProvider(deck.HeroId, editor);
+
+            // The second 102 is not owned and leaves the deck; no 101 is left to offer.
+            Assert.Equal(1, counts.GetCardCount(102, CardLocation.Deck));
+            Assert.Equal(0, counts.GetCardCount(101, CardLocation.Owned));
+            var validator = client.Get<DeckEditorDeckValidator>();
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.OverCopyLimit,
+                validator.GetValidityOfDeck(deck.HeroId, counts.ToDeckData(), editor.GetRequiredDeckSize(), client.Inventory));
+
+            counts.RemoveCard(101, CardLocation.Deck);
+            counts.AddCard(101, CardLocation.Owned);
+            var built = counts.ToDeckData();
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.TooFew,
+                validator.GetValidityOfDeck(deck.HeroId, built, editor.GetRequiredDeckSize(), client.Inventory));
+            editor.SaveOverDeck(built.MainDeckCardIds);
+            Assert.Equal(new[] { 101, 101, 101, 101, 102 }, decks.FindDeckById(deck.Id).Cards.OrderBy(c => c));
+            Assert.Equal(deck.Id, client.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants).Id);
         }
 
         [Fact]
