@@ -273,7 +273,7 @@ namespace BravoNor.Application
 
         private void BindComponent<I, C>(GameObject rootView)
         {
-            Component component = rootView.GetComponent(typeof(C));
+            UnityEngine.Component component = rootView.GetComponent(typeof(C));
             if (null != component)
             {
                 injectionBinder.Bind(typeof(I)).ToValue(component).CrossContext();
@@ -388,12 +388,5 @@ namespace BravoNor.Application
             FakeLocal,
             Remote
         }
-    }
-
-    public class ContextAddedSignal : Signal
-    {
-    }
-    public class ContextRemovedSignal : Signal
-    {
     }
 }

@@ -138,7 +138,7 @@ namespace BravoNor.Application {
             injectionBinder.Bind<GatsThrottle>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<CheatThrottle>().ToSingleton().CrossContext();
-            injectionBinder.Bind<IThrottleProvider>().To<ThrottleDecider>().ToSingleton().CrossContext();
+            injectionBinder.Bind<LanroNix.Utilities.IThrottleProvider>().To<ThrottleDecider>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<ICustomErrorLogDataAggregator>().To<CustomErrorLogDataAggregator>().ToSingleton().CrossContext();
 

@@ -57,7 +57,7 @@ namespace BravoNor.Application
 
 				if (hockeyAppBehavior == null)
 				{
-					ChannelLogger.LogError(LoggingChannels.COMMANDS, "Could not find HockeyApp component.  Cannot add extra information to the crash reports.");
+					ChannelLogger.LogError(LogChannels.COMMANDS, "Could not find HockeyApp component.  Cannot add extra information to the crash reports.");
 				}
 			}
 			return hockeyAppBehavior;

@@ -94,7 +94,7 @@ namespace BravoNor.Application
 				rectTransform.GetWorldCorners(worldCoords);
 
 				// Index 0 is the bottom-left corner and index 2 the top-right corner.
-				var 
+				UnityEngine.Vector3
 					worldCoordsTL = worldCoords[0],
 					worldCoordsBR = worldCoords[2];
 				

@@ -52,7 +52,7 @@ namespace BravoNor.Identity
 			injectionBinder.Bind<UserMigrationUtil>().ToSingleton().CrossContext();
 
 			// This system doesn't like to be bound as a singleton. Don't do it.
-			injectionBinder.Bind<NimbleNexus>().To<NimbleNexusWrapper>();
+			injectionBinder.Bind<NimbleNexus>().To<IxlaRia.NimbleNexusWrapper>();
 
 			// Signals are bound as cross-context singletons so a dispatch from any context reaches
 			// the commands bound here.

@@ -79,12 +79,12 @@ namespace BravoNor.Identity
 
         public virtual void SyncData()
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.SyncData]");
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.SyncData]");
             // While a batch runs, new levels just accumulate; the completion handler picks them
             // up. A batch awaiting retry may be restarted.
             if (SyncInProgress && !AwaitingRetry)
             {
-                ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.SyncData] - sync is already in progress and not awaiting retry");
+                ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.SyncData] - sync is already in progress and not awaiting retry");
                 return;
             }
 
@@ -103,7 +103,7 @@ namespace BravoNor.Identity
 
         private void DoSync()
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.DoSync]");
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.DoSync]");
             if (AwaitingRetry)
             {
                 Retry();
@@ -112,7 +112,7 @@ namespace BravoNor.Identity
             {
                 if (!HasSomethingToDo())
                 {
-                    ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.DoSync] - nothing to do");
+                    ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.DoSync] - nothing to do");
                     // Completion callbacks still run with no work, so waiters are never left
                     // hanging.
                     SyncCompleteActions();
@@ -140,7 +140,7 @@ namespace BravoNor.Identity
 
         private void Retry()
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.Retry]");
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.Retry]");
             AwaitingRetry = false;
             ServerSyncSet.RetrySync();
         }
@@ -160,7 +160,7 @@ namespace BravoNor.Identity
 
         private void HandleServerSyncSetCompletion(bool needsRetry)
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, string.Format("[ServerSyncCoordinator.HandleServerSyncSetCompletion] needsRetry: {0}", needsRetry));
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, string.Format("[ServerSyncCoordinator.HandleServerSyncSetCompletion] needsRetry: {0}", needsRetry));
             // A required request failed; the set keeps its requests and waits until SyncData is
             // called again, which then retries.
             if (needsRetry)

@@ -62,7 +62,7 @@ namespace BravoNor.Identity
                 ServerSyncSet = this,
                 SyncStatus = SyncStatus.NotTried
             };
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, string.Format("[AddRequest] {0}", request));
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, string.Format("[AddRequest] {0}", request));
             Requests.Add(request);
         }
 
@@ -73,7 +73,7 @@ namespace BravoNor.Identity
             SyncInProgress = true;
             if (Requests.Count == 0)
             {
-                ChannelLogger.LogWarning(ChannelLogger.PERSISTENCE, "Sync called when nothing to sync");
+                ChannelLogger.LogWarning(LogChannels.PERSISTENCE, "Sync called when nothing to sync");
                 // Still reports completion, so the caller's state is unwound.
                 Finish();
                 return;
@@ -179,7 +179,7 @@ namespace BravoNor.Identity
 
         private void DispatchRequest(StatefulSyncRequest request)
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, string.Format("[DispatchRequest] {0}", request));
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, string.Format("[DispatchRequest] {0}", request));
             switch (request.DataType)
             {
                 case SyncDataType.PlayerInventory:

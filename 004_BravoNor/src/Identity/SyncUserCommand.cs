@@ -45,10 +45,10 @@ namespace BravoNor.Identity
 
         protected override void OnExecute()
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[SyncUserCommand] Execute");
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[SyncUserCommand] Execute");
             if (LevelIsIfDeltaAndNothingToSync())
             {
-                ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[SyncUserCommand] Nothing to sync");
+                ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[SyncUserCommand] Nothing to sync");
                 // Reported as unsuccessful, but since IfDelta is below RequireNow the set won't
                 // retry.
                 SyncRequest.OnCompletion(false);
@@ -104,7 +104,7 @@ namespace BravoNor.Identity
 
         private void HandleFailure(ServerErrorResponseDto serverErrorResponseDto)
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, string.Format("[SyncUserCommand] HandleFailure: {0}", serverErrorResponseDto));
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, string.Format("[SyncUserCommand] HandleFailure: {0}", serverErrorResponseDto));
             SyncRequest.OnCompletion(false);
             Release();
         }
@@ -116,7 +116,7 @@ namespace BravoNor.Identity
 
             if (UserDeltaHolder.NeedsSync())
             {
-                ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[SyncUserCommand] HandleSuccess but more to do");
+                ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[SyncUserCommand] HandleSuccess but more to do");
                 // Changes made while the request was in flight go out as a fresh batch before the
                 // server user is accepted.
                 DoSync();
@@ -125,7 +125,7 @@ namespace BravoNor.Identity
             {
                 UserService.AcceptUserFromServer(userFromServer);
                 SyncRequest.OnCompletion(true);
-                ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[SyncUserCommand] HandleSuccess done");
+                ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[SyncUserCommand] HandleSuccess done");
             }
 
             Release();

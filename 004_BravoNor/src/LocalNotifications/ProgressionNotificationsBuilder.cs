@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using BravoNor.Common;
+using BravoNor.Utilities;
 using BravoNor.Progression;
 using BravoNor.Quests;
 using UnityEngine;
