@@ -1,20 +1,24 @@
-using strange.extensions.command.api;
-using strange.extensions.injector.api;
 using BravoNor.Application;
 using BravoNor.Common;
+using BravoNor.PVP;
 using Lanronix.Copernicus;
 using LanroNix.Utilities;
+using strange.extensions.command.api;
+using strange.extensions.injector.api;
 
 namespace BravoNor.CopernicusEvents
 {
     /// <summary>
-    /// Binder for the telemetry client (Copernicus): the client and what it is built from, the
-    /// player's sampling key, the crash poster, and each "send event" signal with its command. The
-    /// client's MonoBehaviour is bound from the root object by AppContext.
+    /// Binds the telemetry client, what it stands on (sender, queue file, sampling key, log) and
+    /// each Send...Signal to the command that sends its metric. All cross-context, so game and
+    /// screen contexts report through the one client.
     /// </summary>
     public class CopernicusBinder : MvcsContextBinder
     {
-        private const string PERSISTOR_PREFIX = "Copernicus_";
+        /// <summary>
+        /// The metrics queue is kept in "copernicus_metrics_data_v1" under the persistent path.
+        /// </summary>
+        private const string PERSISTED_FILE_PREFIX = "copernicus_";
 
         public static CopernicusBinder GetInstance()
         {
@@ -25,41 +29,41 @@ namespace BravoNor.CopernicusEvents
         {
             injectionBinder.Bind<CopernicusClient>().To<HeroesCopernicusClient>().ToSingleton().CrossContext();
             injectionBinder.Bind<CopernicusFactory>().ToSingleton().CrossContext();
-            // One log serves the client and the sampling key provider.
             injectionBinder.Bind<HeroesCopernicusLog>().Bind<ILog>().To<HeroesCopernicusLog>().ToSingleton().CrossContext();
-            // Unsent metrics and the sampling key are kept in files under the persistent data path.
-            injectionBinder.Bind<IPersistor>().ToValue(new HeroesUnityFilePersistor(PERSISTOR_PREFIX)).CrossContext();
+            injectionBinder.Bind<IPersistor>().ToValue(new HeroesUnityFilePersistor(PERSISTED_FILE_PREFIX)).CrossContext();
+            // Built from the persistor and log above: the key is drawn once and kept in the file.
             injectionBinder.Bind<SamplingKeyProvider>().To<DefaultSamplingKeyProvider>().ToSingleton().CrossContext();
-            injectionBinder.Bind<CopernicusCrashPoster>().ToSingleton().CrossContext();
             injectionBinder.Bind<CopernicusDataMergerAndSender>().ToSingleton().CrossContext();
+            injectionBinder.Bind<CopernicusCrashPoster>().ToSingleton().CrossContext();
 
             injectionBinder.Bind<InitializeCopernicusSignal>().ToSingleton().CrossContext();
-            injectionBinder.Bind<SendCopernicusAssetBundleDownloadEventSignal>().ToSingleton().CrossContext();
-            injectionBinder.Bind<SendCopernicusCraftingEventSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendCopernicusEcommEventSignal>().ToSingleton().CrossContext();
-            injectionBinder.Bind<SendCopernicusFuQuestEventSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendCopernicusFunnelEventSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendCopernicusGameCurrencyEventSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<SendCopernicusCraftingEventSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendCopernicusQuestEventSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<SendCopernicusFuQuestEventSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendCopernicusSessionStartEventSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<SendCopernicusSocialUserSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<ReportUIBehaviorTelemetrySignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<SendCopernicusAssetBundleDownloadEventSignal>().ToSingleton().CrossContext();
+            injectionBinder.Bind<SendCopernicusPvpRetrySignal>().ToSingleton().CrossContext();
         }
 
         public override void BindCommands(ICommandBinder commandBinder)
         {
-            // Turning usage sharing back on starts the client again.
             commandBinder.Bind<InitializeCopernicusSignal>().To<InitializeCopernicusCommand>();
-
-            commandBinder.Bind<SendCopernicusAssetBundleDownloadEventSignal>().To<SendCopernicusAssetBundleDownloadEventCommand>();
-            commandBinder.Bind<SendCopernicusCraftingEventSignal>().To<SendCopernicusCraftingEventCommand>();
             commandBinder.Bind<SendCopernicusEcommEventSignal>().To<SendCopernicusEcommEventCommand>();
-            commandBinder.Bind<SendCopernicusFuQuestEventSignal>().To<SendCopernicusFuQuestEventCommand>();
             commandBinder.Bind<SendCopernicusFunnelEventSignal>().To<SendCopernicusFunnelEventCommand>();
             commandBinder.Bind<SendCopernicusGameCurrencyEventSignal>().To<SendCopernicusGameCurrencyEventCommand>();
+            commandBinder.Bind<SendCopernicusCraftingEventSignal>().To<SendCopernicusCraftingEventCommand>();
             commandBinder.Bind<SendCopernicusQuestEventSignal>().To<SendCopernicusQuestEventCommand>();
+            commandBinder.Bind<SendCopernicusFuQuestEventSignal>().To<SendCopernicusFuQuestEventCommand>();
             commandBinder.Bind<SendCopernicusSessionStartEventSignal>().To<SendCopernicusSessionStartEventCommand>();
-
-            // A PvP match still recorded as running when the app quits is reported as quit.
-            commandBinder.Bind<AppQuitSignal>().To<SendCopernicusAppQuitPvpGameplayEventCommand>();
+            commandBinder.Bind<SendCopernicusSocialUserSignal>().To<SendCopernicusSocialUserEventCommand>();
+            commandBinder.Bind<ReportUIBehaviorTelemetrySignal>().To<SendCopernicusUIBehaviorCommand>();
+            commandBinder.Bind<SendCopernicusAssetBundleDownloadEventSignal>().To<SendCopernicusAssetBundleDownloadEventCommand>();
+            commandBinder.Bind<SendCopernicusPvpRetrySignal>().To<SendCopernicusPvpRetryCommand>();
         }
     }
 }

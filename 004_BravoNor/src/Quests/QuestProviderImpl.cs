@@ -22,6 +22,7 @@ using BravoNor.NetworkRequest;
 using BravoNor.Progression;
 using BravoNor.Inventory;
 using BravoNor.Utilities;
+using DateTimeUtils = BravoNor.Engine.Utilities.DateTimeUtils;
 
 namespace BravoNor.Quests
 {
@@ -281,22 +282,22 @@ namespace BravoNor.Quests
                     if (IsDeprecatedQuest(questProgress.QuestData))
                     {
 						QuestWebRedeemer.RedeemQuest(questId,
-							doSomethingOnSuccess: delegate
+							onSuccess: delegate
 							{
 								OnTurnInComplete(questId);
 							},
-							doSomethingOnFail: delegate (ServerErrorResponseDto doNothingOnFail) { });
+							onError: delegate (ServerErrorResponseDto doNothingOnFail) { });
                     }
                     result.Add(questProgress.QuestData);
                 }
                 else
                 {
 					QuestWebRedeemer.RedeemQuest(questId,
-						doSomethingOnSuccess: delegate
+						onSuccess: delegate
 						{
 							OnTurnInComplete(questId);
 						},
-						doSomethingOnFail: delegate (ServerErrorResponseDto doNothingOnFail) { });
+						onError: delegate (ServerErrorResponseDto doNothingOnFail) { });
                 }
 			}
 			return result;
@@ -344,11 +345,11 @@ namespace BravoNor.Quests
                 // most once.
                 var legacyQuestDataExists = questName == "FeatureUnlock";
                 var questInProgress = questProgressValue > 0;
-                var alreadyMigrated = UserService.GetTagValue(DynamicTagType.SecondsPlayed, questId) > 0;
+                var alreadyMigrated = UserService.GetTagValue(DynamicTagType.FeatureUnlockProgress, questId) > 0;
 
                 if (legacyQuestDataExists && questInProgress && !alreadyMigrated)
                 {
-                    UserService.Tag(DynamicTagType.SecondsPlayed, questId, questProgressValue);
+                    UserService.Tag(DynamicTagType.FeatureUnlockProgress, questId, questProgressValue);
                     isMigrated = true;
                 }
             }
@@ -364,10 +365,10 @@ namespace BravoNor.Quests
             var questIsCompleted = QuestUtils.GetUpdatedProgressionState(questId) == QuestProgression.ProgressionState.PendingTurnIn;
             // The FirstTimeGame tag holds the migrated completion flag. A value of 1 marks it as
             // done.
-            var alreadyMigrated = UserService.GetTagValue(DynamicTagType.FirstTimeGame, questId) > 0;
+            var alreadyMigrated = UserService.GetTagValue(DynamicTagType.FeatureUnlockCompletion, questId) > 0;
             if (questIsCompleted && !alreadyMigrated)
             {
-                UserService.Tag(DynamicTagType.FirstTimeGame, questId, 1);
+                UserService.Tag(DynamicTagType.FeatureUnlockCompletion, questId, 1);
                 isMigrated = true;
             }
 
@@ -592,7 +593,7 @@ namespace BravoNor.Quests
 			{
 				yield return new WaitForSeconds(1);
 			}
-			GetActiveQuestsFromServer( new IsolatedSyncRequest{LevelRequired = SyncLevelRequired.USER} );
+			GetActiveQuestsFromServer( new IsolatedSyncRequest{LevelRequired = SyncLevelRequired.AlwaysTry} );
 		}
 
 		/// <summary>
@@ -684,7 +685,7 @@ namespace BravoNor.Quests
 				QuestProgressProvider.ResetLocalFeatureUnlockProgress(quest);
 			}
 
-			var featureUnlockSecondsPlayed = UserService.GetTagValue(DynamicTagType.SecondsPlayed, quest);
+			var featureUnlockSecondsPlayed = UserService.GetTagValue(DynamicTagType.FeatureUnlockProgress, quest);
 			QuestProgressProvider.RecordPlayerProgress(quest, "FeatureUnlock", featureUnlockSecondsPlayed);
 		}
 		
@@ -748,7 +749,7 @@ namespace BravoNor.Quests
                 if (QuestUtils.IsFeatureUnlockQuest(questId))
                 {
                     QuestWebRedeemer.RedeemClientQuest(questId,
-                        doSomethingOnSuccess: delegate
+                        onSuccess: delegate
                         {
                             OnTurnInComplete(questId);
                             FeatureUnlockUtils.RecordFeatureUnlocked(questId);
@@ -760,8 +761,8 @@ namespace BravoNor.Quests
                 else
                 {
                     QuestWebRedeemer.RedeemQuest(questId,
-						doSomethingOnSuccess: delegate { OnTurnInComplete(questId); },
-						doSomethingOnFail: delegate (ServerErrorResponseDto doNothingOnFail) { });
+						onSuccess: delegate { OnTurnInComplete(questId); },
+						onError: delegate (ServerErrorResponseDto doNothingOnFail) { });
                 }
             }
         }
@@ -782,7 +783,7 @@ namespace BravoNor.Quests
 			// Linear quests get a Won tag so that the linear progression can move past them.
 			if (completedQuest.LinearProgression)
 			{
-				UserService.Tag(DynamicTagType.Won, questId, 1);
+				UserService.Tag(DynamicTagType.LinearQuestCompletions, questId, 1);
 				UserService.Save();
 			}
 			
@@ -790,7 +791,7 @@ namespace BravoNor.Quests
 			// data through GetData.
 			SendGameCurrencyMetrics(questId);
 			SendQuestMetrics(questId, CopernicusQuestEventType.Completed);
-            UserService.Tag(UserTag.GEMS_FROM_QUESTS_EARNED, 1);
+            UserService.Tag(UserTag.TotalQuestCompletions, 1);
 
             AvailableQuests.Remove(AvailableQuests.Find(q => q.Id == questId));
 			QuestAvailabilityUpdatedSignal.Dispatch();

@@ -127,7 +127,7 @@ namespace BravoNor.Quests
         private bool IsFeatureUnlockQuestCompleted(string questId)
         {
             // A quest counts as completed once its QUEST tag is above 0.
-            return UserService.GetTagValue(DynamicTagType.QUEST, questId) > 0;
+            return UserService.GetTagValue(DynamicTagType.FeatureUnlockCompletion, questId) > 0;
         }
 
         /// <summary>
@@ -185,12 +185,12 @@ namespace BravoNor.Quests
         {
             // Sets the tag to 1, which marks the quest completed for
             // IsFeatureUnlockQuestCompleted.
-            UserService.Tag(DynamicTagType.QUEST, questId, 1);
+            UserService.Tag(DynamicTagType.FeatureUnlockCompletion, questId, 1);
         }
 
         public virtual bool IsPlantHqUnlocked()
         {
-            return !CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_PLANT_HQ);
+            return !CheckForTagNotPresent(UserTag.HasSeenPlantHqUnlock);
         }
 
         /// <summary>
@@ -206,7 +206,7 @@ namespace BravoNor.Quests
         /// </summary>
         public virtual bool ShouldShowZombieHqUnlockSequence()
         {
-            return IsZombieHqUnlocked() && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_ZOMBIE_HQ);
+            return IsZombieHqUnlocked() && CheckForTagNotPresent(UserTag.HasSeenZombieHqUnlock);
         }
 
         public virtual bool IsZombieHqUnlocked()
@@ -221,7 +221,7 @@ namespace BravoNor.Quests
         public virtual int GetZombieHqUnlockCount()
         {
             int minToUnlock = GetGamesPlayedToShowForQuest(F_UNLOCK_ZOMBIE_HQ);
-            int delinquency = UserService.GetTagValue(DynamicTagType.FEATURE_UNLOCK_DELAY, F_UNLOCK_ZOMBIE_HQ);
+            int delinquency = UserService.GetTagValue(DynamicTagType.FeatureUnlockDelay, F_UNLOCK_ZOMBIE_HQ);
             int postponedUnlocks = minToUnlock + delinquency;
             postponedUnlocks -= ProgressionUtility.GetCompletedGameCount();
             return postponedUnlocks;
@@ -234,25 +234,25 @@ namespace BravoNor.Quests
         public virtual bool ShouldShowFirstZombieUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockZombieHero2")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_ZOMBIE_OPTION_1);
+                   && CheckForTagNotPresent(UserTag.HasChosenFirstZombieHero);
         }
 
         public virtual bool ShouldShowSecondZombieUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockZombieHero3")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_ZOMBIE_OPTION_2);
+                   && CheckForTagNotPresent(UserTag.HasChosenSecondZombieHero);
         }
 
         public virtual bool ShouldShowFirstPlantUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockPlantHero2")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_PLANT_OPTION_1);
+                   && CheckForTagNotPresent(UserTag.HasChosenSecondPlantHero);
         }
 
         public virtual bool ShouldShowSecondPlantUnlockChoice()
         {
             return IsFeatureUnlockQuestCompleted("F_UnlockPlantHero3")
-                   && CheckForTagNotPresent(UserTag.FEATURE_UNLOCK_FACTION_CHOICE_PLANT_OPTION_2);
+                   && CheckForTagNotPresent(UserTag.HasChosenThirdPlantHero);
         }
 
         public virtual bool IsMulliganUnlocked()

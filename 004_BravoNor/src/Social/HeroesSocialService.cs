@@ -12,6 +12,7 @@ using BravoNor.PVP;
 using BravoNor.Progression;
 using BravoNor.UI;
 using BravoNor.Utilities;
+using IxlaRia;
 
 namespace BravoNor.Social
 {
@@ -185,7 +186,7 @@ namespace BravoNor.Social
 
         public bool IsOffline()
         {
-            return NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.OK;
+            return NimbleNetworkWrapper.GetNetworkStatus() != NimbleBridge_Network.NimbleBridge_Network_Status.STATUS_OK;
         }
 
         public List<string> GetConflictedPersonaIDs()

@@ -56,9 +56,9 @@ namespace BravoNor.Social
             // Only PvZ and Z are selectable here; any other stored faction is reset to PvZ, and
             // that is written back to the config.
             FactionType currentFaction = Config.PlayerSelectionData.Faction;
-            if (currentFaction != FactionType.PvZ && currentFaction != FactionType.Z)
+            if (currentFaction != FactionType.Plants && currentFaction != FactionType.Zombies)
             {
-                SetFactionType(FactionType.PvZ);
+                SetFactionType(FactionType.Plants);
             }
             else
             {
@@ -94,7 +94,7 @@ namespace BravoNor.Social
             // Picking the default deck is what fills DeckId and HeroId, so the checks below must
             // come after it.
             DeckPersister.SelectDefaultDeck(SelectedFaction);
-            PvpModel.Mode = PvpMode.CreateChallenge;
+            PvpModel.Mode = PvpMode.Challenge;
             PvpModel.OpponentPlayerId = opponentId;
 
             Debug.Log("Gonna challenge " + opponentId + " as " + SelectedFaction + " with deck " + Config.PlayerSelectionData.DeckId + " for hero " + Config.PlayerSelectionData.HeroId);
@@ -121,7 +121,7 @@ namespace BravoNor.Social
         private void HandleFactionToggled()
         {
             // Toggles between the two supported factions only.
-            FactionType newFaction = SelectedFaction == FactionType.PvZ ? FactionType.Z : FactionType.PvZ;
+            FactionType newFaction = SelectedFaction == FactionType.Plants ? FactionType.Zombies : FactionType.Plants;
             SetFactionType(newFaction);
         }
     }

@@ -92,7 +92,7 @@ namespace BravoNor.Store
                 {
                     if (!success)
                     {
-                        Logger.LogWarning(Channel.MTX, "[UnityStoreOffersService] TargetedOffersService.GetOffers failed");
+                        Logger.LogWarning(LogChannels.MTX, "[UnityStoreOffersService] TargetedOffersService.GetOffers failed");
                         OnOffersNotAvailableSignal.Dispatch();
                         return;
                     }
@@ -104,7 +104,7 @@ namespace BravoNor.Store
                         // successful load.
                         if (!catalogSuccess)
                         {
-                            Logger.LogWarning(Channel.MTX, "[UnityStoreOffersService] GetCatalog failed");
+                            Logger.LogWarning(LogChannels.MTX, "[UnityStoreOffersService] GetCatalog failed");
                             OnOffersNotAvailableSignal.Dispatch();
                             return;
                         }
@@ -116,7 +116,7 @@ namespace BravoNor.Store
                             // be built, and cash offers then fail per offer in CashPriceForSku.
                             if (!platformSuccess)
                             {
-                                Logger.LogWarning(Channel.MTX, "[UnityStoreOffersService] PlatformStoreService.StoreDataForSkus call failed!");
+                                Logger.LogWarning(LogChannels.MTX, "[UnityStoreOffersService] PlatformStoreService.StoreDataForSkus call failed!");
                             }
 
                             var storeOffers = new StoreOffers();
@@ -253,18 +253,18 @@ namespace BravoNor.Store
                     // this is typically due to a pricing region mismatch between client and store
                     // we should log it by in release builds we shouldn't alert the user unless there is an actual network problem
                     // ...to avoid alerting users regarding incorrectly configured product catalogs
-                    if (NimbleNetwork.GetNetworkStatus() == NimbleBridge_Network_Status.ONLINE)
+                    if (NimbleNetwork.GetNetworkStatus() == NimbleBridge_Network_Status.STATUS_OK)
                     {
-                        Logger.LogError(Channel.MTX, exception.ToString());
+                        Logger.LogError(LogChannels.MTX, exception.ToString());
                     }
                     else
                     {
-                        Logger.LogWarning(Channel.MTX, exception.ToString());
+                        Logger.LogWarning(LogChannels.MTX, exception.ToString());
                     }
                 }
                 catch (StoreOffersServiceException exception)
                 {
-                    Logger.LogError(Channel.MTX, exception.ToString());
+                    Logger.LogError(LogChannels.MTX, exception.ToString());
                 }
             }
 

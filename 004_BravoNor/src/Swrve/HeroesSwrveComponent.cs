@@ -5,65 +5,67 @@ using UnityEngine;
 namespace BravoNor.Swrve
 {
     /// <summary>
-    /// Scene component that hosts the A/B testing and events service (Swrve) for the player. The
-    /// build carries no Swrve service, so events are only written to the log and asking for the
-    /// player's campaign resources fails: the game then runs with its default values, as when the
-    /// service cannot be reached.
+    /// The Swrve SDK on the application root: A/B campaign resources and the analytics events the
+    /// game reports to it.
     /// </summary>
     public class HeroesSwrveComponent : MonoBehaviour, IHeroesSwrveComponent
     {
-        private string UserId;
+        private const string GAMEPLAY_NODE_STARTED_EVENT = "gameplay.node_started";
 
-        public bool Initialized { get; private set; }
+        private SwrveSDK Sdk;
+
+        public bool Initialized
+        {
+            get { return Sdk != null && Sdk.Initialised; }
+        }
 
         public void Init(string userId, int gameId, string apiKey)
         {
-            UserId = userId;
-            Initialized = true;
-            Debug.Log(string.Format("[Swrve] init user {0} for game {1}", userId, gameId));
+            Sdk = new SwrveSDK();
+            Sdk.Init(gameId, apiKey, new SwrveConfig { UserId = userId });
         }
 
         public void RealMoneyInAppPurchase(string sku, string currency, int quantity, double price)
         {
-            LogEvent(string.Format("iap {0} x{1} {2} {3}", sku, quantity, price, currency));
+            Sdk.Iap(quantity, sku, price, currency);
         }
 
         public void Purchase(string item, string currency, int quantity, int price)
         {
-            LogEvent(string.Format("purchase {0} x{1} {2} {3}", item, quantity, price, currency));
+            Sdk.Purchase(item, currency, price, quantity);
         }
 
         public void EventGameplayNodeStarted()
         {
-            LogEvent("gameplay node started");
+            Sdk.NamedEvent(GAMEPLAY_NODE_STARTED_EVENT);
         }
 
         public void EventUserUpdate(Dictionary<string, string> userProperties)
         {
-            LogEvent("user update (" + userProperties.Count + " properties)");
+            Sdk.UserUpdate(userProperties);
         }
 
         public void GetUserResourcesDiff(Action<Dictionary<string, Dictionary<string, string>>, Dictionary<string, Dictionary<string, string>>, string> onResult, Action<Exception> onError)
         {
-            onError(new InvalidOperationException("no A/B testing service in this build"));
-        }
-
-        public void PrepareForIdentityChange(Action onCompletion)
-        {
-            // Nothing is queued for the old user, so the identity can change at once.
-            Initialized = false;
-            UserId = null;
-            onCompletion();
-        }
-
-        private void LogEvent(string description)
-        {
-            if (!Initialized)
+            if (Sdk == null)
             {
-                Debug.LogWarning("[Swrve] event before init: " + description);
+                onError(new InvalidOperationException("Swrve was not initialized"));
                 return;
             }
-            Debug.Log(string.Format("[Swrve] {0}: {1}", UserId, description));
+            Sdk.GetUserResourcesDiff(onResult, onError);
+        }
+
+        /// <summary>
+        /// Ends the SDK's session of the old user; Init starts one for the new user.
+        /// </summary>
+        public void PrepareForIdentityChange(Action onCompletion)
+        {
+            if (Sdk != null)
+            {
+                Sdk.Shutdown();
+                Sdk = null;
+            }
+            onCompletion();
         }
     }
 }

@@ -1,17 +1,17 @@
 using BravoNor.Application;
 using BravoNor.Common;
-using BravoNor.Identity;
+using BravoNor.Multiplayer.Identity;
 
 namespace BravoNor.Swrve
 {
     /// <summary>
-    /// Starts the A/B testing service for the player's identity and hands it to the campaign
-    /// client. The service's app id and key come from the remote config.
+    /// Starts the Swrve SDK for the signed-in player, with the app id and key of the remote config's
+    /// environment, and hands it to the campaign client. WaitForSwrveCommand fetches the campaigns.
     /// </summary>
     public class InitSwrveCommand : TimedCommand
     {
-        public const string APP_ID_KEY = "SwrveAppId";
-        public const string API_KEY_KEY = "SwrveApiKey";
+        public const string APP_ID_GATS_KEY = "SwrveAppId";
+        public const string API_KEY_GATS_KEY = "SwrveApiKey";
 
         [Inject]
         public IHeroesSwrveComponent HeroesSwrveComponent { private get; set; }
@@ -20,7 +20,7 @@ namespace BravoNor.Swrve
         public IHeroesSwrveClient HeroesSwrveClient { private get; set; }
 
         [Inject]
-        public IdentityProvider IdentityProvider { private get; set; }
+        public AuthedIdentityProvider IdentityProvider { private get; set; }
 
         [Inject]
         public GatsClientInterface GatsClient { private get; set; }
@@ -28,8 +28,8 @@ namespace BravoNor.Swrve
         protected override void OnExecute()
         {
             HeroesSwrveComponent.Init(IdentityProvider.GetIdentity(),
-                GatsClient.GetIntegerProperty(APP_ID_KEY, 0),
-                GatsClient.GetStringProperty(API_KEY_KEY, string.Empty));
+                GatsClient.GetEnvironmentIntegerProperty(APP_ID_GATS_KEY, 0),
+                GatsClient.GetEnvironmentStringProperty(API_KEY_GATS_KEY, string.Empty));
             HeroesSwrveClient.Initialize(HeroesSwrveComponent);
         }
     }

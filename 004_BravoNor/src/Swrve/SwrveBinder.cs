@@ -1,13 +1,12 @@
+using BravoNor.Application;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
-using BravoNor.Application;
 
 namespace BravoNor.Swrve
 {
     /// <summary>
-    /// Binder for the A/B campaigns (Swrve): the campaign client, the groups kept for ads, and the
-    /// debug request to fetch the campaigns again. The SDK component itself is bound from the root
-    /// object by AppContext.
+    /// Binds the A/B campaign client, the holder of the user's test groups and their signals. The
+    /// SDK component itself is bound from the application root.
     /// </summary>
     public class SwrveBinder : MvcsContextBinder
     {

@@ -1,51 +1,23 @@
-using System.Collections.Generic;
-using System.Text;
+using System.Linq;
 
 namespace BravoNor.Swrve
 {
     /// <summary>
-    /// Keeps the A/B test groups the player is in, as the campaigns last came in, for the ads
-    /// attributes: "campaign:group" pairs joined by commas, where the group is the campaign's
-    /// assigned "name" resource.
+    /// The A/B test groups the user is in, from the campaigns Swrve last sent.
     /// </summary>
     public class SwrveCampaignGroupHolder
     {
-        private const string GROUP_RESOURCE_KEY = "name";
-
-        private string GroupsForDraper = string.Empty;
-
         [Inject]
-        public ProcessResourcesForTestGroupsSignal ProcessResourcesForTestGroupsSignal { private get; set; }
+        public IHeroesSwrveClient HeroesSwrveClient { private get; set; }
 
-        [PostConstruct]
-        public void Init()
-        {
-            ProcessResourcesForTestGroupsSignal.AddListener(HandleCampaigns);
-        }
-
+        /// <summary>
+        /// "campaign:group" pairs joined with commas, e.g. "store_test:b,pvp_test:control"; empty
+        /// when the user is in no campaign.
+        /// </summary>
         public string GetGroupsForDraper()
         {
-            return GroupsForDraper;
-        }
-
-        private void HandleCampaigns(Dictionary<string, Dictionary<string, HeroesSwrveClient.ResourceValueDiff>> campaigns)
-        {
-            StringBuilder builder = new StringBuilder();
-            foreach (var campaign in campaigns)
-            {
-                HeroesSwrveClient.ResourceValueDiff group;
-                if (!campaign.Value.TryGetValue(GROUP_RESOURCE_KEY, out group))
-                {
-                    continue;
-                }
-
-                if (builder.Length > 0)
-                {
-                    builder.Append(",");
-                }
-                builder.Append(campaign.Key).Append(":").Append(group.AssignedValue);
-            }
-            GroupsForDraper = builder.ToString();
+            return string.Join(",", HeroesSwrveClient.GetActiveCampaignIDs()
+                .Select(campaignId => campaignId + ":" + HeroesSwrveClient.GetUsersResourceValue(campaignId)));
         }
     }
 }

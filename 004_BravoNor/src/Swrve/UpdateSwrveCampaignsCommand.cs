@@ -4,7 +4,7 @@ using BravoNor.Application;
 namespace BravoNor.Swrve
 {
     /// <summary>
-    /// Fetches the player's A/B campaign resources again and reports the outcome to the caller.
+    /// Asks Swrve for the user's campaign resources; the command is done when the answer came in.
     /// </summary>
     public class UpdateSwrveCampaignsCommand : HeroesCommand
     {
@@ -17,13 +17,11 @@ namespace BravoNor.Swrve
         public override void Execute()
         {
             Retain();
-            HeroesSwrveClient.GetUserResourcesDiffAsync(HandleCompletion);
-        }
-
-        private void HandleCompletion(bool success)
-        {
-            OnCompletion(success);
-            Release();
+            HeroesSwrveClient.GetUserResourcesDiffAsync(success =>
+            {
+                OnCompletion(success);
+                Release();
+            });
         }
     }
 }

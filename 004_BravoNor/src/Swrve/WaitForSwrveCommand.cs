@@ -3,8 +3,8 @@ using BravoNor.Application;
 namespace BravoNor.Swrve
 {
     /// <summary>
-    /// Holds the start sequence until the player's A/B campaigns have been asked for; it goes on
-    /// whether they came or not, with the defaults in the latter case.
+    /// Holds the start until the user's A/B campaigns came in (or failed to), as the remote-config
+    /// keys under test are read from them.
     /// </summary>
     public class WaitForSwrveCommand : TimedCommand
     {
@@ -14,12 +14,7 @@ namespace BravoNor.Swrve
         protected override void OnExecute()
         {
             Retain();
-            HeroesSwrveClient.GetUserResourcesDiffAsync(HandleCampaignsFetched);
-        }
-
-        private void HandleCampaignsFetched(bool success)
-        {
-            Release();
+            HeroesSwrveClient.GetUserResourcesDiffAsync(success => Release());
         }
     }
 }

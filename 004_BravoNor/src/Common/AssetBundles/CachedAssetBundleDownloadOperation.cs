@@ -1,13 +1,13 @@
 using System;
+using System.Collections;
 using BravoNor.Application;
 using UnityEngine;
 
 namespace BravoNor.Common.AssetBundles
 {
 	/// <summary>
-	/// One bundle download into the engine's bundle cache, run by a CachedDownloader; its events are
-	/// passed on. The operation is done once the bundle is cached; a failed one is in error and never
-	/// done.
+	/// Downloads one asset bundle into the engine's cache (or finds it there), on the scheduler's
+	/// coroutines. It ends either done or in error, never both; events tell each step.
 	/// </summary>
 	public class CachedAssetBundleDownloadOperation : IDownloadOperation
 	{
@@ -42,40 +42,47 @@ namespace BravoNor.Common.AssetBundles
 		{
 			if (IsStarted)
 			{
-				throw new InvalidOperationException("The download of " + Url + " has already been started.");
+				throw new InvalidOperationException("The download of " + Url + " was already started.");
+			}
+			IsStarted = true;
+			AsyncScheduler.ScheduleCoroutine(Download());
+		}
+
+		private IEnumerator Download()
+		{
+			while (Caching.ready == false)
+			{
+				yield return null;
 			}
 
-			IsStarted = true;
 			StartTime = DateTime.UtcNow;
+			DownloadStarted(this, new DownloadStartedEventArgs(Url, DownloadSizeBytes));
 
-			var downloader = new CachedDownloader(AsyncScheduler, LastWwwRequestTracker);
-			downloader.DownloadStarted += HandleDownloadStarted;
-			downloader.DownloadProgress += (sender, args) => DownloadProgress(this, args);
-			downloader.DownloadComplete += (sender, args) => DownloadComplete(this, args);
-			downloader.DownloadError += HandleDownloadError;
-			downloader.CachingComplete += HandleCachingComplete;
-			downloader.DownloadAsync(Url, Version);
-		}
+			string assetBundleUri = AssetBundleHelper.EscapeUrl(Url);
+			using (WWW www = WWW.LoadFromCacheOrDownload(assetBundleUri, Version))
+			{
+				LastWwwRequestTracker.LastWwwRequestUrl = assetBundleUri;
+				while (www.isDone == false && string.IsNullOrEmpty(www.error))
+				{
+					yield return null;
+				}
 
-		private void HandleDownloadStarted(object sender, DownloadStartedEventArgs args)
-		{
-			DownloadSizeBytes = args.DownloadSizeBytes;
-			DownloadStarted(this, args);
-		}
+				EndTime = DateTime.UtcNow;
+				if (string.IsNullOrEmpty(www.error) == false)
+				{
+					ErrorMessage = www.error;
+					IsError = true;
+					DownloadError(this, new AssetBundleDownloadErrorEventArgs(Url, www.error));
+					yield break;
+				}
 
-		private void HandleDownloadError(object sender, AssetBundleDownloadErrorEventArgs args)
-		{
-			ErrorMessage = args.ErrorMessage;
-			IsError = true;
-			EndTime = DateTime.UtcNow;
-			DownloadError(this, args);
-		}
+				DownloadSizeBytes = www.bytes.Length;
+				DownloadProgress(this, new AssetBundleDownloadProgressEventArgs(Url, DownloadSizeBytes, DownloadSizeBytes));
+				IsDone = true;
+				DownloadComplete(this, new AssetBundleDownloadCompleteEventArgs(Url, DownloadSizeBytes, null));
+			}
 
-		private void HandleCachingComplete(object sender, CachingCompleteEventArgs args)
-		{
-			IsDone = true;
-			EndTime = DateTime.UtcNow;
-			DownloadCached(this, args);
+			DownloadCached(this, new CachingCompleteEventArgs(Url, DownloadSizeBytes));
 		}
 	}
 }
