@@ -39,5 +39,24 @@ namespace BravoNor.Core.Utilities
         {
             return Model.GetComponentByEntityId<Continuous>(effectEntityId) != null;
         }
+
+        /// <summary>
+        /// The card's first effect entity that playing it triggers (PlayTrigger) and that picks its
+        /// targets through a PrimaryTargetFilter; null when the card has none.
+        /// </summary>
+        public Entity GetFirstOnPlayTriggeredAndTargetedEffectEntity(int cardId)
+        {
+            foreach (Entity entity in Model.GetAllEntities())
+            {
+                EffectEntity effectEntity = entity.GetComponent<EffectEntity>();
+                if (effectEntity != null && effectEntity.SourceId == cardId
+                    && entity.HasComponent<PlayTrigger>() && entity.HasComponent<PrimaryTargetFilter>())
+                {
+                    return entity;
+                }
+            }
+
+            return null;
+        }
     }
 }
