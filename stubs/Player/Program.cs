@@ -1,10 +1,14 @@
 // Stand-in for the Unity player: the engine's part at the start, no more. It loads the "Application" scene, whose
-// content the engine would read from its scene asset: the root GameObject "ApplicationRoot" carrying the scene root
-// class (AppRoot unless named on the command line) and the main camera. Then it runs frames until Application.Quit()
-// or the frame limit, with the engine's log on the console.
+// content the engine would read from its scene asset: the main camera, and the objects Scenes/Application.scene lists
+// (the root GameObject "ApplicationRoot" with its components, the init screen), the root GameObject carrying first the
+// scene root class (AppRoot unless named on the command line). As the engine loads a scene, all objects and components
+// are made before any of them is awoken. Then it runs frames until Application.Quit() or the frame limit, with the
+// engine's log on the console.
 //   dotnet run --project stubs/Player -- [RootClass] [--frames N]
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -53,7 +57,7 @@ namespace Player
                 {
                     GameObject camera = new GameObject("Main Camera", typeof(Camera));
                     camera.tag = "MainCamera";
-                    new GameObject("ApplicationRoot").AddComponent(rootType);
+                    LoadSceneContent(rootType);
                 }
             };
             SceneManager.LoadScene(ApplicationScene);
@@ -79,7 +83,118 @@ namespace Player
             return 0;
         }
 
+        // Makes the scene's objects inactive, adds their components (the root class first on ApplicationRoot), sets the
+        // listed fields, then activates the top objects so Awake and Start run on the finished scene.
+        private static void LoadSceneContent(Type rootType)
+        {
+            var objects = new Dictionary<string, GameObject>();
+            var top = new List<GameObject>();
+            GameObject root = SceneObject("ApplicationRoot", objects, top);
+            root.AddComponent(rootType);
+            string sceneFile = Path.Combine(AppContext.BaseDirectory, "Scenes", ApplicationScene + ".scene");
+            foreach (string raw in File.ReadAllLines(sceneFile))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal))
+                {
+                    continue;
+                }
+                int colon = line.IndexOf(':');
+                GameObject go = SceneObject(line.Substring(0, colon).Trim(), objects, top);
+                foreach (string entry in SplitComponents(line.Substring(colon + 1)))
+                {
+                    int paren = entry.IndexOf('(');
+                    string typeName = (paren < 0 ? entry : entry.Substring(0, paren)).Trim();
+                    Type type = FindType(typeName, typeof(Component));
+                    if (type == null)
+                    {
+                        UnityEngine.Debug.LogError("Scene " + ApplicationScene + ": no component class " + typeName);
+                        continue;
+                    }
+                    Component component = go.AddComponent(type);
+                    if (paren >= 0)
+                    {
+                        SetFields(component, entry.Substring(paren + 1, entry.LastIndexOf(')') - paren - 1));
+                    }
+                }
+            }
+            foreach (GameObject go in top)
+            {
+                go.SetActive(true);
+            }
+        }
+
+        private static GameObject SceneObject(string path, Dictionary<string, GameObject> objects, List<GameObject> top)
+        {
+            GameObject go;
+            if (objects.TryGetValue(path, out go))
+            {
+                return go;
+            }
+            int slash = path.LastIndexOf('/');
+            go = new GameObject(path.Substring(slash + 1));
+            if (slash < 0)
+            {
+                go.SetActive(false);
+                top.Add(go);
+            }
+            else
+            {
+                go.transform.SetParent(SceneObject(path.Substring(0, slash), objects, top).transform, false);
+            }
+            objects[path] = go;
+            return go;
+        }
+
+        private static IEnumerable<string> SplitComponents(string list)
+        {
+            int depth = 0;
+            int start = 0;
+            for (int i = 0; i <= list.Length; i++)
+            {
+                if (i == list.Length || (list[i] == ',' && depth == 0))
+                {
+                    string entry = list.Substring(start, i - start).Trim();
+                    if (entry.Length > 0)
+                    {
+                        yield return entry;
+                    }
+                    start = i + 1;
+                }
+                else if (list[i] == '(')
+                {
+                    depth++;
+                }
+                else if (list[i] == ')')
+                {
+                    depth--;
+                }
+            }
+        }
+
+        private static void SetFields(Component component, string assignments)
+        {
+            foreach (string assignment in assignments.Split(';'))
+            {
+                string[] parts = assignment.Split('=');
+                if (parts.Length != 2)
+                {
+                    continue;
+                }
+                FieldInfo field = component.GetType().GetField(parts[0].Trim(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                object value = field.FieldType.IsEnum
+                    ? Enum.Parse(field.FieldType, parts[1].Trim())
+                    : Convert.ChangeType(parts[1].Trim(), field.FieldType, System.Globalization.CultureInfo.InvariantCulture);
+                field.SetValue(component, value);
+            }
+        }
+
         private static Type FindRootType(string name)
+        {
+            return FindType(name, typeof(MonoBehaviour));
+        }
+
+        private static Type FindType(string name, Type baseType)
         {
             Assembly project = Assembly.Load("BravoNor");
             Type[] types;
@@ -91,7 +206,7 @@ namespace Player
             {
                 types = e.Types.Where(t => t != null).ToArray();
             }
-            return types.Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract)
+            return types.Where(t => baseType.IsAssignableFrom(t) && !t.IsAbstract)
                 .FirstOrDefault(t => t.FullName == name || t.Name == name);
         }
     }

@@ -1,6 +1,7 @@
 using BravoNor.Application;
 using BravoNor.ContentDelivery;
 using BravoNor.CopernicusEvents;
+using static NimbleBridge_Network;
 
 using BravoNor.Common;
 
