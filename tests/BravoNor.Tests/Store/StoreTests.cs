@@ -7,6 +7,7 @@ using BravoNor.Application;
 using BravoNor.Catalog;
 using BravoNor.Cheats;
 using BravoNor.Common;
+using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
@@ -15,6 +16,8 @@ using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
 using BravoNor.PackOpening;
 using BravoNor.Purchasing;
+using BravoNor.Store;
+using BravoNor.Utilities;
 using BravoNor.Tests.Meta;
 using BravoNor.Tests.Networking;
 using Lanronix.Copernicus;
@@ -69,6 +72,26 @@ namespace BravoNor.Tests.Store
             readonly string BasePath;
             public TestFilePersistor(string basePath) : base("metrics_") { BasePath = basePath; }
             protected override string GetBasePath() { return BasePath; }
+        }
+
+        /// <summary>
+        /// The store's purchasing platform on the device: Google Play.
+        /// </summary>
+        sealed class GooglePlay : PurchasingPlatformProvider
+        {
+            public string GetPurchasingPlatform() { return "gp"; }
+        }
+
+        /// <summary>
+        /// The targeted offers the ads server would send for the store's placement.
+        /// </summary>
+        sealed class OffersFeed : AsyncStringGetter
+        {
+            public void GetString(Action<bool, string> onCompletion)
+            {
+                onCompletion(true, "{\"gems\": [{\"type\": \"sku\", \"skuId\": \"gems_small\"}, {\"type\": \"sku\", \"skuId\": \"no_such_sku\"}]," +
+                    " \"packs\": [{\"type\": \"choice\", \"skus\": [\"plants_pack_gems\", \"zombies_pack_silver\"]}]}");
+            }
         }
 
         /// <summary>
@@ -151,6 +174,59 @@ namespace BravoNor.Tests.Store
             Assert.Equal(100, pack.Cost);
             Assert.Equal("PlantsPack", pack.FulfillmentItems[0].PackId);
             Assert.Null(new JsonCatalogParser().Parse("{\"products\": [{\"id\": \"x\", \"skus\": [{\"id\": \"y\"}]}]}", null));
+        }
+
+        [Fact]
+        public void The_store_offers_take_skus_prices_and_contents_from_the_catalog_and_the_platform_store()
+        {
+            NimbleStub_addCatalogItem("gems_small", "Small gems", 1.99f);
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = StoreClient(loop, server);
+                var binder = client.Binder;
+                binder.Bind<PurchasingPlatformProvider>().To<GooglePlay>().ToSingleton();
+                binder.Bind<AsyncStringGetter>().ToName(JsonTargetedOffersServiceNamedInjection.Datasource).ToValue(new OffersFeed());
+                binder.Bind<TargetedOffersService>().To<JsonTargetedOffersService>().ToSingleton();
+                binder.Bind<NimbleNotificationListener>().To<NimbleNotificationListenerImpl>().ToSingleton();
+                binder.Bind<NimbleCatalogProvider>().To<NimbleCatalogProviderImpl>().ToSingleton();
+                binder.Bind<PlatformStoreService>().To<NimblePlatformStoreService>().ToSingleton();
+                binder.Bind<StoreOffersService>().To<UnityStoreOffersService>().ToSingleton();
+                binder.Bind<OnOffersLoadedSignal>().ToSingleton();
+                binder.Bind<OnOffersNotAvailableSignal>().ToSingleton();
+                binder.Bind<ForceStoreCacheInvalidationSignal>().ToSingleton();
+                binder.Bind<RequestStoreContentSignal>().ToSingleton();
+                binder.Bind<StoreOffersHolder>().ToSingleton();
+                binder.Bind<PurchaseInfoProvider>().To<PurchaseHistoryProvider>().ToSingleton();
+                binder.Bind<PurchaseHistorySummaryPersister>().ToSingleton();
+                // The user's saved promotions: none of these offers has one.
+                binder.Bind<UserService>().ToValue(null);
+                binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
+                binder.Bind<StringFormatter>().ToSingleton();
+                binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
+                binder.Bind<CsvUtilFactory>().ToSingleton();
+                binder.Bind<LocalizationMapper>().ToSingleton();
+                client.Get<NimbleCatalogProvider>().Initialize(60);
+                var gats = client.Get<GatsClientInterface>();
+                gats.Initialize(new NoAbTests());
+                gats.Update();
+                RunUntil(loop, gats.IsInitialized);
+
+                StoreOffers offers = null;
+                var service = client.Get<StoreOffersService>();
+                service.WhenOffersAreAvailable(loaded => offers = loaded);
+                service.LoadPersistentStoreOffersAsync();
+                RunUntil(loop, () => offers != null);
+
+                var gems = (SingleSkuStoreOfferData)Assert.Single(offers.GetOffersByPlacement(StoreOffers.GEMS_PLACEMENT));
+                Assert.Equal("gems_small", gems.SkuId);
+                Assert.Equal("$1.99", gems.Price);
+                Assert.Equal("100", gems.Description);
+                var pack = (PackStoreComboOfferData)Assert.Single(offers.GetOffersByPlacement(StoreOffers.PACKS_PLACEMENT));
+                Assert.Equal("plants_pack_gems", pack.SkuId);
+                Assert.Equal("<sprite=0> 100", pack.Price);
+                Assert.Equal("<sprite=122> 100", pack.Sku2Price);
+            }
         }
 
         [Fact]
