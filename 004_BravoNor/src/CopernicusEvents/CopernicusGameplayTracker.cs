@@ -62,7 +62,7 @@ namespace BravoNor.CopernicusEvents
             CopernicusGameplayEvent.IsPvPMatch = MatchType.IsPvp();
             CopernicusGameplayEvent.HeroUsed = GameConfig.PlayerSelectionData.HeroId;
             CopernicusGameplayEvent.PlayerDeckId = GameConfig.PlayerSelectionData.DeckId;
-            CopernicusGameplayEvent.OpponentHeroId = GameConfig.OpponentSelectionData.HeroId;
+            CopernicusGameplayEvent.OpponentHeroId = GameConfig.OpponentSelectionData?.HeroId;
             CopernicusGameplayEvent.ProgressionId = GameConfig.ProgressionNode.ProgressionId.ToString();
             CopernicusGameplayEvent.NodeId = GameConfig.ProgressionNode.NodeId;
             if (CopernicusGameplayEvent.IsPvPMatch)

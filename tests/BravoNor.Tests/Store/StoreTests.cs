@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Runtime.InteropServices;
@@ -7,6 +8,7 @@ using BravoNor.Application;
 using BravoNor.Catalog;
 using BravoNor.Cheats;
 using BravoNor.Common;
+using BravoNor.CopernicusEvents;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
@@ -14,6 +16,7 @@ using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
+using BravoNor.Multiplayer.Networking;
 using BravoNor.PackOpening;
 using BravoNor.Purchasing;
 using BravoNor.Store;
@@ -319,6 +322,44 @@ namespace BravoNor.Tests.Store
                 Assert.Equal(50, client.Inventory.GetAvailableSilver());
                 Assert.Equal("PlantsPack", Assert.Single(client.Get<UnopenedPacksService>().GetPacksToOpen()).PackTypeId);
             }
+        }
+
+        [Fact]
+        public void A_pvp_game_sends_its_gameplay_metric_once_it_ended_with_how_it_ended_and_forgets_its_match()
+        {
+            var client = new MetaTestClient(new FrameLoop());
+            var binder = client.Binder;
+            LocalDataBinder.GetInstance().BindInjections(binder);
+            binder.Bind<CopernicusGameplayEvent>().ToSingleton();
+            binder.Bind<GameConfig>().ToSingleton();
+            binder.Bind<MatchType>().ToSingleton();
+            binder.Bind<PvpModel>().ToSingleton();
+            binder.Bind<GameWonSignal>().ToSingleton();
+            binder.Bind<GameLostSignal>().ToSingleton();
+            binder.Bind<PlayerConceededSignal>().ToSingleton();
+            binder.Bind<OpponentConcededSignal>().ToSingleton();
+            binder.Bind<GameEndedSignal>().ToSingleton();
+            binder.Bind<SendCopernicusGameplayEventSignal>().ToSingleton();
+            binder.Bind<CopernicusGameplayTracker>().ToSingleton();
+            client.Get<GameConfig>().PlayerSelectionData.HeroId = "Penelopea";
+            client.Get<MatchType>().SetToPvpMatch();
+            client.Get<PvpModel>().MatchmakingTicket = "match-1";
+            var localData = client.Get<LocalDataProvider>().GetLocalData();
+            var gameplayEvent = client.Get<CopernicusGameplayEvent>();
+            var sentStates = new List<CopernicusGameplayEndOfGameState>();
+            client.Get<SendCopernicusGameplayEventSignal>().AddListener(() => sentStates.Add(gameplayEvent.EndOfGameState));
+
+            client.Get<CopernicusGameplayTracker>().StartTracking();
+            Assert.Equal("match-1", localData.LastKnownPvpMatchId);
+            client.Get<PlayerConceededSignal>().Dispatch(MatchResult.Loss);
+            Assert.Empty(sentStates);
+            client.Get<GameEndedSignal>().Dispatch();
+
+            Assert.Equal(new[] { CopernicusGameplayEndOfGameState.PlayerConceded }, sentStates);
+            Assert.True(gameplayEvent.IsPvPMatch);
+            Assert.Equal("Penelopea", gameplayEvent.HeroUsed);
+            Assert.Equal("match-1", gameplayEvent.PvpMatchId);
+            Assert.Equal(string.Empty, localData.LastKnownPvpMatchId);
         }
 
         [Fact]
