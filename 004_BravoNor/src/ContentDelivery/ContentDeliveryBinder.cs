@@ -2,7 +2,7 @@ using BravoNor.Application;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
 using strange.extensions.reflector.impl;
-using BravoNor.Application.AppContext;
+using static BravoNor.Application.AppContext;
 using BravoNor.CopernicusEvents;
 using BravoNor.Common;
 using BravoNor.Game;
