@@ -153,7 +153,7 @@ namespace LanroNix.DraperClient
 		private string BuildUrl(string placementName, Dictionary<string, string> attributes)
 		{
 			StringBuilder url = new StringBuilder();
-			url.Append(UrlScheme).Append("://").Append(Server).Append("/ads/").Append(Uri.EscapeDataString(Product ?? string.Empty))
+			url.Append(UrlScheme).Append(Server).Append("/ads/").Append(Uri.EscapeDataString(Product ?? string.Empty))
 				.Append('/').Append(Uri.EscapeDataString(Platform ?? string.Empty)).Append('/').Append(Uri.EscapeDataString(placementName ?? string.Empty))
 				.Append("?lang=").Append(Uri.EscapeDataString(Language ?? string.Empty));
 			if (attributes != null)
