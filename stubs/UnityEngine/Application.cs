@@ -70,9 +70,16 @@ namespace UnityEngine
             get { return Path.Combine(dataPath, "StreamingAssets"); }
         }
 
+        // The app knows only the platforms it was built for (Android, iOS, the Windows and OSX players and editors), so the
+        // headless player reports the Windows player, or the one the setting BRAVONOR_PLATFORM names (e.g. "Android").
         public static RuntimePlatform platform
         {
-            get { return RuntimePlatform.LinuxPlayer; }
+            get
+            {
+                RuntimePlatform named;
+                string setting = Environment.GetEnvironmentVariable("BRAVONOR_PLATFORM");
+                return Enum.TryParse(setting, out named) ? named : RuntimePlatform.WindowsPlayer;
+            }
         }
 
         public static bool isEditor

@@ -100,7 +100,12 @@ namespace BravoNor.Application {
             injectionBinder.Bind<LocalizationMapper>().ToSingleton().CrossContext();
             injectionBinder.Bind<IDetectedLocaleSanitizer>().To<DetectedLocaleSanitizer>().ToSingleton().CrossContext();
             injectionBinder.Bind<LocaleProvider>().To<PlatformLocaleProvider>().ToSingleton().CrossContext();
-            injectionBinder.Bind<ILanguageQuerier>().To<SystemLanguageQuerier>().ToSingleton().CrossContext();
+            // Only the device bridges know the system language; elsewhere it comes from the host's culture.
+            if( Defines.IsAndroid() || Defines.IsIOS() ) {
+                injectionBinder.Bind<ILanguageQuerier>().To<SystemLanguageQuerier>().ToSingleton().CrossContext();
+            } else {
+                injectionBinder.Bind<ILanguageQuerier>().To<EditorSystemLanguageQuerier>().ToSingleton().CrossContext();
+            }
             injectionBinder.Bind<ILanguageCodeCorrector>().To<LanguageCodeCorrector>().ToSingleton().CrossContext();
             injectionBinder.Bind<LanguageSupporter>().ToSingleton().CrossContext();
             injectionBinder.Bind<LocalizedFontProvider>().ToSingleton().CrossContext();
