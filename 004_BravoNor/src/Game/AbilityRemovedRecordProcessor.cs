@@ -39,7 +39,7 @@ namespace BravoNor.Game
         {
             int entityId = record.GetInt(RecordKey.TargetId);
             AbilityGrantableTarget target = EntityViewMapper.GetViewObject<AbilityGrantableTarget>(entityId);
-            GrantableAbilityType abilityType = record.GetValue<GrantableAbilityType>(RecordKey.GrantableAbilityType);
+            GrantableAbilityType abilityType = record.GetValue<GrantableAbilityType>(RecordKey.GrantableAbilityType, GrantableAbilityType.None);
             EffectAnimation animation = target.CreateAbilityRemovedAnimation(EffectAnimationFactory, abilityType);
             EffectAnimationQueue.AddAnimation(animation);
         }

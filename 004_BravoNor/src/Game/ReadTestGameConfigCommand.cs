@@ -56,7 +56,7 @@ namespace BravoNor.Game
             // Fixed player id and a non-progression node tagged with TEST_NODE_ID, so the match
             // loads the node registered below.
             GameConfig.PlayerSelectionData.PlayerId = "10";
-            GameConfig.ProgressionNode = new Progression.ProgressionNode("NonProgressionProgression", -2, TEST_NODE_ID);
+            GameConfig.ProgressionNode = new Progression.ProgressionNode("NonProgressionProgression", -2, TEST_NODE_ID, 0);
 
             // Decks are registered first, because the node paths below refer to
             // TEST_PLANTS_DECK_ID and TEST_ZOMBIES_DECK_ID.

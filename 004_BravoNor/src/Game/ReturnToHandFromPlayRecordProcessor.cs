@@ -16,7 +16,7 @@ namespace BravoNor.Game{
 		/// </summary>
 		public virtual void ProcessRecord(ReturnToHandFromPlayRecord record)
 		{
-			AnimationEventAction animationEvent = EventActionFactory.CreateCommand(record);
+			AnimationEventAction animationEvent = EventActionFactory.CreateCommand(record, null);
 			
 			EffectAnimationQueue.AddAnimation(animationEvent.CreateAnimationForRequiredEvent());
 		}
