@@ -98,12 +98,12 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// The record's player id names the loser; the local player has not lost when that id is
+        /// The record's target id names the loser; the local player has not lost when that id is
         /// someone else.
         /// </summary>
         public bool LocalPlayerDidntLose(DataBagRecord loseRecord)
         {
-            var playerId = loseRecord.GetEntityId( RecordKey.PlayerId );
+            var playerId = loseRecord.GetEntityId( RecordKey.TargetId );
             return !GameModel.IsLocalPlayer(playerId);
         }
 
@@ -112,8 +112,8 @@ namespace BravoNor.Game
         /// </summary>
         public bool ProcessesType(RecordType type)
         {
-            return type == RecordType.GAME_COMPLETE
-                   || type == RecordType.TRIGGER_VICTORY_MARKER;
+            return type == RecordType.LoseRecord
+                   || type == RecordType.ConcedeRecord;
         }
     }
 }

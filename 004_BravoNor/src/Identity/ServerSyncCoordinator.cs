@@ -57,7 +57,7 @@ namespace BravoNor.Identity
             SyncDataType[] types = (SyncDataType[])Enum.GetValues(typeof(SyncDataType));
             for (int i = 0; i < types.Length; i++)
             {
-                SyncLevels.Add(types[i], SyncLevelRequired.NoSync);
+                SyncLevels.Add(types[i], SyncLevelRequired.None);
             }
 
             ServerSyncSet.SetFinishedArgumentIndicatesNeedsOnlineForRetry.AddListener(HandleServerSyncSetCompletion);
@@ -79,12 +79,12 @@ namespace BravoNor.Identity
 
         public virtual void SyncData()
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.SyncData]");
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.SyncData]");
             // While a batch runs, new levels just accumulate; the completion handler picks them
             // up. A batch awaiting retry may be restarted.
             if (SyncInProgress && !AwaitingRetry)
             {
-                ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.SyncData] - sync is already in progress and not awaiting retry");
+                ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.SyncData] - sync is already in progress and not awaiting retry");
                 return;
             }
 
@@ -103,7 +103,7 @@ namespace BravoNor.Identity
 
         private void DoSync()
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.DoSync]");
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.DoSync]");
             if (AwaitingRetry)
             {
                 Retry();
@@ -112,7 +112,7 @@ namespace BravoNor.Identity
             {
                 if (!HasSomethingToDo())
                 {
-                    ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.DoSync] - nothing to do");
+                    ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.DoSync] - nothing to do");
                     // Completion callbacks still run with no work, so waiters are never left
                     // hanging.
                     SyncCompleteActions();
@@ -123,7 +123,7 @@ namespace BravoNor.Identity
 
                 foreach (var dataType in AllSyncDataTypes)
                 {
-                    if (SyncLevels[dataType] == SyncLevelRequired.NoSync)
+                    if (SyncLevels[dataType] == SyncLevelRequired.None)
                     {
                         continue;
                     }
@@ -131,7 +131,7 @@ namespace BravoNor.Identity
                     ServerSyncSet.AddRequest(dataType, SyncLevels[dataType], SyncDataTypeToSerial[dataType]);
                     // Cleared as it is queued, so a level requested during the batch shows up as
                     // new work at completion.
-                    SyncLevels[dataType] = SyncLevelRequired.NoSync;
+                    SyncLevels[dataType] = SyncLevelRequired.None;
                 }
 
                 ServerSyncSet.Sync();
@@ -140,7 +140,7 @@ namespace BravoNor.Identity
 
         private void Retry()
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, "[ServerSyncCoordinator.Retry]");
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, "[ServerSyncCoordinator.Retry]");
             AwaitingRetry = false;
             ServerSyncSet.RetrySync();
         }
@@ -149,7 +149,7 @@ namespace BravoNor.Identity
         {
             for (int i = 0; i < AllSyncDataTypes.Length; i++)
             {
-                if (SyncLevels[AllSyncDataTypes[i]] != SyncLevelRequired.NoSync)
+                if (SyncLevels[AllSyncDataTypes[i]] != SyncLevelRequired.None)
                 {
                     return true;
                 }
@@ -160,7 +160,7 @@ namespace BravoNor.Identity
 
         private void HandleServerSyncSetCompletion(bool needsRetry)
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, string.Format("[ServerSyncCoordinator.HandleServerSyncSetCompletion] needsRetry: {0}", needsRetry));
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, string.Format("[ServerSyncCoordinator.HandleServerSyncSetCompletion] needsRetry: {0}", needsRetry));
             // A required request failed; the set keeps its requests and waits until SyncData is
             // called again, which then retries.
             if (needsRetry)

@@ -62,7 +62,7 @@ namespace BravoNor.Identity
                 ServerSyncSet = this,
                 SyncStatus = SyncStatus.NotTried
             };
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, string.Format("[AddRequest] {0}", request));
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, string.Format("[AddRequest] {0}", request));
             Requests.Add(request);
         }
 
@@ -73,7 +73,7 @@ namespace BravoNor.Identity
             SyncInProgress = true;
             if (Requests.Count == 0)
             {
-                ChannelLogger.LogWarning(ChannelLogger.PERSISTENCE, "Sync called when nothing to sync");
+                ChannelLogger.LogWarning(LogChannels.PERSISTENCE, "Sync called when nothing to sync");
                 // Still reports completion, so the caller's state is unwound.
                 Finish();
                 return;
@@ -108,7 +108,7 @@ namespace BravoNor.Identity
             foreach (StatefulSyncRequest request in Requests)
             {
                 // Only untried RequireNow-or-higher requests block the screen with a spinner.
-                if (request.LevelRequired >= SyncLevelRequired.RequireNow && request.SyncStatus == SyncStatus.NotTried)
+                if (request.LevelRequired >= SyncLevelRequired.MustSucceed && request.SyncStatus == SyncStatus.NotTried)
                 {
                     return true;
                 }
@@ -179,7 +179,7 @@ namespace BravoNor.Identity
 
         private void DispatchRequest(StatefulSyncRequest request)
         {
-            ChannelLogger.LogDebug(ChannelLogger.PERSISTENCE, string.Format("[DispatchRequest] {0}", request));
+            ChannelLogger.LogDebug(LogChannels.PERSISTENCE, string.Format("[DispatchRequest] {0}", request));
             switch (request.DataType)
             {
                 case SyncDataType.PlayerInventory:
@@ -211,7 +211,7 @@ namespace BravoNor.Identity
 
             // Only an exact RequireNow failure forces a retry; other failed levels are dropped
             // when the set resets.
-            if (request.SyncStatus == SyncStatus.Failed && request.LevelRequired == SyncLevelRequired.RequireNow)
+            if (request.SyncStatus == SyncStatus.Failed && request.LevelRequired == SyncLevelRequired.MustSucceed)
             {
                 HasRequestThatMustBeRetried = true;
             }
@@ -279,7 +279,7 @@ namespace BravoNor.Identity
                     throw new InvalidOperationException("Request is not InProgress");
                 }
 
-                SyncStatus = success ? SyncStatus.Success : SyncStatus.Failed;
+                SyncStatus = success ? SyncStatus.Succeeded : SyncStatus.Failed;
                 ServerSyncSet.HandleRequestCompletion(this);
             }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
 using System.Runtime.InteropServices;
@@ -7,12 +8,19 @@ using BravoNor.Application;
 using BravoNor.Catalog;
 using BravoNor.Cheats;
 using BravoNor.Common;
+using BravoNor.CopernicusEvents;
+using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Inventory;
+using BravoNor.LocalDataStore;
+using BravoNor.Multiplayer.Networking;
+using BravoNor.PackOpening;
 using BravoNor.Purchasing;
+using BravoNor.Store;
+using BravoNor.Utilities;
 using BravoNor.Tests.Meta;
 using BravoNor.Tests.Networking;
 using Lanronix.Copernicus;
@@ -67,6 +75,26 @@ namespace BravoNor.Tests.Store
             readonly string BasePath;
             public TestFilePersistor(string basePath) : base("metrics_") { BasePath = basePath; }
             protected override string GetBasePath() { return BasePath; }
+        }
+
+        /// <summary>
+        /// The store's purchasing platform on the device: Google Play.
+        /// </summary>
+        sealed class GooglePlay : PurchasingPlatformProvider
+        {
+            public string GetPurchasingPlatform() { return "gp"; }
+        }
+
+        /// <summary>
+        /// The targeted offers the ads server would send for the store's placement.
+        /// </summary>
+        sealed class OffersFeed : AsyncStringGetter
+        {
+            public void GetString(Action<bool, string> onCompletion)
+            {
+                onCompletion(true, "{\"gems\": [{\"type\": \"sku\", \"skuId\": \"gems_small\"}, {\"type\": \"sku\", \"skuId\": \"no_such_sku\"}]," +
+                    " \"packs\": [{\"type\": \"choice\", \"skus\": [\"plants_pack_gems\", \"zombies_pack_silver\"]}]}");
+            }
         }
 
         /// <summary>
@@ -152,6 +180,59 @@ namespace BravoNor.Tests.Store
         }
 
         [Fact]
+        public void The_store_offers_take_skus_prices_and_contents_from_the_catalog_and_the_platform_store()
+        {
+            NimbleStub_addCatalogItem("gems_small", "Small gems", 1.99f);
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = StoreClient(loop, server);
+                var binder = client.Binder;
+                binder.Bind<PurchasingPlatformProvider>().To<GooglePlay>().ToSingleton();
+                binder.Bind<AsyncStringGetter>().ToName(JsonTargetedOffersServiceNamedInjection.Datasource).ToValue(new OffersFeed());
+                binder.Bind<TargetedOffersService>().To<JsonTargetedOffersService>().ToSingleton();
+                binder.Bind<NimbleNotificationListener>().To<NimbleNotificationListenerImpl>().ToSingleton();
+                binder.Bind<NimbleCatalogProvider>().To<NimbleCatalogProviderImpl>().ToSingleton();
+                binder.Bind<PlatformStoreService>().To<NimblePlatformStoreService>().ToSingleton();
+                binder.Bind<StoreOffersService>().To<UnityStoreOffersService>().ToSingleton();
+                binder.Bind<OnOffersLoadedSignal>().ToSingleton();
+                binder.Bind<OnOffersNotAvailableSignal>().ToSingleton();
+                binder.Bind<ForceStoreCacheInvalidationSignal>().ToSingleton();
+                binder.Bind<RequestStoreContentSignal>().ToSingleton();
+                binder.Bind<StoreOffersHolder>().ToSingleton();
+                binder.Bind<PurchaseInfoProvider>().To<PurchaseHistoryProvider>().ToSingleton();
+                binder.Bind<PurchaseHistorySummaryPersister>().ToSingleton();
+                // The user's saved promotions: none of these offers has one.
+                binder.Bind<UserService>().ToValue(null);
+                binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
+                binder.Bind<StringFormatter>().ToSingleton();
+                binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
+                binder.Bind<CsvUtilFactory>().ToSingleton();
+                binder.Bind<LocalizationMapper>().ToSingleton();
+                client.Get<NimbleCatalogProvider>().Initialize(60);
+                var gats = client.Get<GatsClientInterface>();
+                gats.Initialize(new NoAbTests());
+                gats.Update();
+                RunUntil(loop, gats.IsInitialized);
+
+                StoreOffers offers = null;
+                var service = client.Get<StoreOffersService>();
+                service.WhenOffersAreAvailable(loaded => offers = loaded);
+                service.LoadPersistentStoreOffersAsync();
+                RunUntil(loop, () => offers != null);
+
+                var gems = (SingleSkuStoreOfferData)Assert.Single(offers.GetOffersByPlacement(StoreOffers.GEMS_PLACEMENT));
+                Assert.Equal("gems_small", gems.SkuId);
+                Assert.Equal("$1.99", gems.Price);
+                Assert.Equal("100", gems.Description);
+                var pack = (PackStoreComboOfferData)Assert.Single(offers.GetOffersByPlacement(StoreOffers.PACKS_PLACEMENT));
+                Assert.Equal("plants_pack_gems", pack.SkuId);
+                Assert.Equal("<sprite=0> 100", pack.Price);
+                Assert.Equal("<sprite=122> 100", pack.Sku2Price);
+            }
+        }
+
+        [Fact]
         public void A_real_money_purchase_is_granted_only_when_paid_and_only_once_by_the_server()
         {
             NimbleStub_addCatalogItem("gems_small", "Small gems", 1.99f);
@@ -208,6 +289,77 @@ namespace BravoNor.Tests.Store
                 Assert.Equal(50, client.Inventory.GetTotalGems());
                 Assert.Equal("PlantsPack", Assert.Single(client.Inventory.UnopenedBoosterPacks).PackTypeId);
             }
+        }
+
+        [Fact]
+        public void A_silver_purchase_of_a_pack_spends_the_silver_and_adds_the_pack_or_is_refused_when_short()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var client = StoreClient(new FrameLoop(), server);
+                var binder = client.Binder;
+                LocalDataBinder.GetInstance().BindInjections(binder);
+                client.Commands.Bind<AddCardsToLocalPlayerInventorySignal>().To<AddCardsToLocalPlayerInventoryCommand>();
+                client.Commands.Bind<SpendSilverInLocalPlayerInventorySignal>().To<SpendSilverInLocalPlayerInventoryCommand>();
+                binder.Bind<SilverCardsInfoProvider>().To<SilverCardsInfoProviderImpl>().ToSingleton();
+                binder.Bind<PackOpenedSignal>().ToSingleton();
+                binder.Bind<ClearAllUnopenedPacksOnServerSignal>().ToSingleton();
+                binder.Bind<UnopenedPacksService>().ToSingleton();
+                binder.Bind<PurchaseWithSilverFulfillmentService>().To<ClientPurchaseWithSilverFulfillmentService>().ToSingleton();
+                client.Get<PackDataModel>().SetPackData(client.Get<StringLoader>().Load(client.Get<FilePaths>().GetPackDataPath()));
+                client.Inventory.SilverAcquired += 150;
+
+                Func<PurchaseFulfillmentServiceResults> buyPack = () =>
+                {
+                    PurchaseFulfillmentServiceResults? result = null;
+                    client.Get<PurchaseWithSilverFulfillmentService>().RequestPurchaseWithSilverFulfillment(
+                        new CommitPurchaseWithSilverRequest { SkuId = "plants_pack_silver" }, r => result = r);
+                    return result.Value;
+                };
+                Assert.Equal(PurchaseFulfillmentServiceResults.Success, buyPack());
+                Assert.Equal(PurchaseFulfillmentServiceResults.InsufficientFunds, buyPack());
+
+                Assert.Equal(50, client.Inventory.GetAvailableSilver());
+                Assert.Equal("PlantsPack", Assert.Single(client.Get<UnopenedPacksService>().GetPacksToOpen()).PackTypeId);
+            }
+        }
+
+        [Fact]
+        public void A_pvp_game_sends_its_gameplay_metric_once_it_ended_with_how_it_ended_and_forgets_its_match()
+        {
+            var client = new MetaTestClient(new FrameLoop());
+            var binder = client.Binder;
+            LocalDataBinder.GetInstance().BindInjections(binder);
+            binder.Bind<CopernicusGameplayEvent>().ToSingleton();
+            binder.Bind<GameConfig>().ToSingleton();
+            binder.Bind<MatchType>().ToSingleton();
+            binder.Bind<PvpModel>().ToSingleton();
+            binder.Bind<GameWonSignal>().ToSingleton();
+            binder.Bind<GameLostSignal>().ToSingleton();
+            binder.Bind<PlayerConceededSignal>().ToSingleton();
+            binder.Bind<OpponentConcededSignal>().ToSingleton();
+            binder.Bind<GameEndedSignal>().ToSingleton();
+            binder.Bind<SendCopernicusGameplayEventSignal>().ToSingleton();
+            binder.Bind<CopernicusGameplayTracker>().ToSingleton();
+            client.Get<GameConfig>().PlayerSelectionData.HeroId = "Penelopea";
+            client.Get<MatchType>().SetToPvpMatch();
+            client.Get<PvpModel>().MatchmakingTicket = "match-1";
+            var localData = client.Get<LocalDataProvider>().GetLocalData();
+            var gameplayEvent = client.Get<CopernicusGameplayEvent>();
+            var sentStates = new List<CopernicusGameplayEndOfGameState>();
+            client.Get<SendCopernicusGameplayEventSignal>().AddListener(() => sentStates.Add(gameplayEvent.EndOfGameState));
+
+            client.Get<CopernicusGameplayTracker>().StartTracking();
+            Assert.Equal("match-1", localData.LastKnownPvpMatchId);
+            client.Get<PlayerConceededSignal>().Dispatch(MatchResult.Loss);
+            Assert.Empty(sentStates);
+            client.Get<GameEndedSignal>().Dispatch();
+
+            Assert.Equal(new[] { CopernicusGameplayEndOfGameState.PlayerConceded }, sentStates);
+            Assert.True(gameplayEvent.IsPvPMatch);
+            Assert.Equal("Penelopea", gameplayEvent.HeroUsed);
+            Assert.Equal("match-1", gameplayEvent.PvpMatchId);
+            Assert.Equal(string.Empty, localData.LastKnownPvpMatchId);
         }
 
         [Fact]

@@ -31,5 +31,32 @@ namespace BravoNor.Core.Utilities
 
             return grouping.AbilityGroupId;
         }
+
+        /// <summary>
+        /// A continuous effect stays in force while its source is in play (it carries Continuous).
+        /// </summary>
+        public bool IsContinuousEffect(int effectEntityId)
+        {
+            return Model.GetComponentByEntityId<Continuous>(effectEntityId) != null;
+        }
+
+        /// <summary>
+        /// The card's first effect entity that playing it triggers (PlayTrigger) and that picks its
+        /// targets through a PrimaryTargetFilter; null when the card has none.
+        /// </summary>
+        public Entity GetFirstOnPlayTriggeredAndTargetedEffectEntity(int cardId)
+        {
+            foreach (Entity entity in Model.GetAllEntities())
+            {
+                EffectEntity effectEntity = entity.GetComponent<EffectEntity>();
+                if (effectEntity != null && effectEntity.SourceId == cardId
+                    && entity.HasComponent<PlayTrigger>() && entity.HasComponent<PrimaryTargetFilter>())
+                {
+                    return entity;
+                }
+            }
+
+            return null;
+        }
     }
 }
