@@ -29,6 +29,10 @@ namespace BravoNor.Core.Application
             {
                 binder.Bind<IInjectionBinder>().ToValue(binder);
             }
+            if (binder.GetBinding<IInjector>() == null)
+            {
+                binder.Bind<IInjector>().ToValue(binder.injector);
+            }
             foreach (Type helper in GameHelpers)
             {
                 binder.Bind(helper).ToSingleton();
