@@ -363,7 +363,7 @@ namespace BravoNor.Utilities
             {
                 // vSync is switched off because Unity ignores targetFrameRate while vSyncCount is
                 // non-zero.
-                Application.targetFrameRate = fps;
+                UnityEngine.Application.targetFrameRate = fps;
                 QualitySettings.vSyncCount = 0;
             });
             PushEntry(targetSet, "Game/Max FPS/" + fps, entryNode);

@@ -41,5 +41,17 @@ namespace BravoNor.Core.Utilities
             Entity card = Model.GetEntityById(cardId);
             card.GetOrAddComponent<DeckElement>().DeckEntityId = deckId;
         }
+
+        /// <summary>
+        /// Takes the card out of the deck; a card that is not in it is left as it is.
+        /// </summary>
+        public void RemoveCard(int cardId, int deckId)
+        {
+            OrderedCardPool pool = Model.GetEntityById(deckId).GetComponent<OrderedCardPool>();
+            if (pool.CardIds.Remove(cardId))
+            {
+                Model.GetEntityById(cardId).RemoveComponent<DeckElement>();
+            }
+        }
     }
 }
