@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -10,7 +11,7 @@ using BravoNor.Engine.Utilities;
 namespace BravoNor.Multiplayer.Networking
 {
     /// <summary>
-    /// IHttp over .NET's HttpClient. The request runs off the frame loop; a coroutine on the
+    /// IHttp over .NET's HttpClient (file addresses read the local file). The request runs off the frame loop; a coroutine on the
     /// routine runner waits for it and calls the delegate on the frame loop. A request that gets
     /// no answer reports status 0 and an empty body.
     /// </summary>
@@ -79,6 +80,17 @@ namespace BravoNor.Multiplayer.Networking
         {
             try
             {
+                // As the engine's web stack does, a file address reads the local file.
+                if (message.RequestUri.IsFile)
+                {
+                    using (message)
+                    {
+                        string path = message.RequestUri.LocalPath;
+                        return File.Exists(path)
+                            ? new KeyValuePair<int, string>(200, await File.ReadAllTextAsync(path, token).ConfigureAwait(false))
+                            : new KeyValuePair<int, string>(404, string.Empty);
+                    }
+                }
                 using (message)
                 using (var response = await Client.SendAsync(message, token).ConfigureAwait(false))
                 {

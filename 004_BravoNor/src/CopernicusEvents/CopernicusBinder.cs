@@ -1,4 +1,5 @@
 using BravoNor.Application;
+using BravoNor.Cheats;
 using BravoNor.Common;
 using BravoNor.PVP;
 using Lanronix.Copernicus;
@@ -35,6 +36,8 @@ namespace BravoNor.CopernicusEvents
             injectionBinder.Bind<SamplingKeyProvider>().To<DefaultSamplingKeyProvider>().ToSingleton().CrossContext();
             injectionBinder.Bind<CopernicusDataMergerAndSender>().ToSingleton().CrossContext();
             injectionBinder.Bind<CopernicusCrashPoster>().ToSingleton().CrossContext();
+            // The telemetry throttle (ThrottleDecider) asks whether its cheat is on; off unless the debug menu turns it on.
+            ThrottleCheatBinder.BindThrottleCheat(injectionBinder, ThrottleCheats.Copernicus, false).CrossContext();
 
             injectionBinder.Bind<InitializeCopernicusSignal>().ToSingleton().CrossContext();
             injectionBinder.Bind<SendCopernicusEcommEventSignal>().ToSingleton().CrossContext();
