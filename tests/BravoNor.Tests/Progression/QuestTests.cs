@@ -1,0 +1,151 @@
+using System.Collections.Generic;
+using BravoNor.Common;
+using BravoNor.CopernicusEvents;
+using BravoNor.Core.Services;
+using BravoNor.Core.Utilities;
+using BravoNor.Draper;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Dtos;
+using BravoNor.Engine.Utilities;
+using BravoNor.Engine;
+using BravoNor.Game;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.LocalDataStore;
+using BravoNor.Progression;
+using BravoNor.Quests;
+using BravoNor.Tests.Game;
+using BravoNor.Tests.Meta;
+using BravoNor.Tests.Networking;
+using BravoNor.Utilities;
+using UnityEngine;
+using strange.extensions.injector.api;
+using Xunit;
+
+namespace BravoNor.Tests.Progression
+{
+    public class QuestTests
+    {
+        sealed class TestGatsConfig : GatsConfig
+        {
+            public string GetPlatformName() { return "test"; }
+        }
+
+        /// <summary>
+        /// The ad service's targeting attributes that quest requests carry: none in a test.
+        /// </summary>
+        sealed class NoDraperAttributes : DraperAttributesBuilderInterface
+        {
+            public Dictionary<string, string> BuildCurrentAttributes() { return new Dictionary<string, string>(); }
+        }
+
+        sealed class RecordingSyncRequest : SyncRequest
+        {
+            public bool? Success;
+
+            public override void OnCompletion(bool success)
+            {
+                Success = success;
+            }
+        }
+
+        /// <summary>
+        /// The app's quest services as QuestsBinder binds them, with the player's user as
+        /// IdentityBinder binds it, on top of the collection client.
+        /// </summary>
+        static void BindQuests(MetaTestClient client)
+        {
+            IInjectionBinder binder = client.Binder;
+            binder.Bind<UserPersister>().ToSingleton();
+            binder.Bind<UserDeltaPersister>().ToSingleton();
+            binder.Bind<UserDeltaHolder>().ToSingleton();
+            binder.Bind<UserMigrationUtil>().ToSingleton();
+            binder.Bind<UserService>().To<LocalUserService>().ToSingleton();
+            binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
+            binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
+            binder.Bind<LocalDataPersister>().ToSingleton();
+            binder.Bind<FunnelProgressPersister>().ToSingleton();
+            binder.Bind<GatsFactory>().ToSingleton();
+            binder.Bind<GatsConfig>().ToValue(new TestGatsConfig());
+            binder.Bind<HeroesNetworkLog>().ToSingleton();
+            binder.Bind<GatsClientInterface>().To<HeroesGatsClient>().ToSingleton();
+            binder.Bind<DraperAttributesBuilderInterface>().ToValue(new NoDraperAttributes());
+            binder.Bind<HeroesQuestSettings>().ToValue(new GameObject("QuestSettings").AddComponent<HeroesQuestSettingsComponent>());
+            binder.Bind<GameConfig>().ToSingleton();
+            // Telemetry: the events are dispatched, not sent.
+            binder.Bind<SendCopernicusGameCurrencyEventSignal>().ToSingleton();
+            binder.Bind<SendCopernicusQuestEventSignal>().ToSingleton();
+            binder.Bind<SendCopernicusFuQuestEventSignal>().ToSingleton();
+            QuestsBinder.GetInstance().BindInjections(binder);
+            binder.Unbind<FeatureUnlockUtils>();
+            binder.Bind<FeatureUnlockUtils>().To<TestFeatureUnlockUtils>().ToSingleton();
+            binder.Bind<LoadQuestSettingsCommand>();
+            client.Get<LoadQuestSettingsCommand>().Execute();
+            // The popups are views: their signal is dispatched to no command.
+            binder.Bind<ShowQuestPopupsSignal>().ToSingleton();
+            client.Commands.Bind<RecordQuestProgressSignal>().To<RecordQuestProgressCommand>();
+            client.Get<UserService>().LoadUser();
+            binder.Bind<LoadLocalQuestProgressCommand>();
+            client.Get<LoadLocalQuestProgressCommand>().Execute();
+        }
+
+        [Fact]
+        public void A_won_match_completes_a_win_quest_from_its_history_and_its_claim_grants_the_gems()
+        {
+            var questsFile = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(questsFile, "{\"Quests\": [{\"Id\": \"WinAPvEMatch\", \"Rewards\": {\"gems\": 25}}]}");
+            try
+            {
+                using (var server = new GameServerProcess(2000, "--quests", questsFile))
+                {
+                    var loop = new FrameLoop();
+                    var client = new MetaTestClient(loop, server.BaseUrl);
+                    BindQuests(client);
+                    var quests = client.Get<QuestProvider>();
+                    AwardedQuests awarded = null;
+                    client.Get<QuestWebRedeemer>().GetActiveQuests(new GetActiveQuestsData { maxQuests = 3 }, q => awarded = q, e => { });
+                    loop.RunUntil(() => awarded != null);
+                    ((QuestProviderImpl)quests).OnAwardedQuestsReceived(awarded);
+                    Assert.Equal(new[] { "WinAPvEMatch" }, quests.GetActiveQuests());
+
+                    // The opponent concedes: the local player wins the match.
+                    var match = new PveMatch(3, false);
+                    match.StartGame();
+                    match.Process(new Play { Type = PlayType.Concede, PlayerId = match.Model.OpponentPlayerId });
+                    Assert.True(match.Rules.IsGameOver());
+
+                    // The match's history is replayed for the quests, as GameWonSignal's commands
+                    // do, with the history processors bound as HistoryProcessorBinder binds them.
+                    IInjectionBinder binder = client.Binder;
+                    binder.Bind<History>().ToValue(match.Get<History>());
+                    binder.Bind<InstanceManager>().ToValue(match.Get<InstanceManager>());
+                    binder.Bind<EntityModel>().ToValue(match.Get<EntityModel>());
+                    binder.Bind<GameModel>().ToValue(match.Model);
+                    binder.Bind<MatchType>().ToSingleton();
+                    HistoryProcessorBinder.AddBindings(binder);
+                    client.Get<GameEventRecordProcessorFactoryMap>().MapFactories();
+                    var replay = new ProcessHistoryForQuestsCommand();
+                    binder.injector.Inject(replay);
+                    replay.Execute();
+                    loop.RunUntil(() => !replay.retain);
+
+                    var utils = client.Get<QuestUtils>();
+                    Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, utils.GetUpdatedProgressionState("WinAPvEMatch"));
+
+                    // The claim: the server grants the gems, the next inventory sync brings them.
+                    quests.RedeemQuest("WinAPvEMatch");
+                    loop.RunUntil(() => quests.GetActiveQuests().Count == 0);
+                    var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+                    client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
+                    loop.RunUntil(() => sync.Success.HasValue);
+                    Assert.Equal(25, client.Inventory.GemsEarned);
+                    Assert.Equal(1, client.Get<UserService>().GetTagValue(UserTag.TotalQuestCompletions));
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(questsFile);
+            }
+        }
+    }
+}
