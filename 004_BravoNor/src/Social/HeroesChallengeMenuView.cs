@@ -29,14 +29,13 @@ namespace BravoNor.Social
         /// </summary>
         public void SetFaction(FactionType faction)
         {
-            switch (faction)
+            if (faction == FactionType.Plants)
             {
-                case FactionType.Plants:
-                    FactionSelectView.SelectPlants();
-                    break;
-                case FactionType.Zombies:
-                    FactionSelectView.SelectZombies();
-                    break;
+                FactionSelectView.SelectPlants();
+            }
+            else if (faction == FactionType.Zombies)
+            {
+                FactionSelectView.SelectZombies();
             }
         }
 
