@@ -50,17 +50,13 @@ namespace BravoNor.Tests.Progression
         }
 
         /// <summary>
-        /// The app's quest services as QuestsBinder binds them, with the player's user as
-        /// IdentityBinder binds it, on top of the collection client.
+        /// The app's quest services as QuestsBinder binds them, with the player's user, on top of
+        /// the collection client.
         /// </summary>
         static void BindQuests(MetaTestClient client)
         {
             IInjectionBinder binder = client.Binder;
-            binder.Bind<UserPersister>().ToSingleton();
-            binder.Bind<UserDeltaPersister>().ToSingleton();
-            binder.Bind<UserDeltaHolder>().ToSingleton();
-            binder.Bind<UserMigrationUtil>().ToSingleton();
-            binder.Bind<UserService>().To<LocalUserService>().ToSingleton();
+            PlayerBindings.BindUser(client);
             binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
             binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
             binder.Bind<LocalDataPersister>().ToSingleton();
@@ -84,7 +80,6 @@ namespace BravoNor.Tests.Progression
             // The popups are views: their signal is dispatched to no command.
             binder.Bind<ShowQuestPopupsSignal>().ToSingleton();
             client.Commands.Bind<RecordQuestProgressSignal>().To<RecordQuestProgressCommand>();
-            client.Get<UserService>().LoadUser();
             binder.Bind<LoadLocalQuestProgressCommand>();
             client.Get<LoadLocalQuestProgressCommand>().Execute();
         }
