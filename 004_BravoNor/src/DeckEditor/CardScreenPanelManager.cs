@@ -338,7 +338,7 @@ namespace BravoNor.DeckEditor
 		/// Buffers scale with card height. For a 200 unit card with defaults: upper 20, expanded
 		/// lower 20 + 360 = 380, or 20 when not expanded.
 		/// </summary>
-		public void FocusOnCard(int cardViewId, bool assumeExpanded)
+		public void FocusOnCard(int cardViewId, bool assumeExpanded = false)
 		{
 			CardGroupView cardGroup = CardViewIdToOwningGroup[cardViewId];
 			CardCollectionPanelView panel = CardGroupToOwningPanel[cardGroup];

@@ -399,7 +399,7 @@ namespace BravoNor.DeckEditor
                     frameView.AnimLittleBounce();
                 }
 
-                DeckEditorView.CardScreenPanelManager.FocusOnCard(cardViewId, animate: false);
+                DeckEditorView.CardScreenPanelManager.FocusOnCard(cardViewId, assumeExpanded: false);
             }
             
             if (location == CardLocation.Deck)
@@ -456,7 +456,7 @@ namespace BravoNor.DeckEditor
                 frameView.AnimGrowIn();
             }
 
-            DeckEditorView.CardScreenPanelManager.FocusOnCard(cardViewId, animate: false);
+            DeckEditorView.CardScreenPanelManager.FocusOnCard(cardViewId, assumeExpanded: false);
         }
 
         protected virtual void OnDeckContentsChanged()
