@@ -2,7 +2,7 @@
 // ({"Throttles": {...}, "Properties": {...}}) from --config FILE, else the defaults shipped with the client
 // (004_BravoNor/Resources/defaultGatsConfig.json), whatever file name the client asks for. A configuration
 // that names no telemetry address gets this server's intake (TelemetryServer) as "CopernicusUrl" for every
-// build environment.
+// build environment, and likewise this server's content download (ContentServer) as "AssetBundlesEndpoint".
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -15,6 +15,7 @@ namespace GameServer
     {
         public const string DEFAULT_CONFIG_PATH = "004_BravoNor/Resources/defaultGatsConfig.json";
         public const string COPERNICUS_URL_PROPERTY = "CopernicusUrl";
+        public const string ASSET_BUNDLES_ENDPOINT_PROPERTY = "AssetBundlesEndpoint";
 
         readonly string ConfigFile;
         string Config;
@@ -34,11 +35,16 @@ namespace GameServer
                 config["Properties"] = properties;
             }
             string intakeUrl = server.BaseUrl + TelemetryServer.INTAKE_PATH.TrimStart('/');
+            string contentUrl = server.BaseUrl + ContentServer.CONTENT_PATH.TrimStart('/');
             foreach (string environment in Enum.GetNames(typeof(BuildEnvironment)))
             {
                 if (properties[COPERNICUS_URL_PROPERTY + environment] == null)
                 {
                     properties[COPERNICUS_URL_PROPERTY + environment] = intakeUrl;
+                }
+                if (properties[ASSET_BUNDLES_ENDPOINT_PROPERTY + environment] == null)
+                {
+                    properties[ASSET_BUNDLES_ENDPOINT_PROPERTY + environment] = contentUrl;
                 }
             }
             Config = config.ToString(Newtonsoft.Json.Formatting.None);

@@ -23,6 +23,10 @@ namespace GameServer
     {
         public int Status;
         public string Body;
+        /// <summary>
+        /// A file's bytes, sent as they are in place of Body.
+        /// </summary>
+        public byte[] Bytes;
 
         public static Response Json(int status, string body)
         {
@@ -122,9 +126,9 @@ namespace GameServer
             }
             try
             {
-                var bytes = Encoding.UTF8.GetBytes(response.Body ?? string.Empty);
+                var bytes = response.Bytes ?? Encoding.UTF8.GetBytes(response.Body ?? string.Empty);
                 context.Response.StatusCode = response.Status;
-                context.Response.ContentType = "application/json";
+                context.Response.ContentType = response.Bytes != null ? "application/octet-stream" : "application/json";
                 context.Response.ContentLength64 = bytes.Length;
                 await context.Response.OutputStream.WriteAsync(bytes, 0, bytes.Length).ConfigureAwait(false);
                 context.Response.Close();

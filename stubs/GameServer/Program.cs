@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: matchmaking and the PvP relay, player data (inventory sync, crafting,
-// quests), remote configuration, telemetry intake and purchase fulfilment, over HTTP on 127.0.0.1.
+// quests), remote configuration, telemetry intake, purchase fulfilment and content download, over HTTP on 127.0.0.1.
 // Usage: GameServer [--port N] [--poll-hold-ms N] [--cards FILE] [--quests FILE] (see PlayerDataServer)
-// [--config FILE] (see ConfigServer) [--catalog FILE] (see PurchaseServer);
+// [--config FILE] (see ConfigServer) [--catalog FILE] (see PurchaseServer) [--content DIR] (see ContentServer);
 // port 0 (the default) picks a free port. The first line on standard output is
 // "Listening on http://127.0.0.1:PORT/"; the server stops when standard input closes.
 using System;
@@ -19,6 +19,7 @@ namespace GameServer
             string questsFile = null;
             string configFile = null;
             string catalogFile = null;
+            string contentDir = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -41,6 +42,9 @@ namespace GameServer
                     case "--catalog":
                         catalogFile = args[i + 1];
                         break;
+                    case "--content":
+                        contentDir = args[i + 1];
+                        break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);
                         return 2;
@@ -52,6 +56,7 @@ namespace GameServer
             var config = new ConfigServer(configFile);
             var telemetry = new TelemetryServer();
             var purchases = new PurchaseServer(catalogFile, playerData);
+            var content = new ContentServer(contentDir);
             using (var server = new HttpServer(port))
             {
                 pvp.Register(server);
@@ -59,6 +64,7 @@ namespace GameServer
                 config.Register(server);
                 telemetry.Register(server);
                 purchases.Register(server);
+                content.Register(server);
                 server.Start();
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.Out.Flush();

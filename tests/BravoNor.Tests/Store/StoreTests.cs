@@ -8,6 +8,7 @@ using BravoNor.Application;
 using BravoNor.Catalog;
 using BravoNor.Cheats;
 using BravoNor.Common;
+using BravoNor.Common.AssetBundles;
 using BravoNor.CopernicusEvents;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
@@ -94,6 +95,22 @@ namespace BravoNor.Tests.Store
             {
                 onCompletion(true, "{\"gems\": [{\"type\": \"sku\", \"skuId\": \"gems_small\"}, {\"type\": \"sku\", \"skuId\": \"no_such_sku\"}]," +
                     " \"packs\": [{\"type\": \"choice\", \"skus\": [\"plants_pack_gems\", \"zombies_pack_silver\"]}]}");
+            }
+        }
+
+        /// <summary>
+        /// The bundles a manifest names, each at one version.
+        /// </summary>
+        sealed class Bundles : AssetBundleInfosProviderInterface
+        {
+            readonly string[] Names;
+            public Bundles(params string[] names) { Names = names; }
+            public IEnumerable<AssetBundleInfo> GetAssetBundleInfos()
+            {
+                foreach (string name in Names)
+                {
+                    yield return new AssetBundleInfo(name, new Hash128(1, 2, 3, 4));
+                }
             }
         }
 
@@ -360,6 +377,65 @@ namespace BravoNor.Tests.Store
             Assert.Equal("Penelopea", gameplayEvent.HeroUsed);
             Assert.Equal("match-1", gameplayEvent.PvpMatchId);
             Assert.Equal(string.Empty, localData.LastKnownPvpMatchId);
+        }
+
+        [Fact]
+        public void Content_download_caches_the_bundles_not_cached_yet_from_the_served_endpoint_and_reports_a_missing_one()
+        {
+            string contentDir = Path.Combine(Path.GetTempPath(), "store-content-" + Guid.NewGuid().ToString("N"));
+            string bundle = "cards-" + Guid.NewGuid().ToString("N") + ".ab";
+            // The asset version the version map of the start names.
+            CurrentAssetVersion.Version = CurrentAssetVersion.Version ?? "1";
+            string versionDir = Path.Combine(contentDir, PlatformProviderFactory.CreatePlatformProvider().GetPlatformAssetBundleFolder(), CurrentAssetVersion.Version);
+            Directory.CreateDirectory(versionDir);
+            File.WriteAllBytes(Path.Combine(versionDir, bundle), new byte[] { 1, 2, 3 });
+            try
+            {
+                using (var server = new GameServerProcess(2000, "--content", contentDir))
+                {
+                    var loop = new FrameLoop();
+                    var client = StoreClient(loop, server);
+                    var binder = client.Binder;
+                    binder.Bind<AssetBundleDownloadManagerConfigurationProviderInterface>().To<GatsAssetBundleDownloadManagerConfigurationProvider>().ToSingleton();
+                    binder.Bind<AssetBundleUriCreatorInterface>().To<GatsHttpAssetBundleUriCreator>().ToSingleton();
+                    binder.Bind<AssetBundleCacheInterface>().To<UnityAssetBundleCache>().ToSingleton();
+                    var gats = client.Get<GatsClientInterface>();
+                    gats.Initialize(new NoAbTests());
+                    gats.Update();
+                    RunUntil(loop, gats.IsInitialized);
+                    var scheduler = client.Get<AsyncScheduler>();
+                    var uris = client.Get<AssetBundleUriCreatorInterface>();
+
+                    Func<Bundles, Tuple<int, DownloadStatistics, List<string>>> precache = bundles =>
+                    {
+                        var failedUris = new List<string>();
+                        DownloadStatistics statistics = null;
+                        var precacher = new AssetBundlesPrecacher(scheduler, new DownloadOperationFactory(scheduler, new LastWwwRequestTracker()),
+                            bundles, uris, client.Get<AssetBundleCacheInterface>(), new DownloadQueue(2));
+                        precacher.DownloadError += (sender, error) => failedUris.Add(error.Uri);
+                        precacher.AllDownloadsComplete += (sender, finished) => statistics = finished.DownloadStatistics;
+                        precacher.PrepareAssetBundlesDownloadQueue();
+                        precacher.StartPrecachingNeededAssetBundles();
+                        RunUntil(loop, () => statistics != null);
+                        return Tuple.Create(precacher.TotalDownloadCount, statistics, failedUris);
+                    };
+
+                    var first = precache(new Bundles(bundle));
+                    Assert.Equal(1, first.Item1);
+                    Assert.Equal(1, first.Item2.SuccessfulDownloadCount);
+                    Assert.Empty(first.Item3);
+
+                    // The cached bundle is not fetched again; the one the server lacks fails.
+                    var second = precache(new Bundles(bundle, "missing.ab"));
+                    Assert.Equal(1, second.Item1);
+                    Assert.Equal(1, second.Item2.FailedDownloadCount);
+                    Assert.Equal(uris.CreateUriFromAssetBundleName("missing.ab"), Assert.Single(second.Item3));
+                }
+            }
+            finally
+            {
+                Directory.Delete(contentDir, true);
+            }
         }
 
         [Fact]
