@@ -16,6 +16,11 @@ namespace BravoNor.Core.Utilities
             return Model.GetComponentByEntityId<T>(entityId) != null;
         }
 
+        public static bool IsType<T>(Entity entity) where T : class, Component
+        {
+            return entity.HasComponent<T>();
+        }
+
         /// <summary>
         /// A player owns itself; -1 for an entity without owner.
         /// </summary>

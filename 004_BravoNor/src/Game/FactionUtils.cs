@@ -19,5 +19,10 @@ namespace BravoNor.Core.Utilities
                     return faction;
             }
         }
+
+        public static FactionType GetFactionType(EntityModel model, int playerId)
+        {
+            return model.GetEntityById(playerId).GetFaction();
+        }
     }
 }

@@ -654,7 +654,7 @@ namespace BravoNor.GameOver
 					StartNewPvpGameSignal.Dispatch();
 					break;
 				case GameOverFlowFinalAction.ShowDeckBuilderFtue:
-					int plantFtueProgress = ProgressionUtility.GetPlantFtueProgress();
+					PlantFtueProgress plantFtueProgress = ProgressionUtility.GetPlantFtueProgress();
 					ShowDeckEditorFtueSignal.Dispatch(plantFtueProgress);
 					break;
 				// Reaching here without a valid final action is treated as a caller error.
