@@ -3,7 +3,7 @@
 // repository (the path without extension). Headless an asset bundle is a zip archive of its assets; its manifest asset
 // "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
 // A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields); engine-only
-// assets (prefabs, clips, ...) have no files and answer null.
+// assets (clips, ...) have no files and answer null; a prefab is a "<name>.prefab" text file listing its root's components.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,12 +79,58 @@ namespace UnityEngine
 
     internal static class AssetFiles
     {
+        // A prefab file ("<name>.prefab") stands for the engine's prefab asset: it lists the components of the prefab's
+        // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
+        // '#' starts a comment); an empty file is a blank object.
+        private static GameObject MakePrefab(string name, string text)
+        {
+            GameObject prefab = GameObject.CreateAsset(name);
+            foreach (string raw in text.Split('\n'))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#", StringComparison.Ordinal))
+                {
+                    continue;
+                }
+                foreach (System.Text.RegularExpressions.Match entry in System.Text.RegularExpressions.Regex.Matches(line, @"(\w+)\s*(?:\(([^)]*)\))?"))
+                {
+                    string typeName = entry.Groups[1].Value;
+                    Type componentType = AppDomain.CurrentDomain.GetAssemblies()
+                        .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                        .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+                    if (componentType == null)
+                    {
+                        Debug.LogError("Prefab " + name + ": no component class " + typeName);
+                        continue;
+                    }
+                    Component component = prefab.AddComponent(componentType);
+                    foreach (string assignment in entry.Groups[2].Value.Split(';'))
+                    {
+                        string[] parts = assignment.Split('=');
+                        if (parts.Length != 2)
+                        {
+                            continue;
+                        }
+                        System.Reflection.FieldInfo field = componentType.GetField(parts[0].Trim());
+                        field.SetValue(component, field.FieldType.IsEnum
+                            ? Enum.Parse(field.FieldType, parts[1].Trim())
+                            : Convert.ChangeType(parts[1].Trim(), field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+                    }
+                }
+            }
+            return prefab;
+        }
+
         private static readonly string[] imageExtensions = { ".png" };
 
         // Builds an asset of the requested type from a file's bytes, or null when such an asset has no file form.
         internal static Object Make(string name, string extension, byte[] data, Type type)
         {
             extension = extension.ToLowerInvariant();
+            if (extension == ".prefab")
+            {
+                return type == typeof(GameObject) || type == typeof(Object) ? MakePrefab(name, Encoding.UTF8.GetString(data)) : null;
+            }
             if (type == typeof(Texture2D) || type == typeof(Texture) || type == typeof(Sprite))
             {
                 if (!imageExtensions.Contains(extension))

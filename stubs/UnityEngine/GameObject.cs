@@ -21,12 +21,28 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name)
+        public GameObject(string name) : this(name, false)
+        {
+        }
+
+        private GameObject(string name, bool asset)
         {
             this.name = name;
+            isAsset = asset;
             transformComponent = new Transform();
             Attach(transformComponent);
-            Lifecycle.Register(this);
+            if (!asset)
+            {
+                Lifecycle.Register(this);
+            }
+        }
+
+        // A prefab asset: outside the scene, never found, awoken or updated; its instances are scene objects.
+        internal readonly bool isAsset;
+
+        internal static GameObject CreateAsset(string name)
+        {
+            return new GameObject(name, true);
         }
 
         public GameObject(string name, params Type[] components) : this(name)

@@ -91,6 +91,10 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component component)
         {
+            if (!ReferenceEquals(component.gameObject, null) && component.gameObject.isAsset)
+            {
+                return;
+            }
             Track(component);
             MonoBehaviour mb = component as MonoBehaviour;
             if (ReferenceEquals(mb, null) || !mb.gameObject.activeInHierarchy)

@@ -50,6 +50,12 @@ namespace strange.extensions.context.impl
 				firstContext.AddContext(this);
 			}
 			SetContextView(view);
+			// The view knows its context from here on, so a context that starts at once can reach it through its view.
+			IContextView contextViewBehaviour = view as IContextView;
+			if (contextViewBehaviour != null && contextViewBehaviour.context == null)
+			{
+				contextViewBehaviour.context = this;
+			}
 			addCoreComponents();
 			autoStartup = (flags & ContextStartupFlags.MANUAL_LAUNCH) == 0;
 			if ((flags & ContextStartupFlags.MANUAL_MAPPING) == 0)
