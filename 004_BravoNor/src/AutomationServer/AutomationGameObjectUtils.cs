@@ -132,7 +132,7 @@ namespace BravoNor.AutomationServer
                     BravoNor.Game.GameRoot gameRoot = gameObject.GetComponent<BravoNor.Game.GameRoot>();
                     // A GameRoot whose context is null does not stop the search, because only a
                     // non-null context breaks the loop.
-                    baseContext = gameRoot.context;
+                    baseContext = (BaseContext)gameRoot.context;
                 }
                 else
                 {
@@ -160,7 +160,7 @@ namespace BravoNor.AutomationServer
                     if (childGameObject.GetComponent<BravoNor.Game.GameRoot>() != null)
                     {
                         BravoNor.Game.GameRoot gameRoot = childGameObject.GetComponent<BravoNor.Game.GameRoot>();
-                        baseContext = gameRoot.context;
+                        baseContext = (BaseContext)gameRoot.context;
                     }
                     else
                     {
@@ -188,7 +188,7 @@ namespace BravoNor.AutomationServer
                 if (appRoot.GetComponent<BravoNor.Application.AppRoot>() != null)
                 {
                     BravoNor.Application.AppRoot gameRoot = appRoot.GetComponent<BravoNor.Application.AppRoot>();
-                    appContext = gameRoot.context;
+                    appContext = (BravoNor.Application.AppContext)gameRoot.context;
                 }
             }
             return appContext;
