@@ -1,11 +1,12 @@
-using BravoNor.Core.Data;
-using BravoNor.Core.Services;
+using BravoNor.Application;
 using BravoNor.Engine.Data;
 using BravoNor.Game;
 using BravoNor.Identity;
 using BravoNor.Progression;
 using BravoNor.Tests.Meta;
 using BravoNor.Tests.Networking;
+using strange.extensions.context.api;
+using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using Xunit;
 
@@ -14,29 +15,16 @@ namespace BravoNor.Tests.Progression
     public class ProgressionTests
     {
         /// <summary>
-        /// The shipped progressions as the app's UnityProgressionDataService loads them (that
-        /// service stays out of the build until the app context it names is in).
-        /// </summary>
-        sealed class ShippedProgressions : ProgressionDataService
-        {
-            [Inject] public ResourceLoader ResourceLoader { private get; set; }
-
-            public ProgressionConfig GetProgressionConfig(string progressionId)
-            {
-                return ResourceLoader.LoadResource<ProgressionAsset, ProgressionDataConverter>("Progression/" + progressionId).ToConfig();
-            }
-        }
-
-        /// <summary>
         /// The progression services as ProgressionBinder binds them, over the player's user.
         /// </summary>
         static ProgressionUtility Progression(MetaTestClient client)
         {
             IInjectionBinder binder = client.Binder;
             PlayerBindings.BindUser(client);
-            binder.Bind<ProgressionDataService>().To<ShippedProgressions>().ToSingleton();
-            binder.Bind<PvEProgressTracker>().To<UserTagPveProgressTracker>().ToSingleton();
-            binder.Bind<ProgressionUtility>().To<ProgressionUtilityImpl>().ToSingleton();
+            binder.Bind<IContext>().ToValue(new MVCSContext()).ToName(ContextKeys.CONTEXT);
+            binder.Bind<GameObjectInstantiator>().To<UnityGameObjectInstantiator>().ToSingleton();
+            binder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton().ToName(AppContext.AppRootBindingNames.ResourceLoader);
+            ProgressionBinder.GetInstance().BindInjections(binder);
             binder.Bind<GameConfig>().ToSingleton();
             binder.Bind<RecordGameWonCommand>();
             var progression = client.Get<ProgressionUtility>();
