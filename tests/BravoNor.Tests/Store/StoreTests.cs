@@ -439,6 +439,51 @@ namespace BravoNor.Tests.Store
         }
 
         [Fact]
+        public void The_served_minimum_app_version_blocks_an_older_build_and_lets_a_current_one_start()
+        {
+            string configFile = Path.GetTempFileName();
+            File.WriteAllText(configFile, "{\"Properties\": {\"MinimumAppVersion\": \"99.0.0\"}}");
+            try
+            {
+                Assert.True(StartIsBlocked(configFile));
+                Assert.False(StartIsBlocked(null));
+            }
+            finally
+            {
+                File.Delete(configFile);
+            }
+        }
+
+        /// <summary>
+        /// Runs the version gate of the start against the remote config that the server serves
+        /// (its shipped defaults when no file is given): true when the gate holds the start.
+        /// </summary>
+        static bool StartIsBlocked(string configFile)
+        {
+            using (var server = configFile == null ? new GameServerProcess() : new GameServerProcess(2000, "--config", configFile))
+            {
+                var loop = new FrameLoop();
+                var client = StoreClient(loop, server);
+                var binder = client.Binder;
+                binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
+                binder.Bind<CsvUtilFactory>().ToSingleton();
+                binder.Bind<LocalizationMapper>().ToSingleton();
+                binder.Bind<strange.extensions.context.api.IContext>().ToValue(new strange.extensions.context.impl.MVCSContext()).ToName(strange.extensions.context.api.ContextKeys.CONTEXT);
+                binder.Bind<GameObjectInstantiator>().To<UnityGameObjectInstantiator>().ToSingleton();
+                binder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton().ToName(BravoNor.Application.AppContext.AppRootBindingNames.ResourceLoader);
+                binder.Bind<EnforceMinimumAppVersionCommand>();
+                var gats = client.Get<GatsClientInterface>();
+                gats.Initialize(new NoAbTests());
+                gats.Update();
+                RunUntil(loop, gats.IsInitialized);
+
+                var gate = client.Get<EnforceMinimumAppVersionCommand>();
+                gate.Execute();
+                return gate.retain;
+            }
+        }
+
+        [Fact]
         public void The_served_remote_config_is_read_and_a_metric_reaches_the_intake_it_names()
         {
             string configFile = Path.GetTempFileName();
