@@ -26,11 +26,6 @@ namespace BravoNor.Tests.Progression
 {
     public class QuestTests
     {
-        sealed class TestGatsConfig : GatsConfig
-        {
-            public string GetPlatformName() { return "test"; }
-        }
-
         /// <summary>
         /// The ad service's targeting attributes that quest requests carry: none in a test.
         /// </summary>
@@ -61,10 +56,7 @@ namespace BravoNor.Tests.Progression
             binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
             binder.Bind<LocalDataPersister>().ToSingleton();
             binder.Bind<FunnelProgressPersister>().ToSingleton();
-            binder.Bind<GatsFactory>().ToSingleton();
-            binder.Bind<GatsConfig>().ToValue(new TestGatsConfig());
-            binder.Bind<HeroesNetworkLog>().ToSingleton();
-            binder.Bind<GatsClientInterface>().To<HeroesGatsClient>().ToSingleton();
+            PlayerBindings.BindRemoteConfig(client);
             binder.Bind<DraperAttributesBuilderInterface>().ToValue(new NoDraperAttributes());
             binder.Bind<HeroesQuestSettings>().ToValue(new GameObject("QuestSettings").AddComponent<HeroesQuestSettingsComponent>());
             binder.Bind<GameConfig>().ToSingleton();
