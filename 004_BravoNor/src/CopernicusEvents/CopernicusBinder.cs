@@ -36,6 +36,7 @@ namespace BravoNor.CopernicusEvents
             injectionBinder.Bind<SamplingKeyProvider>().To<DefaultSamplingKeyProvider>().ToSingleton().CrossContext();
             injectionBinder.Bind<CopernicusDataMergerAndSender>().ToSingleton().CrossContext();
             injectionBinder.Bind<CopernicusCrashPoster>().ToSingleton().CrossContext();
+            injectionBinder.Bind<CopernicusAssetBundleDownloadTracker>().ToSingleton().CrossContext();
             // The telemetry throttle (ThrottleDecider) asks whether its cheat is on; off unless the debug menu turns it on.
             ThrottleCheatBinder.BindThrottleCheat(injectionBinder, ThrottleCheats.Copernicus, false).CrossContext();
 
