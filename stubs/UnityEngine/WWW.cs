@@ -1,5 +1,7 @@
 // Stand-in for UnityEngine.WWW, Caching and Hash128: downloads over HTTP (or file://) in the background, a coroutine
-// waits on it; LoadFromCacheOrDownload keeps the downloaded bundles in the run folder's cache, one file per url and version.
+// waits on it; LoadFromCacheOrDownload keeps the downloaded bundles in the engine's shared cache laid out as the client
+// reads it (AssetBundleUtilities.GetPathForBundle): "<persistentDataPath>/UnityCache/Shared/<sha1 of the url's file
+// name and version>/__data", so a bundle is known by its file name and version whatever server it came from.
 using System;
 using System.IO;
 using System.Linq;
@@ -59,14 +61,15 @@ namespace UnityEngine
 
         private static string Folder
         {
-            get { return ProjectFolders.RunFolder(Path.Combine("cache", "bundles")); }
+            get { return ProjectFolders.RunFolder(Path.Combine("persistent", "UnityCache", "Shared")); }
         }
 
         internal static string PathFor(string url, string version)
         {
             string bare = url.Split('?')[0];
-            string key = BitConverter.ToString(SHA1.HashData(Encoding.UTF8.GetBytes(bare))).Replace("-", string.Empty).ToLowerInvariant();
-            return Path.Combine(Folder, key + "_" + version);
+            string name = bare.Substring(bare.LastIndexOf('/') + 1);
+            string key = BitConverter.ToString(SHA1.HashData(Encoding.UTF8.GetBytes(name + version))).Replace("-", string.Empty).ToLowerInvariant();
+            return Path.Combine(Folder, key, "__data");
         }
 
         public static bool ready { get { return true; } }
@@ -76,7 +79,7 @@ namespace UnityEngine
 
         public static long spaceOccupied
         {
-            get { return new DirectoryInfo(Folder).GetFiles().Sum(f => f.Length); }
+            get { return new DirectoryInfo(Folder).GetFiles("*", SearchOption.AllDirectories).Sum(f => f.Length); }
         }
 
         public static long spaceFree
@@ -100,9 +103,9 @@ namespace UnityEngine
 
         public static bool CleanCache()
         {
-            foreach (FileInfo file in new DirectoryInfo(Folder).GetFiles())
+            foreach (DirectoryInfo entry in new DirectoryInfo(Folder).GetDirectories())
             {
-                file.Delete();
+                entry.Delete(true);
             }
             return true;
         }
@@ -181,6 +184,7 @@ namespace UnityEngine
                 }
                 if (result != null && cacheFile != null && !File.Exists(cacheFile))
                 {
+                    Directory.CreateDirectory(Path.GetDirectoryName(cacheFile));
                     File.WriteAllBytes(cacheFile, result);
                 }
             }
