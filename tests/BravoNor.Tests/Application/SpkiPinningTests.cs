@@ -99,7 +99,9 @@ namespace BravoNor.Tests.Application
         [Fact]
         public void FirstStartPinsTheServerKeyAndAnotherKeyLaterIsFatal()
         {
-            File.Delete(Path.Combine(UnityEngine.Application.persistentDataPath, UpdateSpkiHashCacheCommand.CACHE_FILE_NAME));
+            var paths = new FilePaths();
+            paths.Init();
+            File.Delete(Path.Combine(paths.PersistentDataPath, UpdateSpkiHashCacheCommand.CACHE_FILE_NAME));
             using (X509Certificate2 first = NewCertificate())
             using (X509Certificate2 second = NewCertificate())
             {
