@@ -98,7 +98,7 @@ namespace BravoNor.Tests.App
             var heroIds = Binder.GetInstance<JsonHeroListDataService>().GetData("HeroList");
             var heroes = Binder.GetInstance<JsonHeroConfigDataService>();
 
-            Assert.Equal(new[] { "Penelopea", "Gargantuar" }, heroIds);
+            Assert.Equal(new[] { "Penelopea", "Gargantuar", "CptBrainz" }, heroIds);
             var plantHero = heroes.GetData("Penelopea");
             Assert.Equal(FactionType.Plants, plantHero.Faction);
             Assert.Equal(CardColor.Guardian | CardColor.Solar, plantHero.Colors);
