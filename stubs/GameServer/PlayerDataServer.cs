@@ -1,4 +1,4 @@
-// Stand-in for the game's player-data servers: inventory sync, crafting and quests, kept in memory per
+// Stand-in for the game's player-data servers: inventory and user sync, crafting and quests, kept in memory per
 // player (the Authorization header names the player). Card prices come from the shipped card list
 // (004_BravoNor/Resources/DataAssets/Cards/cards.json, or --cards FILE); the quests it hands out come
 // from --quests FILE ({"Quests": [{"Id": ..., "Rewards": {"gems": N}}]}), none without it.
@@ -27,6 +27,7 @@ namespace GameServer
         class PlayerData
         {
             public PlayerInventory Inventory = new PlayerInventory();
+            public readonly JObject User = new JObject { { "TagCounters", new JObject() }, { "NamedDates", new JObject() } };
             public readonly HashSet<string> CompletedQuests = new HashSet<string>();
         }
 
@@ -69,6 +70,7 @@ namespace GameServer
         public void Register(HttpServer server)
         {
             server.Route("/v1/inventory/sync", SyncInventory);
+            server.Route("/v1/user/sync", SyncUser);
             server.Route("/v1/inventory/clearUnviewedPacks", ClearUnviewedPacks);
             server.Route("/v1/craftBuy", request => Craft(request, true));
             server.Route("/v1/craftSell", request => Craft(request, false));
@@ -136,6 +138,42 @@ namespace GameServer
                 }
                 stored.UnopenedBoosterPacks.AddRange(delta.UnopenedBoosterPacks);
                 return Task.FromResult(Ok(Translator.ToDto(stored)));
+            }
+        }
+
+        /// <summary>
+        /// The posted user holds the changes since the last sync: tag counters are added to the stored
+        /// ones; a named date replaces the stored one by its group's rule (the highest, the lowest, or
+        /// only when none is stored); the whole stored user is the answer.
+        /// </summary>
+        Task<Response> SyncUser(Request request)
+        {
+            var delta = JObject.Parse(request.Body);
+            lock (Lock)
+            {
+                var stored = Player(request).User;
+                var counters = (JObject)stored["TagCounters"];
+                foreach (var tag in (JObject)delta["TagCounters"] ?? new JObject())
+                {
+                    counters[tag.Key] = ((int?)counters[tag.Key] ?? 0) + (int)tag.Value;
+                }
+                var dates = (JObject)stored["NamedDates"];
+                foreach (var group in (JObject)delta["NamedDates"] ?? new JObject())
+                {
+                    var storedGroup = (JObject)dates[group.Key] ?? (JObject)(dates[group.Key] = new JObject());
+                    foreach (var date in (JObject)group.Value)
+                    {
+                        long value = (long)date.Value;
+                        long? old = (long?)storedGroup[date.Key];
+                        if (old == null
+                            || (group.Key == "HighestValueInUtcTimestampFormat" && value > old)
+                            || (group.Key == "LowestValueInUtcTimestampFormat" && value < old))
+                        {
+                            storedGroup[date.Key] = value;
+                        }
+                    }
+                }
+                return Task.FromResult(Response.Json(200, stored.ToString(Formatting.None)));
             }
         }
 

@@ -51,16 +51,7 @@ namespace Player
                 return 2;
             }
 
-            SceneManager.sceneLoaded += (scene, mode) =>
-            {
-                if (scene.name == ApplicationScene)
-                {
-                    GameObject camera = new GameObject("Main Camera", typeof(Camera));
-                    camera.tag = "MainCamera";
-                    LoadSceneContent(rootType);
-                }
-            };
-            SceneManager.LoadScene(ApplicationScene);
+            LoadApplicationScene(rootType);
 
             int frames = 0;
             Stopwatch clock = Stopwatch.StartNew();
@@ -81,6 +72,21 @@ namespace Player
                 : "Player: frame limit of " + frameLimit + " reached.");
             PlayerLoop.Shutdown();
             return 0;
+        }
+
+        // Loads the "Application" scene with the given scene root class, as the engine loads the first scene.
+        public static void LoadApplicationScene(Type rootType)
+        {
+            SceneManager.sceneLoaded += (scene, mode) =>
+            {
+                if (scene.name == ApplicationScene)
+                {
+                    GameObject camera = new GameObject("Main Camera", typeof(Camera));
+                    camera.tag = "MainCamera";
+                    LoadSceneContent(rootType);
+                }
+            };
+            SceneManager.LoadScene(ApplicationScene);
         }
 
         // Makes the scene's objects inactive, adds their components (the root class first on ApplicationRoot), sets the

@@ -3,7 +3,7 @@
 // repository (the path without extension). Headless an asset bundle is a zip archive of its assets; its manifest asset
 // "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
 // A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields); engine-only
-// assets (clips, ...) have no files and answer null; a prefab is a "<name>.prefab" text file listing its root's components.
+// assets (clips, ...) have no files and answer null; a prefab is a "<name>.prefab" text file listing its objects' components.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,12 +79,17 @@ namespace UnityEngine
 
     internal static class AssetFiles
     {
-        // A prefab file ("<name>.prefab") stands for the engine's prefab asset: it lists the components of the prefab's
+        // A prefab file ("<name>.prefab") stands for the engine's prefab asset: a line lists the components of the prefab's
         // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
-        // '#' starts a comment); an empty file is a blank object.
+        // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
+        // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
+        // path of the object whose component it is ("." for the root); for an event, the call the prefab wires to it
+        // ("path>Component.Method", the path optional for the same object).
         private static GameObject MakePrefab(string name, string text)
         {
             GameObject prefab = GameObject.CreateAsset(name);
+            var objects = new Dictionary<string, GameObject> { { ".", prefab } };
+            var references = new List<KeyValuePair<Component, string[]>>();
             foreach (string raw in text.Split('\n'))
             {
                 string line = raw.Trim();
@@ -92,33 +97,114 @@ namespace UnityEngine
                 {
                     continue;
                 }
+                GameObject target = prefab;
+                System.Text.RegularExpressions.Match child = System.Text.RegularExpressions.Regex.Match(line, @"^([\w/ ]+):");
+                if (child.Success)
+                {
+                    target = PrefabObject(child.Groups[1].Value.Trim(), objects);
+                    line = line.Substring(child.Length);
+                }
                 foreach (System.Text.RegularExpressions.Match entry in System.Text.RegularExpressions.Regex.Matches(line, @"(\w+)\s*(?:\(([^)]*)\))?"))
                 {
                     string typeName = entry.Groups[1].Value;
-                    Type componentType = AppDomain.CurrentDomain.GetAssemblies()
-                        .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                        .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+                    Type componentType = FindComponentType(typeName);
                     if (componentType == null)
                     {
                         Debug.LogError("Prefab " + name + ": no component class " + typeName);
                         continue;
                     }
-                    Component component = prefab.AddComponent(componentType);
+                    Component component = target.GetComponent(componentType) ?? target.AddComponent(componentType);
                     foreach (string assignment in entry.Groups[2].Value.Split(';'))
                     {
                         string[] parts = assignment.Split('=');
-                        if (parts.Length != 2)
+                        if (parts.Length == 2)
                         {
-                            continue;
+                            references.Add(new KeyValuePair<Component, string[]>(component, new[] { parts[0].Trim(), parts[1].Trim() }));
                         }
-                        System.Reflection.FieldInfo field = componentType.GetField(parts[0].Trim());
-                        field.SetValue(component, field.FieldType.IsEnum
-                            ? Enum.Parse(field.FieldType, parts[1].Trim())
-                            : Convert.ChangeType(parts[1].Trim(), field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
             }
+            // Values are set once every object is made, so a field may name an object listed further down.
+            foreach (KeyValuePair<Component, string[]> reference in references)
+            {
+                SetPrefabValue(reference.Key, reference.Value[0], reference.Value[1], objects);
+            }
             return prefab;
+        }
+
+        // A component class of a loaded assembly or of one they reference (the libraries are loaded on first use).
+        private static Type FindComponentType(string typeName)
+        {
+            var assemblies = new List<System.Reflection.Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+            foreach (System.Reflection.AssemblyName reference in assemblies.ToArray().SelectMany(a => a.GetReferencedAssemblies()))
+            {
+                if (!assemblies.Any(a => a.GetName().Name == reference.Name))
+                {
+                    try
+                    {
+                        assemblies.Add(System.Reflection.Assembly.Load(reference));
+                    }
+                    catch (IOException)
+                    {
+                    }
+                }
+            }
+            return assemblies
+                .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
+                .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+        }
+
+        private static GameObject PrefabObject(string path, Dictionary<string, GameObject> objects)
+        {
+            GameObject go;
+            if (!objects.TryGetValue(path, out go))
+            {
+                int slash = path.LastIndexOf('/');
+                go = GameObject.CreateAsset(path.Substring(slash + 1));
+                go.transform.SetParent(PrefabObject(slash < 0 ? "." : path.Substring(0, slash), objects).transform, false);
+                objects[path] = go;
+            }
+            return go;
+        }
+
+        private static void SetPrefabValue(Component component, string member, string value, Dictionary<string, GameObject> objects)
+        {
+            const System.Reflection.BindingFlags Instance = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            System.Reflection.FieldInfo field = component.GetType().GetField(member, Instance);
+            System.Reflection.PropertyInfo property = field == null ? component.GetType().GetProperty(member, Instance) : null;
+            Type type = field != null ? field.FieldType : property.PropertyType;
+            object current = field != null ? field.GetValue(component) : property.GetValue(component);
+            Events.UnityEventBase unityEvent = current as Events.UnityEventBase;
+            if (unityEvent != null)
+            {
+                int mark = value.IndexOf('>');
+                string[] call = value.Substring(mark + 1).Split('.');
+                GameObject owner = mark < 0 ? component.gameObject : objects[value.Substring(0, mark)];
+                Component callee = owner.GetComponents<Component>().First(c => c.GetType().Name == call[0]);
+                unityEvent.AddPersistent(callee, callee.GetType().GetMethod(call[1]));
+                return;
+            }
+            object converted;
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                converted = objects[value].GetComponent(type);
+            }
+            else if (type == typeof(GameObject))
+            {
+                converted = objects[value];
+            }
+            else
+            {
+                converted = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            if (field != null)
+            {
+                field.SetValue(component, converted);
+            }
+            else
+            {
+                property.SetValue(component, converted);
+            }
         }
 
         private static readonly string[] imageExtensions = { ".png" };

@@ -1,6 +1,6 @@
 // Part of the engine stand-in: Object.Instantiate. A GameObject is copied with its children and components; the fields the
 // engine serializes (public or [SerializeField], of serializable types) are copied, references into the copied tree point
-// to the copies, UnityEvents start empty; then the copy gets Awake/OnEnable when active.
+// to the copies, UnityEvents keep only the prefab's persistent calls (on the copies); then the copy gets Awake/OnEnable when active.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -169,9 +169,16 @@ namespace UnityEngine
                 object mapped;
                 return map.TryGetValue(unityObject, out mapped) ? mapped : value;
             }
-            if (value is UnityEventBase)
+            UnityEventBase unityEvent = value as UnityEventBase;
+            if (unityEvent != null)
             {
-                return Activator.CreateInstance(t);
+                UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(t);
+                foreach (KeyValuePair<Object, MethodInfo> call in unityEvent.persistentCalls)
+                {
+                    object target;
+                    copy.AddPersistent(map.TryGetValue(call.Key, out target) ? (Object)target : call.Key, call.Value);
+                }
+                return copy;
             }
             if (depth >= MaxDepth)
             {

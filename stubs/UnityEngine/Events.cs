@@ -1,6 +1,8 @@
-// Stand-in for UnityEngine.Events: UnityAction delegates and UnityEvent listener lists.
+// Stand-in for UnityEngine.Events: UnityAction delegates and UnityEvent listener lists; the calls a prefab wires to an
+// event (persistent calls: a target object and its method) run first and are kept when the prefab is instantiated.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -14,6 +16,23 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> listeners = new List<Delegate>();
+        internal readonly List<KeyValuePair<Object, MethodInfo>> persistentCalls = new List<KeyValuePair<Object, MethodInfo>>();
+
+        internal void AddPersistent(Object target, MethodInfo method)
+        {
+            persistentCalls.Add(new KeyValuePair<Object, MethodInfo>(target, method));
+        }
+
+        internal void InvokePersistent(params object[] args)
+        {
+            foreach (KeyValuePair<Object, MethodInfo> call in persistentCalls.ToArray())
+            {
+                if (call.Key != null)
+                {
+                    call.Value.Invoke(call.Key, call.Value.GetParameters().Length == 0 ? null : args);
+                }
+            }
+        }
 
         internal void Add(Delegate listener)
         {
@@ -54,6 +73,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            InvokePersistent();
             foreach (Delegate listener in Snapshot())
             {
                 ((UnityAction)listener)();
@@ -76,6 +96,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
+            InvokePersistent(arg0);
             foreach (Delegate listener in Snapshot())
             {
                 ((UnityAction<T0>)listener)(arg0);

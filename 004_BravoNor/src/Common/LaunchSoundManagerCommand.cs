@@ -5,7 +5,8 @@ namespace BravoNor.Common
 {
     /// <summary>
     /// Creates the sound manager object that lives for the whole run: the sound bank manager and
-    /// the sound manager on one object kept across scene loads.
+    /// the sound manager on one object kept across scene loads, bound for every context as the
+    /// sound manager.
     /// </summary>
     public class LaunchSoundManagerCommand : HeroesCommand
     {
@@ -21,6 +22,7 @@ namespace BravoNor.Common
             Object.DontDestroyOnLoad(soundManagerObject);
             soundManagerObject.AddComponent<SoundBankManager>();
             soundManagerObject.AddComponent<SoundManager>();
+            injectionBinder.Bind<SoundManagerInterface>().To(SoundManager.GetInstance()).CrossContext();
         }
     }
 }

@@ -97,6 +97,10 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
+        public class SliderEvent : UnityEvent<float>
+        {
+        }
+
         [SerializeField]
         private float m_MinValue;
         [SerializeField]
@@ -116,10 +120,28 @@ namespace UnityEngine.UI
             set { m_MaxValue = value; }
         }
 
+        [SerializeField]
+        private SliderEvent m_OnValueChanged = new SliderEvent();
+
+        public SliderEvent onValueChanged
+        {
+            get { return m_OnValueChanged; }
+            set { m_OnValueChanged = value; }
+        }
+
         public float value
         {
             get { return m_Value; }
-            set { m_Value = Mathf.Clamp(value, m_MinValue, m_MaxValue); }
+            set
+            {
+                float newValue = Mathf.Clamp(value, m_MinValue, m_MaxValue);
+                if (newValue == m_Value)
+                {
+                    return;
+                }
+                m_Value = newValue;
+                m_OnValueChanged.Invoke(m_Value);
+            }
         }
     }
 
