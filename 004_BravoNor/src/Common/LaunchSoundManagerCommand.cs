@@ -5,7 +5,8 @@ namespace BravoNor.Common
 {
     /// <summary>
     /// Creates the sound manager object that lives for the whole run: the sound bank manager and
-    /// the sound manager on one object kept across scene loads.
+    /// the sound manager on one object kept across scene loads, bound as the SoundManagerInterface
+    /// that screens and games inject.
     /// </summary>
     public class LaunchSoundManagerCommand : HeroesCommand
     {
@@ -13,14 +14,14 @@ namespace BravoNor.Common
 
         public override void Execute()
         {
-            if (SoundManager.GetInstance() != null)
+            if (SoundManager.GetInstance() == null)
             {
-                return;
+                var soundManagerObject = new GameObject(SOUND_MANAGER_OBJECT_NAME);
+                Object.DontDestroyOnLoad(soundManagerObject);
+                soundManagerObject.AddComponent<SoundBankManager>();
+                soundManagerObject.AddComponent<SoundManager>();
             }
-            var soundManagerObject = new GameObject(SOUND_MANAGER_OBJECT_NAME);
-            Object.DontDestroyOnLoad(soundManagerObject);
-            soundManagerObject.AddComponent<SoundBankManager>();
-            soundManagerObject.AddComponent<SoundManager>();
+            injectionBinder.Bind<SoundManagerInterface>().ToValue(SoundManager.GetInstance()).CrossContext();
         }
     }
 }

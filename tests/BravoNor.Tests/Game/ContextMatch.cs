@@ -28,7 +28,11 @@ namespace BravoNor.Tests.Game
         public readonly GameConfig Config;
         bool SetupComplete;
 
-        public ContextMatch(bool localPlayerIsAi)
+        /// <summary>
+        /// Without the game root, only the app context is made: a screen the app loads brings
+        /// its own root.
+        /// </summary>
+        public ContextMatch(bool localPlayerIsAi, bool withGameRoot = true)
         {
             ContextView appView = new GameObject("ApplicationRoot").AddComponent<ContextView>();
             App = new MVCSContext(appView, false);
@@ -111,6 +115,10 @@ namespace BravoNor.Tests.Game
             soundEngine.AddComponent<SoundManager>();
             soundEngine.AddComponent<SoundBankManager>();
             binder.Bind<SoundManagerInterface>().ToValue(SoundManager.GetInstance()).CrossContext();
+            if (!withGameRoot)
+            {
+                return;
+            }
             Root = new GameObject("GameRoot").AddComponent<GameRoot>();
             Get<GameSetupCompleteSignal>().AddListener(() => SetupComplete = true);
         }

@@ -22,6 +22,11 @@ namespace BravoNor.Cheats.Automation
             var pveMapper = new BravoNor.Game.PvEGameContextMapper(this);
             pveMapper.MapCommonBindings();
             pveMapper.MapRegularGameInitializationBindings();
+
+            // No game screen starts an automated game, as one starts a regular game: it starts as
+            // soon as its setup is complete.
+            var startGameSignal = injectionBinder.GetInstance<StartGameSignal>();
+            injectionBinder.GetInstance<GameSetupCompleteSignal>().AddOnce(startGameSignal.Dispatch);
         }
 
         protected override Signal GetStartSignal()
