@@ -5,8 +5,8 @@ namespace BravoNor.Common
 {
     /// <summary>
     /// Creates the sound manager object that lives for the whole run: the sound bank manager and
-    /// the sound manager on one object kept across scene loads, bound as the SoundManagerInterface
-    /// that screens and games inject.
+    /// the sound manager on one object kept across scene loads, bound for every context as the
+    /// sound manager.
     /// </summary>
     public class LaunchSoundManagerCommand : HeroesCommand
     {
@@ -14,14 +14,15 @@ namespace BravoNor.Common
 
         public override void Execute()
         {
-            if (SoundManager.GetInstance() == null)
+            if (SoundManager.GetInstance() != null)
             {
-                var soundManagerObject = new GameObject(SOUND_MANAGER_OBJECT_NAME);
-                Object.DontDestroyOnLoad(soundManagerObject);
-                soundManagerObject.AddComponent<SoundBankManager>();
-                soundManagerObject.AddComponent<SoundManager>();
+                return;
             }
-            injectionBinder.Bind<SoundManagerInterface>().ToValue(SoundManager.GetInstance()).CrossContext();
+            var soundManagerObject = new GameObject(SOUND_MANAGER_OBJECT_NAME);
+            Object.DontDestroyOnLoad(soundManagerObject);
+            soundManagerObject.AddComponent<SoundBankManager>();
+            soundManagerObject.AddComponent<SoundManager>();
+            injectionBinder.Bind<SoundManagerInterface>().To(SoundManager.GetInstance()).CrossContext();
         }
     }
 }
