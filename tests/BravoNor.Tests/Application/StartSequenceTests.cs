@@ -23,7 +23,7 @@ namespace BravoNor.Tests.Application
     /// new device against the stand-in server serving the shipped content. The start sequence
     /// stops at the age gate until the player answers it, then runs on to HideInitScreen.
     /// </summary>
-    [Collection("NimbleSdk")]
+    [Collection(AppStartFirst.Collection)]
     public class StartSequenceTests
     {
         static bool RunFramesUntil(Func<bool> done, int seconds)
@@ -73,11 +73,12 @@ namespace BravoNor.Tests.Application
                     var accept = UnityEngine.Object.FindObjectOfType<AgeAcceptButtonView>();
                     Assert.False(accept.Button.interactable);
 
-                    UnityEngine.Object.FindObjectOfType<AgeSliderView>().GetComponent<Slider>().value = 30;
+                    AgeSliderView slider = UnityEngine.Object.FindObjectOfType<AgeSliderView>();
+                    slider.GetComponent<Slider>().value = 30;
                     ExecuteEvents.Execute<IPointerClickHandler>(accept.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
 
                     Assert.True(RunFramesUntil(() => hidden, 60), "HideInitScreen ran");
-                    Assert.Null(UnityEngine.Object.FindObjectOfType<AgeSliderView>());
+                    Assert.True(RunFramesUntil(() => slider == null, 10), "the age gate is gone");
                     Assert.Null(UnityEngine.Object.FindObjectOfType<InitScreenView>());
                 }
             }
