@@ -1,5 +1,6 @@
 using System.Collections;
 using BravoNor.Common;
+using strange.extensions.context.impl;
 using UnityEngine;
 using UnityEngine.UI;
 namespace BravoNor.AutomationServer
@@ -117,8 +118,8 @@ namespace BravoNor.AutomationServer
         }
 
         /// <summary>
-        /// Returns the context of the first GameRoot found, looking at each object and then down
-        /// its children; null when no GameRoot exists.
+        /// Returns the context of the first game root found, looking at each object and then down
+        /// its children; null when no game root exists.
         /// </summary>
         public static BaseContext GetBaseContext()
         {
@@ -127,10 +128,10 @@ namespace BravoNor.AutomationServer
             foreach (Object currentObject in gameObjects)
             {
                 GameObject gameObject = (GameObject)currentObject;
-                if (gameObject.GetComponent<BravoNor.Game.GameRoot>() != null)
+                if (GetGameRoot(gameObject) != null)
                 {
-                    BravoNor.Game.GameRoot gameRoot = gameObject.GetComponent<BravoNor.Game.GameRoot>();
-                    // A GameRoot whose context is null does not stop the search, because only a
+                    ContextView gameRoot = GetGameRoot(gameObject);
+                    // A game root whose context is null does not stop the search, because only a
                     // non-null context breaks the loop.
                     baseContext = (BaseContext) gameRoot.context;
                 }
@@ -147,7 +148,21 @@ namespace BravoNor.AutomationServer
         }
 
         /// <summary>
-        /// Depth-first search under parent that stops at the first non-null GameRoot context.
+        /// The root of a match on the object: a game, PvP game or game test root
+        /// (BaseGameRoot), or the automated game's root; null when it holds none.
+        /// </summary>
+        private static ContextView GetGameRoot(GameObject gameObject)
+        {
+            ContextView gameRoot = gameObject.GetComponent<BravoNor.Game.BaseGameRoot>();
+            if (gameRoot == null)
+            {
+                gameRoot = gameObject.GetComponent<BravoNor.Cheats.Automation.AutomatedGamePlayerRoot>();
+            }
+            return gameRoot;
+        }
+
+        /// <summary>
+        /// Depth-first search under parent that stops at the first non-null game root context.
         /// </summary>
         private static BaseContext SearchChildrenForBaseContext(GameObject parent)
         {
@@ -157,9 +172,9 @@ namespace BravoNor.AutomationServer
                 for (int i = 0; i < parent.transform.childCount; i++)
                 {
                     GameObject childGameObject = parent.transform.GetChild(i).gameObject;
-                    if (childGameObject.GetComponent<BravoNor.Game.GameRoot>() != null)
+                    if (GetGameRoot(childGameObject) != null)
                     {
-                        BravoNor.Game.GameRoot gameRoot = childGameObject.GetComponent<BravoNor.Game.GameRoot>();
+                        ContextView gameRoot = GetGameRoot(childGameObject);
                         baseContext = (BaseContext) gameRoot.context;
                     }
                     else

@@ -191,6 +191,10 @@ namespace BravoNor.AutomationServer
 			{
 				return Convert.ToSingle(value);
 			}
+			else if (typeof(int) == type)
+			{
+				return Convert.ToInt32(value);
+			}
 			else
 			{
 				return value;

@@ -65,7 +65,14 @@ namespace BravoNor.AutomationServer
 			tcpListener.BeginAcceptTcpClient(ar =>
             {
                 TcpListener result = (TcpListener)ar.AsyncState;
-                tcpClient = result.EndAcceptTcpClient(ar);
+                try
+                {
+                    tcpClient = result.EndAcceptTcpClient(ar);
+                }
+                catch (ObjectDisposedException)
+                {
+                    // The listener stopped while the accept was pending: no client comes.
+                }
             }, tcpListener);
 
 			while (true)

@@ -15,7 +15,8 @@ namespace BravoNor.Core.Services
     /// Builds the opening state of a match on this client: the turn counter, the node's lanes,
     /// and for each side a player entity made from the node's parameters for that side, with its
     /// hero, its deck (placed at random when the deck is shuffled at the start), hand and
-    /// superpower pool. The selection's own deck and hero win over the node's.
+    /// superpower pool. The deck the node forces wins over the selection's; the selection's hero
+    /// wins over the node's.
     /// </summary>
     public class LocalGameInitializerService : GameInitializerService
     {
@@ -27,6 +28,9 @@ namespace BravoNor.Core.Services
 
         [Inject]
         public DeckDataService DeckDataService { private get; set; }
+
+        [Inject]
+        public BravoNor.Game.ConfigurableDeckDataService ConfigurableDeckDataService { private get; set; }
 
         [Inject]
         public HeroDataService HeroDataService { private get; set; }
@@ -150,7 +154,7 @@ namespace BravoNor.Core.Services
             deck.AddComponent<OrderedCardPool>();
             player.AddComponent<DeckAssociation>().DeckEntityId = deck.Id;
             DeckPosition position = parameters.ShuffleDeckAtStartOfGame ? DeckPosition.Random : DeckPosition.Bottom;
-            foreach (int guid in GetCards(selection, PlayerSelectionData.MainDeckKey, deckData.MainDeckCardIds))
+            foreach (int guid in deckData.MainDeckCardIds)
             {
                 Entity card = CreateCard(guid, player);
                 DeckModifier.AddCardToPosition(card.Id, deck.Id, position);
@@ -163,7 +167,7 @@ namespace BravoNor.Core.Services
             pool.AddComponent<SuperpowerPool>().ShuffleAtStartOfGame = parameters.ShuffleSuperpowerPoolAtStartOfGame;
             OrderedCardPool poolCards = pool.AddComponent<OrderedCardPool>();
             player.AddComponent<SuperpowerPoolAssociation>().SuperpowerPoolEntityId = pool.Id;
-            foreach (int guid in GetCards(selection, PlayerSelectionData.SuperDeckKey, superpowers))
+            foreach (int guid in superpowers)
             {
                 Entity card = CreateCard(guid, player);
                 card.GetOrAddComponent<SuperpowerPoolElement>();
@@ -183,33 +187,43 @@ namespace BravoNor.Core.Services
             return card;
         }
 
+        /// <summary>
+        /// The deck the node forces; else the cards the selection carries (a PvP selection's
+        /// deck), else the deck the player selected: a shipped deck or one of the player's own.
+        /// </summary>
         private DeckData GetDeck(PlayerSelectionData selection, PlayerConfig config)
         {
+            if (string.IsNullOrEmpty(config.DeckId) && GetCards(selection, PlayerSelectionData.MainDeckKey).Count > 0)
+            {
+                return new DeckData
+                {
+                    DeckName = selection.DeckName,
+                    MainDeckCardIds = GetCards(selection, PlayerSelectionData.MainDeckKey),
+                    SuperpowerOverrideCardIds = GetCards(selection, PlayerSelectionData.SuperDeckKey),
+                };
+            }
             string deckId = string.IsNullOrEmpty(config.DeckId) ? selection.DeckId : config.DeckId;
-            if (selection.Deck != null && selection.Deck.ContainsKey(PlayerSelectionData.MainDeckKey))
+            try
             {
-                return new DeckData { DeckName = selection.DeckName };
+                return DeckDataService.GetDeck(deckId);
             }
-            DeckData deck = DeckDataService.GetDeck(deckId);
-            if (deck == null)
+            catch (BravoNor.Game.MissingDeckException)
             {
-                throw new InvalidOperationException("no deck " + deckId);
+                return ConfigurableDeckDataService.GetDeck(deckId);
             }
-            return deck;
         }
 
         /// <summary>
-        /// The selection's own cards of that part of the deck (guid to copies), else the given
-        /// list.
+        /// The selection's own cards of that part of the deck (guid to copies).
         /// </summary>
-        private static List<int> GetCards(PlayerSelectionData selection, string key, List<int> fallback)
+        private static List<int> GetCards(PlayerSelectionData selection, string key)
         {
+            List<int> guids = new List<int>();
             Dictionary<int, int> counts;
             if (selection.Deck == null || !selection.Deck.TryGetValue(key, out counts))
             {
-                return fallback;
+                return guids;
             }
-            List<int> guids = new List<int>();
             foreach (KeyValuePair<int, int> entry in counts)
             {
                 for (int i = 0; i < entry.Value; i++)

@@ -54,6 +54,8 @@ namespace BravoNor.Game
             binder.Bind< EndMulliganService >().To< LocalEndMulliganService >().ToSingleton();
             binder.Bind< MulliganService >().To< LocalMulliganService >().ToSingleton();
             binder.Bind< ConcedeService >().To< LocalConcedeService >().ToSingleton();
+            binder.Bind< ConcedeService >().To< LocalConcedeService >().ToSingleton().ToName( BravoNor.Core.PvpContextKey.CONCEDE_SERVICE );
+            binder.Bind< ConcedeService >().To< LocalConcedeService >().ToSingleton().ToName( BravoNor.Core.PvpContextKey.OUTER_CONTEXT );
             binder.Bind< ForceEndTurnService >().To< LocalForceEndTurnService >().ToSingleton();
             binder.Bind< HorribleFailureService >().To< LocalHorribleFailureServie >().ToSingleton();
             // Local games get dynamic difficulty; the PvP binder binds the null service in its

@@ -59,6 +59,8 @@ namespace BravoNor.Game
 	    public static void AddBindings( IInjectionBinder binder )
 	    {
             PvpClientBinder.BindServices( binder.injector );
+            binder.Bind< BravoNor.Core.Services.ConcedeService >().To< RemoteConcedeService >().ToSingleton().ToName( BravoNor.Core.PvpContextKey.CONCEDE_SERVICE );
+            binder.Bind< BravoNor.Core.Services.ConcedeService >().To< RemoteConcedeService >().ToSingleton().ToName( BravoNor.Core.PvpContextKey.OUTER_CONTEXT );
             // Dynamic difficulty is turned off in PvP by binding the null service.
             binder.Bind< BravoNor.Core.Services.DynamicDifficultyService >().To< BravoNor.Core.Services.NullDynamicDifficultyService >().ToSingleton();
             binder.Bind< PlayerDataService >().To< UnityHardCodedPlayerDataService >().ToSingleton();

@@ -107,8 +107,6 @@ namespace BravoNor.Tests.Game
             Config.ProgressionNode = new ProgressionNode("NonProgressionProgression", -2, PveMatch.NodeId, 0, false);
             Config.LocalPlayerIsAI = localPlayerIsAi;
 
-            // The app's platform provider knows no folder for the player's platform (Linux).
-            binder.Bind<BravoNor.Multiplayer.Config.PlatformProvider>().To<HostPlatform>().ToSingleton().CrossContext();
             // The sound engine's objects, as the app root's sound engine prefab brings them.
             GameObject soundEngine = new GameObject("SoundEngine");
             soundEngine.transform.parent = appView.transform;
@@ -121,27 +119,6 @@ namespace BravoNor.Tests.Game
             }
             Root = new GameObject("GameRoot").AddComponent<GameRoot>();
             Get<GameSetupCompleteSignal>().AddListener(() => SetupComplete = true);
-        }
-
-        /// <summary>
-        /// The platform folders named after the platform this player runs on.
-        /// </summary>
-        class HostPlatform : BravoNor.Multiplayer.Config.PlatformProvider
-        {
-            public string GetPlatformAssetBundleFolder()
-            {
-                return GetCurrentPlatformString().ToLowerInvariant();
-            }
-
-            public string GetPlatformString<T>(T platform) where T : struct
-            {
-                return platform.ToString();
-            }
-
-            public string GetCurrentPlatformString()
-            {
-                return GetPlatformString(UnityEngine.Application.platform);
-            }
         }
 
         public IInjectionBinder Binder

@@ -1,4 +1,5 @@
 using System.Linq;
+using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Dtos;
@@ -20,21 +21,48 @@ namespace BravoNor.Tests.Game
         static void AssertWinner(ContextMatch match, LoseRecord lost)
         {
             Assert.NotNull(lost);
-            int local = match.Model.LocalPlayerId;
-            int ai = match.Model.OpponentPlayerId;
-            Assert.Contains(lost.TargetId, new[] { local, ai });
-            var model = match.Get<EntityModel>();
-            Assert.True(model.GetEntityById(lost.TargetId).GetComponent<Health>().CalculateHealth() <= 0);
-            var fightersPlayed = match.Get<History>().GetRecords().OfType<PlayCardToLanesRecord>()
-                .Select(r => model.GetEntityById(r.CardId).GetComponent<Owner>().OwnerId).Distinct().ToList();
-            Assert.Contains(ai, fightersPlayed);
+            Assert.Contains(lost.TargetId, new[] { match.Model.LocalPlayerId, match.Model.OpponentPlayerId });
+            Assert.True(match.Get<EntityModel>().GetEntityById(lost.TargetId).GetComponent<Health>().CalculateHealth() <= 0);
         }
 
+        /// <summary>
+        /// Both sides play fighters, each from the deck the node forces on the app's selection
+        /// (GameConfig) of its side.
+        /// </summary>
         [Fact]
         public void Two_AIs_play_a_match_from_the_game_context_to_a_winner()
         {
             var match = new ContextMatch(true);
             AssertWinner(match, match.Play(TimeLimit, null));
+            var model = match.Get<EntityModel>();
+            var node = match.Get<BravoNor.Core.Services.NodeDataService>().GetNode(PveMatch.NodeId);
+            var decks = match.Get<BravoNor.Core.Services.DeckDataService>();
+            var sides = new[]
+            {
+                new { Player = match.Model.LocalPlayerId, Deck = decks.GetDeck(node.PlayerConfig.DeckId).MainDeckCardIds },
+                new { Player = match.Model.OpponentPlayerId, Deck = decks.GetDeck(node.OpponentConfig.DeckId).MainDeckCardIds },
+            };
+            var played = match.Get<History>().GetRecords().OfType<PlayCardToLanesRecord>().Select(r => model.GetEntityById(r.CardId)).ToList();
+            foreach (var side in sides)
+            {
+                var guids = played.Where(card => card.GetComponent<Owner>().OwnerId == side.Player).Select(card => card.GetComponent<Card>().Guid).ToList();
+                Assert.NotEmpty(guids);
+                Assert.All(guids, guid => Assert.Contains(guid, side.Deck));
+            }
+        }
+
+        /// <summary>
+        /// The concede the PvP dialogs send when the opponent is gone (ConcedeForOpponentSignal)
+        /// ends the match with the opponent's loss.
+        /// </summary>
+        [Fact]
+        public void Conceding_for_the_opponent_ends_the_match_with_its_loss()
+        {
+            var match = new ContextMatch(false);
+            var lost = match.Play(TimeLimit, () => match.Get<BravoNor.Game.ConcedeForOpponentSignal>().Dispatch());
+            Assert.NotNull(lost);
+            Assert.Equal(match.Model.OpponentPlayerId, lost.TargetId);
+            Assert.True(match.Get<GameStateUtils>().IsGameOver());
         }
 
         /// <summary>

@@ -25,6 +25,7 @@ namespace BravoNor.Tests.Game
     /// A match against the AI set up from a shipped node as the PvE game context binds it: the
     /// app's data services over the files of 004_BravoNor/Resources, GameBinder's engine, the
     /// local services of PvEGameServiceBinder, the game model and the AI of GameContextMapper,
+    /// the app's hero service (HeroBinder) and its selection of the local player (GameConfig),
     /// and the player behaviours bound by PlayerBehaviorBinder; a state update runs
     /// UpdatePlayerBehaviorCommand as the context's command binding does.
     /// </summary>
@@ -35,25 +36,6 @@ namespace BravoNor.Tests.Game
         public readonly IInjectionBinder Binder;
         public readonly GameModel Model;
         public readonly GameStateUtils Rules;
-
-        /// <summary>
-        /// The heroes as the app's hero service gives them, read through the hero file loader
-        /// (the app's JsonHeroDataService is not in the build yet).
-        /// </summary>
-        class ShippedHeroes : HeroDataService
-        {
-            public JsonHeroConfigDataService Configs;
-
-            public HeroConfig GetHero(string heroId)
-            {
-                return Configs.GetData(heroId);
-            }
-
-            public List<string> GetAllHeroIds()
-            {
-                return new List<string> { "Penelopea", "Gargantuar" };
-            }
-        }
 
         public PveMatch(ulong seed, bool canMulligan, bool localPlayerIsAi = false)
         {
@@ -80,8 +62,8 @@ namespace BravoNor.Tests.Game
             Binder.GetInstance<LoadAllCardDataCommand>().Execute();
             Binder.Bind<DeckDataService>().To<JsonDeckDataService>().ToSingleton();
             Binder.Bind<NodeDataService>().To<JsonNodeDataService>().ToSingleton();
-            Binder.Bind<JsonHeroConfigDataService>().ToSingleton();
-            Binder.Bind<HeroDataService>().ToValue(new ShippedHeroes { Configs = Binder.GetInstance<JsonHeroConfigDataService>() });
+            Binder.Bind<ConfigurableDeckDataService>().ToSingleton();
+            HeroBinder.GetInstance().BindInjections(Binder);
             Binder.Bind<MtRandom>().ToValue(new MtRandom(seed));
 
             GameBinder.AddBindings(Binder.injector, new ExternalBindings { CardDataProvider = cards });
@@ -117,8 +99,12 @@ namespace BravoNor.Tests.Game
             Binder.GetInstance<LoadDefaultAiConfigurationCommand>().Execute();
             Binder.GetInstance<GameStateUpdatedSignal>().AddListener(UpdatePlayerBehavior);
 
-            var player = new PlayerSelectionData { PlayerId = "10", Faction = FactionType.Plants, CanMulligan = canMulligan };
-            var opponent = new PlayerSelectionData { PlayerId = "AI_PLAYER_ID", Faction = FactionType.Zombies, CanMulligan = canMulligan };
+            // The app's selection (GameConfig) for the local player; the AI's as
+            // InitializeOpponentDataCommand makes it from the node.
+            var player = new GameConfig().PlayerSelectionData;
+            player.PlayerId = "10";
+            player.CanMulligan = canMulligan;
+            var opponent = new PlayerSelectionData { PlayerId = "AI_PLAYER_ID", Faction = node.OpponentConfig.Parameters.Faction, HeroId = node.OpponentConfig.HeroId, CanMulligan = canMulligan };
             var initializer = Binder.GetInstance<GameInitializerService>();
             initializer.OnSuccess += data =>
             {

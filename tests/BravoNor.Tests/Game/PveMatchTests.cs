@@ -53,23 +53,6 @@ namespace BravoNor.Tests.Game
             Assert.True(health <= 0, "loser health " + health);
         }
 
-        /// <summary>
-        /// With the local player played by the AI too (GameConfig.LocalPlayerIsAI), both sides
-        /// answer, the mulligan at once, through the one runner.
-        /// </summary>
-        [Fact]
-        public void Two_AIs_play_a_match_from_the_node_to_a_winner()
-        {
-            var match = new PveMatch(7, true, true);
-            match.StartGame();
-
-            match.RunToTheEnd(TimeLimit, null);
-
-            Assert.True(match.Rules.IsGameOver(), "no winner within " + TimeLimit);
-            Assert.Equal(2, match.PlayersWhoPlayedFighters().Count);
-            Assert.Empty(match.Get<EntityModel>().GetAllEntities().Where(e => e.HasComponent<Mulligan>()));
-        }
-
         [Fact]
         public void The_services_refuse_plays_the_rules_do_not_allow()
         {
