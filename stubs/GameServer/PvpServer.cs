@@ -344,8 +344,7 @@ namespace GameServer
                 {
                     var seed = (ulong)Random.Shared.NextInt64(long.MaxValue);
                     game.InitialState = InitialGameState.Build(
-                        game.Seats.Select(s => s.PlayerId).ToArray(),
-                        game.Seats.Select(s => s.Faction).ToArray(),
+                        game.Seats.Select(s => SelectionData.FromBase64(s.SelectionData).Selection).ToArray(),
                         seed).ToString(Formatting.None);
                 }
                 return Task.FromResult(Response.Json(200, game.InitialState));

@@ -18,6 +18,10 @@ namespace GameServer
         /// "P" or "Z", the faction letters of the matchmaking requests.
         /// </summary>
         public string Faction;
+        /// <summary>
+        /// The whole selection: deck, hero and the rest, as the client sent it.
+        /// </summary>
+        public PlayerSelectionData Selection;
         Dictionary<string, Dictionary<int, int>> Deck;
 
         /// <summary>
@@ -32,6 +36,7 @@ namespace GameServer
                 {
                     PlayerId = selection.PlayerId,
                     Faction = MatchmakingClient.GetFactionStringFromFactionType(selection.Faction),
+                    Selection = selection,
                     Deck = selection.Deck
                 };
             }

@@ -23,10 +23,12 @@ namespace BravoNor.Tests.Networking
             }
         }
 
-        // 40 cards, 4 of each: a deck the server accepts.
-        static Dictionary<int, int> ValidDeck()
+        // 40 cards, 4 of each of the faction's ten shipped fighters: a deck the server accepts
+        // and builds the game from.
+        static Dictionary<int, int> ValidDeck(FactionType faction)
         {
-            return Enumerable.Range(1, 10).ToDictionary(card => card, card => 4);
+            int first = faction == FactionType.Plants ? 100 : 200;
+            return Enumerable.Range(first + 1, 4).Concat(Enumerable.Range(first + 11, 6)).ToDictionary(card => card, card => 4);
         }
 
         [Fact]
@@ -35,8 +37,8 @@ namespace BravoNor.Tests.Networking
             using (var server = new GameServerProcess())
             {
                 var loop = new FrameLoop();
-                var plants = new PvpTestClient(loop, server.BaseUrl, "plants-player", FactionType.Plants, ValidDeck());
-                var zombies = new PvpTestClient(loop, server.BaseUrl, "zombies-player", FactionType.Zombies, ValidDeck());
+                var plants = new PvpTestClient(loop, server.BaseUrl, "plants-player", FactionType.Plants, ValidDeck(FactionType.Plants));
+                var zombies = new PvpTestClient(loop, server.BaseUrl, "zombies-player", FactionType.Zombies, ValidDeck(FactionType.Zombies));
 
                 plants.Get<IMatchmakingClient>().FindMatchAsync();
                 loop.RunUntil(() => plants.Events.Contains("Waiting"));
@@ -76,8 +78,8 @@ namespace BravoNor.Tests.Networking
             using (var server = new GameServerProcess())
             {
                 var loop = new FrameLoop();
-                var first = new PvpTestClient(loop, server.BaseUrl, "first-friend", FactionType.Plants, ValidDeck());
-                var second = new PvpTestClient(loop, server.BaseUrl, "second-friend", FactionType.Zombies, ValidDeck());
+                var first = new PvpTestClient(loop, server.BaseUrl, "first-friend", FactionType.Plants, ValidDeck(FactionType.Plants));
+                var second = new PvpTestClient(loop, server.BaseUrl, "second-friend", FactionType.Zombies, ValidDeck(FactionType.Zombies));
                 first.Model.Mode = second.Model.Mode = PvpMode.Challenge;
 
                 first.Get<IChallengeMatchmakingClient>().CreateChallengeAsync("second-friend");
@@ -112,7 +114,7 @@ namespace BravoNor.Tests.Networking
             using (var server = new GameServerProcess())
             {
                 var loop = new FrameLoop();
-                var client = new PvpTestClient(loop, server.BaseUrl, "player", FactionType.Plants, ValidDeck());
+                var client = new PvpTestClient(loop, server.BaseUrl, "player", FactionType.Plants, ValidDeck(FactionType.Plants));
                 client.Model.MatchmakingTicket = "no-such-game";
                 client.Retry.RetryCount = 2;
 
@@ -129,7 +131,7 @@ namespace BravoNor.Tests.Networking
             using (var server = new GameServerProcess())
             {
                 var loop = new FrameLoop();
-                var client = new PvpTestClient(loop, server.BaseUrl, "player", FactionType.Plants, ValidDeck());
+                var client = new PvpTestClient(loop, server.BaseUrl, "player", FactionType.Plants, ValidDeck(FactionType.Plants));
                 client.Model.MatchmakingTicket = "no-such-game";
 
                 client.Get<PvpGameInitializer>().InitializeGame();

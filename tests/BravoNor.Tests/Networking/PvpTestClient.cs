@@ -68,6 +68,7 @@ namespace BravoNor.Tests.Networking
             {
                 PlayerId = token,
                 Faction = faction,
+                HeroId = faction == FactionType.Plants ? "Penelopea" : "Gargantuar",
                 Deck = new Dictionary<string, Dictionary<int, int>> { { PlayerSelectionData.MainDeckKey, mainDeck } }
             };
         }
