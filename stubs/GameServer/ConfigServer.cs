@@ -2,7 +2,8 @@
 // ({"Throttles": {...}, "Properties": {...}}) from --config FILE, else the defaults shipped with the client
 // (004_BravoNor/Resources/defaultGatsConfig.json), whatever file name the client asks for. A configuration
 // that names no telemetry address gets this server's intake (TelemetryServer) as "CopernicusUrl" for every
-// build environment, and likewise this server's content download (ContentServer) as "AssetBundlesEndpoint".
+// build environment, and likewise this server's content download (ContentServer) as "AssetBundlesEndpoint" and
+// this server's host (the ads client puts its scheme in front, AdsServer) as "DraperServer".
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -16,6 +17,7 @@ namespace GameServer
         public const string DEFAULT_CONFIG_PATH = "004_BravoNor/Resources/defaultGatsConfig.json";
         public const string COPERNICUS_URL_PROPERTY = "CopernicusUrl";
         public const string ASSET_BUNDLES_ENDPOINT_PROPERTY = "AssetBundlesEndpoint";
+        public const string DRAPER_SERVER_PROPERTY = "DraperServer";
 
         readonly string ConfigFile;
         string Config;
@@ -45,6 +47,10 @@ namespace GameServer
                 if (properties[ASSET_BUNDLES_ENDPOINT_PROPERTY + environment] == null)
                 {
                     properties[ASSET_BUNDLES_ENDPOINT_PROPERTY + environment] = contentUrl;
+                }
+                if (properties[DRAPER_SERVER_PROPERTY + environment] == null)
+                {
+                    properties[DRAPER_SERVER_PROPERTY + environment] = new Uri(server.BaseUrl).Authority;
                 }
             }
             Config = config.ToString(Newtonsoft.Json.Formatting.None);

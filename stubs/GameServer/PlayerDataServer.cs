@@ -1,7 +1,10 @@
-// Stand-in for the game's player-data servers: inventory and user sync, crafting and quests, kept in memory per
-// player (the Authorization header names the player). Card prices come from the shipped card list
+// Stand-in for the game's player-data servers: inventory, user and deck sync, crafting and quests, kept in memory
+// per player (the Authorization header names the player). Card prices come from the shipped card list
 // (004_BravoNor/Resources/DataAssets/Cards/cards.json, or --cards FILE); the quests it hands out come
-// from --quests FILE ({"Quests": [{"Id": ..., "Rewards": {"gems": N}}]}), none without it.
+// from --quests FILE ({"Quests": [{"Id": ..., "Rewards": {"gems": N}}]}, e.g. Content/Quests.json), none
+// without it. A player's active quests are the offered ones, in order, that the player has not completed or
+// refreshed away, as many as the client asks for; synced progress adds up per quest event. A sync batch that
+// comes again (the same X-Pvzh-Sync-Guid) is answered without being applied twice.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -29,6 +32,11 @@ namespace GameServer
             public PlayerInventory Inventory = new PlayerInventory();
             public readonly JObject User = new JObject { { "TagCounters", new JObject() }, { "NamedDates", new JObject() } };
             public readonly HashSet<string> CompletedQuests = new HashSet<string>();
+            public readonly HashSet<string> RefreshedQuests = new HashSet<string>();
+            public readonly List<string> ActiveQuests = new List<string>();
+            public readonly Dictionary<string, List<int>> QuestProgress = new Dictionary<string, List<int>>();
+            public readonly HashSet<string> AppliedBatches = new HashSet<string>();
+            public readonly PlayerDeckCollection Decks = new PlayerDeckCollection();
         }
 
         readonly Dictionary<int, CardPrice> Prices = new Dictionary<int, CardPrice>();
@@ -37,9 +45,16 @@ namespace GameServer
         readonly PlayerInventoryDtoTranslator Translator = new PlayerInventoryDtoTranslator();
         readonly object Lock = new object();
 
+        /// <summary>
+        /// The packs granted for purchases, drawn against the player's inventory.
+        /// </summary>
+        public readonly PackContents Packs;
+
         public PlayerDataServer(string cardsFile, string questsFile)
         {
-            foreach (JObject card in JArray.Parse(File.ReadAllText(cardsFile ?? FindShippedCards())))
+            var cards = JArray.Parse(File.ReadAllText(cardsFile ?? FindShippedCards()));
+            Packs = new PackContents(cards);
+            foreach (JObject card in cards)
             {
                 Prices[(int)card["Id"]] = new CardPrice
                 {
@@ -74,8 +89,10 @@ namespace GameServer
             server.Route("/v1/inventory/clearUnviewedPacks", ClearUnviewedPacks);
             server.Route("/v1/craftBuy", request => Craft(request, true));
             server.Route("/v1/craftSell", request => Craft(request, false));
+            server.Route("/v1/decks/sync", SyncDecks);
             server.Route("/v1/getActiveQuests", GetActiveQuests);
-            server.RoutePrefix("/v1/quest/", CompleteQuest);
+            server.Route("/v1/progressQuests", ProgressQuests);
+            server.RoutePrefix("/v1/quest/", QuestAction);
         }
 
         PlayerData Player(Request request)
@@ -134,7 +151,8 @@ namespace GameServer
                 stored.Sparks += delta.Sparks;
                 if (stored.InstallDate == 0)
                 {
-                    stored.InstallDate = delta.InstallDate;
+                    // The first sync dates the install (Unix seconds) unless the client brings a date.
+                    stored.InstallDate = delta.InstallDate != 0 ? delta.InstallDate : DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 }
                 stored.UnopenedBoosterPacks.AddRange(delta.UnopenedBoosterPacks);
                 return Task.FromResult(Ok(Translator.ToDto(stored)));
@@ -228,45 +246,155 @@ namespace GameServer
         }
 
         /// <summary>
-        /// The offered quests the player has not completed yet, as many as asked for.
+        /// The posted decks are the changes since the last sync, in order: a deck of an id alone is
+        /// deleted, any other replaces the stored deck of its id or is added; the whole stored
+        /// collection is the answer.
+        /// </summary>
+        Task<Response> SyncDecks(Request request)
+        {
+            var delta = JsonConvert.DeserializeObject<PlayerDeckCollection>(request.Body);
+            lock (Lock)
+            {
+                var player = Player(request);
+                if (NewBatch(request, player))
+                {
+                    foreach (var deck in delta.Decks)
+                    {
+                        player.Decks.Decks.RemoveAll(stored => stored.Id == deck.Id);
+                        bool deleted = deck.Cards.Count == 0 && deck.HeroId == null && deck.Name == null && deck.Theme == null;
+                        if (!deleted)
+                        {
+                            player.Decks.Decks.Add(deck);
+                        }
+                    }
+                }
+                return Task.FromResult(Ok(player.Decks));
+            }
+        }
+
+        // Called under the lock: false for a batch applied already.
+        static bool NewBatch(Request request, PlayerData player)
+        {
+            string batch = request.Headers("X-Pvzh-Sync-Guid");
+            return string.IsNullOrEmpty(batch) || player.AppliedBatches.Add(batch);
+        }
+
+        /// <summary>
+        /// The player's active quests, topped up to as many as asked for.
         /// </summary>
         Task<Response> GetActiveQuests(Request request)
         {
             var asked = JObject.Parse(string.IsNullOrEmpty(request.Body) ? "{}" : request.Body);
             int max = (int?)asked["maxQuests"] ?? OfferedQuests.Count;
-            var answer = new AwardedQuests();
             lock (Lock)
             {
                 var player = Player(request);
-                foreach (var quest in OfferedQuests)
+                FillActiveQuests(player, max);
+                return Task.FromResult(Ok(ActiveQuests(player)));
+            }
+        }
+
+        // Called under the lock.
+        void FillActiveQuests(PlayerData player, int max)
+        {
+            foreach (var quest in OfferedQuests)
+            {
+                if (player.ActiveQuests.Count < max && !player.ActiveQuests.Contains(quest.Id)
+                    && !player.CompletedQuests.Contains(quest.Id) && !player.RefreshedQuests.Contains(quest.Id))
                 {
-                    if (answer.Quests.Count < max && !player.CompletedQuests.Contains(quest.Id))
-                    {
-                        answer.Quests.Add(quest.Clone());
-                    }
+                    player.ActiveQuests.Add(quest.Id);
                 }
             }
-            return Task.FromResult(Ok(answer));
+        }
+
+        // Called under the lock: the active quests with their progress.
+        AwardedQuests ActiveQuests(PlayerData player)
+        {
+            var answer = new AwardedQuests();
+            foreach (string id in player.ActiveQuests)
+            {
+                var quest = OfferedQuests.Find(q => q.Id == id).Clone();
+                List<int> progress;
+                if (player.QuestProgress.TryGetValue(id, out progress))
+                {
+                    quest.Progress.AddRange(progress);
+                }
+                answer.Quests.Add(quest);
+            }
+            return answer;
         }
 
         /// <summary>
-        /// "/v1/quest/{id}/complete": grants the quest's gems once; the next inventory sync carries them.
+        /// The posted progress is what each quest's events gained since the last sync; it is added
+        /// to the stored progress of the player's active quests, and the active quests are the answer.
         /// </summary>
-        Task<Response> CompleteQuest(Request request)
+        Task<Response> ProgressQuests(Request request)
+        {
+            var delta = JsonConvert.DeserializeObject<QuestProgressDto>(request.Body);
+            lock (Lock)
+            {
+                var player = Player(request);
+                if (NewBatch(request, player))
+                {
+                    foreach (var quest in delta.QuestProgress)
+                    {
+                        if (!player.ActiveQuests.Contains(quest.QuestId))
+                        {
+                            continue;
+                        }
+                        List<int> stored;
+                        if (!player.QuestProgress.TryGetValue(quest.QuestId, out stored))
+                        {
+                            stored = new List<int>();
+                            player.QuestProgress[quest.QuestId] = stored;
+                        }
+                        for (int i = 0; i < quest.Progress.Count; i++)
+                        {
+                            if (stored.Count <= i)
+                            {
+                                stored.Add(0);
+                            }
+                            stored[i] += quest.Progress[i];
+                        }
+                    }
+                }
+                return Task.FromResult(Ok(ActiveQuests(player)));
+            }
+        }
+
+        /// <summary>
+        /// "/v1/quest/{id}/complete" grants the quest's gems once (the next inventory sync carries
+        /// them); "/v1/quest/{id}/refresh" sets an active quest aside for the next offered one and
+        /// answers the active quests.
+        /// </summary>
+        Task<Response> QuestAction(Request request)
         {
             string[] parts = request.Path.Substring("/v1/quest/".Length).Split('/');
             var quest = OfferedQuests.Find(q => q.Id == parts[0]);
-            if (parts.Length != 2 || parts[1] != "complete" || quest == null)
+            if (parts.Length != 2 || (parts[1] != "complete" && parts[1] != "refresh") || quest == null)
             {
                 return Task.FromResult(Errors.Reply(404, Errors.INVALID_PARAMETER, "no such quest"));
             }
             lock (Lock)
             {
                 var player = Player(request);
+                if (parts[1] == "refresh")
+                {
+                    if (!player.ActiveQuests.Remove(quest.Id))
+                    {
+                        return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "quest not active"));
+                    }
+                    player.RefreshedQuests.Add(quest.Id);
+                    player.QuestProgress.Remove(quest.Id);
+                    FillActiveQuests(player, player.ActiveQuests.Count + 1);
+                    return Task.FromResult(Ok(ActiveQuests(player)));
+                }
                 if (!player.CompletedQuests.Add(quest.Id))
                 {
                     return Task.FromResult(Errors.Reply(400, Errors.INVALID_PARAMETER, "quest already completed"));
                 }
+                player.ActiveQuests.Remove(quest.Id);
+                player.QuestProgress.Remove(quest.Id);
                 player.Inventory.GemsEarned += quest.Rewards.gems;
             }
             return Task.FromResult(Response.Json(200, string.Empty));

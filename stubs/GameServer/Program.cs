@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: matchmaking and the PvP relay, player data (inventory sync, crafting,
-// quests), remote configuration, telemetry intake, purchase fulfilment and content download, over HTTP on 127.0.0.1.
+// quests), remote configuration, telemetry intake, purchase fulfilment, content download and ads, over HTTP on 127.0.0.1.
 // Usage: GameServer [--port N] [--poll-hold-ms N] [--cards FILE] [--quests FILE] (see PlayerDataServer)
 // [--config FILE] (see ConfigServer) [--catalog FILE] (see PurchaseServer) [--content DIR] (see ContentServer);
 // port 0 (the default) picks a free port. The first line on standard output is
@@ -57,6 +57,7 @@ namespace GameServer
             var telemetry = new TelemetryServer();
             var purchases = new PurchaseServer(catalogFile, playerData);
             var content = new ContentServer(contentDir);
+            var ads = new AdsServer();
             using (var server = new HttpServer(port))
             {
                 pvp.Register(server);
@@ -65,6 +66,7 @@ namespace GameServer
                 telemetry.Register(server);
                 purchases.Register(server);
                 content.Register(server);
+                ads.Register(server);
                 server.Start();
                 Console.WriteLine("Listening on " + server.BaseUrl);
                 Console.Out.Flush();

@@ -1,7 +1,7 @@
 // Stand-in for the purchase fulfilment server: "POST /v1/inventory/commitCashPurchase" takes a platform receipt
 // (PurchaseReceipt) and "POST /v1/inventory/commitGemsPurchase" a gem purchase (CommitGemsPurchaseRequestDto),
-// and grants the SKU's items (gems, packs) to the player's stored inventory (PlayerDataServer); the next
-// inventory sync carries them to the client. SKUs come from the catalog shipped with the client
+// and grants the SKU's items (gems; packs, drawn with their cards: PackContents) to the player's stored
+// inventory (PlayerDataServer); the next inventory sync carries them to the client. SKUs come from the catalog shipped with the client
 // (004_BravoNor/Resources/DataAssets/Store/Catalog.json, or --catalog FILE). The store's receipt check is
 // not reproduced: a receipt must be there and a transaction is granted once only.
 using System;
@@ -105,7 +105,7 @@ namespace GameServer
             }));
         }
 
-        static void Grant(Sku sku, PlayerInventory inventory)
+        void Grant(Sku sku, PlayerInventory inventory)
         {
             foreach (var item in sku.FulfillmentItems)
             {
@@ -117,7 +117,7 @@ namespace GameServer
                     case "pack":
                         for (int i = 0; i < item.Quantity; i++)
                         {
-                            inventory.UnopenedBoosterPacks.Add(new UnopenedBoosterPack { PackTypeId = item.PackId });
+                            inventory.UnopenedBoosterPacks.Add(PlayerData.Packs.Draw(item.PackId, inventory));
                         }
                         break;
                     default:

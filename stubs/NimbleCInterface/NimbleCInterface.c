@@ -7,7 +7,8 @@
  *  - network status OK; age compliance from the stored birthdate (13 years and older);
  *  - friends, invitations, presence and messages of the local persona and of the other users
  *    this process knows (added with NimbleStub_addUser);
- *  - purchases answer unpaid (error 20000, nothing charged) unless a test calls
+ *  - the store's catalog holds the cash SKUs of the catalog the app ships, under their ids on the
+ *    device's store; purchases answer unpaid (error 20000, nothing charged) unless a test calls
  *    NimbleStub_setPurchasesPaid(1);
  *  - Facebook, Game Center, Google and the email account report "not logged in";
  *  - push registration fails (no push service reaches this machine);
@@ -18,6 +19,7 @@
  * callback are fresh copies that the managed wrappers dispose.
  */
 #define _GNU_SOURCE
+#include <dlfcn.h>
 #include <pthread.h>
 #include <stdarg.h>
 #include <stdint.h>
@@ -1528,7 +1530,164 @@ EXPORT char *NimbleBridge_MTXCatalogItem_getAdditionalInfo(Item *i) { return sdu
 EXPORT char *NimbleBridge_MTXCatalogItem_getMetaDataUrl(Item *i) { (void)i; return strdup(""); }
 EXPORT int NimbleBridge_MTXCatalogItem_getItemType(Item *i) { return i->type; }
 
+/* the store's catalog: the cash SKUs of the catalog the app ships
+   (004_BravoNor/Resources/DataAssets/Store/Catalog.json, found above this library's folder), each
+   under its id on the device's store (its "platformIdentifiers" entry, or the store's prefix and
+   the SKU id), priced at its cost in cents; read on first use */
+typedef struct JValue {
+    int type;  /* 0 literal, 1 number, 2 string, 3 array, 4 object */
+    char *str;
+    double num;
+    int n;
+    char **keys;
+    struct JValue **items;
+} JValue;
+
+static void json_ws(const char **p) { while (**p == ' ' || **p == '\t' || **p == '\n' || **p == '\r') (*p)++; }
+
+static char *json_string(const char **p) {
+    size_t cap = 16, len = 0;
+    char *out = (char *)malloc(cap);
+    (*p)++;
+    while (**p && **p != '"') {
+        char c = *(*p)++;
+        if (c == '\\' && **p) {
+            c = *(*p)++;
+            if (c == 'n') c = '\n';
+            else if (c == 't') c = '\t';
+            else if (c == 'u') { c = '?'; for (int i = 0; i < 4 && **p; i++) (*p)++; }
+        }
+        if (len + 2 > cap) out = (char *)realloc(out, cap *= 2);
+        out[len++] = c;
+    }
+    if (**p == '"') (*p)++;
+    out[len] = 0;
+    return out;
+}
+
+static JValue *json_value(const char **p);
+
+static void json_add(JValue *v, char *key, JValue *item) {
+    v->keys = (char **)realloc(v->keys, sizeof(char *) * (size_t)(v->n + 1));
+    v->items = (JValue **)realloc(v->items, sizeof(JValue *) * (size_t)(v->n + 1));
+    v->keys[v->n] = key;
+    v->items[v->n] = item;
+    v->n++;
+}
+
+static JValue *json_value(const char **p) {
+    JValue *v = (JValue *)calloc(1, sizeof(JValue));
+    json_ws(p);
+    if (**p == '"') { v->type = 2; v->str = json_string(p); }
+    else if (**p == '{' || **p == '[') {
+        char close = **p == '{' ? '}' : ']';
+        v->type = close == '}' ? 4 : 3;
+        (*p)++;
+        json_ws(p);
+        while (**p && **p != close) {
+            char *key = NULL;
+            if (v->type == 4) {
+                key = json_string(p);
+                json_ws(p);
+                if (**p == ':') (*p)++;
+            }
+            json_add(v, key, json_value(p));
+            json_ws(p);
+            if (**p == ',') { (*p)++; json_ws(p); }
+            else if (**p != close) break;
+        }
+        if (**p == close) (*p)++;
+    }
+    else if (**p == '-' || (**p >= '0' && **p <= '9')) { v->type = 1; v->num = strtod(*p, (char **)p); }
+    else { while (**p >= 'a' && **p <= 'z') (*p)++; }
+    return v;
+}
+
+static void json_free(JValue *v) {
+    if (!v) return;
+    for (int i = 0; i < v->n; i++) { free(v->keys[i]); json_free(v->items[i]); }
+    free(v->keys); free(v->items); free(v->str);
+    free(v);
+}
+
+static JValue *json_get(JValue *v, const char *key, int type) {
+    for (int i = 0; v && v->type == 4 && i < v->n; i++)
+        if (strcmp(v->keys[i], key) == 0) return v->items[i]->type == type ? v->items[i] : NULL;
+    return NULL;
+}
+
+#define CATALOG_PATH "004_BravoNor/Resources/DataAssets/Store/Catalog.json"
+static int g_catalog_loaded;
+
+static char *shipped_catalog(void) {
+    Dl_info info;
+    char *dir = NULL;
+    if (dladdr((void *)&shipped_catalog, &info) && info.dli_fname) dir = realpath(info.dli_fname, NULL);
+    while (dir && strrchr(dir, '/') && strrchr(dir, '/') != dir) {
+        *strrchr(dir, '/') = 0;
+        char *path = sfmt("%s/%s", dir, CATALOG_PATH);
+        FILE *f = fopen(path, "rb");
+        free(path);
+        if (!f) continue;
+        fseek(f, 0, SEEK_END);
+        long size = ftell(f);
+        fseek(f, 0, SEEK_SET);
+        char *text = (char *)calloc((size_t)size + 1, 1);
+        if (fread(text, 1, (size_t)size, f) != (size_t)size) text[0] = 0;
+        fclose(f);
+        free(dir);
+        return text;
+    }
+    free(dir);
+    return NULL;
+}
+
+/* the device's store: the one of the platform the engine reports (BRAVONOR_PLATFORM, the Windows
+   player by default), with the platform key and id prefix the catalog uses for it */
+static void device_store(const char **platform, const char **prefix) {
+    const char *device = getenv("BRAVONOR_PLATFORM");
+    if (device && strncmp(device, "Android", 7) == 0) { *platform = "gp"; *prefix = ""; }
+    else if (device && strncmp(device, "IPhone", 6) == 0) { *platform = "ios"; *prefix = "com.example.mtx."; }
+    else { *platform = "cheat"; *prefix = "cheat."; }
+}
+
+static void item_set(Item *item, const char *title, float priceDecimal) {
+    free(item->title); free(item->description); free(item->price); free(item->additionalInfo);
+    item->title = sdup(title);
+    item->description = sdup(title);
+    item->price = sfmt("$%.2f", priceDecimal);
+    item->additionalInfo = strdup("{}");
+    item->priceDecimal = priceDecimal;
+    item->type = 2;
+}
+
+/* called with the lock held */
+static void catalog_load(void) {
+    if (g_catalog_loaded) return;
+    g_catalog_loaded = 1;
+    char *text = shipped_catalog();
+    if (!text) { fprintf(stdout, "[NimbleCInterface] no %s above this library: the catalog is empty\n", CATALOG_PATH); return; }
+    const char *platform, *prefix, *p = text;
+    device_store(&platform, &prefix);
+    JValue *root = json_value(&p);
+    JValue *products = json_get(root, "products", 3);
+    for (int i = 0; products && i < products->n; i++) {
+        JValue *skus = json_get(products->items[i], "skus", 3);
+        for (int k = 0; skus && k < skus->n && g_item_count < MAX_ITEMS; k++) {
+            JValue *sku = skus->items[k], *id = json_get(sku, "id", 2), *currency = json_get(sku, "currency", 2);
+            JValue *cost = json_get(sku, "cost", 1), *named = json_get(json_get(sku, "platformIdentifiers", 4), platform, 2);
+            if (!id || !currency || strcmp(currency->str, "cash") != 0) continue;
+            Item *item = &g_items[g_item_count++];
+            item->sku = named ? strdup(named->str) : sfmt("%s%s", prefix, id->str);
+            item_set(item, id->str, cost ? (float)(cost->num / 100.0) : 0.0f);
+        }
+    }
+    json_free(root);
+    free(text);
+}
+
 static Item *item_find(const char *sku) {
+    catalog_load();
     for (int i = 0; sku && i < g_item_count; i++)
         if (strcmp(g_items[i].sku, sku) == 0) return &g_items[i];
     return NULL;
@@ -1650,6 +1809,7 @@ EXPORT void **NimbleBridge_MTX_getRecoveredTransactions(void) {
 EXPORT void **NimbleBridge_MTX_getAvailableCatalogItems(void) {
     void **out;
     LOCK();
+    catalog_load();
     out = (void **)calloc((size_t)g_item_count + 1, sizeof(void *));
     for (int i = 0; i < g_item_count; i++) out[i] = item_copy(&g_items[i]);
     UNLOCK();
@@ -1671,15 +1831,7 @@ EXPORT void NimbleStub_addCatalogItem(const char *sku, const char *title, float 
         item = &g_items[g_item_count++];
         item->sku = strdup(sku);
     }
-    if (item) {
-        free(item->title); free(item->description); free(item->price); free(item->additionalInfo);
-        item->title = sdup(title);
-        item->description = sdup(title);
-        item->price = sfmt("$%.2f", priceDecimal);
-        item->additionalInfo = strdup("{}");
-        item->priceDecimal = priceDecimal;
-        item->type = 2;
-    }
+    if (item) item_set(item, title, priceDecimal);
     UNLOCK();
 }
 EXPORT void NimbleStub_setPurchasesPaid(int paid) { g_purchases_paid = paid; }

@@ -89,6 +89,9 @@ namespace Player
             SceneManager.LoadScene(ApplicationScene);
         }
 
+        // An object the scene saves inactive: its path ends with this.
+        private const string INACTIVE = "(inactive)";
+
         // Makes the scene's objects inactive, adds their components (the root class first on ApplicationRoot), sets the
         // listed fields, then activates the top objects so Awake and Start run on the finished scene.
         private static void LoadSceneContent(Type rootType)
@@ -106,7 +109,13 @@ namespace Player
                     continue;
                 }
                 int colon = line.IndexOf(':');
-                GameObject go = SceneObject(line.Substring(0, colon).Trim(), objects, top);
+                string path = line.Substring(0, colon).Trim();
+                bool inactive = path.EndsWith(INACTIVE, StringComparison.Ordinal);
+                GameObject go = SceneObject(inactive ? path.Substring(0, path.Length - INACTIVE.Length).Trim() : path, objects, top);
+                if (inactive)
+                {
+                    go.SetActive(false);
+                }
                 foreach (string entry in SplitComponents(line.Substring(colon + 1)))
                 {
                     int paren = entry.IndexOf('(');

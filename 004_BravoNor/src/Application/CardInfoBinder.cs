@@ -1,6 +1,7 @@
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
 using BravoNor.CardInspection;
+using BravoNor.Game;
 using BravoNor.HeroSelect;
 
 namespace BravoNor.Application
@@ -19,6 +20,8 @@ namespace BravoNor.Application
         public override void BindInjections(IInjectionBinder injectionBinder)
         {
             injectionBinder.Bind<KeywordAbilityInfoProvider>().ToSingleton().CrossContext();
+            // The overlay listens for it; the game-over flow dispatches it to close an open overlay.
+            injectionBinder.Bind<DismissCardInspectionSignal>().ToSingleton().CrossContext();
 
             // No ToSingleton: every showing gets a fresh screen request.
             injectionBinder.Bind<CardInspectionOverlayLoadableScreenRequest>().To<CardInspectionOverlayLoadableScreenRequest>();

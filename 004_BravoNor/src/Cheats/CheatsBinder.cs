@@ -45,6 +45,9 @@ namespace BravoNor.Cheats
             injectionBinder.Bind<CheatExceptionThrowerDebugEntrySetBuilder>().ToSingleton();
             injectionBinder.Bind<SocialDebugEntrySetBuilder>().ToSingleton();
             injectionBinder.Bind<ForceInitializeCheatsMenuSignal>().ToSingleton().CrossContext();
+            // The player reset (the automation server's ResetProfile cheat) issues a new identifier.
+            injectionBinder.Bind<UnityEditorIdentityPersister>().ToSingleton();
+            injectionBinder.Bind<UnityEditorIdentityGenerator>().ToSingleton();
         }
 
         public override void BindCommands(strange.extensions.command.api.ICommandBinder commandBinder)
@@ -61,6 +64,7 @@ namespace BravoNor.Cheats
 
             commandBinder.Bind<ClearLocalDataSignal>().To<ClearLocalDataCommand>();
             commandBinder.Bind<ResetCurrentUserSignal>().To<ResetCurrentUserCommand>();
+            commandBinder.Bind<ResetPlayerSignal>().To<ResetPlayerFromEditorCommand>();
 
             // One request runs every scope command in this order, and each one adds its own group
             // of entries.

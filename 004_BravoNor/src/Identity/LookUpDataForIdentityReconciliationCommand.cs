@@ -31,9 +31,6 @@ namespace BravoNor.Identity
         public OnLookUpDataForIdentityReconciliationCompletedSignal CompletedSignal { private get; set; }
 
         [Inject]
-        public FilePaths FilePaths { private get; set; }
-
-        [Inject]
         public FileSystem FileSystem { private get; set; }
 
         [Inject]
@@ -59,7 +56,7 @@ namespace BravoNor.Identity
 
         private IdentityDataSetEntry LookUp(int index, string personaId)
         {
-            string basePath = Path.Combine(FilePaths.PersistentDataPath, personaId) + Path.DirectorySeparatorChar;
+            string basePath = Path.DirectorySeparatorChar + personaId + Path.DirectorySeparatorChar;
 
             int cardsCollected = 0;
             GenericProtobufPersister<PlayerInventory> inventoryPersister = GetPersister<PlayerInventory>(basePath + INVENTORY_FILE_NAME);

@@ -1,22 +1,19 @@
 using System.IO;
-using BravoNor.Application;
 
 namespace BravoNor.Identity
 {
     /// <summary>
-    /// Finds the folder that holds the saved data of the current identity.
+    /// Finds the folder that holds the saved data of the current identity, relative to the persistent
+    /// data path (the persisters put that path in front).
     /// </summary>
     public class PlayerDataStoreLocator
     {
-        [Inject]
-        public FilePaths FilePaths { private get; set; }
-
         [Inject]
         public IdentityProvider IdentityProvider { private get; set; }
 
         public string GetBasePath()
         {
-            return Path.Combine(FilePaths.PersistentDataPath, IdentityProvider.GetIdentity()) + Path.DirectorySeparatorChar;
+            return Path.DirectorySeparatorChar + IdentityProvider.GetIdentity() + Path.DirectorySeparatorChar;
         }
     }
 }

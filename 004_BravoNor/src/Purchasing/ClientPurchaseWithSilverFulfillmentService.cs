@@ -32,7 +32,7 @@ namespace BravoNor.Purchasing
 		/// </summary>
 		private void HandleRequestWithCatalog(bool isSuccess, ValidationAndParsing.Catalog catalog, CommitPurchaseWithSilverRequest request, Action<PurchaseFulfillmentServiceResults> onCompletion)
 		{
-			Sku sku = isSuccess && catalog != null ? catalog.GetSku(request.SkuId) : null;
+			Sku sku = isSuccess && catalog != null ? catalog.GetSkuFromPlatformIdentifier(request.SkuId) : null;
 			if (sku == null || sku.Currency != "silver")
 			{
 				ChannelLogger.LogError("MTX", string.Format("Cannot fulfill silver purchase of sku: {0}", request.SkuId));
