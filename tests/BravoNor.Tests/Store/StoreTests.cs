@@ -280,61 +280,102 @@ namespace BravoNor.Tests.Store
             }
         }
 
+        /// <summary>
+        /// The real purchase flow as StoreBinder binds it (the always-valid SKU check, the SDK's
+        /// store, the server's cash and gem fulfilment, the client's silver fulfilment), on the
+        /// platform the engine reports (the Windows player: the "cheat." store ids).
+        /// </summary>
+        static PurchaseRequestHandlerService PurchaseFlow(MetaTestClient client)
+        {
+            var binder = client.Binder;
+            LocalDataBinder.GetInstance().BindInjections(binder);
+            Progression.PlayerBindings.BindUser(client);
+            client.Commands.Bind<AddCardsToLocalPlayerInventorySignal>().To<AddCardsToLocalPlayerInventoryCommand>();
+            client.Commands.Bind<SpendSilverInLocalPlayerInventorySignal>().To<SpendSilverInLocalPlayerInventoryCommand>();
+            binder.Bind<SilverCardsInfoProvider>().To<SilverCardsInfoProviderImpl>().ToSingleton();
+            binder.Bind<PackOpenedSignal>().ToSingleton();
+            binder.Bind<ClearAllUnopenedPacksOnServerSignal>().ToSingleton();
+            binder.Bind<UnopenedPacksService>().ToSingleton();
+            binder.Bind<PurchaseWithSilverFulfillmentService>().To<ClientPurchaseWithSilverFulfillmentService>().ToSingleton();
+            binder.Bind<PurchaseFulfillmentService>().To<CompositePurchaseFulfillmentService>().ToSingleton();
+            binder.Bind<PurchasingPlatformProvider>().To<UnityPurchasingPlatformProvider>().ToSingleton();
+            binder.Bind<SkuValidationService>().ToName(StoreBinder.PurchaseFlow.Real).To<LocalAlwaysSucceedsSkuValidationService>().ToSingleton();
+            binder.Bind<PlatformPurchaseService>().ToName(StoreBinder.PurchaseFlow.Real).To<NimblePlatformPurchaseService>().ToSingleton();
+            binder.Bind<PurchaseRequestHandlerService>().ToName(StoreBinder.PurchaseFlow.Real).To<RealPurchaseFlowRequestHandlerService>().ToSingleton();
+            binder.Bind<UIBehaviorProgressTracker>().ToSingleton();
+            binder.Bind<UIBehaviorProgressPersister>().ToSingleton();
+            binder.Bind<Stopwatch>().To<Stopwatch>();
+            binder.Bind<ReportUIBehaviorTelemetrySignal>().ToSingleton();
+            // The flow's signals: the finalize, telemetry and history commands are not under test.
+            binder.Bind<FinalizeFulfilledPurchaseSignal>().ToSingleton();
+            binder.Bind<PurchaseMadeSignal>().ToSingleton();
+            binder.Bind<SendCopernicusGameCurrencyEventSignal>().ToSingleton();
+            binder.Bind<SendCopernicusEcommEventSignal>().ToSingleton();
+            client.Get<PackDataModel>().SetPackData(client.Get<StringLoader>().Load(client.Get<FilePaths>().GetPackDataPath()));
+            return client.Binder.GetInstance<PurchaseRequestHandlerService>(StoreBinder.PurchaseFlow.Real);
+        }
+
+        static PurchaseRequestResult Buy(PurchaseRequestHandlerService flow, FrameLoop loop, string platformSku)
+        {
+            PurchaseRequestResult? result = null;
+            flow.RequestPurchase(platformSku, r => result = r);
+            RunUntil(loop, () => result.HasValue);
+            return result.Value;
+        }
+
         [Fact]
-        public void A_gem_purchase_of_a_pack_takes_the_gems_and_adds_the_pack_or_is_refused_when_they_fall_short()
+        public void A_cash_purchase_of_a_shipped_catalog_sku_reaches_the_store_and_answers_unpaid()
         {
             using (var server = new GameServerProcess())
             {
                 var loop = new FrameLoop();
                 var client = StoreClient(loop, server);
-                // 150 earned gems reach the server with the next inventory sync.
-                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 150;
-                Sync(client, loop);
+                var flow = PurchaseFlow(client);
 
-                Func<PurchaseFulfillmentServiceResults> buyPack = () =>
-                {
-                    PurchaseFulfillmentServiceResults? result = null;
-                    client.Get<PurchaseWithGemsFulfillmentService>().RequestPurchaseWithGemFulfillment(
-                        new BravoNor.Engine.Dtos.CommitGemsPurchaseRequestDto { Sku = "plants_pack_gems" }, r => result = r);
-                    RunUntil(loop, () => result.HasValue);
-                    return result.Value;
-                };
-                Assert.Equal(PurchaseFulfillmentServiceResults.Success, buyPack());
-                Assert.Equal(PurchaseFulfillmentServiceResults.InsufficientFunds, buyPack());
-
-                Sync(client, loop);
-                Assert.Equal(50, client.Inventory.GetTotalGems());
-                Assert.Equal("PlantsPack", Assert.Single(client.Inventory.UnopenedBoosterPacks).PackTypeId);
+                Assert.Equal(PurchaseRequestResult.PlatformPurchaseErrorNotCharged, Buy(flow, loop, "cheat.gems_large"));
+                Assert.Equal(0, client.Inventory.GemsPurchased);
             }
         }
 
         [Fact]
-        public void A_silver_purchase_of_a_pack_spends_the_silver_and_adds_the_pack_or_is_refused_when_short()
+        public void A_pack_bought_with_gems_comes_with_the_next_sync_holding_cards_or_is_refused_when_they_fall_short()
         {
             using (var server = new GameServerProcess())
             {
-                var client = StoreClient(new FrameLoop(), server);
-                var binder = client.Binder;
-                LocalDataBinder.GetInstance().BindInjections(binder);
-                client.Commands.Bind<AddCardsToLocalPlayerInventorySignal>().To<AddCardsToLocalPlayerInventoryCommand>();
-                client.Commands.Bind<SpendSilverInLocalPlayerInventorySignal>().To<SpendSilverInLocalPlayerInventoryCommand>();
-                binder.Bind<SilverCardsInfoProvider>().To<SilverCardsInfoProviderImpl>().ToSingleton();
-                binder.Bind<PackOpenedSignal>().ToSingleton();
-                binder.Bind<ClearAllUnopenedPacksOnServerSignal>().ToSingleton();
-                binder.Bind<UnopenedPacksService>().ToSingleton();
-                binder.Bind<PurchaseWithSilverFulfillmentService>().To<ClientPurchaseWithSilverFulfillmentService>().ToSingleton();
-                client.Get<PackDataModel>().SetPackData(client.Get<StringLoader>().Load(client.Get<FilePaths>().GetPackDataPath()));
+                var loop = new FrameLoop();
+                var client = StoreClient(loop, server);
+                var flow = PurchaseFlow(client);
+                // 150 earned gems reach the server with the next inventory sync.
+                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 150;
+                Sync(client, loop);
+
+                Assert.Equal(PurchaseRequestResult.Success, Buy(flow, loop, "cheat.plants_pack_gems"));
+                Assert.Equal(PurchaseRequestResult.FulfillInsufficientCurrency, Buy(flow, loop, "cheat.plants_pack_gems"));
+
+                Sync(client, loop);
+                Assert.Equal(50, client.Inventory.GetTotalGems());
+                var pack = Assert.Single(client.Get<UnopenedPacksService>().GetPacksToOpen());
+                Assert.Equal("PlantsPack", pack.PackTypeId);
+                Assert.Equal(3, pack.Contents.Count);
+                foreach (var card in pack.Contents)
+                {
+                    Assert.True(client.Inventory.Cards[int.Parse(card.Id)] > 0);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_silver_purchase_through_the_flow_spends_the_silver_and_adds_a_pack_or_is_refused_when_short()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = StoreClient(loop, server);
+                var flow = PurchaseFlow(client);
                 client.Inventory.SilverAcquired += 150;
 
-                Func<PurchaseFulfillmentServiceResults> buyPack = () =>
-                {
-                    PurchaseFulfillmentServiceResults? result = null;
-                    client.Get<PurchaseWithSilverFulfillmentService>().RequestPurchaseWithSilverFulfillment(
-                        new CommitPurchaseWithSilverRequest { SkuId = "plants_pack_silver" }, r => result = r);
-                    return result.Value;
-                };
-                Assert.Equal(PurchaseFulfillmentServiceResults.Success, buyPack());
-                Assert.Equal(PurchaseFulfillmentServiceResults.InsufficientFunds, buyPack());
+                Assert.Equal(PurchaseRequestResult.Success, Buy(flow, loop, "cheat.plants_pack_silver"));
+                Assert.Equal(PurchaseRequestResult.FulfillInsufficientCurrency, Buy(flow, loop, "cheat.plants_pack_silver"));
 
                 Assert.Equal(50, client.Inventory.GetAvailableSilver());
                 Assert.Equal("PlantsPack", Assert.Single(client.Get<UnopenedPacksService>().GetPacksToOpen()).PackTypeId);
