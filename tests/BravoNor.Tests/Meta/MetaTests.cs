@@ -131,43 +131,6 @@ namespace BravoNor.Tests.Meta
         }
 
         [Fact]
-        public void A_completed_quest_grants_its_gems_once_through_the_next_inventory_sync()
-        {
-            var quests = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(quests, "{\"Quests\": [{\"Id\": \"WinThree\", \"Rewards\": {\"gems\": 25}}]}");
-            try
-            {
-                using (var server = new GameServerProcess(2000, "--quests", quests))
-                {
-                    var loop = new FrameLoop();
-                    var client = new MetaTestClient(loop, server.BaseUrl);
-                    var redeemer = client.Get<QuestWebRedeemer>();
-                    AwardedQuests awarded = null;
-                    redeemer.GetActiveQuests(new GetActiveQuestsData { maxQuests = 3 }, q => awarded = q, e => { });
-                    loop.RunUntil(() => awarded != null);
-                    Assert.Equal("WinThree", awarded.Quests.Single().Id);
-
-                    bool redeemed = false;
-                    redeemer.RedeemQuest("WinThree", () => redeemed = true, e => { });
-                    loop.RunUntil(() => redeemed);
-                    Assert.Contains(SyncDataType.PlayerInventory, client.SyncRequests);
-                    Sync(client, loop);
-                    Assert.Equal(25, client.Inventory.GemsEarned);
-
-                    ServerErrorResponseDto refused = null;
-                    redeemer.RedeemQuest("WinThree", () => { }, e => refused = e);
-                    loop.RunUntil(() => refused != null);
-                    Sync(client, loop);
-                    Assert.Equal(25, client.Inventory.GemsEarned);
-                }
-            }
-            finally
-            {
-                System.IO.File.Delete(quests);
-            }
-        }
-
-        [Fact]
         public void Crafting_spends_the_synced_sparks_and_is_refused_when_they_fall_short()
         {
             using (var server = new GameServerProcess())

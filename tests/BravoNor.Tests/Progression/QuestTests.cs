@@ -46,9 +46,9 @@ namespace BravoNor.Tests.Progression
 
         /// <summary>
         /// The app's quest services as QuestsBinder binds them, with the player's user, on top of
-        /// the collection client.
+        /// the collection client, with the remote config the server serves.
         /// </summary>
-        static void BindQuests(MetaTestClient client)
+        static void BindQuests(MetaTestClient client, FrameLoop loop, GameServerProcess server)
         {
             IInjectionBinder binder = client.Binder;
             PlayerBindings.BindUser(client);
@@ -56,7 +56,7 @@ namespace BravoNor.Tests.Progression
             binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
             binder.Bind<LocalDataPersister>().ToSingleton();
             binder.Bind<FunnelProgressPersister>().ToSingleton();
-            PlayerBindings.BindRemoteConfig(client);
+            PlayerBindings.BindRemoteConfig(client, loop, server);
             binder.Bind<DraperAttributesBuilderInterface>().ToValue(new NoDraperAttributes());
             binder.Bind<HeroesQuestSettings>().ToValue(new GameObject("QuestSettings").AddComponent<HeroesQuestSettingsComponent>());
             binder.Bind<GameConfig>().ToSingleton();
@@ -76,62 +76,84 @@ namespace BravoNor.Tests.Progression
             client.Get<LoadLocalQuestProgressCommand>().Execute();
         }
 
-        [Fact]
-        public void A_won_match_completes_a_win_quest_from_its_history_and_its_claim_grants_the_gems()
+        static string ShippedQuests()
         {
-            var questsFile = System.IO.Path.GetTempFileName();
-            System.IO.File.WriteAllText(questsFile, "{\"Quests\": [{\"Id\": \"WinAPvEMatch\", \"Rewards\": {\"gems\": 25}}]}");
-            try
+            var root = new System.IO.DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!System.IO.File.Exists(System.IO.Path.Combine(root.FullName, "BravoNor.sln")))
             {
-                using (var server = new GameServerProcess(2000, "--quests", questsFile))
-                {
-                    var loop = new FrameLoop();
-                    var client = new MetaTestClient(loop, server.BaseUrl);
-                    BindQuests(client);
-                    var quests = client.Get<QuestProvider>();
-                    AwardedQuests awarded = null;
-                    client.Get<QuestWebRedeemer>().GetActiveQuests(new GetActiveQuestsData { maxQuests = 3 }, q => awarded = q, e => { });
-                    loop.RunUntil(() => awarded != null);
-                    ((QuestProviderImpl)quests).OnAwardedQuestsReceived(awarded);
-                    Assert.Equal(new[] { "WinAPvEMatch" }, quests.GetActiveQuests());
-
-                    // The opponent concedes: the local player wins the match.
-                    var match = new PveMatch(3, false);
-                    match.StartGame();
-                    match.Process(new Play { Type = PlayType.Concede, PlayerId = match.Model.OpponentPlayerId });
-                    Assert.True(match.Rules.IsGameOver());
-
-                    // The match's history is replayed for the quests, as GameWonSignal's commands
-                    // do, with the history processors bound as HistoryProcessorBinder binds them.
-                    IInjectionBinder binder = client.Binder;
-                    binder.Bind<History>().ToValue(match.Get<History>());
-                    binder.Bind<InstanceManager>().ToValue(match.Get<InstanceManager>());
-                    binder.Bind<EntityModel>().ToValue(match.Get<EntityModel>());
-                    binder.Bind<GameModel>().ToValue(match.Model);
-                    binder.Bind<MatchType>().ToSingleton();
-                    HistoryProcessorBinder.AddBindings(binder);
-                    client.Get<GameEventRecordProcessorFactoryMap>().MapFactories();
-                    var replay = new ProcessHistoryForQuestsCommand();
-                    binder.injector.Inject(replay);
-                    replay.Execute();
-                    loop.RunUntil(() => !replay.retain);
-
-                    var utils = client.Get<QuestUtils>();
-                    Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, utils.GetUpdatedProgressionState("WinAPvEMatch"));
-
-                    // The claim: the server grants the gems, the next inventory sync brings them.
-                    quests.RedeemQuest("WinAPvEMatch");
-                    loop.RunUntil(() => quests.GetActiveQuests().Count == 0);
-                    var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
-                    client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
-                    loop.RunUntil(() => sync.Success.HasValue);
-                    Assert.Equal(25, client.Inventory.GemsEarned);
-                    Assert.Equal(1, client.Get<UserService>().GetTagValue(UserTag.TotalQuestCompletions));
-                }
+                root = root.Parent;
             }
-            finally
+            return System.IO.Path.Combine(root.FullName, "stubs", "GameServer", "Content", "Quests.json");
+        }
+
+        [Fact]
+        public void Quests_from_the_shipped_list_are_received_progressed_by_a_won_match_synced_claimed_and_refreshed()
+        {
+            using (var server = new GameServerProcess(2000, "--quests", ShippedQuests()))
             {
-                System.IO.File.Delete(questsFile);
+                var loop = new FrameLoop();
+                var client = new MetaTestClient(loop, server.BaseUrl);
+                BindQuests(client, loop, server);
+                client.Commands.Bind<SyncQuestProgressSignal>().To<SyncQuestProgressCommand>();
+                var quests = client.Get<QuestProvider>();
+                var redeemer = client.Get<QuestWebRedeemer>();
+                System.Func<AwardedQuests> getActiveQuests = () =>
+                {
+                    AwardedQuests answer = null;
+                    redeemer.GetActiveQuests(new GetActiveQuestsData { maxQuests = 2 }, q => answer = q, e => { });
+                    loop.RunUntil(() => answer != null);
+                    return answer;
+                };
+                ((QuestProviderImpl)quests).OnAwardedQuestsReceived(getActiveQuests());
+                Assert.Equal(new[] { "WinAPvEMatch", "WinThreePvEMatches" }, quests.GetActiveQuests());
+
+                // The opponent concedes: the local player wins the match.
+                var match = new PveMatch(3, false);
+                match.StartGame();
+                match.Process(new Play { Type = PlayType.Concede, PlayerId = match.Model.OpponentPlayerId });
+                Assert.True(match.Rules.IsGameOver());
+
+                // The match's history is replayed for the quests, as GameWonSignal's commands
+                // do, with the history processors bound as HistoryProcessorBinder binds them.
+                IInjectionBinder binder = client.Binder;
+                binder.Bind<History>().ToValue(match.Get<History>());
+                binder.Bind<InstanceManager>().ToValue(match.Get<InstanceManager>());
+                binder.Bind<EntityModel>().ToValue(match.Get<EntityModel>());
+                binder.Bind<GameModel>().ToValue(match.Model);
+                binder.Bind<MatchType>().ToSingleton();
+                HistoryProcessorBinder.AddBindings(binder);
+                client.Get<GameEventRecordProcessorFactoryMap>().MapFactories();
+                var replay = new ProcessHistoryForQuestsCommand();
+                binder.injector.Inject(replay);
+                replay.Execute();
+                loop.RunUntil(() => !replay.retain);
+
+                var utils = client.Get<QuestUtils>();
+                Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, utils.GetUpdatedProgressionState("WinAPvEMatch"));
+
+                // The progress is synced: the server holds the wins each quest counted.
+                var progressSync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+                client.Get<SyncQuestProgressSignal>().Dispatch(progressSync);
+                loop.RunUntil(() => progressSync.Success.HasValue);
+                Assert.True(progressSync.Success);
+                var local = client.Get<QuestProgressProvider>();
+                Assert.All(getActiveQuests().Quests, quest => Assert.Equal(
+                    local.GetQuestProgression(quest.Id, client.Get<QuestProgressHolder>().GetProgress()).EventProgressions.ConvertAll(e => e.Progress), quest.Progress));
+
+                // The claim: the server grants the gems, the next inventory sync brings them.
+                quests.RedeemQuest("WinAPvEMatch");
+                loop.RunUntil(() => !quests.GetActiveQuests().Contains("WinAPvEMatch"));
+                var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+                client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
+                loop.RunUntil(() => sync.Success.HasValue);
+                Assert.Equal(25, client.Inventory.GemsEarned);
+                Assert.Equal(1, client.Get<UserService>().GetTagValue(UserTag.TotalQuestCompletions));
+
+                // The refresh: the server sets the quest aside and offers the next one.
+                Assert.True(quests.CanRefresh("WinThreePvEMatches"));
+                quests.RefreshQuest("WinThreePvEMatches");
+                loop.RunUntil(() => quests.GetActiveQuests().Contains("WinFivePvEMatches"));
+                Assert.Equal(new[] { "WinFivePvEMatches" }, quests.GetActiveQuests());
             }
         }
     }
