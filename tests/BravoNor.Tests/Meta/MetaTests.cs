@@ -106,6 +106,65 @@ namespace BravoNor.Tests.Meta
             Assert.Equal(deck.Id, client.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants).Id);
         }
 
+        /// <summary>
+        /// The deck services and the deck sync as DecksBinder and LocalDataBinder bind them.
+        /// </summary>
+        static void BindDecks(MetaTestClient client)
+        {
+            client.Binder.Bind<PlayerDeckProvider>().To<PlayerDeckProviderImpl>().ToSingleton();
+            client.Binder.Bind<PlayerDeckCollectionPersister>().ToSingleton();
+            client.Binder.Bind<PlayerDeckCollectionDeltaPersister>().ToSingleton();
+            client.Binder.Bind<PlayerDeckCollectionSyncPersister>().ToSingleton();
+            client.Binder.Bind<DecksHolder>().To<DecksHolderImpl>().ToSingleton();
+            client.Binder.Bind<DecksDeltaHolder>().To<DecksDeltaHolderImpl>().ToSingleton();
+            client.Binder.Bind<ISyncDecksSanitizer>().To<SyncDecksSanitizer>().ToSingleton();
+            client.Binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
+            client.Binder.Bind<LocalDataPersister>().ToSingleton();
+            client.Binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
+            client.Binder.Bind<CsvUtilFactory>().ToSingleton();
+            client.Binder.Bind<LocalizationMapper>().ToSingleton();
+            client.Binder.Bind<RecentDeckHelper>().ToSingleton();
+            client.Binder.Bind<PlayerDeckDeckEditorDataProvider>();
+            client.Commands.Bind<SyncDecksSignal>().To<SyncDecksCommand>();
+        }
+
+        static void SyncDecks(MetaTestClient client, FrameLoop loop)
+        {
+            var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+            client.Get<SyncDecksSignal>().Dispatch(sync);
+            loop.RunUntil(() => sync.Success.HasValue);
+            Assert.True(sync.Success);
+        }
+
+        [Fact]
+        public void A_deck_saved_in_the_editor_is_synced_and_reaches_the_players_next_device()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = new MetaTestClient(loop, server.BaseUrl, "deck-player");
+                BindDecks(client);
+                client.Inventory.Cards[101] = 4;
+                client.Inventory.Cards[102] = 4;
+                var decks = client.Get<PlayerDeckProvider>();
+                var deck = decks.CreateNewDeck("Penelopea");
+                var editor = client.Get<PlayerDeckDeckEditorDataProvider>();
+                editor.DeckId = deck.Id;
+                editor.SaveOverDeck(new[] { 101, 101, 102 });
+                SyncDecks(client, loop);
+                Assert.False(client.Get<DecksDeltaHolder>().NeedsSync());
+
+                // The same player on a new device: nothing local, the server's decks arrive.
+                var next = new MetaTestClient(loop, server.BaseUrl, "deck-player");
+                BindDecks(next);
+                SyncDecks(next, loop);
+                var synced = Assert.Single(next.Get<DecksHolder>().GetLocalPlayerDecks().Decks);
+                Assert.Equal(deck.Id, synced.Id);
+                Assert.Equal("Penelopea", synced.HeroId);
+                Assert.Equal(new[] { 101, 101, 102 }, synced.Cards);
+            }
+        }
+
         [Fact]
         public void A_pack_opens_into_cards_of_its_definition_that_the_player_may_still_own()
         {
