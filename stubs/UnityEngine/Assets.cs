@@ -2,8 +2,9 @@
 // AssetBundleManifest). Resources.Load reads the project's data files from every "<part>/Resources/" folder of the
 // repository (the path without extension). Headless an asset bundle is a zip archive of its assets; its manifest asset
 // "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
-// A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields); engine-only
-// assets (clips, ...) have no files and answer null; a prefab is a "<name>.prefab" text file listing its objects' components.
+// A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields; "m_Script" names
+// its class where that is a subclass of the one asked for); engine-only assets (clips, ...) have no files and answer
+// null; a prefab is a "<name>.prefab" text file listing its objects' components.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -209,6 +210,24 @@ namespace UnityEngine
 
         private static readonly string[] imageExtensions = { ".png" };
 
+        // The class an asset's "m_Script" names (full name), as the engine creates the asset's own script class;
+        // the requested type when the asset names none.
+        private static Type ScriptClass(string json, Type requested)
+        {
+            JObject fields = JToken.Parse(json) as JObject;
+            string script = fields == null ? null : (string)fields["m_Script"];
+            if (script == null)
+            {
+                return requested;
+            }
+            Type found = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script)).FirstOrDefault(t => t != null);
+            if (found == null || !requested.IsAssignableFrom(found))
+            {
+                throw new InvalidOperationException("The asset's script " + script + " is no " + requested.FullName);
+            }
+            return found;
+        }
+
         // Builds an asset of the requested type from a file's bytes, or null when such an asset has no file form.
         internal static Object Make(string name, string extension, byte[] data, Type type)
         {
@@ -243,8 +262,9 @@ namespace UnityEngine
             }
             if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && extension == ".json")
             {
-                ScriptableObject so = ScriptableObject.CreateInstance(type);
-                JsonUtility.FromJsonOverwrite(Encoding.UTF8.GetString(data), so);
+                string json = Encoding.UTF8.GetString(data);
+                ScriptableObject so = ScriptableObject.CreateInstance(ScriptClass(json, type));
+                JsonUtility.FromJsonOverwrite(json, so);
                 so.name = name;
                 return so;
             }

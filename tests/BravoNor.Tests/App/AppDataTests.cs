@@ -54,7 +54,7 @@ namespace BravoNor.Tests.App
 
             var ids = new List<int>();
             cards.GetAllCardIds(ids);
-            Assert.Equal(10, ids.Count);
+            Assert.Equal(42, ids.Count);
             var shooter = cards.GetCardData(102);
             Assert.Equal(FactionType.Plants, shooter.Faction);
             Assert.True(shooter.IsFighter);
@@ -98,7 +98,7 @@ namespace BravoNor.Tests.App
             var heroIds = Binder.GetInstance<JsonHeroListDataService>().GetData("HeroList");
             var heroes = Binder.GetInstance<JsonHeroConfigDataService>();
 
-            Assert.Equal(new[] { "Penelopea", "Gargantuar", "CptBrainz" }, heroIds);
+            Assert.Equal(new[] { "Penelopea", "Gargantuar", "CptBrainz", "Sunflower", "Spudow", "WallKnight", "Chomper", "Disco", "Impfinity", "Cyborg" }, heroIds);
             var plantHero = heroes.GetData("Penelopea");
             Assert.Equal(FactionType.Plants, plantHero.Faction);
             Assert.Equal(CardColor.Guardian | CardColor.Solar, plantHero.Colors);

@@ -39,30 +39,6 @@ namespace BravoNor.Tests.Meta
         /// </summary>
         public readonly List<SyncDataType> SyncRequests = new List<SyncDataType>();
 
-        /// <summary>
-        /// The remote config's toggles as shipped for a build with crafting on.
-        /// </summary>
-        /// <summary>
-        /// The shipped heroes through the hero config service (the app's own hero data service
-        /// stays out of the build until its exception type is in).
-        /// </summary>
-        sealed class ShippedHeroes : HeroDataService
-        {
-            [Inject] public JsonHeroConfigDataService Configs { private get; set; }
-            [Inject] public JsonHeroListDataService List { private get; set; }
-
-            public BravoNor.Core.Data.HeroConfig GetHero(string heroId) { return Configs.GetData(heroId); }
-            public List<string> GetAllHeroIds() { return List.GetData("HeroList"); }
-        }
-
-        sealed class CraftingToggles : FeatureTogglesInterface
-        {
-            public void Initialize(FeatureToggleList toggleList) { }
-            public bool IsEnabled(string key) { return key == "EnableCrafting"; }
-            public FeatureToggle Get(string key) { return null; }
-            public List<KeyValuePair<string, DebugEntryNode>> BuildCheatList() { return null; }
-        }
-
         public readonly IInjectionBinder Binder;
         public readonly ICommandBinder Commands;
         readonly string Token;
@@ -91,7 +67,7 @@ namespace BravoNor.Tests.Meta
             Binder.Bind<CardDataLoaderAndMapper>().ToSingleton();
             Binder.Bind<JsonHeroConfigDataService>().ToSingleton();
             Binder.Bind<JsonHeroListDataService>().ToSingleton();
-            Binder.Bind<HeroDataService>().To<ShippedHeroes>().ToSingleton();
+            Binder.Bind<HeroDataService>().To<JsonHeroDataService>().ToSingleton();
             Binder.Bind<LoadAllCardDataCommand>();
             Binder.GetInstance<LoadAllCardDataCommand>().Execute();
 
@@ -115,7 +91,11 @@ namespace BravoNor.Tests.Meta
             Binder.Bind<WebRequestFactory>().To<WebRequestFactory>();
             Binder.Bind<HttpResponseDelegateFactory>().ToSingleton();
             Binder.Bind<NimbleNetwork>().To<NimbleNetworkWrapper>().ToSingleton();
-            Binder.Bind<FeatureTogglesInterface>().ToValue(new CraftingToggles());
+            // The shipped toggles, loaded as the start sequence loads them.
+            Binder.Bind<FeatureTogglesInterface>().To<FeatureToggles>().ToSingleton();
+            Binder.Bind<FeatureTogglesLoadedSignal>().ToSingleton();
+            Binder.Bind<LoadFeatureTogglesCommand>();
+            Binder.GetInstance<LoadFeatureTogglesCommand>().Execute();
             Binder.Bind<GuidGenerator>().ToSingleton();
             Binder.Bind<FileSystem>().To<FileSystemImpl>().ToSingleton();
             Binder.Bind<ISerializationPlatform>().ToValue(new ModelSerializationPlatform(new BitSmasher()));

@@ -238,7 +238,12 @@ namespace BravoNor.Tests.Store
                 service.LoadPersistentStoreOffersAsync();
                 RunUntil(loop, () => offers != null);
 
-                var gems = (SingleSkuStoreOfferData)Assert.Single(offers.GetOffersByPlacement(StoreOffers.GEMS_PLACEMENT));
+                // The shipped toggles put the store tutorial's offer (its unity asset) ahead of the feed's first group.
+                var placed = offers.GetOffersByPlacement(StoreOffers.GEMS_PLACEMENT);
+                Assert.Equal(2, placed.Count);
+                Assert.True(placed[0].IsTutorial);
+                Assert.Equal("plants_pack_gems", ((SingleSkuStoreOfferData)placed[0]).SkuId);
+                var gems = (SingleSkuStoreOfferData)placed[1];
                 Assert.Equal("gems_small", gems.SkuId);
                 Assert.Equal("$1.99", gems.Price);
                 Assert.Equal("100", gems.Description);
