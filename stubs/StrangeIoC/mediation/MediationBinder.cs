@@ -56,7 +56,8 @@ namespace strange.extensions.mediation.impl
 		public MediationException(string message) : base(message) { }
 	}
 
-	/// <summary>Binds view types to mediator types. A registered view is injected; then each of its
+	/// <summary>Binds view types to mediator types. A registered view's unregistered child views register
+	/// first; then the view is injected and each of its
 	/// mediators is added to the view's GameObject, injected (the view is handed to it by its own
 	/// type and its base types up to View) and OnRegister runs. A view with no binding of its own
 	/// uses the binding of its nearest bound base type.</summary>
@@ -108,6 +109,17 @@ namespace strange.extensions.mediation.impl
 
 		private void Register(MonoBehaviour behaviour, IView view)
 		{
+			// The views below a waking view register first (deepest first), so its mediator meets them injected.
+			View[] children = behaviour.GetComponentsInChildren<View>(true);
+			for (int i = children.Length - 1; i >= 0; i--)
+			{
+				if (children[i] != behaviour && !children[i].registeredWithContext)
+				{
+					children[i].registeredWithContext = true;
+					children[i].context = view.context;
+					Register(children[i], children[i]);
+				}
+			}
 			injectionBinder.injector.Inject(behaviour);
 			MediationBinding binding = null;
 			var values = new InjectedValues();
