@@ -189,6 +189,9 @@ namespace BravoNor.Tests.Networking
             }
         }
 
+        static readonly int[] PlantsFighters = { 101, 102, 103, 104, 111, 112, 113, 114, 115, 116 };
+        static readonly int[] ZombiesFighters = { 201, 202, 203, 204, 211, 212, 213, 214, 215, 216 };
+
         [Fact]
         public void Two_app_clients_play_a_PvP_match_on_the_stand_in_server_to_a_result()
         {
@@ -197,8 +200,8 @@ namespace BravoNor.Tests.Networking
             {
                 PlayerPrefs.SetString("pvpUrlKey", server.BaseUrl);
                 PlayerPrefs.SetString(BravoNor.Common.HeroesGatsClient.GATS_SERVER_URL_KEY, server.BaseUrl + "gats");
-                var plants = new PvpApp("plants-player", FactionType.Plants, "Penelopea", new[] { 101, 102, 103, 104, 111, 112, 113, 114, 115, 116 });
-                var zombies = new PvpApp("zombies-player", FactionType.Zombies, "Gargantuar", new[] { 201, 202, 203, 204, 211, 212, 213, 214, 215, 216 });
+                var plants = new PvpApp("plants-player", FactionType.Plants, "Penelopea", PlantsFighters);
+                var zombies = new PvpApp("zombies-player", FactionType.Zombies, "Gargantuar", ZombiesFighters);
                 try
                 {
                     plants.Get<IMatchmakingClient>().FindMatchAsync();
@@ -210,7 +213,7 @@ namespace BravoNor.Tests.Networking
                     RunFramesUntil(() => plants.SetupComplete && zombies.SetupComplete, 20);
                     plants.Root.SendStartGameSignal();
                     zombies.Root.SendStartGameSignal();
-                    RunFramesUntil(() => plants.Lost() != null && zombies.Lost() != null, 90);
+                    RunFramesUntil(() => plants.Lost() != null && zombies.Lost() != null, 60);
 
                     // Both apps played the same match from the server's state: the same player
                     // lost on both, each with the hero it chose, and each saw the fighters of both
@@ -223,7 +226,14 @@ namespace BravoNor.Tests.Networking
                         Assert.True(entities.GetEntityById(app.Lost().TargetId).GetComponent<Health>().CalculateHealth() <= 0);
                         foreach (int id in new[] { model.LocalPlayerId, model.OpponentPlayerId })
                         {
-                            Assert.Equal(app.PlayerId(id) == "plants-player" ? "Penelopea" : "Gargantuar", entities.GetEntityById(id).GetComponent<Hero>().Guid);
+                            bool isPlants = app.PlayerId(id) == "plants-player";
+                            Assert.Equal(isPlants ? "Penelopea" : "Gargantuar", entities.GetEntityById(id).GetComponent<Hero>().Guid);
+                            // The chosen deck, four of each of its ten fighters, and the hero's superpower.
+                            var cards = entities.GetAllEntities().Where(e => e.GetComponent<Card>() != null && e.GetComponent<Owner>() != null && e.GetComponent<Owner>().OwnerId == id)
+                                .GroupBy(e => e.GetComponent<Card>().Guid).ToDictionary(g => g.Key, g => g.Count());
+                            var chosen = (isPlants ? PlantsFighters : ZombiesFighters).ToDictionary(guid => guid, guid => 4);
+                            chosen[isPlants ? 105 : 205] = 1;
+                            Assert.Equal(chosen.OrderBy(c => c.Key), cards.OrderBy(c => c.Key));
                         }
                         var fighterOwners = app.Game.GetInstance<History>().GetRecords().OfType<PlayCardToLanesRecord>()
                             .Select(r => entities.GetEntityById(r.CardId).GetComponent<Owner>().OwnerId).Distinct().ToList();
