@@ -79,6 +79,7 @@ namespace GameServer
             binder.Bind<JsonClassDeserializationWrapper>().ToSingleton();
             binder.Bind<NodeDataService>().To<JsonNodeDataService>().ToSingleton();
             binder.Bind<DeckDataService>().To<JsonDeckDataService>().ToSingleton();
+            binder.Bind<ConfigurableDeckDataService>().ToSingleton();
             binder.Bind<HeroDataService>().To<JsonHeroDataService>().ToSingleton();
             binder.Bind<JsonHeroConfigDataService>().ToSingleton();
             binder.Bind<JsonHeroListDataService>().ToSingleton();
