@@ -60,8 +60,8 @@ namespace BravoNor.Quests
                 return questProgression.State;
             }
 
-            // An unknown quest is reported as COMPLETED rather than as not started.
-            return QuestProgression.ProgressionState.PendingTurnIn;
+            // An unknown quest is not started yet.
+            return QuestProgression.ProgressionState.New;
         }
 
         public void SetQuestProgressionState(string questId, QuestProgression.ProgressionState progressState)

@@ -5,6 +5,7 @@ using BravoNor.Core.Utilities;
 using BravoNor.Crafting;
 using BravoNor.DeckEditor;
 using BravoNor.Decks;
+using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
@@ -104,6 +105,39 @@ namespace BravoNor.Tests.Meta
             editor.SaveOverDeck(built.MainDeckCardIds);
             Assert.Equal(new[] { 101, 101, 101, 101, 102 }, decks.FindDeckById(deck.Id).Cards.OrderBy(c => c));
             Assert.Equal(deck.Id, client.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants).Id);
+        }
+
+        [Fact]
+        public void A_new_hero_gets_a_deck_auto_built_from_the_shipped_themes_to_a_legal_deck()
+        {
+            var client = new MetaTestClient(new FrameLoop());
+            // The deck and deck-building services as DecksBinder and TeamBuilderBinder bind them.
+            DecksBinder.GetInstance().BindInjections(client.Binder);
+            DecksBinder.GetInstance().BindCommands(client.Commands);
+            TeamBuilderBinder.GetInstance().BindInjections(client.Binder);
+            client.Binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
+            client.Binder.Bind<LocalDataPersister>().ToSingleton();
+            client.Binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
+            client.Binder.Bind<CsvUtilFactory>().ToSingleton();
+            client.Binder.Bind<LocalizationMapper>().ToSingleton();
+            // The player's collection: four copies of every shipped card.
+            var cardIds = new List<int>();
+            client.Get<CardDataProvider>().GetAllCardIds(cardIds);
+            foreach (int card in cardIds)
+            {
+                client.Inventory.Cards[card] = 4;
+            }
+
+            // As the hero reward does for the hero chosen.
+            client.Get<EnsureDeckExistsForHeroSignal>().Dispatch("Sunflower");
+
+            var decks = client.Get<PlayerDeckProvider>();
+            var deck = decks.FindDeckById(Assert.Single(decks.GetDeckIdsForHero("Sunflower")));
+            Assert.Equal(DeckEditorDeckValidator.DeckValidity.Valid,
+                client.Get<DeckEditorDeckValidator>().GetValidityOfDeck("Sunflower", new DeckData { MainDeckCardIds = deck.Cards }, 40, client.Inventory));
+            // A hero with a deck keeps it.
+            client.Get<EnsureDeckExistsForHeroSignal>().Dispatch("Sunflower");
+            Assert.Single(decks.GetDeckIdsForHero("Sunflower"));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BravoNor.Application;
 using BravoNor.Common;
 using BravoNor.CopernicusEvents;
 using BravoNor.Core.Services;
@@ -9,6 +10,7 @@ using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
 using BravoNor.Engine;
 using BravoNor.Game;
+using BravoNor.HeroReward;
 using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
@@ -19,6 +21,8 @@ using BravoNor.Tests.Meta;
 using BravoNor.Tests.Networking;
 using BravoNor.Utilities;
 using UnityEngine;
+using strange.extensions.context.api;
+using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using Xunit;
 
@@ -52,6 +56,11 @@ namespace BravoNor.Tests.Progression
         {
             IInjectionBinder binder = client.Binder;
             PlayerBindings.BindUser(client);
+            // The player's progression as ProgressionBinder binds it: the feature unlocks count its games.
+            binder.Bind<IContext>().ToValue(new MVCSContext()).ToName(ContextKeys.CONTEXT);
+            binder.Bind<GameObjectInstantiator>().To<UnityGameObjectInstantiator>().ToSingleton();
+            binder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton().ToName(AppContext.AppRootBindingNames.ResourceLoader);
+            ProgressionBinder.GetInstance().BindInjections(binder);
             binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
             binder.Bind<LocalDataProvider>().To<LocalDataProviderImpl>().ToSingleton();
             binder.Bind<LocalDataPersister>().ToSingleton();
@@ -65,8 +74,10 @@ namespace BravoNor.Tests.Progression
             binder.Bind<SendCopernicusQuestEventSignal>().ToSingleton();
             binder.Bind<SendCopernicusFuQuestEventSignal>().ToSingleton();
             QuestsBinder.GetInstance().BindInjections(binder);
-            binder.Unbind<FeatureUnlockUtils>();
-            binder.Bind<FeatureUnlockUtils>().To<TestFeatureUnlockUtils>().ToSingleton();
+            client.Get<ProgressionUtility>().Init();
+            // The shipped feature unlock progression, as the start sequence configures it.
+            binder.Bind<InitFeatureUnlockUtilsCommand>();
+            client.Get<InitFeatureUnlockUtilsCommand>().Execute();
             binder.Bind<LoadQuestSettingsCommand>();
             client.Get<LoadQuestSettingsCommand>().Execute();
             // The popups are views: their signal is dispatched to no command.
@@ -132,6 +143,42 @@ namespace BravoNor.Tests.Progression
             finally
             {
                 System.IO.File.Delete(questsFile);
+            }
+        }
+
+        [Fact]
+        public void A_played_game_completes_the_shipped_feature_unlock_quest_and_its_claim_unlocks_the_first_plant_hero_choice()
+        {
+            using (var server = new GameServerProcess())
+            {
+                var loop = new FrameLoop();
+                var client = new MetaTestClient(loop, server.BaseUrl);
+                BindQuests(client);
+                // Past the tutorial: the plant HQ is unlocked, so the quests load.
+                client.Get<UserService>().Tag(UserTag.HasSeenPlantHqUnlock, 1);
+                var unlocks = client.Get<FeatureUnlockUtils>();
+                var quests = client.Get<QuestProvider>();
+                bool answered = false;
+                client.Get<QuestAvailabilityUpdatedSignal>().AddListener(() => answered = true);
+                quests.LoadAvailableQuestsAndSync(new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry });
+                loop.RunUntil(() => answered);
+                Assert.Equal(new[] { "F_UnlockPlantHero2" }, quests.GetActiveQuests());
+                Assert.False(unlocks.ShouldShowFirstPlantUnlockChoice());
+
+                // A game ends: the game-over commands progress the feature unlock quests.
+                client.Binder.Bind<ProgressFeatureUnlockQuestsCommand>();
+                client.Get<ProgressFeatureUnlockQuestsCommand>().Execute();
+                Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, client.Get<QuestUtils>().GetUpdatedProgressionState("F_UnlockPlantHero2"));
+
+                quests.RedeemQuest("F_UnlockPlantHero2");
+                loop.RunUntil(unlocks.ShouldShowFirstPlantUnlockChoice);
+                Assert.Equal(new[] { "F_UnlockZombieHero2" }, quests.GetActiveQuests());
+
+                // The choice the game-over flow then offers: two heroes the shipped data knows.
+                client.Binder.Bind<HeroRewardChoiceConfigBuilder>().To<InventoryBasedHeroRewardChoiceConfigBuilder>();
+                var heroIds = client.Get<HeroRewardChoiceConfigBuilder>().Build(HeroRewardChoice.Plants1).HeroIds;
+                Assert.Equal(new[] { "Sunflower", "Spudow" }, heroIds);
+                Assert.All(heroIds, id => Assert.Equal(FactionType.Plants, client.Get<HeroDataService>().GetHero(id).Faction));
             }
         }
     }
