@@ -175,7 +175,7 @@ namespace BravoNor.Tests.Progression
             {
                 var loop = new FrameLoop();
                 var client = new MetaTestClient(loop, server.BaseUrl);
-                BindQuests(client);
+                BindQuests(client, loop, server);
                 // Past the tutorial: the plant HQ is unlocked, so the quests load.
                 client.Get<UserService>().Tag(UserTag.HasSeenPlantHqUnlock, 1);
                 var unlocks = client.Get<FeatureUnlockUtils>();
