@@ -401,6 +401,8 @@ static int g_initialized;
 static int g_status;             /* StatusInfo.Status: 0 unavailable .. 3 ready */
 static char *g_access_token;
 static Listener *g_status_listeners;
+static void *g_conflict_cb, *g_conflict_data;  /* the persona conflict callback given to initialize */
+static int g_conflict;                         /* a persona conflict waits for its resolution */
 
 static User *user_find(const char *personaId) {
     for (int i = 0; personaId && i < g_user_count; i++)
@@ -474,20 +476,24 @@ typedef struct { int status; unsigned char hasPersonaConflict; unsigned char has
 
 typedef void (*StatusCb)(StatusInfo info, void *data);
 static void run_status_cb(Job *j) {
-    StatusInfo info = { j->n[0], 0, 0, NULL };
+    StatusInfo info = { j->n[0], (unsigned char)j->n[1], (unsigned char)j->n[2], NULL };
     ((StatusCb)j->cb)(info, j->data);
 }
 
-static void set_status(int status) {
+/* personaChanged: the local persona is another one since the last status */
+static void set_status_changed(int status, int personaChanged) {
     LOCK();
     g_status = status;
     for (Listener *l = g_status_listeners; l; l = l->next) {
         Job *j = job_new(run_status_cb, l->cb, l->data);
         j->n[0] = status;
+        j->n[1] = g_conflict;
+        j->n[2] = personaChanged;
         post(j);
     }
     UNLOCK();
 }
+static void set_status(int status) { set_status_changed(status, 0); }
 
 EXPORT void *NimbleBridge_NexusService_addStatusUpdateListener(void *cb, void *data) {
     return listener_add(&g_status_listeners, cb, data, NULL);
@@ -498,7 +504,8 @@ EXPORT void NimbleBridge_NexusService_removeStatusUpdateListener(Listener *l) {
 
 /* signs in anonymously: the persona comes from the secret */
 EXPORT NError *NimbleBridge_NexusService_initialize(const char *anonymousSecretKey, void *conflictCb, void *data) {
-    (void)conflictCb; (void)data;
+    g_conflict_cb = conflictCb;
+    g_conflict_data = data;
     if (!anonymousSecretKey || !*anonymousSecretKey)
         return err_new(NEXUS_DOMAIN, 301, "anonymous secret key missing");
     LOCK();
@@ -525,7 +532,7 @@ EXPORT NError *NimbleBridge_NexusService_initialize(const char *anonymousSecretK
 }
 
 EXPORT StatusInfo NimbleBridge_NexusService_getStatusInfo(void) {
-    StatusInfo info = { g_status, 0, 0, NULL };
+    StatusInfo info = { g_status, (unsigned char)g_conflict, 0, NULL };
     return info;
 }
 
@@ -659,8 +666,10 @@ EXPORT void NimbleBridge_NexusPersonaArray_Dispose(PersonaArray personas) {
     free(personas.personas);
 }
 
-/* persona conflicts: this stand-in signs in one anonymous persona, so none arises; a resolver
-   still answers for the ids it holds */
+/* persona conflicts: the anonymous sign-in never makes one here; a test raises one with
+   NimbleStub_raisePersonaConflict (another persona of the same player, known through NimbleStub_addUser,
+   signed in on this device). The conflict callback gets a resolver of the two persona ids, the status
+   listeners are told of the conflict; resolving makes the chosen persona the local one. */
 typedef struct { char **ids; } Resolver;
 EXPORT void NimbleBridge_NexusPersonaConflictResolver_dispose(Resolver *r) {
     if (!r) return;
@@ -671,12 +680,48 @@ EXPORT char **NimbleBridge_NexusPersonaConflictResolver_getConflictedPersonaIds(
     return r ? r->ids : g_authenticators_none;
 }
 EXPORT void NimbleBridge_NexusPersonaConflictResolver_resolveConflict(Resolver *r, const char *activePersonaId) {
-    (void)r; (void)activePersonaId;
-    set_status(3);
+    (void)r;
+    LOCK();
+    User *chosen = user_find(activePersonaId);
+    int changed = chosen && chosen != self();
+    if (changed) {
+        User local = g_users[0];
+        g_users[0] = *chosen;
+        *chosen = local;
+        free(g_access_token);
+        g_access_token = sfmt("standin-%s-%llx", g_users[0].personaId, hash_of(g_users[0].personaId));
+    }
+    g_conflict = 0;
+    UNLOCK();
+    set_status_changed(3, changed);
 }
 EXPORT void NimbleBridge_NexusPersonaConflictResolver_cancelConflictResolution(Resolver *r) {
     (void)r;
+    LOCK();
+    g_conflict = 0;
+    UNLOCK();
     set_status(3);
+}
+
+typedef void (*ConflictCb)(Resolver *resolver, void *data);
+static void run_conflict_cb(Job *j) { ((ConflictCb)j->cb)((Resolver *)j->p[0], j->data); }
+
+/* test hook: the persona given (added with NimbleStub_addUser) conflicts with the local one */
+EXPORT void NimbleStub_raisePersonaConflict(const char *personaId) {
+    LOCK();
+    int ready = self() && g_conflict_cb && user_find(personaId);
+    if (ready) {
+        Resolver *r = (Resolver *)calloc(1, sizeof(Resolver));
+        r->ids = strv_new(2);
+        r->ids[0] = strdup(self()->personaId);
+        r->ids[1] = strdup(personaId);
+        g_conflict = 1;
+        Job *j = job_new(run_conflict_cb, g_conflict_cb, g_conflict_data);
+        j->p[0] = r;
+        post(j);
+    }
+    UNLOCK();
+    if (ready) set_status(3);
 }
 
 /* the email account: no account exists here, so logins are refused and the state stays out */

@@ -13,7 +13,8 @@ namespace BravoNor.Identity
 {
     /// <summary>
     /// Gathers, for each conflicted persona, what the player needs to pick one: when that persona
-    /// last played (its latest PvP game or quest) and how many different cards it holds. The data is read from the
+    /// last played (its latest PvP game or quest, in epoch seconds, as the reconciliation screen reads it) and how
+    /// many different cards it holds. The data is read from the
     /// persona's own save folder (the one PlayerDataStoreLocator gives while it is the identity); a
     /// persona that never saved on this device shows no date and no cards.
     /// </summary>
@@ -78,7 +79,7 @@ namespace BravoNor.Identity
                 long latest = LatestPlayedDate(userPersister.LoadOrCreate());
                 if (latest > 0)
                 {
-                    lastPlayed = DateTimeOffset.FromUnixTimeSeconds(latest).UtcDateTime.ToString("d", CultureInfo.InvariantCulture);
+                    lastPlayed = latest.ToString(CultureInfo.InvariantCulture);
                 }
             }
 

@@ -6,7 +6,8 @@ namespace IxlaRia
 {
 	/// <summary>
 	/// The identity's signals, shared as singletons so the app and the controllers hear the same
-	/// dispatches: persona conflicts and their reconciliation, the identity settings screen, and
+	/// dispatches: persona conflicts and their reconciliation (the reconciliation screens and the
+	/// commands that start it and settle the SDK's conflict), the identity settings screen, and
 	/// the presence states the app adds.
 	/// </summary>
 	public class IdentityBinders : BinderHelper
@@ -30,9 +31,18 @@ namespace IxlaRia
 			injectionBinder.Bind<AddCustomPresenceSignal>().ToSingleton();
 		}
 
+		public override void BindMediators(IMediationBinder mediationBinder)
+		{
+			mediationBinder.Bind<IdentityReconciliationMenuView>().To<IdentityReconciliationMenuMediator>();
+			mediationBinder.Bind<IdentityReconciliationEntryView>().To<IdentityReconciliationEntryMediator>();
+			mediationBinder.Bind<IdentityReconciliationConfirmationMenuView>().To<IdentityReconciliationConfirmationMenuMediator>();
+		}
+
 		public override void BindCommands(ICommandBinder commandBinder)
 		{
 			commandBinder.Bind<AddCustomPresenceSignal>().To<AddCustomPresenceCommand>();
+			commandBinder.Bind<ReconcilePersonaConflictSignal>().To<ReconcilePersonaConflictCommand>();
+			commandBinder.Bind<ResolveIdentityConflictSignal>().To<ResolveIdentityConflictCommand>();
 		}
 	}
 }

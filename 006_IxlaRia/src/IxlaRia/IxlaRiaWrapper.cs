@@ -26,6 +26,10 @@ namespace IxlaRia
 		public bool isNimbleInitializeInvoked { get; set; }
 		public bool isNimbleInitializeFailedWithoutIdentityInvoked { get; set; }
 		public bool HasConflictedIds;
+		/// <summary>
+		/// The persona conflict the SDK reported last, until the player settles it.
+		/// </summary>
+		public PersonaConflictResolverWrapper PersonaConflict;
 
 		public NimbleNexusWrapper NimbleNexus { get; private set; }
 		public NimbleFriendsWrapper NimbleFriends { get; private set; }

@@ -47,6 +47,7 @@ namespace NimbleCommands
 		{
 			IxlaRiaLog.LogError("=> Nimble Persona Conflict");
 			PersonaConflictResolverWrapper wrapper =  new PersonaConflictResolverWrapper(resolver);
+			IxlaRiaWrapper.Instance.PersonaConflict = wrapper;
 			IxlaRiaWrapper.Instance.ixlaRiaInterface.DispatchSignalWithValue<PersonaConflictSignal, PersonaConflictResolverWrapper>(wrapper);
 		}
 	}

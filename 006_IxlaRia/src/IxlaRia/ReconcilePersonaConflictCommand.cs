@@ -1,0 +1,23 @@
+using strange.extensions.command.impl;
+
+namespace IxlaRia
+{
+	/// <summary>
+	/// Starts the identity reconciliation flow for the personas of the conflict the SDK reported
+	/// (none when it reported none).
+	/// </summary>
+	public class ReconcilePersonaConflictCommand : Command
+	{
+		[Inject]
+		public IdentityReconciliationController Controller { get; set; }
+
+		[Inject]
+		public IxlaRiaWrapper IxlaRiaWrapper { get; set; }
+
+		public override void Execute()
+		{
+			PersonaConflictResolverWrapper conflict = IxlaRiaWrapper.PersonaConflict;
+			Controller.InitiateIdentityReconciliationFlow(conflict != null ? conflict.GetConflictedPersonaIds() : new string[0]);
+		}
+	}
+}
