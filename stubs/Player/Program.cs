@@ -77,15 +77,19 @@ namespace Player
         // Loads the "Application" scene with the given scene root class, as the engine loads the first scene.
         public static void LoadApplicationScene(Type rootType)
         {
-            SceneManager.sceneLoaded += (scene, mode) =>
+            // Builds this load's scene once: a later load of the scene (a restart) comes with a handler of its own.
+            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
+            loaded = (scene, mode) =>
             {
                 if (scene.name == ApplicationScene)
                 {
+                    SceneManager.sceneLoaded -= loaded;
                     GameObject camera = new GameObject("Main Camera", typeof(Camera));
                     camera.tag = "MainCamera";
                     LoadSceneContent(rootType);
                 }
             };
+            SceneManager.sceneLoaded += loaded;
             SceneManager.LoadScene(ApplicationScene);
         }
 

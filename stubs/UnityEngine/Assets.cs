@@ -84,7 +84,8 @@ namespace UnityEngine
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root); for an event, the call the prefab wires to it
-        // ("path>Component.Method", the path optional for the same object).
+        // ("path>Component.Method", the path optional for the same object); for a list or array of objects or components,
+        // their paths separated by commas.
         private static GameObject MakePrefab(string name, string text)
         {
             GameObject prefab = GameObject.CreateAsset(name);
@@ -185,7 +186,19 @@ namespace UnityEngine
                 return;
             }
             object converted;
-            if (typeof(Component).IsAssignableFrom(type))
+            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (element == typeof(GameObject) || (element != null && typeof(Component).IsAssignableFrom(element)))
+            {
+                // A list of objects or components: their paths, separated by commas.
+                string[] paths = value.Split(',').Select(p => p.Trim()).ToArray();
+                Array items = Array.CreateInstance(element, paths.Length);
+                for (int i = 0; i < paths.Length; i++)
+                {
+                    items.SetValue(element == typeof(GameObject) ? (object)objects[paths[i]] : objects[paths[i]].GetComponent(element), i);
+                }
+                converted = type.IsArray ? items : Activator.CreateInstance(type, items);
+            }
+            else if (typeof(Component).IsAssignableFrom(type))
             {
                 converted = objects[value].GetComponent(type);
             }

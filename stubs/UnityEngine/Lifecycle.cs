@@ -314,11 +314,19 @@ namespace UnityEngine
             }
             List<GameObject> all = new List<GameObject>();
             CollectAll(go, all);
+            // Every component hears OnDestroy while its neighbours are still there; then they all go.
             foreach (GameObject g in all)
             {
                 foreach (Component c in g.components.ToArray())
                 {
-                    DestroyComponent(c);
+                    DestroyComponent(c, false);
+                }
+            }
+            foreach (GameObject g in all)
+            {
+                foreach (Component c in g.components)
+                {
+                    c.destroyed = true;
                 }
                 g.destroyed = true;
             }
@@ -335,7 +343,7 @@ namespace UnityEngine
             }
         }
 
-        private static void DestroyComponent(Component component)
+        private static void DestroyComponent(Component component, bool markDestroyed = true)
         {
             MonoBehaviour mb = component as MonoBehaviour;
             if (!ReferenceEquals(mb, null))
@@ -353,7 +361,7 @@ namespace UnityEngine
                 behaviours.Remove(mb);
                 pendingStart.Remove(mb);
             }
-            component.destroyed = true;
+            component.destroyed = markDestroyed;
         }
 
         internal static IEnumerable<Object> FindObjects(Type type, bool includeInactive)

@@ -322,6 +322,7 @@ namespace BravoNor.AutomationServer
                             this.InjectionBinder.GetInstance<UserService>().Tag(UserTag.TutorialEnergyCap, 1);
                             this.InjectionBinder.GetInstance<UserService>().Tag(UserTag.TutorialFlipper, 1);
                             this.InjectionBinder.GetInstance<UserService>().Tag(UserTag.HasCompletedDeckbuilderFtue3, 1);
+                            this.InjectionBinder.GetInstance<UserService>().Tag(UserTag.HasSeenQuestsTutorial, 1);
                             // The tutorial nodes are won, so the next start goes past the first-time flow.
                             ProgressionNode firstPostFtueNode = this.InjectionBinder.GetInstance<ProgressionUtility>().GetFirstPostFTUENode();
                             JumpToNode(this.InjectionBinder.GetInstance<PvEProgressTracker>(), this.InjectionBinder.GetInstance<ProgressionUtility>(), firstPostFtueNode.ProgressionName, firstPostFtueNode.NodeIndex);

@@ -10,6 +10,7 @@ using BravoNor.Common;
 using BravoNor.Game;
 using BravoNor.Inventory;
 using BravoNor.LandingScreen;
+using BravoNor.ProgressionScreen;
 using BravoNor.NetworkRequest;
 using BravoNor.Tests.Networking;
 using strange.extensions.context.impl;
@@ -21,6 +22,12 @@ using Xunit;
 
 namespace BravoNor.Tests.Hub
 {
+    /// <summary>
+    /// The hub from the app's start: the Application scene loaded as the player loads it, against the stand-in
+    /// server. A new device answers the age gate, the SkipTutorials cheat marks the first-time flow done, and the
+    /// restarted app lands a returning player on the landing screen, whose plant headquarters button opens the
+    /// progression map and whose back button returns.
+    /// </summary>
     [Collection(AppStartFirst.Collection)]
     public class HubTests
     {
@@ -77,7 +84,7 @@ namespace BravoNor.Tests.Hub
                     Assert.True(RunFramesUntil(() => hidden, 60), "HideInitScreen ran");
 
                     var controller = new AutomationServerController { InjectionBinder = binder };
-                    new AutomationCheatRequestHandler(binder).StartCheat(new AutomationCheatRequest { Command = AutomationCheatCommandType.SkipTutorials }, controller);
+                    new AutomationCheatRequestHandler(binder).StartCheat(new AutomationCheatRequest { Type = AutomationRequestType.Cheat, Command = AutomationCheatCommandType.SkipTutorials }, controller);
                     UnityEngine.Object.Destroy(app);
                     PlayerLoop.RunFrame();
 
@@ -85,9 +92,21 @@ namespace BravoNor.Tests.Hub
                     app = appRoot.gameObject;
                     binder = ((MVCSContext)appRoot.context).injectionBinder;
                     Assert.True(RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<LandingScreenPlantHqView>() != null, 60), "the landing screen is shown");
-                    RunFramesUntil(() => false, 2);
+                    RunFramesUntil(() => false, 1);
                     var inventory = binder.GetInstance<PlayerInventoryHolder>().GetLocalPlayerInventory();
                     Assert.Equal(inventory.GetTotalGems().ToString(), UnityEngine.Object.FindObjectOfType<GemCounterView>().CountLabel.text);
+
+                    ExecuteEvents.Execute<IPointerClickHandler>(UnityEngine.Object.FindObjectOfType<LandingScreenPlantHqView>().Button, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                    Assert.True(RunFramesUntil(() => UnityEngine.Object.FindObjectsOfType<ProgressionNodeView>().Length > 0, 30), "the plant headquarters shows its nodes");
+                    RunFramesUntil(() => false, 1);
+                    Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<ProgressionNodeView>().Length);
+                    Assert.Null(UnityEngine.Object.FindObjectOfType<LandingScreenPlantHqView>());
+
+                    ExecuteEvents.Execute<IPointerClickHandler>(UnityEngine.Object.FindObjectOfType<PopScreensButtonView>().gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                    Assert.True(RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<LandingScreenPlantHqView>() != null, 30), "back returns to the landing screen");
+                    RunFramesUntil(() => false, 1);
+                    Assert.Null(UnityEngine.Object.FindObjectOfType<ProgressionScreenView>());
+                    Assert.True(app != null, "the application root stays");
                 }
             }
             finally
