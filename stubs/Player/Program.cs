@@ -77,15 +77,18 @@ namespace Player
         // Loads the "Application" scene with the given scene root class, as the engine loads the first scene.
         public static void LoadApplicationScene(Type rootType)
         {
-            SceneManager.sceneLoaded += (scene, mode) =>
+            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
+            loaded = (scene, mode) =>
             {
                 if (scene.name == ApplicationScene)
                 {
+                    SceneManager.sceneLoaded -= loaded;
                     GameObject camera = new GameObject("Main Camera", typeof(Camera));
                     camera.tag = "MainCamera";
                     LoadSceneContent(rootType);
                 }
             };
+            SceneManager.sceneLoaded += loaded;
             SceneManager.LoadScene(ApplicationScene);
         }
 
@@ -202,6 +205,7 @@ namespace Player
 
         private static Type FindType(string name, Type baseType)
         {
+            // The project's classes, then the engine's own (a scene holds engine components too).
             Assembly project = Assembly.Load("BravoNor");
             Type[] types;
             try
@@ -212,6 +216,7 @@ namespace Player
             {
                 types = e.Types.Where(t => t != null).ToArray();
             }
+            types = types.Concat(typeof(Component).Assembly.GetTypes()).ToArray();
             return types.Where(t => baseType.IsAssignableFrom(t) && !t.IsAbstract)
                 .FirstOrDefault(t => t.FullName == name || t.Name == name);
         }

@@ -27,5 +27,8 @@ namespace TouchScript
 
         /// <summary>The gestures under the touch when it began; they follow it to its end.</summary>
         internal List<Gesture> Gestures { get; } = new List<Gesture>();
+
+        /// <summary>The UI pointer of a touch that began on the UI, else null.</summary>
+        internal UnityEngine.EventSystems.PointerEventData Pointer { get; set; }
     }
 }

@@ -1,12 +1,16 @@
 // Stand-in for TouchScript's TouchManager, ITouchManager and TouchManagerInstance: the touch input of the scene. Touches
 // come in through the INTERNAL_* calls (no device is read headless); Update, run every frame and callable at any time,
-// hands the queued begins, moves and ends to the gestures under the touch. What is under a touch: the active object
-// nearest the camera whose Collider2D or Collider contains the touch's world point, and its parents. A disabled
-// CameraLayer on the main camera lets no touch through.
+// hands the queued begins, moves and ends to what is under the touch where it began. A touch that begins on the UI (what
+// the event system's raycast finds there) goes to the UI, as TouchScript's input module hands it to the event system:
+// pointer down on the pressed handler, begin drag, drag and end drag once it moves beyond the drag threshold, pointer
+// up, and a click when it ends over the handler it pressed. Else it goes to the gestures of the active object nearest
+// the camera whose Collider2D or Collider contains the touch's world point, and of its parents. A disabled CameraLayer
+// on the main camera lets no touch through.
 using System.Collections.Generic;
 using TouchScript.Gestures;
 using TouchScript.Layers;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace TouchScript
 {
@@ -80,9 +84,21 @@ namespace TouchScript
             foreach (KeyValuePair<Phase, TouchPoint> change in changes)
             {
                 TouchPoint touch = change.Value;
-                if (change.Key == Phase.Began)
+                if (change.Key == Phase.Began && !PressUi(touch))
                 {
                     touch.Gestures.AddRange(GesturesAt(touch.Position));
+                }
+                if (touch.Pointer != null)
+                {
+                    if (change.Key == Phase.Moved)
+                    {
+                        DragUi(touch);
+                    }
+                    else if (change.Key == Phase.Ended)
+                    {
+                        ReleaseUi(touch);
+                    }
+                    continue;
                 }
                 foreach (Gesture gesture in touch.Gestures.ToArray())
                 {
@@ -104,6 +120,75 @@ namespace TouchScript
                     }
                 }
             }
+        }
+
+        private static bool PressUi(TouchPoint touch)
+        {
+            EventSystem system = EventSystem.current;
+            if (system == null)
+            {
+                return false;
+            }
+            var pointer = new PointerEventData(system) { pointerId = touch.Id, position = touch.Position, pressPosition = touch.Position, button = PointerEventData.InputButton.Left };
+            GameObject over = UiAt(pointer);
+            if (over == null)
+            {
+                return false;
+            }
+            pointer.eligibleForClick = true;
+            pointer.pointerPress = ExecuteEvents.ExecuteHierarchy(over, pointer, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
+            pointer.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(over);
+            touch.Pointer = pointer;
+            return true;
+        }
+
+        private static void DragUi(TouchPoint touch)
+        {
+            PointerEventData pointer = touch.Pointer;
+            pointer.delta = touch.Position - pointer.position;
+            pointer.position = touch.Position;
+            if (pointer.pointerDrag == null)
+            {
+                return;
+            }
+            if (!pointer.dragging && (pointer.position - pointer.pressPosition).magnitude >= EventSystem.current.pixelDragThreshold)
+            {
+                ExecuteEvents.Execute(pointer.pointerDrag, pointer, ExecuteEvents.beginDragHandler);
+                pointer.dragging = true;
+            }
+            if (pointer.dragging)
+            {
+                if (pointer.pointerPress != pointer.pointerDrag)
+                {
+                    ExecuteEvents.Execute(pointer.pointerPress, pointer, ExecuteEvents.pointerUpHandler);
+                    pointer.eligibleForClick = false;
+                    pointer.pointerPress = null;
+                }
+                ExecuteEvents.Execute(pointer.pointerDrag, pointer, ExecuteEvents.dragHandler);
+            }
+        }
+
+        private static void ReleaseUi(TouchPoint touch)
+        {
+            PointerEventData pointer = touch.Pointer;
+            touch.Pointer = null;
+            ExecuteEvents.Execute(pointer.pointerPress, pointer, ExecuteEvents.pointerUpHandler);
+            GameObject over = EventSystem.current == null ? null : UiAt(pointer);
+            if (pointer.pointerPress != null && pointer.pointerPress == ExecuteEvents.GetEventHandler<IPointerClickHandler>(over) && pointer.eligibleForClick)
+            {
+                ExecuteEvents.Execute(pointer.pointerPress, pointer, ExecuteEvents.pointerClickHandler);
+            }
+            if (pointer.pointerDrag != null && pointer.dragging)
+            {
+                ExecuteEvents.Execute(pointer.pointerDrag, pointer, ExecuteEvents.endDragHandler);
+            }
+        }
+
+        private static GameObject UiAt(PointerEventData pointer)
+        {
+            var results = new List<RaycastResult>();
+            EventSystem.current.RaycastAll(pointer, results);
+            return results.Count > 0 ? results[0].gameObject : null;
         }
 
         private static List<Gesture> GesturesAt(Vector2 screen)

@@ -84,7 +84,8 @@ namespace UnityEngine
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root); for an event, the call the prefab wires to it
-        // ("path>Component.Method", the path optional for the same object).
+        // ("path>Component.Method", the path optional for the same object); a vector is its numbers split by spaces ("400 60");
+        // a text runs to the next ';' and may hold '='.
         private static GameObject MakePrefab(string name, string text)
         {
             GameObject prefab = GameObject.CreateAsset(name);
@@ -116,7 +117,7 @@ namespace UnityEngine
                     Component component = target.GetComponent(componentType) ?? target.AddComponent(componentType);
                     foreach (string assignment in entry.Groups[2].Value.Split(';'))
                     {
-                        string[] parts = assignment.Split('=');
+                        string[] parts = assignment.Split(new[] { '=' }, 2);
                         if (parts.Length == 2)
                         {
                             references.Add(new KeyValuePair<Component, string[]>(component, new[] { parts[0].Trim(), parts[1].Trim() }));
@@ -192,6 +193,11 @@ namespace UnityEngine
             else if (type == typeof(GameObject))
             {
                 converted = objects[value];
+            }
+            else if (type == typeof(Vector2) || type == typeof(Vector3))
+            {
+                float[] n = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                converted = type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
             }
             else
             {

@@ -46,6 +46,11 @@ namespace UnityEngine
             return a + (b - a) * Clamp01(t);
         }
 
+        public static float InverseLerp(float a, float b, float value)
+        {
+            return a == b ? 0f : Clamp01((value - a) / (b - a));
+        }
+
         public static float Repeat(float t, float length)
         {
             return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);

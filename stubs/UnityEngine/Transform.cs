@@ -35,7 +35,7 @@ namespace UnityEngine
             localScaleValue = other.localScaleValue;
         }
 
-        public Vector3 localPosition
+        public virtual Vector3 localPosition
         {
             get { return localPositionValue; }
             set { localPositionValue = value; }
@@ -82,8 +82,8 @@ namespace UnityEngine
 
         public Vector3 position
         {
-            get { return ReferenceEquals(parentTransform, null) ? localPositionValue : parentTransform.TransformPoint(localPositionValue); }
-            set { localPositionValue = ReferenceEquals(parentTransform, null) ? value : parentTransform.InverseTransformPoint(value); }
+            get { return ReferenceEquals(parentTransform, null) ? localPosition : parentTransform.TransformPoint(localPosition); }
+            set { localPosition = ReferenceEquals(parentTransform, null) ? value : parentTransform.InverseTransformPoint(value); }
         }
 
         public Vector3 TransformPoint(Vector3 point)
@@ -328,23 +328,79 @@ namespace UnityEngine
             set { sizeDeltaValue = value; }
         }
 
-        // The anchored position is kept as the local position (the anchors' reference point taken as the parent's origin).
+        // The anchored position is kept; the local position is laid out from it as the engine does: the pivot sits at the
+        // anchored position from the anchors' reference point in the parent's rectangle (between the anchors, at the
+        // pivot's fraction). A root canvas drawn over the screen is laid out by the canvas: it covers the screen.
         public Vector2 anchoredPosition
         {
-            get { return localPosition; }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+            get { return base.localPosition; }
+            set { base.localPosition = new Vector3(value.x, value.y, base.localPosition.z); }
         }
 
         public Vector3 anchoredPosition3D
         {
-            get { return localPosition; }
-            set { localPosition = value; }
+            get { return base.localPosition; }
+            set { base.localPosition = value; }
+        }
+
+        public override Vector3 localPosition
+        {
+            get
+            {
+                if (IsScreenCanvas())
+                {
+                    Vector3 center = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+                    return ReferenceEquals(parent, null) ? center : parent.InverseTransformPoint(center);
+                }
+                Vector2 reference = AnchorReference();
+                Vector3 anchored = base.localPosition;
+                return new Vector3(reference.x + anchored.x, reference.y + anchored.y, anchored.z);
+            }
+            set
+            {
+                Vector2 reference = AnchorReference();
+                base.localPosition = new Vector3(value.x - reference.x, value.y - reference.y, value.z);
+            }
+        }
+
+        private Vector2 AnchorReference()
+        {
+            RectTransform parentRect = parent as RectTransform;
+            if (ReferenceEquals(parentRect, null))
+            {
+                return Vector2.zero;
+            }
+            Rect r = parentRect.rect;
+            return new Vector2(r.xMin + r.width * Mathf.Lerp(anchorMinValue.x, anchorMaxValue.x, pivotValue.x),
+                r.yMin + r.height * Mathf.Lerp(anchorMinValue.y, anchorMaxValue.y, pivotValue.y));
+        }
+
+        // A canvas with no canvas above it that renders over the screen (or for the screen with no camera).
+        private bool IsScreenCanvas()
+        {
+            Canvas canvas = gameObject.GetComponent<Canvas>();
+            if (canvas == null || (canvas.renderMode != RenderMode.ScreenSpaceOverlay && !(canvas.renderMode == RenderMode.ScreenSpaceCamera && canvas.worldCamera == null)))
+            {
+                return false;
+            }
+            for (Transform t = parent; !ReferenceEquals(t, null); t = t.parent)
+            {
+                if (t.gameObject.GetComponent<Canvas>() != null)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         public Rect rect
         {
             get
             {
+                if (IsScreenCanvas())
+                {
+                    return new Rect(-pivotValue.x * Screen.width, -pivotValue.y * Screen.height, Screen.width, Screen.height);
+                }
                 Vector2 parentSize = Vector2.zero;
                 RectTransform parentRect = parent as RectTransform;
                 if (!ReferenceEquals(parentRect, null))
