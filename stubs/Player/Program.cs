@@ -215,6 +215,7 @@ namespace Player
 
         private static Type FindType(string name, Type baseType)
         {
+            // The project's classes, then the engine's own (a scene holds engine components too).
             Assembly project = Assembly.Load("BravoNor");
             Type[] types;
             try
@@ -225,6 +226,7 @@ namespace Player
             {
                 types = e.Types.Where(t => t != null).ToArray();
             }
+            types = types.Concat(typeof(Component).Assembly.GetTypes()).ToArray();
             return types.Where(t => baseType.IsAssignableFrom(t) && !t.IsAbstract)
                 .FirstOrDefault(t => t.FullName == name || t.Name == name);
         }
