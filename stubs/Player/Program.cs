@@ -75,19 +75,26 @@ namespace Player
         }
 
         // Loads the "Application" scene with the given scene root class, as the engine loads the first scene.
+        // The scene's content is built on each load of the scene (once per load, however often a host asks for the first load).
         public static void LoadApplicationScene(Type rootType)
         {
-            SceneManager.sceneLoaded += (scene, mode) =>
+            if (sceneRootType == null)
             {
-                if (scene.name == ApplicationScene)
+                SceneManager.sceneLoaded += (scene, mode) =>
                 {
-                    GameObject camera = new GameObject("Main Camera", typeof(Camera));
-                    camera.tag = "MainCamera";
-                    LoadSceneContent(rootType);
-                }
-            };
+                    if (scene.name == ApplicationScene)
+                    {
+                        GameObject camera = new GameObject("Main Camera", typeof(Camera));
+                        camera.tag = "MainCamera";
+                        LoadSceneContent(sceneRootType);
+                    }
+                };
+            }
+            sceneRootType = rootType;
             SceneManager.LoadScene(ApplicationScene);
         }
+
+        private static Type sceneRootType;
 
         // Makes the scene's objects inactive, adds their components (the root class first on ApplicationRoot), sets the
         // listed fields, then activates the top objects so Awake and Start run on the finished scene.

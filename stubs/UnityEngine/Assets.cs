@@ -83,8 +83,9 @@ namespace UnityEngine
         // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
-        // path of the object whose component it is ("." for the root); for an event, the call the prefab wires to it
-        // ("path>Component.Method", the path optional for the same object).
+        // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for an event, the call the prefab wires to it
+        // ("path>Component.Method", the path optional for the same object); for a list of objects, their paths separated by commas;
+        // "Field.Member=value" sets a member of the serialized class or struct that the field holds.
         private static GameObject MakePrefab(string name, string text)
         {
             GameObject prefab = GameObject.CreateAsset(name);
@@ -114,6 +115,7 @@ namespace UnityEngine
                         continue;
                     }
                     Component component = target.GetComponent(componentType) ?? target.AddComponent(componentType);
+                    FillSerializedClasses(component);
                     foreach (string assignment in entry.Groups[2].Value.Split(';'))
                     {
                         string[] parts = assignment.Split('=');
@@ -154,6 +156,28 @@ namespace UnityEngine
                 .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
         }
 
+        // As the engine reads a prefab, a serialized text field holds "" and one of a [Serializable] class an object, never null.
+        private static void FillSerializedClasses(Component component)
+        {
+            for (Type t = component.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            {
+                foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string) && (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && f.GetValue(component) == null)
+                    {
+                        f.SetValue(component, string.Empty);
+                    }
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && !f.IsInitOnly && ft.IsClass && !ft.IsAbstract
+                        && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+                        && (ft.Namespace == null || !ft.Namespace.StartsWith("System", StringComparison.Ordinal)) && f.GetValue(component) == null)
+                    {
+                        f.SetValue(component, Cloner.CreateInstance<object>(ft));
+                    }
+                }
+            }
+        }
+
         private static GameObject PrefabObject(string path, Dictionary<string, GameObject> objects)
         {
             GameObject go;
@@ -169,11 +193,26 @@ namespace UnityEngine
 
         private static void SetPrefabValue(Component component, string member, string value, Dictionary<string, GameObject> objects)
         {
+            SetPrefabValue(component, component, member, value, objects);
+        }
+
+        // A member "Field.Member" sets a member of the serialized class or struct the field holds (made when null).
+        private static void SetPrefabValue(Component component, object target, string member, string value, Dictionary<string, GameObject> objects)
+        {
             const System.Reflection.BindingFlags Instance = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
-            System.Reflection.FieldInfo field = component.GetType().GetField(member, Instance);
-            System.Reflection.PropertyInfo property = field == null ? component.GetType().GetProperty(member, Instance) : null;
+            int dot = member.IndexOf('.');
+            if (dot > 0)
+            {
+                System.Reflection.FieldInfo outer = target.GetType().GetField(member.Substring(0, dot), Instance);
+                object holder = outer.GetValue(target) ?? Cloner.CreateInstance<object>(outer.FieldType);
+                SetPrefabValue(component, holder, member.Substring(dot + 1), value, objects);
+                outer.SetValue(target, holder);
+                return;
+            }
+            System.Reflection.FieldInfo field = target.GetType().GetField(member, Instance);
+            System.Reflection.PropertyInfo property = field == null ? target.GetType().GetProperty(member, Instance) : null;
             Type type = field != null ? field.FieldType : property.PropertyType;
-            object current = field != null ? field.GetValue(component) : property.GetValue(component);
+            object current = field != null ? field.GetValue(target) : property.GetValue(target);
             Events.UnityEventBase unityEvent = current as Events.UnityEventBase;
             if (unityEvent != null)
             {
@@ -185,13 +224,24 @@ namespace UnityEngine
                 return;
             }
             object converted;
-            if (typeof(Component).IsAssignableFrom(type))
+            Type element = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            if (element != null && (typeof(Component).IsAssignableFrom(element) || element == typeof(GameObject)))
             {
-                converted = objects[value].GetComponent(type);
+                // A list of objects: their paths, separated by commas.
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (string path in value.Split(','))
+                {
+                    GameObject item = objects[path.Trim()];
+                    list.Add(element == typeof(GameObject) ? item : (object)item.GetComponent(element));
+                }
+                converted = list;
             }
-            else if (type == typeof(GameObject))
+            else if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
             {
-                converted = objects[value];
+                // An object of this prefab by its path, else another prefab asset by its Resources path.
+                GameObject referenced;
+                referenced = objects.TryGetValue(value, out referenced) ? referenced : Resources.Load<GameObject>(value);
+                converted = type == typeof(GameObject) ? referenced : (object)referenced.GetComponent(type);
             }
             else
             {
@@ -199,11 +249,11 @@ namespace UnityEngine
             }
             if (field != null)
             {
-                field.SetValue(component, converted);
+                field.SetValue(target, converted);
             }
             else
             {
-                property.SetValue(component, converted);
+                property.SetValue(target, converted);
             }
         }
 
