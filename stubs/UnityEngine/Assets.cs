@@ -85,7 +85,7 @@ namespace UnityEngine
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for an event, the call the prefab wires to it
         // ("path>Component.Method", the path optional for the same object); for a list of objects, their paths separated by commas;
-        // "Field.Member=value" sets a member of the serialized class or struct that the field holds.
+        // "Field.Member=value" sets a member of the serialized class or struct that the field holds ("List.0.Member" of a list's element).
         private static GameObject MakePrefab(string name, string text)
         {
             GameObject prefab = GameObject.CreateAsset(name);
@@ -201,6 +201,20 @@ namespace UnityEngine
         {
             const System.Reflection.BindingFlags Instance = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
             int dot = member.IndexOf('.');
+            int index;
+            System.Collections.IList items = target as System.Collections.IList;
+            if (dot > 0 && items != null && int.TryParse(member.Substring(0, dot), out index))
+            {
+                // "List.N.Member": a member of the list's element N (elements made up to N).
+                while (items.Count <= index)
+                {
+                    items.Add(Cloner.CreateInstance<object>(target.GetType().GetGenericArguments()[0]));
+                }
+                object item = items[index];
+                SetPrefabValue(component, item, member.Substring(dot + 1), value, objects);
+                items[index] = item;
+                return;
+            }
             if (dot > 0)
             {
                 System.Reflection.FieldInfo outer = target.GetType().GetField(member.Substring(0, dot), Instance);
