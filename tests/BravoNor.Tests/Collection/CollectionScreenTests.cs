@@ -3,11 +3,13 @@ using System.Linq;
 using BravoNor.Common;
 using BravoNor.CollectionScreen;
 using BravoNor.Core.Utilities;
+using BravoNor.DeckEditor;
 using BravoNor.Engine;
 using BravoNor.Inventory;
 using BravoNor.UI;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -58,6 +60,31 @@ namespace BravoNor.Tests.Collection
                 Object.FindObjectOfType<CollectionScreenView>().CardFilterView.CardFilterInputField.text = "Sprout";
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.Equal(new[] { 101 }, ShownCards().Keys.ToArray());
+            }
+        }
+
+        [Fact]
+        public void Tapping_a_hero_the_player_lacks_in_the_collection_shows_the_locked_item_toast()
+        {
+            using (var app = new RunningApp())
+            {
+                var heroes = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Heroes;
+                string lacked = new[] { "Gargantuar", "CptBrainz" }.First(h => !heroes.ContainsKey(h) || heroes[h] == 0);
+                app.Get<ShowCollectionScreenSignal>().Dispatch();
+                Assert.True(RunningApp.RunFramesUntil(() => ShownCards().Count > 0, 20), "the collection lists cards");
+                var zombies = Object.FindObjectOfType<CollectionScreenView>().transform.Find("ZombiesButton").gameObject;
+                ExecuteEvents.Execute<IPointerClickHandler>(zombies, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                Assert.True(RunningApp.RunFramesUntil(() => ShownCards().Keys.Any(id => app.Get<CardDataProvider>().GetCardData(id).Faction == FactionType.Zombies), 20), "the zombie cards are listed");
+                Assert.Null(Object.FindObjectOfType<InvalidDeckComponent>());
+
+                var icon = Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + lacked.ToLower());
+                Assert.Equal("LockIcon_Locked", icon.GetComponent<DeckHeaderHeroIconView>().LockIcon.GetComponent<AutomationFindable>().AutomationId);
+                ExecuteEvents.Execute<IPointerClickHandler>(icon.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                RunningApp.RunFramesUntil(() => false, 1);
+
+                var toast = Object.FindObjectOfType<InvalidDeckComponent>();
+                Assert.NotNull(toast);
+                Assert.NotNull(toast.GetComponentInParent<DeckEditorInstantiatingView>());
             }
         }
     }
