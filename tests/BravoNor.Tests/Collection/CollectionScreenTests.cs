@@ -4,9 +4,11 @@ using BravoNor.Common;
 using BravoNor.CollectionScreen;
 using BravoNor.Core.Utilities;
 using BravoNor.DeckEditor;
+using BravoNor.HeroSelect;
 using BravoNor.Engine;
 using BravoNor.Inventory;
 using BravoNor.UI;
+using BravoNor.Utilities;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -85,6 +87,33 @@ namespace BravoNor.Tests.Collection
                 var toast = Object.FindObjectOfType<InvalidDeckComponent>();
                 Assert.NotNull(toast);
                 Assert.NotNull(toast.GetComponentInParent<DeckEditorInstantiatingView>());
+            }
+        }
+
+        [Fact]
+        public void Tapping_a_hero_the_player_owns_in_the_collection_shows_its_description()
+        {
+            using (var app = new RunningApp())
+            {
+                Assert.True(app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Heroes["Penelopea"] > 0);
+                app.Get<ShowCollectionScreenSignal>().Dispatch();
+                Assert.True(RunningApp.RunFramesUntil(() => ShownCards().Count > 0, 20), "the collection lists cards");
+
+                var icon = Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_penelopea");
+                ExecuteEvents.Execute<IPointerClickHandler>(icon.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<HeroDescriptionScreenView>() != null, 10), "the hero's description is loaded");
+                // Its mediator fills it in once the screen is shown.
+                RunningApp.RunFramesUntil(() => Object.FindObjectOfType<HeroDescriptionScreenView>().Text.text.Length > 0, 10);
+
+                var description = Object.FindObjectOfType<HeroDescriptionScreenView>();
+                Assert.Equal("Penelopea", description.HeroConfig.Guid);
+                Assert.Equal(app.Get<LocalizationMapper>().TranslateString("Penelopea_Description"), description.Text.text);
+                Assert.NotNull(Object.FindObjectOfType<CollectionScreenView>());
+
+                // A tap on the description dismisses it, back to the collection.
+                ExecuteEvents.Execute<IPointerClickHandler>(description.gameObject, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<HeroDescriptionScreenView>() == null, 10), "the description is dismissed");
+                Assert.NotNull(Object.FindObjectOfType<CollectionScreenView>());
             }
         }
     }
