@@ -77,15 +77,19 @@ namespace Player
         // Loads the "Application" scene with the given scene root class, as the engine loads the first scene.
         public static void LoadApplicationScene(Type rootType)
         {
-            SceneManager.sceneLoaded += (scene, mode) =>
+            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
+            loaded = (scene, mode) =>
             {
                 if (scene.name == ApplicationScene)
                 {
+                    // Once: a later load (another run in the same process) fills its scene alone.
+                    SceneManager.sceneLoaded -= loaded;
                     GameObject camera = new GameObject("Main Camera", typeof(Camera));
                     camera.tag = "MainCamera";
                     LoadSceneContent(rootType);
                 }
             };
+            SceneManager.sceneLoaded += loaded;
             SceneManager.LoadScene(ApplicationScene);
         }
 

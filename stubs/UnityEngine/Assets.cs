@@ -83,8 +83,9 @@ namespace UnityEngine
         // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
-        // path of the object whose component it is ("." for the root); for an event, the call the prefab wires to it
-        // ("path>Component.Method", the path optional for the same object).
+        // path of the object whose component it is ("." for the root); for a list, its items separated by commas (none for
+        // an empty list); for an event, the call the prefab wires to it ("path>Component.Method", the path optional for the
+        // same object).
         private static GameObject MakePrefab(string name, string text)
         {
             GameObject prefab = GameObject.CreateAsset(name);
@@ -185,17 +186,18 @@ namespace UnityEngine
                 return;
             }
             object converted;
-            if (typeof(Component).IsAssignableFrom(type))
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
             {
-                converted = objects[value].GetComponent(type);
-            }
-            else if (type == typeof(GameObject))
-            {
-                converted = objects[value];
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                foreach (string item in value.Split(',').Select(v => v.Trim()).Where(v => v.Length > 0))
+                {
+                    list.Add(PrefabValue(type.GetGenericArguments()[0], item, objects));
+                }
+                converted = list;
             }
             else
             {
-                converted = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+                converted = PrefabValue(type, value, objects);
             }
             if (field != null)
             {
@@ -205,6 +207,20 @@ namespace UnityEngine
             {
                 property.SetValue(component, converted);
             }
+        }
+
+        // A value of the given type: a component or object by its path, else a number, text or enum member.
+        private static object PrefabValue(Type type, string value, Dictionary<string, GameObject> objects)
+        {
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                return objects[value].GetComponent(type);
+            }
+            if (type == typeof(GameObject))
+            {
+                return objects[value];
+            }
+            return type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static readonly string[] imageExtensions = { ".png" };
