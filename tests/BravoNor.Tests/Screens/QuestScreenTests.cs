@@ -1,0 +1,102 @@
+using System.IO;
+using BravoNor.Common;
+using BravoNor.Core.Data;
+using BravoNor.Core.Services;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
+using BravoNor.HeadQuarters;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.Quests;
+using BravoNor.SplashScreen;
+using BravoNor.Utilities;
+using UnityEngine;
+using Xunit;
+
+namespace BravoNor.Tests.Screens
+{
+    /// <summary>
+    /// The quest screen as a player meets it: the plant headquarters unlock comic opens quests,
+    /// the quest screen shows the served quest, a win progresses it and the claim grants its gems.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class QuestScreenTests
+    {
+        sealed class RecordingSyncRequest : SyncRequest
+        {
+            public bool? Success;
+
+            public override void OnCompletion(bool success)
+            {
+                Success = success;
+            }
+        }
+
+        static QuestScreenView ShowQuestScreen(StartedApp app)
+        {
+            app.Get<ShowQuestScreenSignal>().Dispatch();
+            QuestScreenView screen = null;
+            // Its mediator fills the panels once the view has joined the context.
+            Assert.True(StartedApp.RunUntil(() => (screen = app.Find<QuestScreenView>()) != null && screen.GetComponent<QuestScreenViewMediator>() != null), "the quest screen is shown");
+            return screen;
+        }
+
+        [Fact]
+        public void A_quest_is_shown_progressed_and_claimed_from_the_quest_screen()
+        {
+            string questsFile = Path.GetTempFileName();
+            File.WriteAllText(questsFile, "{\"Quests\": [{\"Id\": \"WinAPvEMatch\", \"Rewards\": {\"gems\": 25}}]}");
+            try
+            {
+                using (var app = new StartedApp("--quests", questsFile))
+                {
+                    Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                    var quests = app.Get<QuestProvider>();
+                    Assert.Empty(quests.GetActiveQuests());
+
+                    // The plant headquarters unlock comic opens quests; the next sync brings them.
+                    app.Get<ShowPlantNarrativeMomentSignal>().Dispatch();
+                    Assert.True(StartedApp.RunUntil(() => app.Find<PlantHeadquartersNarrativeScreenView>() != null), "the unlock comic is shown");
+                    Assert.True(app.Get<FeatureUnlockUtils>().IsPlantHqUnlocked());
+                    var coordinator = app.Get<ISyncCoordinator>();
+                    coordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry);
+                    coordinator.SyncData();
+                    Assert.True(StartedApp.RunUntil(() => quests.GetActiveQuests().Contains("WinAPvEMatch")), "the served quest is active");
+                    Assert.True(StartedApp.RunUntil(() => app.Find<QuestPopupView>() != null), "the new quest popup plays");
+
+                    // The new quest swipes in on the quest screen.
+                    QuestScreenView screen = ShowQuestScreen(app);
+                    Assert.Equal("0 / 1", screen.IncomingPanels[0].ProgressText.text);
+                    Assert.Equal("25", screen.IncomingPanels[0].RewardText.text);
+                    Assert.False(string.IsNullOrEmpty(screen.IncomingPanels[0].TitleText.text));
+
+                    // A won match progresses it to its goal, as the match's history does.
+                    QuestConfig quest = app.Get<QuestDataService>().GetQuest("WinAPvEMatch");
+                    app.Get<RecordQuestProgressSignal>().Dispatch(quest.QuestEvents[0], 1);
+                    app.Get<CheckQuestCompletionSignal>().Dispatch("WinAPvEMatch", false);
+                    Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, app.Get<QuestUtils>().GetUpdatedProgressionState("WinAPvEMatch"));
+
+                    // Back, and the quest screen again: the quest waits to be turned in.
+                    StartedApp.Click(screen.transform.Find("BackButton").gameObject);
+                    Assert.True(StartedApp.RunUntil(() => screen == null), "the quest screen is closed");
+                    screen = ShowQuestScreen(app);
+                    Assert.Equal("1 / 1", screen.ActivePanels[0].ProgressText.text);
+                    Assert.Equal(app.Get<LocalizationMapper>().TranslateString("QUEST_TURN_IN"), screen.ActivePanels[0].DescriptionText.text);
+                    Assert.False(screen.ActivePanels[0].RefreshButton.activeSelf);
+
+                    // The claim: the server grants the gems, the next inventory sync brings them.
+                    app.Get<TurnInPendingQuestsSignal>().Dispatch();
+                    Assert.True(StartedApp.RunUntil(() => quests.GetActiveQuests().Count == 0), "the quest is turned in");
+                    var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+                    app.Get<SyncPlayerInventorySignal>().Dispatch(sync);
+                    Assert.True(StartedApp.RunUntil(() => sync.Success.HasValue));
+                    Assert.Equal(25, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GemsEarned);
+                }
+            }
+            finally
+            {
+                File.Delete(questsFile);
+            }
+        }
+    }
+}
