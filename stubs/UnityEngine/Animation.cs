@@ -1,8 +1,13 @@
 // Stand-in for UnityEngine.Animator and its companions (AnimatorStateInfo, RuntimeAnimatorController, StateMachineBehaviour,
-// AnimationEvent). Headless there are no controller assets: parameters are a plain bag of values, Play makes the named state
-// current (no clip: it is at its end at once), HasState knows only the states played.
+// AnimationEvent). Parameters are a plain bag of values, Play makes the named state current (no clip: it is at its end at
+// once), HasState knows only the states played. A controller asset is a "<name>.controller" text file: lines
+// "State -> Next on Trigger" (a transition when the trigger is set, which it consumes) or "State -> Next" (at the state's
+// end), the first state named being the default one, and "behaviour ClassName" for a state machine behaviour on every
+// state ('#' starts a comment). Each frame an active, enabled animator with such a controller enters its default state,
+// then takes at most one transition, calling its own behaviours' OnStateExit and OnStateEnter.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -44,6 +49,44 @@ namespace UnityEngine
     {
         internal readonly List<AnimatorControllerParameter> parameters = new List<AnimatorControllerParameter>();
         internal readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+        internal readonly List<int> states = new List<int>();
+        // From state, to state and trigger (0 for a transition at the state's end).
+        internal readonly List<int[]> transitions = new List<int[]>();
+        internal readonly List<Type> behaviourTypes = new List<Type>();
+
+        internal static RuntimeAnimatorController Parse(string name, string text, Func<string, Type> behaviourType)
+        {
+            RuntimeAnimatorController controller = new RuntimeAnimatorController { name = name };
+            foreach (string raw in text.Split('\n'))
+            {
+                string line = raw.Split('#')[0].Trim();
+                if (line.StartsWith("behaviour ", StringComparison.Ordinal))
+                {
+                    controller.behaviourTypes.Add(behaviourType(line.Substring("behaviour ".Length).Trim()));
+                    continue;
+                }
+                string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length < 3 || words[1] != "->")
+                {
+                    continue;
+                }
+                int from = controller.State(words[0]);
+                int to = controller.State(words[2]);
+                int trigger = words.Length >= 5 && words[3] == "on" ? Animator.StringToHash(words[4]) : 0;
+                controller.transitions.Add(new[] { from, to, trigger });
+            }
+            return controller;
+        }
+
+        private int State(string stateName)
+        {
+            int hash = Animator.StringToHash(stateName);
+            if (!states.Contains(hash))
+            {
+                states.Add(hash);
+            }
+            return hash;
+        }
     }
 
     public class AnimatorOverrideController : RuntimeAnimatorController
@@ -85,10 +128,95 @@ namespace UnityEngine
         private readonly HashSet<int> triggers = new HashSet<int>();
         private readonly HashSet<long> playedStates = new HashSet<long>();
         private readonly Dictionary<int, int> currentState = new Dictionary<int, int>();
+        [SerializeField]
+        private RuntimeAnimatorController controller;
+        private List<StateMachineBehaviour> ownBehaviours;
+        private bool entered;
+
+        static Animator()
+        {
+            PlayerLoop.Updating += () =>
+            {
+                foreach (Animator animator in Lifecycle.FindObjects(typeof(Animator), false).Cast<Animator>().ToArray())
+                {
+                    if (animator.enabled && animator.gameObject.activeInHierarchy)
+                    {
+                        animator.Step();
+                    }
+                }
+            };
+        }
 
         public float speed { get; set; } = 1f;
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public RuntimeAnimatorController runtimeAnimatorController
+        {
+            get { return controller; }
+            set { controller = value; }
+        }
+
+        // The controller's behaviours, made for this animator as the engine makes them per animator.
+        private List<StateMachineBehaviour> Behaviours()
+        {
+            if (controller == null)
+            {
+                return new List<StateMachineBehaviour>();
+            }
+            if (ownBehaviours == null)
+            {
+                ownBehaviours = new List<StateMachineBehaviour>(controller.behaviours);
+                foreach (Type type in controller.behaviourTypes)
+                {
+                    ownBehaviours.Add((StateMachineBehaviour)ScriptableObject.CreateInstance(type));
+                }
+            }
+            return ownBehaviours;
+        }
+
+        // One evaluation of the controller's state machine: the default state first, then at most one transition.
+        private void Step()
+        {
+            if (controller == null || controller.states.Count == 0)
+            {
+                return;
+            }
+            if (!entered)
+            {
+                entered = true;
+                currentState[0] = controller.states[0];
+                CallBehaviours(true);
+                return;
+            }
+            int current;
+            currentState.TryGetValue(0, out current);
+            foreach (int[] transition in controller.transitions)
+            {
+                if (transition[0] == current && (transition[2] == 0 || triggers.Remove(transition[2])))
+                {
+                    CallBehaviours(false);
+                    currentState[0] = transition[1];
+                    playedStates.Add((uint)transition[1]);
+                    CallBehaviours(true);
+                    return;
+                }
+            }
+        }
+
+        private void CallBehaviours(bool enter)
+        {
+            AnimatorStateInfo info = GetCurrentAnimatorStateInfo(0);
+            foreach (StateMachineBehaviour behaviour in Behaviours().ToArray())
+            {
+                if (enter)
+                {
+                    behaviour.OnStateEnter(this, info, 0);
+                }
+                else
+                {
+                    behaviour.OnStateExit(this, info, 0);
+                }
+            }
+        }
 
         public AnimatorControllerParameter[] parameters
         {
@@ -167,14 +295,11 @@ namespace UnityEngine
         public T[] GetBehaviours<T>() where T : StateMachineBehaviour
         {
             List<T> found = new List<T>();
-            if (runtimeAnimatorController != null)
+            foreach (StateMachineBehaviour b in Behaviours())
             {
-                foreach (StateMachineBehaviour b in runtimeAnimatorController.behaviours)
+                if (b is T)
                 {
-                    if (b is T)
-                    {
-                        found.Add((T)b);
-                    }
+                    found.Add((T)b);
                 }
             }
             return found.ToArray();

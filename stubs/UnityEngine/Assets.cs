@@ -3,7 +3,8 @@
 // repository (the path without extension). Headless an asset bundle is a zip archive of its assets; its manifest asset
 // "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
 // A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields); engine-only
-// assets (clips, ...) have no files and answer null; a prefab is a "<name>.prefab" text file listing its objects' components.
+// assets (clips, ...) have no files and answer null; a prefab is a "<name>.prefab" text file listing its objects' components;
+// an animator controller is a "<name>.controller" text file (its states and transitions, see Animation.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -83,7 +84,8 @@ namespace UnityEngine
         // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
-        // path of the object whose component it is ("." for the root); for a list, its items separated by commas (none for
+        // path of the object whose component it is ("." for the root); for another asset (an animator controller), its
+        // Resources path; for a list, its items separated by commas (none for
         // an empty list); for an event, the call the prefab wires to it ("path>Component.Method", the path optional for the
         // same object).
         private static GameObject MakePrefab(string name, string text)
@@ -136,6 +138,11 @@ namespace UnityEngine
         // A component class of a loaded assembly or of one they reference (the libraries are loaded on first use).
         private static Type FindComponentType(string typeName)
         {
+            return FindType(typeName, typeof(Component));
+        }
+
+        private static Type FindType(string typeName, Type baseType)
+        {
             var assemblies = new List<System.Reflection.Assembly>(AppDomain.CurrentDomain.GetAssemblies());
             foreach (System.Reflection.AssemblyName reference in assemblies.ToArray().SelectMany(a => a.GetReferencedAssemblies()))
             {
@@ -152,7 +159,7 @@ namespace UnityEngine
             }
             return assemblies
                 .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+                .FirstOrDefault(t => t.Name == typeName && baseType.IsAssignableFrom(t) && !t.IsAbstract);
         }
 
         private static GameObject PrefabObject(string path, Dictionary<string, GameObject> objects)
@@ -220,6 +227,10 @@ namespace UnityEngine
             {
                 return objects[value];
             }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                return Resources.Load(value, type);
+            }
             return type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
@@ -252,6 +263,12 @@ namespace UnityEngine
                 Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 sprite.name = name;
                 return sprite;
+            }
+            if (extension == ".controller")
+            {
+                return type.IsAssignableFrom(typeof(RuntimeAnimatorController))
+                    ? RuntimeAnimatorController.Parse(name, Encoding.UTF8.GetString(data), behaviour => FindType(behaviour, typeof(StateMachineBehaviour)))
+                    : null;
             }
             if (type == typeof(AssetBundleManifest))
             {
