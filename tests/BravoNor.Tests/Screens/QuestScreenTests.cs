@@ -62,7 +62,10 @@ namespace BravoNor.Tests.Screens
                     coordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry);
                     coordinator.SyncData();
                     Assert.True(StartedApp.RunUntil(() => quests.GetActiveQuests().Contains("WinAPvEMatch")), "the served quest is active");
-                    Assert.True(StartedApp.RunUntil(() => app.Find<QuestPopupView>() != null), "the new quest popup plays");
+                    QuestPopupView popup = null;
+                    Assert.True(StartedApp.RunUntil(() => (popup = app.Find<QuestPopupView>()) != null), "the new quest popup plays");
+                    Assert.Equal("25", popup.Panel.RewardText.text);
+                    Assert.True(StartedApp.RunUntil(() => popup == null), "the new quest popup completes");
 
                     // The new quest swipes in on the quest screen.
                     QuestScreenView screen = ShowQuestScreen(app);
@@ -84,9 +87,14 @@ namespace BravoNor.Tests.Screens
                     Assert.Equal(app.Get<LocalizationMapper>().TranslateString("QUEST_TURN_IN"), screen.ActivePanels[0].DescriptionText.text);
                     Assert.False(screen.ActivePanels[0].RefreshButton.activeSelf);
 
-                    // The claim: the server grants the gems, the next inventory sync brings them.
-                    app.Get<TurnInPendingQuestsSignal>().Dispatch();
+                    // The claim, as after a match: the empty overlay, the turn-in, then the completion
+                    // popup, whose end counts the gems up; the next inventory sync brings them.
+                    int gemsCounted = 0;
+                    app.Get<AnimateGemIncreaseSignal>().AddListener(gems => gemsCounted = gems);
+                    app.Get<DoGameOverQuestFlowSignal>().Dispatch();
                     Assert.True(StartedApp.RunUntil(() => quests.GetActiveQuests().Count == 0), "the quest is turned in");
+                    Assert.Equal("EmptyOverlay", app.Get<ScreenLoader>().GetTopScreen().Name);
+                    Assert.True(StartedApp.RunUntil(() => gemsCounted == 25), "the completion popup counts the reward");
                     var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
                     app.Get<SyncPlayerInventorySignal>().Dispatch(sync);
                     Assert.True(StartedApp.RunUntil(() => sync.Success.HasValue));
