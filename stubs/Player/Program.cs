@@ -81,7 +81,7 @@ namespace Player
             UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
             loaded = (scene, mode) =>
             {
-                SceneManager.sceneLoaded += (scene, mode) =>
+                if (scene.name == ApplicationScene)
                 {
                     SceneManager.sceneLoaded -= loaded;
                     GameObject camera = new GameObject("Main Camera", typeof(Camera));

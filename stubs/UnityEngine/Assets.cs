@@ -4,7 +4,8 @@
 // "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
 // A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields; "m_Script" names
 // its class where that is a subclass of the one asked for); engine-only assets (clips, ...) have no files and answer
-// null; a prefab is a "<name>.prefab" text file listing its objects' components.
+// null; a prefab is a "<name>.prefab" text file listing its objects' components; an animator controller is a
+// "<name>.controller" text file (its states and transitions, see Animation.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -84,11 +85,12 @@ namespace UnityEngine
         // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
-        // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for an event,
-        // the call the prefab wires to it ("path>Component.Method", the path optional for the same object); for a list or
-        // array of objects or components, their paths separated by commas; a vector is its numbers split by spaces
-        // ("400 60"); a text runs to the next ';' and may hold '='; "Field.Member=value" sets a member of the serialized
-        // class or struct that the field holds ("List.0.Member" of a list's element).
+        // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for another
+        // asset (an animator controller), its Resources path; for an event, the call the prefab wires to it
+        // ("path>Component.Method", the path optional for the same object); for a list or array, its items separated by
+        // commas (none for an empty list); a vector is its numbers split by spaces ("400 60"); a text runs to the next ';'
+        // and may hold '='; "Field.Member=value" sets a member of the serialized class or struct that the field holds
+        // ("List.0.Member" of a list's element).
         private static GameObject MakePrefab(string name, string text)
         {
             GameObject prefab = GameObject.CreateAsset(name);
@@ -140,6 +142,11 @@ namespace UnityEngine
         // A component class of a loaded assembly or of one they reference (the libraries are loaded on first use).
         private static Type FindComponentType(string typeName)
         {
+            return FindType(typeName, typeof(Component));
+        }
+
+        private static Type FindType(string typeName, Type baseType)
+        {
             var assemblies = new List<System.Reflection.Assembly>(AppDomain.CurrentDomain.GetAssemblies());
             foreach (System.Reflection.AssemblyName reference in assemblies.ToArray().SelectMany(a => a.GetReferencedAssemblies()))
             {
@@ -156,7 +163,7 @@ namespace UnityEngine
             }
             return assemblies
                 .SelectMany(a => { try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })
-                .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract);
+                .FirstOrDefault(t => t.Name == typeName && baseType.IsAssignableFrom(t) && !t.IsAbstract);
         }
 
         // As the engine reads a prefab, a serialized text field holds "" and one of a [Serializable] class an object, never null.
@@ -242,32 +249,17 @@ namespace UnityEngine
             }
             object converted;
             Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
-            if (element == typeof(GameObject) || (element != null && typeof(Component).IsAssignableFrom(element)))
+            if (element != null)
             {
-                // A list of objects or components: their paths, separated by commas.
-                string[] paths = value.Split(',').Select(p => p.Trim()).ToArray();
-                Array items = Array.CreateInstance(element, paths.Length);
-                for (int i = 0; i < paths.Length; i++)
-                {
-                    items.SetValue(element == typeof(GameObject) ? (object)objects[paths[i]] : objects[paths[i]].GetComponent(element), i);
-                }
-                converted = type.IsArray ? items : Activator.CreateInstance(type, items);
-            }
-            else if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
-            {
-                // An object of this prefab by its path, else another prefab asset by its Resources path.
-                GameObject referenced;
-                referenced = objects.TryGetValue(value, out referenced) ? referenced : Resources.Load<GameObject>(value);
-                converted = type == typeof(GameObject) ? referenced : (object)referenced.GetComponent(type);
-            }
-            else if (type == typeof(Vector2) || type == typeof(Vector3))
-            {
-                float[] n = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-                converted = type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
+                // A list or array: its items, separated by commas.
+                object[] values = value.Split(',').Select(v => v.Trim()).Where(v => v.Length > 0).Select(v => PrefabValue(element, v, objects)).ToArray();
+                Array array = Array.CreateInstance(element, values.Length);
+                Array.Copy(values, array, values.Length);
+                converted = type.IsArray ? array : Activator.CreateInstance(type, array);
             }
             else
             {
-                converted = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+                converted = PrefabValue(type, value, objects);
             }
             if (field != null)
             {
@@ -277,6 +269,28 @@ namespace UnityEngine
             {
                 property.SetValue(target, converted);
             }
+        }
+
+        // A value of the given type: a component or object by its path in this prefab, else another prefab or asset by its
+        // Resources path; a vector; else a number, text or enum member.
+        private static object PrefabValue(Type type, string value, Dictionary<string, GameObject> objects)
+        {
+            if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
+            {
+                GameObject referenced;
+                referenced = objects.TryGetValue(value, out referenced) ? referenced : Resources.Load<GameObject>(value);
+                return type == typeof(GameObject) ? referenced : (object)referenced.GetComponent(type);
+            }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                return Resources.Load(value, type);
+            }
+            if (type == typeof(Vector2) || type == typeof(Vector3))
+            {
+                float[] n = value.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                return type == typeof(Vector2) ? (object)new Vector2(n[0], n[1]) : new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
+            }
+            return type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         private static readonly string[] imageExtensions = { ".png" };
@@ -326,6 +340,12 @@ namespace UnityEngine
                 Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 sprite.name = name;
                 return sprite;
+            }
+            if (extension == ".controller")
+            {
+                return type.IsAssignableFrom(typeof(RuntimeAnimatorController))
+                    ? RuntimeAnimatorController.Parse(name, Encoding.UTF8.GetString(data), behaviour => FindType(behaviour, typeof(StateMachineBehaviour)))
+                    : null;
             }
             if (type == typeof(AssetBundleManifest))
             {
