@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using BravoNor.Common;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
@@ -63,15 +64,15 @@ namespace BravoNor.Tests.Screens
                     coordinator.SyncData();
                     Assert.True(StartedApp.RunUntil(() => quests.GetActiveQuests().Contains("WinAPvEMatch")), "the served quest is active");
                     QuestPopupView popup = null;
-                    Assert.True(StartedApp.RunUntil(() => (popup = app.Find<QuestPopupView>()) != null), "the new quest popup plays");
-                    Assert.Equal("25", popup.Panel.RewardText.text);
+                    // The shipped feature-unlock quest is new too: its popup plays first.
+                    Assert.True(StartedApp.RunUntil(() => (popup = app.Find<QuestPopupView>()) != null && popup.Panel.RewardText.text == "25"), "the served quest's popup plays");
                     Assert.True(StartedApp.RunUntil(() => popup == null), "the new quest popup completes");
 
                     // The new quest swipes in on the quest screen.
                     QuestScreenView screen = ShowQuestScreen(app);
-                    Assert.Equal("0 / 1", screen.IncomingPanels[0].ProgressText.text);
-                    Assert.Equal("25", screen.IncomingPanels[0].RewardText.text);
-                    Assert.False(string.IsNullOrEmpty(screen.IncomingPanels[0].TitleText.text));
+                    QuestPanelView panel = screen.IncomingPanels.First(p => p.RewardText.text == "25");
+                    Assert.Equal("0 / 1", panel.ProgressText.text);
+                    Assert.False(string.IsNullOrEmpty(panel.TitleText.text));
 
                     // A won match progresses it to its goal, as the match's history does.
                     QuestConfig quest = app.Get<QuestDataService>().GetQuest("WinAPvEMatch");
@@ -83,16 +84,17 @@ namespace BravoNor.Tests.Screens
                     StartedApp.Click(screen.transform.Find("BackButton").gameObject);
                     Assert.True(StartedApp.RunUntil(() => screen == null), "the quest screen is closed");
                     screen = ShowQuestScreen(app);
-                    Assert.Equal("1 / 1", screen.ActivePanels[0].ProgressText.text);
-                    Assert.Equal(app.Get<LocalizationMapper>().TranslateString("QUEST_TURN_IN"), screen.ActivePanels[0].DescriptionText.text);
-                    Assert.False(screen.ActivePanels[0].RefreshButton.activeSelf);
+                    panel = screen.ActivePanels.First(p => p.RewardText.text == "25");
+                    Assert.Equal("1 / 1", panel.ProgressText.text);
+                    Assert.Equal(app.Get<LocalizationMapper>().TranslateString("QUEST_TURN_IN"), panel.DescriptionText.text);
+                    Assert.False(panel.RefreshButton.activeSelf);
 
                     // The claim, as after a match: the empty overlay, the turn-in, then the completion
                     // popup, whose end counts the gems up; the next inventory sync brings them.
                     int gemsCounted = 0;
                     app.Get<AnimateGemIncreaseSignal>().AddListener(gems => gemsCounted = gems);
                     app.Get<DoGameOverQuestFlowSignal>().Dispatch();
-                    Assert.True(StartedApp.RunUntil(() => quests.GetActiveQuests().Count == 0), "the quest is turned in");
+                    Assert.True(StartedApp.RunUntil(() => !quests.GetActiveQuests().Contains("WinAPvEMatch")), "the quest is turned in");
                     Assert.Equal("EmptyOverlay", app.Get<ScreenLoader>().GetTopScreen().Name);
                     Assert.True(StartedApp.RunUntil(() => gemsCounted == 25), "the completion popup counts the reward");
                     var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
