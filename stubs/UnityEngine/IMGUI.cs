@@ -1,5 +1,5 @@
 // Stand-in for the engine's immediate-mode GUI (GUI, GUILayout, GUISkin, GUIStyle, GUILayoutOption, FontStyle, TextAnchor).
-// Headless nothing is drawn and OnGUI is not called; a button is never pressed and a scroll view stays where it is.
+// Headless nothing is drawn (OnGUI is called once a frame); a button is never pressed and a scroll view stays where it is.
 using System.Collections.Generic;
 
 namespace UnityEngine

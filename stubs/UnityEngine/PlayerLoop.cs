@@ -1,5 +1,5 @@
 // Stand-in for the engine's player loop (not a type of the engine's API): the frame driver a host (stubs/Player, tests)
-// calls. RunFrame advances Time and runs Start, Update, Invoke, coroutines, LateUpdate, end-of-frame coroutines,
+// calls. RunFrame advances Time and runs Start, Update, Invoke, coroutines, LateUpdate, OnGUI, end-of-frame coroutines,
 // queued scene/async work and destroys, in the engine's order.
 using System;
 using System.Collections.Generic;
@@ -73,6 +73,7 @@ namespace UnityEngine
             RunInvokes();
             CoroutineRunner.RunPhase(false);
             Lifecycle.RunMessage("LateUpdate");
+            Lifecycle.RunMessage("OnGUI");
             CoroutineRunner.RunPhase(true);
             Action[] work = endOfFrameWork.ToArray();
             endOfFrameWork.Clear();
