@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.Linq;
+using BravoNor.CardInspection;
+using BravoNor.Engine.Data;
+using BravoNor.HeroReward;
+using BravoNor.Inventory;
+using BravoNor.SplashScreen;
+using Xunit;
+
+namespace BravoNor.Tests.Screens
+{
+    /// <summary>
+    /// The hero reward choice as the game-over flow unlocks it: the screen with a panel for each of
+    /// the two heroes offered; choosing one adds it to the player's heroes.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class HeroRewardScreenTests
+    {
+        [Fact]
+        public void The_hero_reward_choice_adds_the_chosen_hero()
+        {
+            using (var app = new StartedApp())
+            {
+                Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                PlayerInventory inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                // The shipped heroes the new player lacks come first (one so far), the chosen one last.
+                List<string> offered = new[] { "Penelopea", "Gargantuar", "CptBrainz" }.OrderBy(hero => !inventory.Heroes.ContainsKey(hero)).Skip(1).ToList();
+                Assert.False(inventory.Heroes.ContainsKey(offered[1]));
+
+                var config = new HeroRewardChoiceConfig { HeroIds = offered };
+                app.Get<HeroRewardChoiceUnlockedSignal>().Dispatch(config, "PrologueNarrative");
+                HeroRewardChoiceView screen = null;
+                Assert.True(StartedApp.RunUntil(() => (screen = app.Find<HeroRewardChoiceView>()) != null
+                    && screen.RewardOption2.RewardAttachPoint.GetComponentInChildren<HeroInspectionPanelView>() != null), "the choice shows both heroes");
+                Assert.Equal(offered[0], screen.RewardOption1.RewardAttachPoint.GetComponentInChildren<HeroInspectionPanelView>().InspectedHeroId);
+                Assert.Equal(offered[1], screen.RewardOption2.RewardAttachPoint.GetComponentInChildren<HeroInspectionPanelView>().InspectedHeroId);
+
+                StartedApp.Click(screen.RewardOption2.transform.Find("Choose").gameObject);
+                Assert.True(inventory.Heroes.ContainsKey(offered[1]));
+            }
+        }
+    }
+}
