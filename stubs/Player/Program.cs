@@ -22,6 +22,7 @@ namespace Player
         private const string ApplicationScene = "Application";
         private const int DefaultFrameLimit = 600;
         private const int DefaultFrameRate = 60;
+        private static Type sceneRootType;
 
         public static int Main(string[] args)
         {
@@ -77,18 +78,20 @@ namespace Player
         // Loads the "Application" scene with the given scene root class, as the engine loads the first scene.
         public static void LoadApplicationScene(Type rootType)
         {
-            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> loaded = null;
-            loaded = (scene, mode) =>
+            // Every load of the scene (the app's own restarts too) builds its content, once per load.
+            if (sceneRootType == null)
             {
-                if (scene.name == ApplicationScene)
+                SceneManager.sceneLoaded += (scene, mode) =>
                 {
-                    SceneManager.sceneLoaded -= loaded;
-                    GameObject camera = new GameObject("Main Camera", typeof(Camera));
-                    camera.tag = "MainCamera";
-                    LoadSceneContent(rootType);
-                }
-            };
-            SceneManager.sceneLoaded += loaded;
+                    if (scene.name == ApplicationScene)
+                    {
+                        GameObject camera = new GameObject("Main Camera", typeof(Camera));
+                        camera.tag = "MainCamera";
+                        LoadSceneContent(sceneRootType);
+                    }
+                };
+            }
+            sceneRootType = rootType;
             SceneManager.LoadScene(ApplicationScene);
         }
 
