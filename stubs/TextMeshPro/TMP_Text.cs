@@ -16,6 +16,7 @@ namespace TMPro
         private static readonly Regex Tag = new Regex("<(/?)([a-zA-Z]+)(?:=\"?([^\">]*)\"?)?[^>]*>");
         private static readonly Regex Placeholder = new Regex(@"\{(\d)(?::(\d))?\}");
 
+        [SerializeField]
         private string m_text = string.Empty;
 
         public string text
