@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Transform and UnityEngine.RectTransform: the parent/child tree of GameObjects with
-// plain local position, rotation and scale; world values are worked out through the parents.
+// plain local position, rotation and scale; world values are worked out through the parents. A RectTransform's local
+// position is laid out from its anchors, pivot and anchored position in its parent's rectangle.
 using System;
 using System.Collections;
 using System.Collections.Generic;
