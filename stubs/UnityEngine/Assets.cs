@@ -84,7 +84,7 @@ namespace UnityEngine
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for an event, the call the prefab wires to it
-        // ("path>Component.Method", the path optional for the same object); for a list of objects, their paths separated by commas;
+        // ("path>Component.Method", the path optional for the same object); for a list or array of objects, their paths separated by commas;
         // "Field.Member=value" sets a member of the serialized class or struct that the field holds ("List.0.Member" of a list's element).
         private static GameObject MakePrefab(string name, string text)
         {
@@ -238,17 +238,26 @@ namespace UnityEngine
                 return;
             }
             object converted;
-            Type element = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+            Type element = type.IsArray ? type.GetElementType() : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
             if (element != null && (typeof(Component).IsAssignableFrom(element) || element == typeof(GameObject)))
             {
-                // A list of objects: their paths, separated by commas.
-                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
+                // A list or array of objects: their paths, separated by commas.
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
                 foreach (string path in value.Split(','))
                 {
                     GameObject item = objects[path.Trim()];
                     list.Add(element == typeof(GameObject) ? item : (object)item.GetComponent(element));
                 }
-                converted = list;
+                if (type.IsArray)
+                {
+                    Array array = Array.CreateInstance(element, list.Count);
+                    list.CopyTo(array, 0);
+                    converted = array;
+                }
+                else
+                {
+                    converted = list;
+                }
             }
             else if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
             {
