@@ -1,0 +1,65 @@
+using System.Linq;
+using BravoNor.CollectionScreen;
+using BravoNor.Core.Utilities;
+using BravoNor.DeckEditor;
+using BravoNor.Decks;
+using BravoNor.DeckEditor.Selector;
+using BravoNor.Engine;
+using BravoNor.Inventory;
+using BravoNor.UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace BravoNor.Tests.Collection
+{
+    /// <summary>
+    /// The deck selector as the collection's decks button opens it, in the running app: it lists
+    /// the player's decks of the faction shown beside a widget for a new deck; a deck short of a
+    /// legal deck is marked invalid and cannot be chosen.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class DeckSelectorTests
+    {
+        static void Tap(GameObject target)
+        {
+            ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
+        [Fact]
+        public void The_selector_opened_from_the_collection_lists_the_players_deck_and_does_not_choose_an_invalid_one()
+        {
+            using (var app = new RunningApp())
+            {
+                // A deck of the player's plant cards, saved as the deck editor saves it.
+                var owned = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards;
+                var cards = app.Get<CardDataProvider>();
+                var deck = app.Get<PlayerDeckProvider>().CreateNewDeck("Penelopea");
+                var editor = app.Get<PlayerDeckDeckEditorDataProvider>();
+                editor.DeckId = deck.Id;
+                editor.SaveOverDeck(owned.Keys.Where(id => cards.GetCardData(id).Faction == FactionType.Plants));
+
+                app.Get<ShowCollectionScreenSignal>().Dispatch();
+                Assert.True(RunningApp.RunFramesUntil(() => CollectionScreenTests.ShownCards().Count > 0, 20), "the collection lists cards");
+                Tap(Object.FindObjectOfType<CollectionScreenView>().transform.Find("DecksButton").gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
+
+                // Beside it, a widget offers a new deck.
+                var widgets = Object.FindObjectsOfType<DeckWidgetView>();
+                Assert.Equal(2, widgets.Length);
+                var widget = widgets.Single(w => w.DeckNameLabel.text == deck.Name);
+                Assert.True(widgets.Single(w => w != widget).CreateDeckButton.gameObject.activeSelf);
+
+                // The shipped plant cards make no 40-card deck: the deck is listed as invalid, and
+                // a tap on it does not choose it.
+                Assert.Equal(DeckSelectorType.Invalid, widget.State & DeckSelectorType.Invalid);
+                Assert.True(widget.EditButton.gameObject.activeSelf);
+                var recent = app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants);
+                Tap(widget.SelectedDeckButton.gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>());
+                Assert.Equal(recent == null ? null : recent.Id, app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants)?.Id);
+            }
+        }
+    }
+}
