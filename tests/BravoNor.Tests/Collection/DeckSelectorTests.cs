@@ -5,6 +5,7 @@ using BravoNor.DeckEditor;
 using BravoNor.Decks;
 using BravoNor.DeckEditor.Selector;
 using BravoNor.Engine;
+using BravoNor.HeroSelect;
 using BravoNor.Inventory;
 using BravoNor.UI;
 using UnityEngine;
@@ -59,6 +60,32 @@ namespace BravoNor.Tests.Collection
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>());
                 Assert.Equal(recent == null ? null : recent.Id, app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants)?.Id);
+            }
+        }
+
+        [Fact]
+        public void Deleting_a_deck_in_the_selector_asks_first_and_a_yes_deletes_it()
+        {
+            using (var app = new RunningApp())
+            {
+                var decks = app.Get<PlayerDeckProvider>();
+                var deck = decks.CreateNewDeck("Penelopea");
+                app.Get<ShowDeckSelectorScreenSignal>().Dispatch(FactionType.Plants);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
+                var widget = Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.DeckNameLabel.text == deck.Name);
+
+                // The selector's delete button turns the decks' delete buttons on.
+                Tap(Object.FindObjectOfType<DeckSelectorContentView>().DeleteButton.gameObject);
+                Assert.True(widget.DeleteButton.gameObject.activeSelf);
+                Tap(widget.DeleteButton.gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeleteTeamConfirmScreenView>() != null, 10), "the deletion is asked");
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.NotNull(decks.FindDeckById(deck.Id));
+
+                Tap(Object.FindObjectOfType<DeleteTeamConfirmScreenView>().transform.Find("YesButton").gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeleteTeamConfirmScreenView>() == null, 10), "the question is gone");
+                Assert.Null(decks.FindDeckById(deck.Id));
+                Assert.DoesNotContain(Object.FindObjectsOfType<DeckWidgetView>(), w => w.DeckNameLabel.text == deck.Name);
             }
         }
     }
