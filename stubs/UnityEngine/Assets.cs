@@ -2,7 +2,7 @@
 // AssetBundleManifest). Resources.Load reads the project's data files from every "<part>/Resources/" folder of the
 // repository (the path without extension). Headless an asset bundle is a zip archive of its assets; its manifest asset
 // "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
-// A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields); engine-only
+// A file becomes a TextAsset, a Texture2D or Sprite (PNG), a blank Material (".mat"), or a ScriptableObject (JSON of its fields); engine-only
 // assets (clips, ...) have no files and answer null; a prefab is a "<name>.prefab" text file listing its objects' components.
 using System;
 using System.Collections.Generic;
@@ -83,7 +83,8 @@ namespace UnityEngine
         // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
-        // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for an event, the call the prefab wires to it
+        // path of the object whose component it is ("." for the root) or the Resources path of another prefab (of another asset,
+        // such as a blank ".mat" material, for a field of its type); for an event, the call the prefab wires to it
         // ("path>Component.Method", the path optional for the same object); for a list or array of objects, their paths separated by commas;
         // "Field.Member=value" sets a member of the serialized class or struct that the field holds ("List.0.Member" of a list's element).
         private static GameObject MakePrefab(string name, string text)
@@ -266,6 +267,11 @@ namespace UnityEngine
                 referenced = objects.TryGetValue(value, out referenced) ? referenced : Resources.Load<GameObject>(value);
                 converted = type == typeof(GameObject) ? referenced : (object)referenced.GetComponent(type);
             }
+            else if (typeof(Object).IsAssignableFrom(type))
+            {
+                // Another asset (a material, ...) by its Resources path.
+                converted = Resources.Load(value, type);
+            }
             else
             {
                 converted = type.IsEnum ? Enum.Parse(type, value) : Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
@@ -309,6 +315,11 @@ namespace UnityEngine
                 Sprite sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
                 sprite.name = name;
                 return sprite;
+            }
+            if (type == typeof(Material) && extension == ".mat")
+            {
+                // Materials are art: a material file loads as a blank material of its name.
+                return new Material((Shader)null) { name = name };
             }
             if (type == typeof(AssetBundleManifest))
             {
