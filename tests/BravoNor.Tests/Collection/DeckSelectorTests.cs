@@ -4,6 +4,7 @@ using BravoNor.Core.Utilities;
 using BravoNor.DeckEditor;
 using BravoNor.Decks;
 using BravoNor.DeckEditor.Selector;
+using BravoNor.Common;
 using BravoNor.Engine;
 using BravoNor.HeroSelect;
 using BravoNor.Inventory;
@@ -49,7 +50,7 @@ namespace BravoNor.Tests.Collection
                 var widgets = Object.FindObjectsOfType<DeckWidgetView>();
                 Assert.Equal(2, widgets.Length);
                 var widget = widgets.Single(w => w.DeckNameLabel.text == deck.Name);
-                Assert.True(widgets.Single(w => w != widget).CreateDeckButton.gameObject.activeSelf);
+                Assert.True(widgets.Single(w => w != widget).CreateNewDeckLabel.gameObject.activeSelf);
 
                 // The shipped plant cards make no 40-card deck: the deck is listed as invalid, and
                 // a tap on it does not choose it.
@@ -86,6 +87,36 @@ namespace BravoNor.Tests.Collection
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeleteTeamConfirmScreenView>() == null, 10), "the question is gone");
                 Assert.Null(decks.FindDeckById(deck.Id));
                 Assert.DoesNotContain(Object.FindObjectsOfType<DeckWidgetView>(), w => w.DeckNameLabel.text == deck.Name);
+            }
+        }
+
+        [Fact]
+        public void A_new_deck_from_the_selector_is_made_for_a_hero_the_player_owns_and_a_locked_one_shows_the_toast()
+        {
+            using (var app = new RunningApp())
+            {
+                var heroes = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Heroes;
+                var zombies = new[] { "Gargantuar", "CptBrainz" };
+                string owned = zombies.First(h => heroes.ContainsKey(h) && heroes[h] > 0);
+                string lacked = zombies.First(h => h != owned);
+                var decks = app.Get<PlayerDeckProvider>();
+                int before = decks.GetDeckIdsForHero(owned).Count;
+                app.Get<ShowDeckSelectorScreenSignal>().Dispatch(FactionType.Zombies);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.CreateNewDeckLabel.gameObject.activeSelf), 10), "the selector offers a new deck");
+
+                Tap(Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.CreateNewDeckLabel.gameObject.activeSelf).CreateDeckButton.gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<AutomationFindable>().Any(f => f.AutomationId == "HeroIcon_" + owned.ToLower()), 10), "the heroes are offered");
+                RunningApp.RunFramesUntil(() => false, 1);
+                var screen = Object.FindObjectOfType<SelectHeroForNewDeckScreenView>();
+
+                Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + lacked.ToLower()).gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.NotNull(screen.GetComponentInChildren<InvalidDeckComponent>());
+                Assert.Equal(before, decks.GetDeckIdsForHero(owned).Count);
+
+                Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + owned.ToLower()).gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<SelectHeroForNewDeckScreenView>() == null, 10), "the hero choice closes");
+                Assert.Equal(before + 1, decks.GetDeckIdsForHero(owned).Count);
             }
         }
     }
