@@ -19,6 +19,7 @@ namespace BravoNor.Application
         public override void BindInjections(IInjectionBinder injectionBinder)
         {
             injectionBinder.Bind<KeywordAbilityInfoProvider>().ToSingleton().CrossContext();
+            injectionBinder.Bind<BravoNor.Game.DismissCardInspectionSignal>().ToSingleton().CrossContext();
 
             // No ToSingleton: every showing gets a fresh screen request.
             injectionBinder.Bind<CardInspectionOverlayLoadableScreenRequest>().To<CardInspectionOverlayLoadableScreenRequest>();
