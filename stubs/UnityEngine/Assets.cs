@@ -2,10 +2,10 @@
 // AssetBundleManifest). Resources.Load reads the project's data files from every "<part>/Resources/" folder of the
 // repository (the path without extension). Headless an asset bundle is a zip archive of its assets; its manifest asset
 // "AssetBundleManifest" is JSON: {"bundles": {"<bundle>": {"hash": "<32 hex digits>", "dependencies": ["<bundle>", ...]}}}.
-// A file becomes a TextAsset, a Texture2D or Sprite (PNG), or a ScriptableObject (JSON of its fields; "m_Script" names
-// its class where that is a subclass of the one asked for); engine-only assets (clips, ...) have no files and answer
-// null; a prefab is a "<name>.prefab" text file listing its objects' components; an animator controller is a
-// "<name>.controller" text file (its states and transitions, see Animation.cs).
+// A file becomes a TextAsset, a Texture2D or Sprite (PNG), a blank Material (".mat"), or a ScriptableObject (JSON of its
+// fields; "m_Script" names its class where that is a subclass of the one asked for); engine-only assets (clips, ...) have
+// no files and answer null; a prefab is a "<name>.prefab" text file listing its objects' components; an animator
+// controller is a "<name>.controller" text file (its states and transitions, see Animation.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,7 +86,7 @@ namespace UnityEngine
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for another
-        // asset (an animator controller), its Resources path; for an event, the call the prefab wires to it
+        // asset (an animator controller, a blank ".mat" material), its Resources path; for an event, the call the prefab wires to it
         // ("path>Component.Method", the path optional for the same object); for a list or array, its items separated by
         // commas (none for an empty list); a vector is its numbers split by spaces ("400 60"); a text runs to the next ';'
         // and may hold '='; "Field.Member=value" sets a member of the serialized class or struct that the field holds
@@ -346,6 +346,11 @@ namespace UnityEngine
                 return type.IsAssignableFrom(typeof(RuntimeAnimatorController))
                     ? RuntimeAnimatorController.Parse(name, Encoding.UTF8.GetString(data), behaviour => FindType(behaviour, typeof(StateMachineBehaviour)))
                     : null;
+            }
+            if (type == typeof(Material) && extension == ".mat")
+            {
+                // Materials are art: a material file loads as a blank material of its name.
+                return new Material((Shader)null) { name = name };
             }
             if (type == typeof(AssetBundleManifest))
             {

@@ -1,0 +1,123 @@
+using System.Linq;
+using BravoNor.CollectionScreen;
+using BravoNor.Core.Utilities;
+using BravoNor.DeckEditor;
+using BravoNor.Decks;
+using BravoNor.DeckEditor.Selector;
+using BravoNor.Common;
+using BravoNor.Engine;
+using BravoNor.HeroSelect;
+using BravoNor.Inventory;
+using BravoNor.UI;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace BravoNor.Tests.Collection
+{
+    /// <summary>
+    /// The deck selector as the collection's decks button opens it, in the running app: it lists
+    /// the player's decks of the faction shown beside a widget for a new deck; a deck short of a
+    /// legal deck is marked invalid and cannot be chosen.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class DeckSelectorTests
+    {
+        static void Tap(GameObject target)
+        {
+            ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
+        [Fact]
+        public void The_selector_opened_from_the_collection_lists_the_players_deck_and_does_not_choose_an_invalid_one()
+        {
+            using (var app = new RunningApp())
+            {
+                // A deck of the player's plant cards, saved as the deck editor saves it.
+                var owned = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards;
+                var cards = app.Get<CardDataProvider>();
+                var deck = app.Get<PlayerDeckProvider>().CreateNewDeck("Penelopea");
+                var editor = app.Get<PlayerDeckDeckEditorDataProvider>();
+                editor.DeckId = deck.Id;
+                editor.SaveOverDeck(owned.Keys.Where(id => cards.GetCardData(id).Faction == FactionType.Plants));
+
+                app.Get<ShowCollectionScreenSignal>().Dispatch();
+                Assert.True(RunningApp.RunFramesUntil(() => CollectionScreenTests.ShownCards().Count > 0, 20), "the collection lists cards");
+                Tap(Object.FindObjectOfType<CollectionScreenView>().transform.Find("DecksButton").gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
+
+                // Beside it, a widget offers a new deck.
+                var widgets = Object.FindObjectsOfType<DeckWidgetView>();
+                Assert.Equal(2, widgets.Length);
+                var widget = widgets.Single(w => w.DeckNameLabel.text == deck.Name);
+                Assert.True(widgets.Single(w => w != widget).CreateNewDeckLabel.gameObject.activeSelf);
+
+                // The shipped plant cards make no 40-card deck: the deck is listed as invalid, and
+                // a tap on it does not choose it.
+                Assert.Equal(DeckSelectorType.Invalid, widget.State & DeckSelectorType.Invalid);
+                Assert.True(widget.EditButton.gameObject.activeSelf);
+                var recent = app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants);
+                Tap(widget.SelectedDeckButton.gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>());
+                Assert.Equal(recent == null ? null : recent.Id, app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants)?.Id);
+            }
+        }
+
+        [Fact]
+        public void Deleting_a_deck_in_the_selector_asks_first_and_a_yes_deletes_it()
+        {
+            using (var app = new RunningApp())
+            {
+                var decks = app.Get<PlayerDeckProvider>();
+                var deck = decks.CreateNewDeck("Penelopea");
+                app.Get<ShowDeckSelectorScreenSignal>().Dispatch(FactionType.Plants);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
+                var widget = Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.DeckNameLabel.text == deck.Name);
+
+                // The selector's delete button turns the decks' delete buttons on.
+                Tap(Object.FindObjectOfType<DeckSelectorContentView>().DeleteButton.gameObject);
+                Assert.True(widget.DeleteButton.gameObject.activeSelf);
+                Tap(widget.DeleteButton.gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeleteTeamConfirmScreenView>() != null, 10), "the deletion is asked");
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.NotNull(decks.FindDeckById(deck.Id));
+
+                Tap(Object.FindObjectOfType<DeleteTeamConfirmScreenView>().transform.Find("YesButton").gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeleteTeamConfirmScreenView>() == null, 10), "the question is gone");
+                Assert.Null(decks.FindDeckById(deck.Id));
+                Assert.DoesNotContain(Object.FindObjectsOfType<DeckWidgetView>(), w => w.DeckNameLabel.text == deck.Name);
+            }
+        }
+
+        [Fact]
+        public void A_new_deck_from_the_selector_is_made_for_a_hero_the_player_owns_and_a_locked_one_shows_the_toast()
+        {
+            using (var app = new RunningApp())
+            {
+                var heroes = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Heroes;
+                var zombies = new[] { "Gargantuar", "CptBrainz" };
+                string owned = zombies.First(h => heroes.ContainsKey(h) && heroes[h] > 0);
+                string lacked = zombies.First(h => h != owned);
+                var decks = app.Get<PlayerDeckProvider>();
+                int before = decks.GetDeckIdsForHero(owned).Count;
+                app.Get<ShowDeckSelectorScreenSignal>().Dispatch(FactionType.Zombies);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.CreateNewDeckLabel.gameObject.activeSelf), 10), "the selector offers a new deck");
+
+                Tap(Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.CreateNewDeckLabel.gameObject.activeSelf).CreateDeckButton.gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<AutomationFindable>().Any(f => f.AutomationId == "HeroIcon_" + owned.ToLower()), 10), "the heroes are offered");
+                RunningApp.RunFramesUntil(() => false, 1);
+                var screen = Object.FindObjectOfType<SelectHeroForNewDeckScreenView>();
+
+                Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + lacked.ToLower()).gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.NotNull(screen.GetComponentInChildren<InvalidDeckComponent>());
+                Assert.Equal(before, decks.GetDeckIdsForHero(owned).Count);
+
+                Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + owned.ToLower()).gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<SelectHeroForNewDeckScreenView>() == null, 10), "the hero choice closes");
+                Assert.Equal(before + 1, decks.GetDeckIdsForHero(owned).Count);
+            }
+        }
+    }
+}
