@@ -84,6 +84,7 @@ namespace UnityEngine
         // A prefab file ("<name>.prefab") stands for the engine's prefab asset: a line lists the components of the prefab's
         // root object by class name, with the values the prefab sets ("Component, Component(Field=value; Field=value)";
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
+        // a child path written with a leading '-' ("-Child/Path: ...") is an object the prefab saves inactive;
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for another
         // asset (an animator controller, a blank ".mat" material), its Resources path; for an event, the call the prefab wires to it
@@ -104,10 +105,14 @@ namespace UnityEngine
                     continue;
                 }
                 GameObject target = prefab;
-                System.Text.RegularExpressions.Match child = System.Text.RegularExpressions.Regex.Match(line, @"^([\w/ ]+):");
+                System.Text.RegularExpressions.Match child = System.Text.RegularExpressions.Regex.Match(line, @"^(-?)([\w/ ]+):");
                 if (child.Success)
                 {
-                    target = PrefabObject(child.Groups[1].Value.Trim(), objects);
+                    target = PrefabObject(child.Groups[2].Value.Trim(), objects);
+                    if (child.Groups[1].Value.Length > 0)
+                    {
+                        target.activeSelfValue = false;
+                    }
                     line = line.Substring(child.Length);
                 }
                 foreach (System.Text.RegularExpressions.Match entry in System.Text.RegularExpressions.Regex.Matches(line, @"(\w+)\s*(?:\(([^)]*)\))?"))

@@ -1,11 +1,15 @@
+using System.Collections.Generic;
 using System.Linq;
 using BravoNor.CollectionScreen;
+using BravoNor.Core.DeckEditor;
+using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.DeckEditor;
 using BravoNor.Decks;
 using BravoNor.DeckEditor.Selector;
 using BravoNor.Common;
 using BravoNor.Engine;
+using BravoNor.Game;
 using BravoNor.HeroSelect;
 using BravoNor.Inventory;
 using BravoNor.UI;
@@ -29,15 +33,26 @@ namespace BravoNor.Tests.Collection
         }
 
         [Fact]
-        public void The_selector_opened_from_the_collection_lists_the_players_deck_and_does_not_choose_an_invalid_one()
+        public void The_selector_opened_from_the_collection_lists_the_players_decks_and_chooses_a_valid_one_only()
         {
             using (var app = new RunningApp())
             {
-                // A deck of the player's plant cards, saved as the deck editor saves it.
+                // The player has four copies of each card Penelopea may use (as from packs); two
+                // decks saved as the deck editor saves them: one of 40 of those copies, and a later
+                // one of a copy of each plant card owned, short of a legal deck.
                 var owned = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards;
                 var cards = app.Get<CardDataProvider>();
-                var deck = app.Get<PlayerDeckProvider>().CreateNewDeck("Penelopea");
+                var hero = app.Get<HeroDataService>().GetHero("Penelopea");
+                var all = new List<CardData>();
+                cards.GetAllCards(all);
+                var allowed = all.Where(c => c.Faction == FactionType.Plants && DeckEditorUtils.IsCardAllowedInMainDeck(hero, c)).Select(c => c.Id).OrderBy(id => id).ToList();
+                allowed.ForEach(id => owned[id] = DeckEditorDeckValidator.MaxCopiesPerCard);
                 var editor = app.Get<PlayerDeckDeckEditorDataProvider>();
+                var legal = app.Get<PlayerDeckProvider>().CreateNewDeck("Penelopea");
+                editor.DeckId = legal.Id;
+                editor.SaveOverDeck(allowed.SelectMany(id => Enumerable.Repeat(id, DeckEditorDeckValidator.MaxCopiesPerCard)).Take(40));
+                Assert.Equal(40, app.Get<PlayerDeckProvider>().FindDeckById(legal.Id).Cards.Count);
+                var deck = app.Get<PlayerDeckProvider>().CreateNewDeck("Penelopea");
                 editor.DeckId = deck.Id;
                 editor.SaveOverDeck(owned.Keys.Where(id => cards.GetCardData(id).Faction == FactionType.Plants));
 
@@ -46,21 +61,34 @@ namespace BravoNor.Tests.Collection
                 Tap(Object.FindObjectOfType<CollectionScreenView>().transform.Find("DecksButton").gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
 
-                // Beside it, a widget offers a new deck.
+                // Beside the decks, a locked widget for each plant hero the player lacks and one
+                // that offers a new deck.
+                var heroes = app.Get<HeroDataService>();
+                int lacked = heroes.GetAllHeroIds().Count(h => heroes.GetHero(h).Faction == FactionType.Plants
+                    && !PlayerInventoryUtility.HasHero(h, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Heroes));
                 var widgets = Object.FindObjectsOfType<DeckWidgetView>();
-                Assert.Equal(2, widgets.Length);
+                Assert.Equal(lacked, widgets.Count(w => w.State == DeckSelectorType.Locked));
+                Assert.Single(widgets, w => w.CreateNewDeckLabel.gameObject.activeSelf);
                 var widget = widgets.Single(w => w.DeckNameLabel.text == deck.Name);
-                Assert.True(widgets.Single(w => w != widget).CreateNewDeckLabel.gameObject.activeSelf);
+                var legalWidget = widgets.Single(w => w.DeckNameLabel.text == legal.Name);
 
-                // The shipped plant cards make no 40-card deck: the deck is listed as invalid, and
-                // a tap on it does not choose it.
+                // The short deck is listed as invalid, and a tap on it does not choose it.
                 Assert.Equal(DeckSelectorType.Invalid, widget.State & DeckSelectorType.Invalid);
                 Assert.True(widget.EditButton.gameObject.activeSelf);
-                var recent = app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants);
+                Assert.Equal((DeckSelectorType)0, legalWidget.State & DeckSelectorType.Invalid);
+                var selection = app.Get<GameConfig>().PlayerSelectionData;
+                string selected = selection.DeckId;
+                Assert.NotEqual(legal.Id, selected);
                 Tap(widget.SelectedDeckButton.gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>());
-                Assert.Equal(recent == null ? null : recent.Id, app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants)?.Id);
+                Assert.Equal(selected, selection.DeckId);
+
+                // A tap on the legal deck chooses it, and the selector closes.
+                Tap(legalWidget.SelectedDeckButton.gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckSelectorContentView>() == null, 10), "the selector closes");
+                Assert.Equal(legal.Id, selection.DeckId);
+                Assert.Equal(legal.Id, app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants).Id);
             }
         }
 
