@@ -2,6 +2,10 @@ using System.Linq;
 using BravoNor.CardInspection;
 using BravoNor.CollectionScreen;
 using BravoNor.Common;
+using BravoNor.Core.Utilities;
+using BravoNor.Engine.Data;
+using BravoNor.Engine.Utilities;
+using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.UI;
 using UnityEngine;
@@ -42,6 +46,103 @@ namespace BravoNor.Tests.Collection
                 int owned = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards[101];
                 Assert.Equal("x" + owned, panel.CardCountLabel.text);
                 Assert.NotNull(Object.FindObjectOfType<CollectionScreenView>());
+            }
+        }
+
+        sealed class RecordingSyncRequest : SyncRequest
+        {
+            public bool? Success;
+
+            public override void OnCompletion(bool success)
+            {
+                Success = success;
+            }
+        }
+
+        /// <summary>
+        /// Opens the card's inspection with its crafting controls and waits until they are shown.
+        /// </summary>
+        static CardInspectionOverlayView Inspect(RunningApp app, int cardId)
+        {
+            app.Get<ShowCardInspectionOverlaySignal>().Dispatch(new CardInspectionOverlayConfig { CardsToBeViewed = { cardId }, ShowCrafting = true });
+            Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<CardInspectionPanelView>().Any(p => p.InspectedCardId == cardId)
+                && Object.FindObjectOfType<CardInspectionOverlayView>().CraftingContainerAnimator.GetCurrentAnimatorStateInfo(0).IsName("Idle"), 10), "the card is inspected with its crafting controls");
+            RunningApp.RunFramesUntil(() => false, 1);
+            return Object.FindObjectOfType<CardInspectionOverlayView>();
+        }
+
+        /// <summary>
+        /// A tap on the inspected card, as a touch down and up on the scroller: it commits the
+        /// craft and dismisses the inspection.
+        /// </summary>
+        static void TapCardAndWaitForDismiss(CardInspectionOverlayView overlay)
+        {
+            var touch = new PointerEventData(EventSystem.current) { position = new Vector2(960, 540) };
+            ExecuteEvents.Execute<IPointerDownHandler>(overlay.SnapScroller.Scroller.gameObject, touch, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute<IPointerUpHandler>(overlay.SnapScroller.Scroller.gameObject, touch, ExecuteEvents.pointerUpHandler);
+            Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<CardInspectionOverlayView>() == null, 10), "the inspection is dismissed");
+        }
+
+        /// <summary>
+        /// The new player's cards, with the sparks given (as a reward would), reach the server with
+        /// the inventory's sync; the player's inventory as the server answers it.
+        /// </summary>
+        static PlayerInventory SyncInventory(RunningApp app, int sparksGiven)
+        {
+            app.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().Sparks += sparksGiven;
+            var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.IfDelta };
+            app.Get<SyncPlayerInventorySignal>().Dispatch(sync);
+            Assert.True(RunningApp.RunFramesUntil(() => sync.Success != null, 10), "the inventory is synced");
+            Assert.True(sync.Success);
+            return app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+        }
+
+        [Fact]
+        public void Recycling_a_card_in_its_inspection_turns_a_copy_into_sparks()
+        {
+            using (var app = new RunningApp())
+            {
+                var inventory = SyncInventory(app, 0);
+                int owned = inventory.Cards[101];
+                int sparks = inventory.Sparks;
+                int price = app.Get<CardDataProvider>().GetCardData(101).CraftingSell;
+
+                // The balance shown counts the sparks up at once; the tap that dismisses the
+                // inspection commits the recycling to the server.
+                var overlay = Inspect(app, 101);
+                Assert.Equal(sparks.ToString(), overlay.SparkBalance.text);
+                Tap(overlay.SellButton.gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.Equal((sparks + price).ToString(), overlay.SparkBalance.text);
+                Assert.Equal(owned, inventory.Cards[101]);
+                TapCardAndWaitForDismiss(overlay);
+                inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(owned - 1, inventory.Cards[101]);
+                Assert.Equal(sparks + price, inventory.Sparks);
+            }
+        }
+
+        [Fact]
+        public void Crafting_a_card_the_player_lacks_in_its_inspection_spends_sparks_and_adds_it()
+        {
+            using (var app = new RunningApp())
+            {
+                const int lacked = 111;
+                int price = app.Get<CardDataProvider>().GetCardData(lacked).CraftingBuy;
+                var inventory = SyncInventory(app, price);
+                int sparks = inventory.Sparks;
+                Assert.False(inventory.Cards.ContainsKey(lacked) && inventory.Cards[lacked] > 0);
+
+                var overlay = Inspect(app, lacked);
+                Assert.True(overlay.BuyButton.interactable);
+                Tap(overlay.BuyButton.gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.Equal((sparks - price).ToString(), overlay.SparkBalance.text);
+                Assert.False(overlay.BuyButton.interactable);
+                TapCardAndWaitForDismiss(overlay);
+                inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                Assert.Equal(1, inventory.Cards[lacked]);
+                Assert.Equal(sparks - price, inventory.Sparks);
             }
         }
     }
