@@ -74,18 +74,22 @@ namespace Player
             return 0;
         }
 
-        // Loads the "Application" scene with the given scene root class, as the engine loads the first scene.
+        // Loads the "Application" scene with the given scene root class, as the engine loads the first scene; the scene is
+        // built once, for this load (a later load in the same process builds its own).
         public static void LoadApplicationScene(Type rootType)
         {
-            SceneManager.sceneLoaded += (scene, mode) =>
+            UnityEngine.Events.UnityAction<Scene, LoadSceneMode> build = null;
+            build = (scene, mode) =>
             {
                 if (scene.name == ApplicationScene)
                 {
+                    SceneManager.sceneLoaded -= build;
                     GameObject camera = new GameObject("Main Camera", typeof(Camera));
                     camera.tag = "MainCamera";
                     LoadSceneContent(rootType);
                 }
             };
+            SceneManager.sceneLoaded += build;
             SceneManager.LoadScene(ApplicationScene);
         }
 

@@ -14,14 +14,14 @@ namespace BravoNor.Common
 
         public override void Execute()
         {
-            if (SoundManager.GetInstance() != null)
+            // The sound manager outlives the scene: an app context started again binds the one there is.
+            if (SoundManager.GetInstance() == null)
             {
-                return;
+                var soundManagerObject = new GameObject(SOUND_MANAGER_OBJECT_NAME);
+                Object.DontDestroyOnLoad(soundManagerObject);
+                soundManagerObject.AddComponent<SoundBankManager>();
+                soundManagerObject.AddComponent<SoundManager>();
             }
-            var soundManagerObject = new GameObject(SOUND_MANAGER_OBJECT_NAME);
-            Object.DontDestroyOnLoad(soundManagerObject);
-            soundManagerObject.AddComponent<SoundBankManager>();
-            soundManagerObject.AddComponent<SoundManager>();
             injectionBinder.Bind<SoundManagerInterface>().To(SoundManager.GetInstance()).CrossContext();
         }
     }

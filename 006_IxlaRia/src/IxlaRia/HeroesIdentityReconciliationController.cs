@@ -30,14 +30,13 @@ namespace IxlaRia
                 personasIdsFromNimble.Add(IdentityData[i].GetPersonaID());
             }
 
-            // The fetch is dispatched before the completion listener is added, so this relies on
-            // the completion signal firing later than this call returns.
+            // AddOnce means each gather handles only one completion; a repeated gather has to
+            // register again. It is added before the fetch is dispatched, as the game's look-up
+            // may complete within the dispatch.
+            OnCompleteFetchDataForIdentityReconciliationSignal.AddOnce(OnIdentityDataPopulated);
+
             IxlaRiaWrapper.Instance.ixlaRiaInterface.DispatchSignalWithValue<StartFetchDataForIdentityReconciliationSignal,
                                                                     List<String>>(personasIdsFromNimble);
-
-            // AddOnce means each gather handles only one completion; a repeated gather has to
-            // register again.
-            OnCompleteFetchDataForIdentityReconciliationSignal.AddOnce(OnIdentityDataPopulated);
         }
 
         private void OnIdentityDataPopulated(IdentityData[] data)

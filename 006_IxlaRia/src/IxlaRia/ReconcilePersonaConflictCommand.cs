@@ -11,12 +11,9 @@ namespace IxlaRia
 		[Inject]
 		public IdentityReconciliationController Controller { get; set; }
 
-		[Inject]
-		public IxlaRiaWrapper IxlaRiaWrapper { get; set; }
-
 		public override void Execute()
 		{
-			PersonaConflictResolverWrapper conflict = IxlaRiaWrapper.PersonaConflict;
+			PersonaConflictResolverWrapper conflict = IxlaRiaWrapper.Instance.PersonaConflict;
 			Controller.InitiateIdentityReconciliationFlow(conflict != null ? conflict.GetConflictedPersonaIds() : new string[0]);
 		}
 	}

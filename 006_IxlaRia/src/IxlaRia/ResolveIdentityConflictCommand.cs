@@ -10,15 +10,12 @@ namespace IxlaRia
 		[Inject]
 		public string PersonaId { get; set; }
 
-		[Inject]
-		public IxlaRiaWrapper IxlaRiaWrapper { get; set; }
-
 		public override void Execute()
 		{
-			PersonaConflictResolverWrapper conflict = IxlaRiaWrapper.PersonaConflict;
+			PersonaConflictResolverWrapper conflict = IxlaRiaWrapper.Instance.PersonaConflict;
 			if (conflict != null)
 			{
-				IxlaRiaWrapper.PersonaConflict = null;
+				IxlaRiaWrapper.Instance.PersonaConflict = null;
 				conflict.ResolveConflict(PersonaId);
 			}
 		}
