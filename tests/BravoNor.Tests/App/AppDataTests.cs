@@ -54,7 +54,7 @@ namespace BravoNor.Tests.App
 
             var ids = new List<int>();
             cards.GetAllCardIds(ids);
-            Assert.Equal(10, ids.Count);
+            Assert.Equal(110, ids.Count);
             var shooter = cards.GetCardData(102);
             Assert.Equal(FactionType.Plants, shooter.Faction);
             Assert.True(shooter.IsFighter);

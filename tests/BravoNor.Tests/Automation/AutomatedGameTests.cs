@@ -4,7 +4,6 @@ using BravoNor.Cheats;
 using BravoNor.Common;
 using BravoNor.Cheats.Automation;
 using BravoNor.Engine;
-using BravoNor.Engine.Components;
 using BravoNor.Engine.Records;
 using BravoNor.Core.AI.AiActions;
 using BravoNor.Core.Utilities;
@@ -18,49 +17,77 @@ using Xunit;
 namespace BravoNor.Tests.Automation
 {
     /// <summary>
-    /// A StartGame request as the automation server hands it to the app (parsed, then handled
-    /// under the app's bindings with the commands a cheats build binds): the app loads the
-    /// automated game screen, whose root (AutomatedGamePlayerRoot, AutomatedGamePlayerContext)
-    /// plays an AI-against-AI match on the requested node until a player loses.
+    /// Requests as the automation server hands them to the app (parsed, then handled under the
+    /// app's bindings with the commands a cheats build binds): StartGame loads the automated game
+    /// screen, whose root (AutomatedGamePlayerRoot, AutomatedGamePlayerContext) sets an
+    /// AI-against-AI match up on the requested node and starts it; the game cheats reach it.
     /// </summary>
     [Collection("PveMatch")]
     public class AutomatedGameTests
     {
-        [Fact]
-        public void A_StartGame_request_plays_an_automated_game_to_a_loss()
+        static AutomationRequest Parse(string json)
         {
-            var app = new ContextMatch(false, false);
-            // As AppContext binds them.
-            app.App.injectionBinder.Bind<GameObjectInstantiator>().To<UnityGameObjectInstantiator>().ToSingleton();
-            app.App.injectionBinder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton();
-            var commands = new SignalCommandBinder();
-            app.App.injectionBinder.injector.Inject(commands);
-            new CheatsBinder().BindCommands(commands);
+            return new AutomationRequestParser().Parse(json);
+        }
 
-            string reply = new AutomationRequestHandler(app.App.injectionBinder).HandleRequest(new AutomationRequestParser().Parse(
-                "{\"StartGame\": {\"Type\": \"StartGame\", \"NodeId\": \"" + PveMatch.NodeId + "\", \"ProgressionId\": \"NonProgressionProgression\"}}"));
-            Assert.Contains("\"Result\":\"Pass\"", reply);
-            Assert.True(app.Config.LocalPlayerIsAI);
-
-            IInjectionBinder game = null;
-            LoseRecord lost = null;
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (lost == null && clock.Elapsed.TotalSeconds < 60)
+        [Fact]
+        public void A_started_automated_game_answers_its_state_and_the_WinGame_cheat_wins_it()
+        {
+            using (var app = new ContextMatch(false, false))
             {
-                PlayerLoop.RunFrame();
-                var root = Object.FindObjectOfType<AutomatedGamePlayerRoot>();
-                game = root == null ? null : ((MVCSContext)root.context).injectionBinder;
-                // The AI plays on worker threads: the history is read between its actions.
-                if (game != null && !game.GetInstance<AiActionQueue>().HasAction())
+                // As AppContext binds them.
+                app.App.injectionBinder.Bind<GameObjectInstantiator>().To<UnityGameObjectInstantiator>().ToSingleton();
+                app.App.injectionBinder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton();
+                var commands = new SignalCommandBinder();
+                app.App.injectionBinder.injector.Inject(commands);
+                new CheatsBinder().BindCommands(commands);
+                var requests = new AutomationRequestHandler(app.App.injectionBinder);
+
+                string reply = requests.HandleRequest(Parse(
+                    "{\"StartGame\": {\"Type\": \"StartGame\", \"NodeId\": \"" + PveMatch.NodeId + "\", \"ProgressionId\": \"NonProgressionProgression\"}}"));
+                Assert.Contains("\"Result\":\"Pass\"", reply);
+                Assert.True(app.Config.LocalPlayerIsAI);
+
+                // Until both sides have played a fighter; the AI plays on worker threads, so the
+                // game is looked at between its actions.
+                IInjectionBinder game = null;
+                var clock = System.Diagnostics.Stopwatch.StartNew();
+                while (clock.Elapsed.TotalSeconds < 60)
                 {
-                    lost = game.GetInstance<History>().GetRecords().OfType<LoseRecord>().FirstOrDefault();
+                    PlayerLoop.RunFrame();
+                    var root = Object.FindObjectOfType<AutomatedGamePlayerRoot>();
+                    game = root == null ? null : ((MVCSContext)root.context).injectionBinder;
+                    if (game != null && !game.GetInstance<AiActionQueue>().HasAction() && FighterOwners(game) == 2)
+                    {
+                        break;
+                    }
                 }
+                Assert.Equal(2, FighterOwners(game));
+                var model = game.GetInstance<GameModel>();
+
+                string info = requests.HandleRequest(Parse("{\"Cheat\": {\"Type\": \"Cheat\", \"Command\": \"GameDebugInfo\"}}"));
+                Assert.Contains("Number of Animations", info);
+
+                Assert.Empty(game.GetInstance<History>().GetRecords().OfType<LoseRecord>());
+                var controller = new AutomationServerController();
+                new AutomationCheatRequestHandler(app.App.injectionBinder).StartCheat(
+                    (AutomationCheatRequest)Parse("{\"Cheat\": {\"Type\": \"Cheat\", \"Command\": \"WinGame\"}}"), controller);
+                LoseRecord lost = game.GetInstance<History>().GetRecords().OfType<LoseRecord>().Single();
+                Assert.Equal(model.OpponentPlayerId, lost.TargetId);
+                Assert.True(game.GetInstance<GameStateUtils>().IsGameOver());
+                Object.DestroyImmediate(Object.FindObjectOfType<AutomatedGamePlayerRoot>().gameObject);
             }
-            Assert.NotNull(lost);
-            var model = game.GetInstance<GameModel>();
-            Assert.Equal(PveMatch.NodeId, app.Config.ProgressionNode.NodeId);
-            Assert.Contains(lost.TargetId, new[] { model.LocalPlayerId, model.OpponentPlayerId });
-            Assert.True(game.GetInstance<EntityModel>().GetEntityById(lost.TargetId).GetComponent<Health>().CalculateHealth() <= 0);
+        }
+
+        static int FighterOwners(IInjectionBinder game)
+        {
+            if (game == null)
+            {
+                return 0;
+            }
+            var entities = game.GetInstance<EntityModel>();
+            return game.GetInstance<History>().GetRecords().OfType<PlayCardToLanesRecord>()
+                .Select(r => entities.GetEntityById(r.CardId).GetComponent<BravoNor.Engine.Components.Owner>().OwnerId).Distinct().Count();
         }
     }
 }

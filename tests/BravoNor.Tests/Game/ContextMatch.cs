@@ -21,11 +21,12 @@ namespace BravoNor.Tests.Game
     /// 004_BravoNor/Resources, the deck, node and hero services, GameConfig on the shipped node.
     /// The game starts when its setup is complete, as the game screen starts it.
     /// </summary>
-    internal class ContextMatch
+    internal class ContextMatch : System.IDisposable
     {
         public readonly MVCSContext App;
         public readonly GameRoot Root;
         public readonly GameConfig Config;
+        readonly GameObject AppObject;
         bool SetupComplete;
 
         /// <summary>
@@ -35,6 +36,7 @@ namespace BravoNor.Tests.Game
         public ContextMatch(bool localPlayerIsAi, bool withGameRoot = true)
         {
             ContextView appView = new GameObject("ApplicationRoot").AddComponent<ContextView>();
+            AppObject = appView.gameObject;
             App = new MVCSContext(appView, false);
             appView.context = App;
             App.Start();
@@ -119,6 +121,18 @@ namespace BravoNor.Tests.Game
             }
             Root = new GameObject("GameRoot").AddComponent<GameRoot>();
             Get<GameSetupCompleteSignal>().AddListener(() => SetupComplete = true);
+        }
+
+        /// <summary>
+        /// The app and game roots go, so that no later test meets them.
+        /// </summary>
+        public void Dispose()
+        {
+            if (Root != null)
+            {
+                Object.DestroyImmediate(Root.gameObject);
+            }
+            Object.DestroyImmediate(AppObject);
         }
 
         public IInjectionBinder Binder

@@ -32,7 +32,7 @@ namespace BravoNor.Tests.Game
         [Fact]
         public void Two_AIs_play_a_match_from_the_game_context_to_a_winner()
         {
-            var match = new ContextMatch(true);
+            using var match = new ContextMatch(true);
             AssertWinner(match, match.Play(TimeLimit, null));
             var model = match.Get<EntityModel>();
             var node = match.Get<BravoNor.Core.Services.NodeDataService>().GetNode(PveMatch.NodeId);
@@ -58,7 +58,7 @@ namespace BravoNor.Tests.Game
         [Fact]
         public void Conceding_for_the_opponent_ends_the_match_with_its_loss()
         {
-            var match = new ContextMatch(false);
+            using var match = new ContextMatch(false);
             var lost = match.Play(TimeLimit, () => match.Get<BravoNor.Game.ConcedeForOpponentSignal>().Dispatch());
             Assert.NotNull(lost);
             Assert.Equal(match.Model.OpponentPlayerId, lost.TargetId);
@@ -72,7 +72,7 @@ namespace BravoNor.Tests.Game
         [Fact]
         public void The_AI_beats_a_player_who_only_ends_turns_through_the_game_signals()
         {
-            var match = new ContextMatch(false);
+            using var match = new ContextMatch(false);
             var lost = match.Play(TimeLimit, () =>
             {
                 if (match.Get<EffectCollection>().Peek() is BravoNor.Engine.Effects.MulliganPhaseBlockingEffect)
