@@ -150,5 +150,18 @@ namespace BravoNor.Tests.Automation
                 Assert.Equal(mapper.GetCardData(102).Faction.ToString(), shooter["Faction"]);
             }
         }
+
+        /// <summary>
+        /// A number in a request sets an int field (the pack stats' iterations), as it sets a
+        /// float one.
+        /// </summary>
+        [Fact]
+        public void A_number_in_a_request_sets_its_int_field()
+        {
+            var request = (AutomationGetPackOpeningStatsRequest)new AutomationRequestParser().Parse(
+                "{\"GetPackOpeningStats\": {\"Type\": \"GetPackOpeningStats\", \"PackId\": \"PlantsPack\", \"Command\": \"OneOfEachCard\", \"Iterations\": 3}}");
+            Assert.Equal(3, request.Iterations);
+            Assert.Equal(AutomationPackOpeningCommandType.OneOfEachCard, request.Command);
+        }
     }
 }
