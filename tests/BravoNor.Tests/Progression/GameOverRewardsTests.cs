@@ -69,6 +69,17 @@ namespace BravoNor.Tests.Progression
                 request.GameRewards = client.Get<GameOverRewardsGenerator>().GenerateRewards(request);
                 client.Get<GameOverRewardsPersister>().Persist(request);
                 Assert.Equal(3, inventory.Cards.Values.Sum());
+
+                // A loss played to the end pays the node's silver for a loss (with the remote
+                // config's delta): the shipped silver cards are still to be bought, so the silver
+                // cap does not take it.
+                int silver = inventory.SilverAcquired;
+                request.WonGame = false;
+                request.GameRewards = client.Get<GameOverRewardsGenerator>().GenerateRewards(request);
+                client.Get<GameOverRewardsPersister>().Persist(request);
+                Assert.False(request.GameRewards.MaxSilverAcquired);
+                Assert.True(request.GameRewards.Silver > 0);
+                Assert.Equal(silver + request.GameRewards.Silver, inventory.SilverAcquired);
             }
         }
     }
