@@ -85,7 +85,8 @@ namespace UnityEngine
         // '#' starts a comment); a line "Child/Path: Component, ..." lists those of a child object (made on first mention);
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root); for an event, the call the prefab wires to it
-        // ("path>Component.Method", the path optional for the same object); for a list or array of objects or components,
+        // ("path>Component.Method", the path optional for the same object, then after a space the argument the call is
+        // given, if it takes one from the prefab); for a list or array of objects or components,
         // their paths separated by commas.
         private static GameObject MakePrefab(string name, string text)
         {
@@ -180,10 +181,13 @@ namespace UnityEngine
             if (unityEvent != null)
             {
                 int mark = value.IndexOf('>');
-                string[] call = value.Substring(mark + 1).Split('.');
+                string[] words = value.Substring(mark + 1).Split(new[] { ' ' }, 2);
+                string[] call = words[0].Split('.');
                 GameObject owner = mark < 0 ? component.gameObject : objects[value.Substring(0, mark)];
                 Component callee = owner.GetComponents<Component>().First(c => c.GetType().Name == call[0]);
-                unityEvent.AddPersistent(callee, callee.GetType().GetMethod(call[1]));
+                System.Reflection.MethodInfo method = callee.GetType().GetMethod(call[1]);
+                object argument = words.Length < 2 ? null : Convert.ChangeType(words[1].Trim(), method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                unityEvent.AddPersistent(callee, method, argument);
                 return;
             }
             object converted;

@@ -173,10 +173,11 @@ namespace UnityEngine
             if (unityEvent != null)
             {
                 UnityEventBase copy = (UnityEventBase)Activator.CreateInstance(t);
-                foreach (KeyValuePair<Object, MethodInfo> call in unityEvent.persistentCalls)
+                for (int i = 0; i < unityEvent.persistentCalls.Count; i++)
                 {
+                    KeyValuePair<Object, MethodInfo> call = unityEvent.persistentCalls[i];
                     object target;
-                    copy.AddPersistent(map.TryGetValue(call.Key, out target) ? (Object)target : call.Key, call.Value);
+                    copy.AddPersistent(map.TryGetValue(call.Key, out target) ? (Object)target : call.Key, call.Value, unityEvent.persistentArguments[i]);
                 }
                 return copy;
             }

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Events: UnityAction delegates and UnityEvent listener lists; the calls a prefab wires to an
-// event (persistent calls: a target object and its method) run first and are kept when the prefab is instantiated.
+// event (persistent calls: a target object and its method, with the argument the prefab gives it, if any) run first and
+// are kept when the prefab is instantiated.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -18,18 +19,23 @@ namespace UnityEngine.Events
         internal readonly List<Delegate> listeners = new List<Delegate>();
         internal readonly List<KeyValuePair<Object, MethodInfo>> persistentCalls = new List<KeyValuePair<Object, MethodInfo>>();
 
-        internal void AddPersistent(Object target, MethodInfo method)
+        internal readonly List<object> persistentArguments = new List<object>();
+
+        internal void AddPersistent(Object target, MethodInfo method, object argument = null)
         {
             persistentCalls.Add(new KeyValuePair<Object, MethodInfo>(target, method));
+            persistentArguments.Add(argument);
         }
 
         internal void InvokePersistent(params object[] args)
         {
-            foreach (KeyValuePair<Object, MethodInfo> call in persistentCalls.ToArray())
+            KeyValuePair<Object, MethodInfo>[] calls = persistentCalls.ToArray();
+            object[] arguments = persistentArguments.ToArray();
+            for (int i = 0; i < calls.Length; i++)
             {
-                if (call.Key != null)
+                if (calls[i].Key != null)
                 {
-                    call.Value.Invoke(call.Key, call.Value.GetParameters().Length == 0 ? null : args);
+                    calls[i].Value.Invoke(calls[i].Key, calls[i].Value.GetParameters().Length == 0 ? null : arguments[i] != null ? new[] { arguments[i] } : args);
                 }
             }
         }

@@ -1,0 +1,75 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using BravoNor.Tests.Pvp;
+using BravoNor.UI;
+using IxlaRia;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace BravoNor.Tests.Social
+{
+    /// <summary>
+    /// The friends screen on a run with social on in the served remote config: the top HUD's chat icon opens the
+    /// friends list, whose add-friend button opens the add-friend entry; a friend request sent from it and accepted
+    /// by the other player (the SDK stand-in's in-memory user) puts the friend in the list.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class FriendsScreenTests
+    {
+        [DllImport("NimbleCInterface")]
+        static extern void NimbleStub_addUser(string personaId, string displayName);
+
+        [DllImport("NimbleCInterface")]
+        static extern void NimbleStub_inviteFrom(string personaId);
+
+        [Fact]
+        public void The_friends_screen_opens_with_the_friend_list_and_the_add_friend_entry()
+        {
+            var root = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "BravoNor.sln")))
+            {
+                root = root.Parent;
+            }
+            JObject config = JObject.Parse(File.ReadAllText(Path.Combine(root.FullName, "004_BravoNor", "Resources", "defaultGatsConfig.json")));
+            config["Properties"]["AntelopeSocialActive"] = true;
+            string configFile = Path.Combine(Path.GetTempPath(), "social-on-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(configFile, config.ToString());
+            string friendId = "friend-" + Guid.NewGuid().ToString("N");
+            string friendName = "Dana" + new System.Random().Next(1000, 9999);
+            NimbleStub_addUser(friendId, friendName);
+            try
+            {
+                // The first-run sign-in offer (Prefabs/UI/InitialLoginPrompt, the start's screen) is taken as seen.
+                using (var app = new ReturningPlayerApp(() => PlayerPrefs.SetInt("SeenLoginPrompt", 1), "--config", configFile))
+                {
+                    ReturningPlayerApp.Tap(UnityEngine.Object.FindObjectOfType<HudView>().ChatIconView.gameObject);
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<FriendsMenuView>() != null, 30), "the friends list is shown");
+                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    FriendsMenuView friends = UnityEngine.Object.FindObjectOfType<FriendsMenuView>();
+
+                    ReturningPlayerApp.Tap(friends.GetComponentInChildren<FriendsMenuHeaderView>().AddFriendsButton.gameObject);
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AddFriendView>() != null, 30), "the add-friend entry is shown");
+                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    AddFriendView addFriend = UnityEngine.Object.FindObjectOfType<AddFriendView>();
+                    Assert.False(addFriend.SubmitButton.interactable);
+                    addFriend.NameEntryInput.text = friendName;
+                    Assert.True(addFriend.SubmitButton.interactable, "a valid name can be sent");
+                    ReturningPlayerApp.Tap(addFriend.SubmitButton.gameObject);
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => addFriend.SuccessText.activeSelf, 30), "the request is sent");
+
+                    NimbleStub_inviteFrom(friendId);
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => UnityEngine.Object.FindObjectsOfType<FriendEntryView>().Any(entry => entry.Title.text == friendName), 30), "the friend is in the list");
+                    Assert.Contains("1", new[] { friends.OnlineListView.CountText.text, friends.OfflineListView.CountText.text });
+                }
+            }
+            finally
+            {
+                File.Delete(configFile);
+            }
+        }
+    }
+}
