@@ -702,6 +702,17 @@ EXPORT void NimbleBridge_NexusEAAccount_resendRegistrationCode(const char *email
     post_string_error_cb(cb, data, NULL, err_new(NEXUS_DOMAIN, 103, "no registration for this email"));
 }
 
+/* test hook: the local persona's display name as a test leaves it (the name set at sign-in is longer than a
+   player may choose) */
+EXPORT void NimbleStub_restoreDisplayName(const char *displayName) {
+    LOCK();
+    if (self() && displayName) {
+        free(self()->displayName);
+        self()->displayName = strdup(displayName);
+    }
+    UNLOCK();
+}
+
 /* test hook: a user this SDK knows besides the local persona */
 EXPORT void NimbleStub_addUser(const char *personaId, const char *displayName) {
     LOCK();

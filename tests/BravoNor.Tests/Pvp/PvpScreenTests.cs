@@ -7,59 +7,83 @@ using BravoNor.Matchmaking;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.PVP;
 using BravoNor.Tests.Networking;
+using IxlaRia;
 using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Pvp
 {
     /// <summary>
-    /// PvP from the landing screen as a player reaches it: the arena opens the mode select screen, where the player
+    /// PvP from the landing screen as a player reaches it: the arena opens (social on, after the
+    /// player enters a name) the mode select screen, where the player
     /// picks a side and a mode; its play button the matchmaking overlay, which searches on the stand-in server until a second client searches too.
     /// </summary>
     [Collection(AppStartFirst.Collection)]
     public class PvpScreenTests
     {
+        [System.Runtime.InteropServices.DllImport("NimbleCInterface")]
+        static extern void NimbleStub_restoreDisplayName(string displayName);
+
         [Fact]
         public void Matchmaking_from_the_mode_select_screen_is_matched_with_a_second_client()
         {
-            using (var app = new ReturningPlayerApp())
+            string configFile = ReturningPlayerApp.WriteSocialOnConfig();
+            // The first-run sign-in offer (Prefabs/UI/InitialLoginPrompt, the start's screen) is taken as seen.
+            using (var app = new ReturningPlayerApp(() => PlayerPrefs.SetInt("SeenLoginPrompt", 1), "--config", configFile))
             {
-                // As testers gave a player the cards for a deck: the AddCardToInventory cheat; then the deck the game
-                // builds for a hero the player gets (as a hero reward does).
-                new AutomationCheatRequestHandler(app.Binder).StartCheat(new AutomationCheatRequest { Type = AutomationRequestType.Cheat, Command = AutomationCheatCommandType.AddCardToInventory, Parameter = "101,102,103,104,111,112,113,114,115,116:4" }, new AutomationServerController { InjectionBinder = app.Binder });
-                app.Binder.GetInstance<EnsureDeckExistsForHeroSignal>().Dispatch("Penelopea");
-                ReturningPlayerApp.Tap(Object.FindObjectOfType<LandingScreenArenaView>().transform.Find("Button").gameObject);
-                Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<PvpModeSelectView>() != null, 30), "the mode select screen is shown");
-                ReturningPlayerApp.RunFramesUntil(() => false, 1);
-                PvpModeSelectView modeSelect = Object.FindObjectOfType<PvpModeSelectView>();
-                ReturningPlayerApp.Tap(modeSelect.FactionSelectView.PlantButton.gameObject);
-                ReturningPlayerApp.Tap(modeSelect.NavigationView.CasualButton.gameObject);
-                Assert.True(modeSelect.CasualView.PlayButton.interactable, "the player's deck can play");
-
-                ReturningPlayerApp.Tap(modeSelect.CasualView.PlayButton.gameObject);
-                PvpModel model = app.Binder.GetInstance<PvpModel>();
-                Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<MatchmakingView>() != null && model.IsCurrentlyMatchmaking, 30), "the matchmaking overlay searches");
-
-                MatchmakingView overlay = Object.FindObjectOfType<MatchmakingView>();
-                Assert.True(overlay.SearchingDialog.GetComponent<Animator>().GetBool(AnimatorParameters.IsActiveBool.Id), "the searching dialog is shown");
-
-                var loop = new FrameLoop();
-                var opponent = new PvpTestClient(loop, app.Server.BaseUrl, "second-client", FactionType.Zombies, Enumerable.Range(201, 10).ToDictionary(card => card, card => 4));
-                opponent.Model.Mode = PvpMode.Casual;
-                opponent.Get<IMatchmakingClient>().FindMatchAsync();
-                // The app's frames and the second client's routines run together until both are matched.
-                loop.RunUntil(() =>
+                System.IO.File.Delete(configFile);
+                // The name is the SDK stand-in's, kept for the process: it is given back after the test.
+                string previousName = IxlaRiaWrapper.Instance.NimbleNexus.GetDisplayName();
+                try
                 {
-                    PlayerLoop.RunFrame();
-                    return model.OpponentSelectionData != null && opponent.Model.OpponentSelectionData != null;
-                }, 30);
-                Assert.Equal("second-client", model.OpponentSelectionData.PlayerId);
-                Assert.Equal(model.PlayerSelectionData.PlayerId, opponent.Model.OpponentSelectionData.PlayerId);
-                Assert.False(model.IsCurrentlyMatchmaking);
-                // Matched, the overlay plays its searching dialog out (the versus screen follows once the dialog's
-                // animator reaches its exit state).
-                ReturningPlayerApp.RunFramesUntil(() => false, 1);
-                Assert.False(overlay.SearchingDialog.GetComponent<Animator>().GetBool(AnimatorParameters.IsActiveBool.Id));
+                    // As testers gave a player the cards for a deck: the AddCardToInventory cheat; then the deck the game
+                    // builds for a hero the player gets (as a hero reward does).
+                    new AutomationCheatRequestHandler(app.Binder).StartCheat(new AutomationCheatRequest { Type = AutomationRequestType.Cheat, Command = AutomationCheatCommandType.AddCardToInventory, Parameter = "101,102,103,104,111,112,113,114,115,116:4" }, new AutomationServerController { InjectionBinder = app.Binder });
+                    app.Binder.GetInstance<EnsureDeckExistsForHeroSignal>().Dispatch("Penelopea");
+                    ReturningPlayerApp.Tap(Object.FindObjectOfType<LandingScreenArenaView>().transform.Find("Button").gameObject);
+                    // With social on, a player who has not chosen a name enters one first.
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<NameEntryView>() != null, 30), "the name entry is shown");
+                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    NameEntryView nameEntry = Object.FindObjectOfType<NameEntryView>();
+                    nameEntry.NameEntryInput.text = "Arena" + new System.Random().Next(1000, 9999);
+                    ReturningPlayerApp.Tap(nameEntry.SubmitButton.gameObject);
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<PvpModeSelectView>() != null, 30), "the mode select screen is shown");
+                    Assert.Equal(nameEntry.NameEntryInput.text, app.Binder.GetInstance<BravoNor.Social.SocialService>().GetPersonaNameSetByUser());
+                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    PvpModeSelectView modeSelect = Object.FindObjectOfType<PvpModeSelectView>();
+                    ReturningPlayerApp.Tap(modeSelect.FactionSelectView.PlantButton.gameObject);
+                    ReturningPlayerApp.Tap(modeSelect.NavigationView.CasualButton.gameObject);
+                    Assert.True(modeSelect.CasualView.PlayButton.interactable, "the player's deck can play");
+
+                    ReturningPlayerApp.Tap(modeSelect.CasualView.PlayButton.gameObject);
+                    PvpModel model = app.Binder.GetInstance<PvpModel>();
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<MatchmakingView>() != null && model.IsCurrentlyMatchmaking, 30), "the matchmaking overlay searches");
+
+                    MatchmakingView overlay = Object.FindObjectOfType<MatchmakingView>();
+                    Assert.True(overlay.SearchingDialog.GetComponent<Animator>().GetBool(AnimatorParameters.IsActiveBool.Id), "the searching dialog is shown");
+
+                    var loop = new FrameLoop();
+                    var opponent = new PvpTestClient(loop, app.Server.BaseUrl, "second-client", FactionType.Zombies, Enumerable.Range(201, 10).ToDictionary(card => card, card => 4));
+                    opponent.Model.Mode = PvpMode.Casual;
+                    opponent.Get<IMatchmakingClient>().FindMatchAsync();
+                    // The app's frames and the second client's routines run together until both are matched.
+                    loop.RunUntil(() =>
+                    {
+                        PlayerLoop.RunFrame();
+                        return model.OpponentSelectionData != null && opponent.Model.OpponentSelectionData != null;
+                    }, 30);
+                    Assert.Equal("second-client", model.OpponentSelectionData.PlayerId);
+                    Assert.Equal(model.PlayerSelectionData.PlayerId, opponent.Model.OpponentSelectionData.PlayerId);
+                    Assert.False(model.IsCurrentlyMatchmaking);
+                    // Matched, the overlay plays its searching dialog out (the versus screen follows once the dialog's
+                    // animator reaches its exit state).
+                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    Assert.False(overlay.SearchingDialog.GetComponent<Animator>().GetBool(AnimatorParameters.IsActiveBool.Id));
+                }
+                finally
+                {
+                    NimbleStub_restoreDisplayName(previousName);
+                }
             }
         }
     }

@@ -11,6 +11,7 @@ using BravoNor.Game;
 using BravoNor.LandingScreen;
 using BravoNor.NetworkRequest;
 using BravoNor.Tests.Networking;
+using Newtonsoft.Json.Linq;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using UnityEngine;
@@ -82,6 +83,23 @@ namespace BravoNor.Tests.Pvp
                 Dispose();
                 throw;
             }
+        }
+
+        /// <summary>
+        /// A remote config file for the stand-in server: the shipped defaults with social on.
+        /// </summary>
+        public static string WriteSocialOnConfig()
+        {
+            var root = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "BravoNor.sln")))
+            {
+                root = root.Parent;
+            }
+            JObject config = JObject.Parse(File.ReadAllText(Path.Combine(root.FullName, "004_BravoNor", "Resources", "defaultGatsConfig.json")));
+            config["Properties"]["AntelopeSocialActive"] = true;
+            string configFile = Path.Combine(Path.GetTempPath(), "social-on-" + Guid.NewGuid().ToString("N") + ".json");
+            File.WriteAllText(configFile, config.ToString());
+            return configFile;
         }
 
         void Start()

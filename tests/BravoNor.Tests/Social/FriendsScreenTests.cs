@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using BravoNor.Tests.Pvp;
 using BravoNor.UI;
 using IxlaRia;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -29,15 +28,7 @@ namespace BravoNor.Tests.Social
         [Fact]
         public void The_friends_screen_opens_with_the_friend_list_and_the_add_friend_entry()
         {
-            var root = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(root.FullName, "BravoNor.sln")))
-            {
-                root = root.Parent;
-            }
-            JObject config = JObject.Parse(File.ReadAllText(Path.Combine(root.FullName, "004_BravoNor", "Resources", "defaultGatsConfig.json")));
-            config["Properties"]["AntelopeSocialActive"] = true;
-            string configFile = Path.Combine(Path.GetTempPath(), "social-on-" + Guid.NewGuid().ToString("N") + ".json");
-            File.WriteAllText(configFile, config.ToString());
+            string configFile = ReturningPlayerApp.WriteSocialOnConfig();
             string friendId = "friend-" + Guid.NewGuid().ToString("N");
             string friendName = "Dana" + new System.Random().Next(1000, 9999);
             NimbleStub_addUser(friendId, friendName);
