@@ -87,7 +87,8 @@ namespace UnityEngine
         // an empty file is a blank object. A value is a number, text or enum member; for a field of a component type, the
         // path of the object whose component it is ("." for the root) or the Resources path of another prefab; for another
         // asset (an animator controller, a blank ".mat" material), its Resources path; for an event, the call the prefab wires to it
-        // ("path>Component.Method", the path optional for the same object); for a list or array, its items separated by
+        // ("path>Component.Method", the path optional for the same object, then after a space the argument the call is
+        // given, if it takes one from the prefab); for a list or array, its items separated by
         // commas (none for an empty list); a vector is its numbers split by spaces ("400 60"); a text runs to the next ';'
         // and may hold '='; "Field.Member=value" sets a member of the serialized class or struct that the field holds
         // ("List.0.Member" of a list's element).
@@ -241,10 +242,13 @@ namespace UnityEngine
             if (unityEvent != null)
             {
                 int mark = value.IndexOf('>');
-                string[] call = value.Substring(mark + 1).Split('.');
+                string[] words = value.Substring(mark + 1).Split(new[] { ' ' }, 2);
+                string[] call = words[0].Split('.');
                 GameObject owner = mark < 0 ? component.gameObject : objects[value.Substring(0, mark)];
                 Component callee = owner.GetComponents<Component>().First(c => c.GetType().Name == call[0]);
-                unityEvent.AddPersistent(callee, callee.GetType().GetMethod(call[1]));
+                System.Reflection.MethodInfo method = callee.GetType().GetMethod(call[1]);
+                object argument = words.Length < 2 ? null : Convert.ChangeType(words[1].Trim(), method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
+                unityEvent.AddPersistent(callee, method, argument);
                 return;
             }
             object converted;
