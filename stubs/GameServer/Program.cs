@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: matchmaking and the PvP relay, player data (inventory sync, crafting,
 // quests), remote configuration, telemetry intake, purchase fulfilment, content download and ads, over HTTP on 127.0.0.1.
 // Usage: GameServer [--port N] [--poll-hold-ms N] [--cards FILE] [--quests FILE] (see PlayerDataServer)
-// [--config FILE] (see ConfigServer) [--catalog FILE] (see PurchaseServer) [--content DIR] (see ContentServer);
+// [--config FILE] (see ConfigServer) [--catalog FILE] (see PurchaseServer) [--content DIR] (see ContentServer) [--ads FILE] (see AdsServer);
 // port 0 (the default) picks a free port. The first line on standard output is
 // "Listening on http://127.0.0.1:PORT/"; the server stops when standard input closes.
 using System;
@@ -20,6 +20,7 @@ namespace GameServer
             string configFile = null;
             string catalogFile = null;
             string contentDir = null;
+            string adsFile = null;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
@@ -45,6 +46,9 @@ namespace GameServer
                     case "--content":
                         contentDir = args[i + 1];
                         break;
+                    case "--ads":
+                        adsFile = args[i + 1];
+                        break;
                     default:
                         Console.Error.WriteLine("unknown option " + args[i]);
                         return 2;
@@ -57,7 +61,7 @@ namespace GameServer
             var telemetry = new TelemetryServer();
             var purchases = new PurchaseServer(catalogFile, playerData);
             var content = new ContentServer(contentDir);
-            var ads = new AdsServer();
+            var ads = new AdsServer(adsFile);
             using (var server = new HttpServer(port))
             {
                 pvp.Register(server);

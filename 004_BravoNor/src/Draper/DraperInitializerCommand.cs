@@ -69,7 +69,8 @@ namespace BravoNor.Draper
                 return false;
             }
 
-            DraperClient.UrlScheme = "https://";    // http or https
+            // http or https: the scheme the scene's Draper object names, else https.
+            DraperClient.UrlScheme = string.IsNullOrEmpty(DraperClient.UrlScheme) ? "https://" : DraperClient.UrlScheme;
 	        // The host comes from a GATS environment property and is null when the property is
 	        // absent.
 	        DraperClient.Server = GatsClientInterface

@@ -1,0 +1,75 @@
+using System.IO;
+using System.Linq;
+using BravoNor.Common;
+using BravoNor.Inventory;
+using BravoNor.Purchasing;
+using BravoNor.SplashScreen;
+using BravoNor.Store;
+using BravoNor.Utilities;
+using Xunit;
+
+namespace BravoNor.Tests.Screens
+{
+    /// <summary>
+    /// The store as the player opens it, its offers from the store's ad placement that the stand-in
+    /// server serves (Content/Ads.json) priced from the shipped catalog.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class StoreScreenTests
+    {
+        /// <summary>
+        /// The ads client keeps its configuration (the server) for the process, as an engine's
+        /// player runs one app; this test's app starts with none, as in a process of its own.
+        /// </summary>
+        sealed class FreshDraper : LanroNix.Draper
+        {
+            public static void Clear()
+            {
+                Base = null;
+            }
+        }
+
+        internal static string AdsFile()
+        {
+            var root = new DirectoryInfo(System.AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(root.FullName, "BravoNor.sln")))
+            {
+                root = root.Parent;
+            }
+            return Path.Combine(root.FullName, "stubs", "GameServer", "Content", "Ads.json");
+        }
+
+        internal static SingleSkuStoreOfferView Offer(StartedApp app, string automationId)
+        {
+            PersistentStoreView store = app.Find<PersistentStoreView>();
+            return store == null ? null : store.GetComponentsInChildren<SingleSkuStoreOfferView>()
+                .FirstOrDefault(offer => offer.GetComponent<AutomationFindable>().AutomationId == automationId);
+        }
+
+        [Fact]
+        public void A_cash_purchase_from_the_store_is_answered_unpaid_in_a_message_box()
+        {
+            FreshDraper.Clear();
+            using (var app = new StartedApp("--ads", AdsFile()))
+            {
+                Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                app.Get<ShowStoreSignal>().Dispatch(StoreTab.Gems);
+                SingleSkuStoreOfferView offer = null;
+                // The gems offer by its sku on the player's store (the Windows player's "cheat." ids).
+                Assert.True(StartedApp.RunUntil(() => (offer = Offer(app, "StoreOfferGem_cheat.gems_small")) != null), "the gems tab shows the offer");
+                StartedApp.RunUntil(() => false, 1);
+
+                Assert.Equal("$1.99", offer.Price.text);
+                int gems = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
+                StartedApp.Click(offer.BuyButton.gameObject);
+                GenericMessageBoxView box = null;
+                bool boxed = StartedApp.RunUntil(() => (box = app.Find<GenericMessageBoxView>()) != null && !string.IsNullOrEmpty(box.MessageText.text));
+                Assert.True(boxed, "a message box answers the purchase");
+                // The SDK stand-in answers unpaid: not charged, the purchase failed, no gems added.
+                Assert.Equal("GenericMessageBox_" + PurchaseRequestResult.PlatformPurchaseErrorNotCharged, box.GetComponent<AutomationFindable>().AutomationId);
+                Assert.Equal(app.Get<LocalizationMapper>().TranslateString(StringKeys.PURCHASE_ERROR_FAIL), box.MessageText.text);
+                Assert.Equal(gems, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+            }
+        }
+    }
+}
