@@ -16,8 +16,6 @@ namespace strange.extensions.command.impl
 		private int next;
 		private int pending;
 		private bool stopped;
-		private bool advancing;
-		private bool advanceAgain;
 
 		public CommandRun(CommandBinder binder, CommandBinding binding, InjectedValues values)
 		{
@@ -51,38 +49,21 @@ namespace strange.extensions.command.impl
 			}
 		}
 
-		/// <summary>Starts the next command of a sequence. A command that finishes inside Execute
-		/// lets the loop go on instead of nesting deeper.</summary>
+		/// <summary>Starts the next command of a sequence. A command that finishes inside its
+		/// Execute (a Release() there) starts the next one at once, before its Execute goes on, as
+		/// the framework's binder does.</summary>
 		private void Advance()
 		{
-			if (advancing)
+			if (stopped)
 			{
-				advanceAgain = true;
 				return;
 			}
-			advancing = true;
-			try
+			if (next >= commands.Length)
 			{
-				do
-				{
-					advanceAgain = false;
-					if (stopped)
-					{
-						break;
-					}
-					if (next >= commands.Length)
-					{
-						Complete();
-						break;
-					}
-					Launch(commands[next++]);
-				}
-				while (advanceAgain);
+				Complete();
+				return;
 			}
-			finally
-			{
-				advancing = false;
-			}
+			Launch(commands[next++]);
 		}
 
 		private void Launch(Type type)

@@ -12,7 +12,8 @@ namespace BravoNor.Tests.Screens
 {
     /// <summary>
     /// The store as the player opens it, its offers from the store's ad placement that the stand-in
-    /// server serves (Content/Ads.json) priced from the shipped catalog.
+    /// server serves (Content/Ads.json) priced from the shipped catalog; a purchase the player cannot
+    /// pay for in gems opens the gem store over it.
     /// </summary>
     [Collection(AppStartFirst.Collection)]
     public class StoreScreenTests
@@ -69,6 +70,28 @@ namespace BravoNor.Tests.Screens
                 Assert.Equal("GenericMessageBox_" + PurchaseRequestResult.PlatformPurchaseErrorNotCharged, box.GetComponent<AutomationFindable>().AutomationId);
                 Assert.Equal(app.Get<LocalizationMapper>().TranslateString(StringKeys.PURCHASE_ERROR_FAIL), box.MessageText.text);
                 Assert.Equal(gems, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems());
+            }
+        }
+
+        [Fact]
+        public void A_gems_pack_without_the_gems_shows_the_gem_store()
+        {
+            FreshDraper.Clear();
+            using (var app = new StartedApp("--ads", AdsFile()))
+            {
+                Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                Assert.True(app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems() < 100);
+                app.Get<ShowStoreSignal>().Dispatch(StoreTab.Packs);
+                SingleSkuStoreOfferView offer = null;
+                Assert.True(StartedApp.RunUntil(() => (offer = Offer(app, "StoreOfferPack_cheat.zombies_pack_gems")) != null), "the packs tab shows the pack");
+                StartedApp.RunUntil(() => false, 1);
+
+                StartedApp.Click(offer.BuyButton.gameObject);
+                OutOfCurrencyStoreView gemStore = null;
+                Assert.True(StartedApp.RunUntil(() => (gemStore = app.Find<OutOfCurrencyStoreView>()) != null && gemStore.GemsContent.childCount > 0), "the gem store offers gems");
+                Assert.StartsWith("StoreOfferGem_cheat.gems_", gemStore.GemsContent.GetChild(0).GetComponent<AutomationFindable>().AutomationId);
+                Assert.Equal("zombies_pack_gems", gemStore.AttemptedSku.Id);
+                Assert.Equal("OutOfCurrencyStore", app.Get<ScreenLoader>().GetTopScreen().Name);
             }
         }
     }
