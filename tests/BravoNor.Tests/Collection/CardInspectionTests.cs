@@ -49,6 +49,27 @@ namespace BravoNor.Tests.Collection
             }
         }
 
+        [Fact]
+        public void Two_cards_inspected_one_after_the_other_each_show_their_card_view()
+        {
+            using (var app = new RunningApp())
+            {
+                foreach (int cardId in new[] { 101, 111 })
+                {
+                    var overlay = Inspect(app, cardId);
+                    var panel = Object.FindObjectsOfType<CardInspectionPanelView>().Single(p => p.InspectedCardId == cardId);
+                    // The card view attached to the panel: its frame shows the card's cost and
+                    // health from the card's data.
+                    CardData data = app.Get<CardDataProvider>().GetCardData(cardId);
+                    var frame = (BravoNor.Game.CardFrameViewComponent)panel.GetAttachedCard().GetFrame();
+                    Assert.Same(panel.gameObject, frame.GetComponentInParent<CardInspectionPanelView>().gameObject);
+                    Assert.Equal(data.DisplaySunCost.ToString(), frame.SunCostUI.text);
+                    Assert.Equal(data.DisplayHealth.ToString(), frame.HealthUI.text);
+                    TapCardAndWaitForDismiss(overlay);
+                }
+            }
+        }
+
         sealed class RecordingSyncRequest : SyncRequest
         {
             public bool? Success;
