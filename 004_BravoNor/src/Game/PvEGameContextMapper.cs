@@ -33,6 +33,8 @@ namespace BravoNor.Game
 	    protected override void BindServices(IInjectionBinder injectionBinder)
 	    {
 	        PvEGameServiceBinder.AddBindings( injectionBinder );
+	        // The PvP result updaters that the common bindings make for every game reach the server.
+	        BravoNor.Multiplayer.Networking.PvpServerCommunicationBinder.BindDependencies( injectionBinder.injector );
 	    }
 	}
 
