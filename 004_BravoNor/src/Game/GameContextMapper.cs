@@ -197,6 +197,7 @@ namespace BravoNor.Game {
             injectionBinder.Bind<RankedWinPvpDataUpdater>().ToSingleton();
             injectionBinder.Bind<UnrankedWinPvpDataUpdater>().ToSingleton();
             injectionBinder.Bind<EloCommandDecider>().To<EloCommandDecider>();
+            injectionBinder.Bind<EloCalculator>().ToSingleton();
 
             injectionBinder.Bind<PvpStateMachine>().ToSingleton();
             injectionBinder.Bind<PvpStateChangeHandler>().ToSingleton();

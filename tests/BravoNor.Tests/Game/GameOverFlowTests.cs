@@ -1,0 +1,69 @@
+using System.Linq;
+using BravoNor.Core.Utilities;
+using BravoNor.Engine;
+using BravoNor.Engine.Records;
+using BravoNor.Game;
+using BravoNor.Inventory;
+using BravoNor.Progression;
+using BravoNor.Tests.Screens;
+using strange.extensions.context.impl;
+using strange.extensions.injector.api;
+using UnityEngine;
+using Xunit;
+
+namespace BravoNor.Tests.Game
+{
+    /// <summary>
+    /// A match's end through the game-over flow, in the app as its start leaves it.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class GameOverFlowTests
+    {
+        /// <summary>
+        /// A new player's first battle (the FTUE progression's node) played out by the game
+        /// context under the started app; its result is dispatched as GameOverEffectAnimation
+        /// dispatches it, and the game-over flow persists the node's silver in the inventory.
+        /// </summary>
+        [Fact]
+        public void The_first_battle_ends_through_the_game_over_flow_and_its_silver_is_kept()
+        {
+            using var app = new StartedApp();
+            app.Get<ProgressionUtility>().SetGameConfigWithFtueProgression();
+            app.Get<GameConfig>().LocalPlayerIsAI = true;
+            var inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+            int silver = inventory.SilverAcquired;
+
+            var root = new GameObject("GameRoot").AddComponent<GameRoot>();
+            try
+            {
+                IInjectionBinder game = ((MVCSContext)root.context).injectionBinder;
+                bool setup = false;
+                game.GetInstance<GameSetupCompleteSignal>().AddListener(() => setup = true);
+                Assert.True(StartedApp.RunUntil(() => setup, 20), "the match is set up");
+                root.SendStartGameSignal();
+                var history = game.GetInstance<History>();
+                Assert.True(StartedApp.RunUntil(() => history.GetRecords().OfType<LoseRecord>().Any(), 60), "the match ends");
+                var lost = history.GetRecords().OfType<LoseRecord>().First();
+
+                if (lost.TargetId == game.GetInstance<GameModel>().LocalPlayerId)
+                {
+                    game.GetInstance<GameLostSignal>().Dispatch(MatchResult.Loss);
+                }
+                else
+                {
+                    game.GetInstance<GameWonSignal>().Dispatch(MatchResult.Win);
+                }
+                StartedApp.RunUntil(() => false, 1);
+
+                var request = app.Get<BravoNor.GameOver.GameOverFlowCoordinator>().GetRequest();
+                Assert.True(request.WasFtueGame);
+                Assert.True(request.GameRewards.Silver > 0);
+                Assert.Equal(silver + request.GameRewards.Silver, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().SilverAcquired);
+            }
+            finally
+            {
+                Object.DestroyImmediate(root.gameObject);
+            }
+        }
+    }
+}
