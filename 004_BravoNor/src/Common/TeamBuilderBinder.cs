@@ -52,6 +52,7 @@ namespace BravoNor.Common
 			// The same pattern applies here: any context can dispatch this signal to show the
 			// locked-item toast.
 			binder.Bind<LockedItemSignal>().ToSingleton().CrossContext();
+			binder.Bind<ShowSuperpowerStackScreenSignal>().ToSingleton();
 			binder.Bind<PlayerDeckDeckEditorDataProvider>().To<PlayerDeckDeckEditorDataProvider>();
 			binder.Bind<BravoNor.DeckEditor.Ftue.FtueDeckEditorDataProvider>().To<BravoNor.DeckEditor.Ftue.FtueDeckEditorDataProvider>();
 			binder.Bind<CollectionScreenDataProvider>().To<CollectionScreenDataProvider>();

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.Linq;
+using BravoNor.Core.DeckEditor;
+using BravoNor.Core.Services;
+using BravoNor.Core.Utilities;
+using BravoNor.DeckEditor;
+using BravoNor.DeckEditor.Selector;
+using BravoNor.Decks;
+using BravoNor.Engine;
+using BravoNor.Game;
+using BravoNor.Identity;
+using BravoNor.Inventory;
+using BravoNor.UI;
+using BravoNor.Engine.Utilities;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using Xunit;
+
+namespace BravoNor.Tests.Collection
+{
+    /// <summary>
+    /// The deck editor as the app opens it for a player's deck, in the running app: the deck's
+    /// cards beside the owned ones, cards moved into the deck with their add buttons, and the back
+    /// button saving a legal deck and choosing it.
+    /// </summary>
+    [Collection(AppStartFirst.Collection)]
+    public class DeckEditorTests
+    {
+        sealed class RecordingSyncRequest : SyncRequest
+        {
+            public bool? Success;
+
+            public override void OnCompletion(bool success)
+            {
+                Success = success;
+            }
+        }
+
+        static void Tap(GameObject target)
+        {
+            ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
+        }
+
+        static CollectionCardFrameView FirstCardIn(CardScreenPanelManager panels, CardLocation location, System.Func<CollectionCardFrameView, bool> which)
+        {
+            CardGroupView group = panels.GetCardGroupViews(location)[0];
+            return Enumerable.Range(0, group.GetCardCount()).Select(i => group.GetCardFrameView(group.GetCardViewIdByIndex(i))).First(which);
+        }
+
+        [Fact]
+        public void A_deck_built_in_the_editor_from_owned_cards_is_saved_synced_and_chosen_in_the_selector()
+        {
+            using (var app = new RunningApp())
+            {
+                // The player has four copies of each card Penelopea may use (as from packs), and a
+                // new empty deck of hers.
+                var owned = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards;
+                var cards = app.Get<CardDataProvider>();
+                var hero = app.Get<HeroDataService>().GetHero("Penelopea");
+                var all = new List<CardData>();
+                cards.GetAllCards(all);
+                var allowed = all.Where(c => c.Faction == FactionType.Plants && DeckEditorUtils.IsCardAllowedInMainDeck(hero, c)).Select(c => c.Id).ToList();
+                allowed.ForEach(id => owned[id] = DeckEditorDeckValidator.MaxCopiesPerCard);
+                var decks = app.Get<PlayerDeckProvider>();
+                var deck = decks.CreateNewDeck("Penelopea");
+                decks.PersistChanges();
+
+                app.Get<ShowDeckEditorForPlayerDeckSignal>().Dispatch(deck.Id);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckEditorView>()?.CardScreenPanelManager.GetCardGroupViews(CardLocation.Owned)?[0].GetCardCount() > 0, 20), "the editor lists the owned cards");
+                RunningApp.RunFramesUntil(() => false, 1);
+                var view = Object.FindObjectOfType<DeckEditorView>();
+                var panels = view.CardScreenPanelManager;
+                Assert.Equal(allowed.Count, panels.GetCardGroupViews(CardLocation.Owned)[0].GetCardCount());
+                Assert.Equal(0, panels.GetCardGroupViews(CardLocation.Deck)[0].GetCardCount());
+                Assert.Equal(deck.Name, view.DeckHeaderDeckInfoBarView.DeckNameLabel.text);
+                Assert.Equal("0/40", view.DeckHeaderDeckInfoBarView.DeckCardCountLabel.text);
+
+                // The player adds owned copies to the deck with each card's add button, up to 40.
+                for (int added = 0; added < 40; added++)
+                {
+                    var card = FirstCardIn(panels, CardLocation.Owned, c => c.CountText.text != "0");
+                    if (!card.GetButtonUnderlayVisibility())
+                    {
+                        Tap(card.gameObject);
+                        PlayerLoop.RunFrame();
+                    }
+                    Tap(card.ButtonUnderlay.AllButtons.First(b => b.gameObject.activeSelf).gameObject);
+                    PlayerLoop.RunFrame();
+                }
+                Assert.Equal("40/40", view.DeckHeaderDeckInfoBarView.DeckCardCountLabel.text);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.Equal("4", FirstCardIn(panels, CardLocation.Deck, c => true).CountText.text);
+
+                // Back saves the legal deck, chooses it and leaves the editor.
+                Tap(Object.FindObjectOfType<DeckEditorInstantiatingView>().transform.Find("HudButtons/BackButton").gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckEditorView>() == null, 10), "the editor closes");
+                Assert.Equal(40, decks.FindDeckById(deck.Id).Cards.Count);
+                Assert.All(decks.FindDeckById(deck.Id).Cards, id => Assert.Contains(id, allowed));
+                var selection = app.Get<GameConfig>().PlayerSelectionData;
+                Assert.Equal(deck.Id, selection.DeckId);
+
+                // The saved deck goes to the stand-in server with the app's deck sync.
+                var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+                app.Get<SyncDecksSignal>().Dispatch(sync);
+                Assert.True(RunningApp.RunFramesUntil(() => sync.Success.HasValue, 10), "the decks sync");
+                Assert.True(sync.Success);
+                Assert.False(app.Get<DecksDeltaHolder>().NeedsSync());
+
+                // The selector lists it as a legal deck, and a tap chooses it.
+                app.Get<ShowDeckSelectorScreenSignal>().Dispatch(FactionType.Plants);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
+                var widget = Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.DeckNameLabel.text == deck.Name);
+                Assert.Equal((DeckSelectorType)0, widget.State & DeckSelectorType.Invalid);
+                Tap(widget.SelectedDeckButton.gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckSelectorContentView>() == null, 10), "the selector closes");
+                Assert.Equal(deck.Id, selection.DeckId);
+            }
+        }
+    }
+}
