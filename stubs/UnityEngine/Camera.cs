@@ -65,9 +65,16 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public bool overrideSorting { get; set; }
 
-        // Brings every canvas' layout up to date: layouts are not computed headless.
+        // Brings every canvas' layout up to date: each active, enabled vertical layout group stacks its children.
         public static void ForceUpdateCanvases()
         {
+            foreach (UI.VerticalLayoutGroup group in FindObjectsOfType(typeof(UI.VerticalLayoutGroup)))
+            {
+                if (group.isActiveAndEnabled)
+                {
+                    group.SetLayoutVertical();
+                }
+            }
         }
     }
 

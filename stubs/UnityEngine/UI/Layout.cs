@@ -1,6 +1,6 @@
 // Stand-in for the UnityEngine.UI layout components (LayoutElement, LayoutGroup and its horizontal/vertical kinds,
 // ContentSizeFitter, AspectRatioFitter, CanvasScaler, GraphicRaycaster, LayoutRebuilder, the layout interfaces):
-// they hold their settings; no layout is computed headless.
+// they hold their settings; a vertical layout group stacks its children when the canvases are updated.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -61,6 +61,29 @@ namespace UnityEngine.UI
 
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
+        // As the engine lays the group out: its active children, in sibling order, stack down from the top, each as
+        // wide as the group and as tall as its LayoutElement asks (its own height without one), spacing between.
+        public void SetLayoutVertical()
+        {
+            float width = ((RectTransform)transform).rect.width;
+            float y = 0f;
+            foreach (Transform child in transform)
+            {
+                RectTransform rect = child as RectTransform;
+                if (rect == null || !child.gameObject.activeSelf)
+                {
+                    continue;
+                }
+                LayoutElement element = child.GetComponent<LayoutElement>();
+                float height = element != null ? Mathf.Max(element.minHeight, element.preferredHeight) : rect.rect.height;
+                height = height >= 0f ? height : rect.rect.height;
+                rect.anchorMin = new Vector2(0f, 1f);
+                rect.anchorMax = new Vector2(0f, 1f);
+                rect.sizeDelta = new Vector2(width, height);
+                rect.anchoredPosition = new Vector2(width * rect.pivot.x, -y - height * (1f - rect.pivot.y));
+                y += height + spacing;
+            }
+        }
     }
 
     public class ContentSizeFitter : UIBehaviour
