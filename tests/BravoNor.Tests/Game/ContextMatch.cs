@@ -78,6 +78,9 @@ namespace BravoNor.Tests.Game
             binder.Bind<TimeSinceLastActionTrackerInterface>().To<TimeSinceLastActionTracker>().ToSingleton().CrossContext();
             binder.Bind<BravoNor.CopernicusEvents.CopernicusGameplayEvent>().ToSingleton().CrossContext();
             binder.Bind<TrackingConstants>().ToSingleton().CrossContext();
+            // As ProgressionBinder binds them (the node's tutorial messages report their funnel steps).
+            binder.Bind<BravoNor.Progression.FunnelProgressTracker>().ToSingleton().CrossContext();
+            binder.Bind<BravoNor.Progression.FunnelProgressPersister>().ToSingleton().CrossContext();
             // The game test scene's services (AppTestRoot.BindTestServices).
             binder.Bind<BravoNor.Progression.ProgressionUtility>().To<BravoNor.Progression.TestProgressionUtility>().ToSingleton().CrossContext();
             binder.Bind<BravoNor.Quests.FeatureUnlockUtils>().To<BravoNor.Quests.TestFeatureUnlockUtils>().ToSingleton().CrossContext();
