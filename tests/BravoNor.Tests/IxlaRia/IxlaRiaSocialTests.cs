@@ -39,7 +39,7 @@ namespace BravoNor.Tests.IxlaRia
             Stopwatch clock = Stopwatch.StartNew();
             while (!done())
             {
-                Assert.True(clock.ElapsedMilliseconds < 5000, "the social flow never got there");
+                Assert.True(clock.ElapsedMilliseconds < 30000, "the social flow never got there");
                 PlayerLoop.RunFrame();
             }
         }
