@@ -98,10 +98,15 @@ namespace BravoNor.Tests.Collection
         /// </summary>
         static void TapCardAndWaitForDismiss(CardInspectionOverlayView overlay)
         {
+            TapCard(overlay);
+            Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<CardInspectionOverlayView>() == null, 10), "the inspection is dismissed");
+        }
+
+        static void TapCard(CardInspectionOverlayView overlay)
+        {
             var touch = new PointerEventData(EventSystem.current) { position = new Vector2(960, 540) };
             ExecuteEvents.Execute<IPointerDownHandler>(overlay.SnapScroller.Scroller.gameObject, touch, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.Execute<IPointerUpHandler>(overlay.SnapScroller.Scroller.gameObject, touch, ExecuteEvents.pointerUpHandler);
-            Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<CardInspectionOverlayView>() == null, 10), "the inspection is dismissed");
         }
 
         /// <summary>
@@ -164,6 +169,31 @@ namespace BravoNor.Tests.Collection
                 inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 Assert.Equal(1, inventory.Cards[lacked]);
                 Assert.Equal(sparks - price, inventory.Sparks);
+            }
+        }
+
+        [Fact]
+        public void A_recycling_the_server_refuses_shows_the_crafting_error_whose_button_restores_the_inspection()
+        {
+            using (var app = new RunningApp())
+            {
+                // The new player's cards have not been synced, so the server holds no copy to recycle.
+                var inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
+                int owned = inventory.Cards[101];
+                int sparks = inventory.Sparks;
+                var overlay = Inspect(app, 101);
+                Tap(overlay.SellButton.gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                TapCard(overlay);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<GenericErrorMessageBoxView>() != null, 10), "the crafting error is shown");
+                RunningApp.RunFramesUntil(() => false, 1);
+                Tap(Object.FindObjectOfType<GenericErrorMessageBoxView>().transform.Find("Button").gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<GenericErrorMessageBoxView>() == null, 10), "the error's button hides it");
+                RunningApp.RunFramesUntil(() => false, 1);
+                var panel = Object.FindObjectsOfType<CardInspectionPanelView>().Single(p => p.InspectedCardId == 101);
+                Assert.Equal("x" + owned, panel.CardCountLabel.text);
+                Assert.Equal(sparks.ToString(), overlay.SparkBalance.text);
+                Assert.Equal(owned, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards[101]);
             }
         }
     }
