@@ -2,9 +2,11 @@
 // AnimationEvent). Parameters are a plain bag of values, Play makes the named state current (no clip: it is at its end at
 // once), HasState knows only the states played. A controller asset is a "<name>.controller" text file: lines
 // "State -> Next on Trigger" (a transition when the trigger is set, which it consumes) or "State -> Next" (at the state's
-// end), the first state named being the default one, and "behaviour ClassName" for a state machine behaviour on every
-// state ('#' starts a comment). Each frame an active, enabled animator with such a controller enters its default state,
-// then takes at most one transition, calling its own behaviours' OnStateExit and OnStateEnter.
+// end), the first state named being the default one, "behaviour ClassName" for a state machine behaviour on every
+// state and "event State Method" for an animation event in the state's clip ('#' starts a comment). Each frame an
+// active, enabled animator with such a controller enters its default state, then takes at most one transition, calling
+// its own behaviours' OnStateExit and OnStateEnter; a state's events call their methods on the animator's object's
+// scripts once the state is entered (no clip: it is at its end at once).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,6 +55,8 @@ namespace UnityEngine
         // From state, to state and trigger (0 for a transition at the state's end).
         internal readonly List<int[]> transitions = new List<int[]>();
         internal readonly List<Type> behaviourTypes = new List<Type>();
+        // State and the method its clip's animation event calls.
+        internal readonly List<KeyValuePair<int, string>> events = new List<KeyValuePair<int, string>>();
 
         internal static RuntimeAnimatorController Parse(string name, string text, Func<string, Type> behaviourType)
         {
@@ -66,6 +70,11 @@ namespace UnityEngine
                     continue;
                 }
                 string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (words.Length == 3 && words[0] == "event")
+                {
+                    controller.events.Add(new KeyValuePair<int, string>(controller.State(words[1]), words[2]));
+                    continue;
+                }
                 if (words.Length < 3 || words[1] != "->")
                 {
                     continue;
@@ -197,7 +206,25 @@ namespace UnityEngine
                     currentState[0] = transition[1];
                     playedStates.Add((uint)transition[1]);
                     CallBehaviours(true);
+                    CallEvents(transition[1]);
                     return;
+                }
+            }
+        }
+
+        // The engine calls an animation event's method on every script of the animator's object that has it.
+        private void CallEvents(int state)
+        {
+            foreach (KeyValuePair<int, string> animationEvent in controller.events.Where(e => e.Key == state).ToArray())
+            {
+                foreach (MonoBehaviour script in gameObject.GetComponents<MonoBehaviour>())
+                {
+                    System.Reflection.MethodInfo method = script.GetType().GetMethod(animationEvent.Value,
+                        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                    if (method != null)
+                    {
+                        method.Invoke(script, null);
+                    }
                 }
             }
         }

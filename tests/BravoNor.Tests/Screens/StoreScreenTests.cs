@@ -22,7 +22,7 @@ namespace BravoNor.Tests.Screens
         /// The ads client keeps its configuration (the server) for the process, as an engine's
         /// player runs one app; this test's app starts with none, as in a process of its own.
         /// </summary>
-        sealed class FreshDraper : LanroNix.Draper
+        internal sealed class FreshDraper : LanroNix.Draper
         {
             public static void Clear()
             {
