@@ -68,9 +68,9 @@ namespace UnityEngine
         // Brings every canvas' layout up to date: each active, enabled vertical layout group stacks its children.
         public static void ForceUpdateCanvases()
         {
-            foreach (UI.VerticalLayoutGroup group in FindObjectsOfType(typeof(UI.VerticalLayoutGroup)))
+            foreach (UI.VerticalLayoutGroup group in UI.VerticalLayoutGroup.EnabledGroups)
             {
-                if (group.isActiveAndEnabled)
+                if (group != null && group.isActiveAndEnabled)
                 {
                     group.SetLayoutVertical();
                 }

@@ -1,6 +1,6 @@
 // Stand-in for the engine's player loop (not a type of the engine's API): the frame driver a host (stubs/Player, tests)
-// calls. RunFrame advances Time and runs Start, Update, Invoke, coroutines, LateUpdate, OnGUI, end-of-frame coroutines,
-// queued scene/async work and destroys, in the engine's order.
+// calls. RunFrame advances Time and runs Start, Update, Invoke, coroutines, LateUpdate, the canvases' layout, OnGUI,
+// end-of-frame coroutines, queued scene/async work and destroys, in the engine's order.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -73,6 +73,8 @@ namespace UnityEngine
             RunInvokes();
             CoroutineRunner.RunPhase(false);
             Lifecycle.RunMessage("LateUpdate");
+            // The canvases lay their UI out before the frame is drawn.
+            Canvas.ForceUpdateCanvases();
             Lifecycle.RunMessage("OnGUI");
             CoroutineRunner.RunPhase(true);
             Action[] work = endOfFrameWork.ToArray();

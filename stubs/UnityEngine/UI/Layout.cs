@@ -1,6 +1,6 @@
 // Stand-in for the UnityEngine.UI layout components (LayoutElement, LayoutGroup and its horizontal/vertical kinds,
 // ContentSizeFitter, AspectRatioFitter, CanvasScaler, GraphicRaycaster, LayoutRebuilder, the layout interfaces):
-// they hold their settings; a vertical layout group stacks its children when the canvases are updated.
+// they hold their settings; a vertical layout group stacks its children when the canvases are updated (each frame).
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -61,6 +61,26 @@ namespace UnityEngine.UI
 
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
+        // The enabled groups, which the canvases lay out (Canvas.ForceUpdateCanvases, each frame before it is drawn).
+        private static readonly System.Collections.Generic.List<VerticalLayoutGroup> enabledGroups = new System.Collections.Generic.List<VerticalLayoutGroup>();
+
+        internal static VerticalLayoutGroup[] EnabledGroups
+        {
+            get { return enabledGroups.ToArray(); }
+        }
+
+        protected override void OnEnable()
+        {
+            base.OnEnable();
+            enabledGroups.Add(this);
+        }
+
+        protected override void OnDisable()
+        {
+            enabledGroups.Remove(this);
+            base.OnDisable();
+        }
+
         // As the engine lays the group out: its active children, in sibling order, stack down from the top, each as
         // wide as the group and as tall as its LayoutElement asks (its own height without one), spacing between.
         public void SetLayoutVertical()

@@ -22,7 +22,8 @@ namespace BravoNor.Tests.Collection
     /// <summary>
     /// The deck selector as the collection's decks button opens it, in the running app: it lists
     /// the player's decks of the faction shown beside a widget for a new deck; a deck short of a
-    /// legal deck is marked invalid and cannot be chosen.
+    /// legal deck is marked invalid and cannot be chosen; a hero the player lacks shows the
+    /// invalid-deck toast.
     /// </summary>
     [Collection(AppStartFirst.Collection)]
     public class DeckSelectorTests
@@ -83,6 +84,12 @@ namespace BravoNor.Tests.Collection
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>());
                 Assert.Equal(selected, selection.DeckId);
+                Assert.Null(Object.FindObjectOfType<InvalidDeckComponent>());
+
+                // A tap on a locked hero's widget shows the invalid-deck toast over the selector.
+                Tap(widgets.First(w => w.State == DeckSelectorType.Locked).SelectedDeckButton.gameObject);
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>().GetComponentInChildren<InvalidDeckComponent>());
 
                 // A tap on the legal deck chooses it, and the selector closes.
                 Tap(legalWidget.SelectedDeckButton.gameObject);
