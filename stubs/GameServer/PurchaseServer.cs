@@ -3,7 +3,7 @@
 // and grants the SKU's items (gems; packs, drawn with their cards: PackContents) to the player's stored
 // inventory (PlayerDataServer); the next inventory sync carries them to the client. SKUs come from the catalog shipped with the client
 // (004_BravoNor/Resources/DataAssets/Store/Catalog.json, or --catalog FILE). The store's receipt check is
-// not reproduced: a receipt must be there and a transaction is granted once only.
+// reduced to the receipt the platform SDK's stand-in issues for a paid transaction; a transaction is granted once only.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,7 +64,7 @@ namespace GameServer
             {
                 return Done(Errors.Reply(400, Errors.INVALID_PARAMETER, "no cash sku " + receipt.PlatformSku));
             }
-            if (string.IsNullOrEmpty(receipt.Receipt) || string.IsNullOrEmpty(receipt.TransactionId))
+            if (string.IsNullOrEmpty(receipt.TransactionId) || receipt.Receipt != "standin-receipt-" + receipt.TransactionId)
             {
                 return Done(Errors.Reply(400, (int)ServerErrorResponseDto.ErrorCodes.PurchasingRvsFail, "no receipt"));
             }
