@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine.Animator and its companions (AnimatorStateInfo, RuntimeAnimatorController, StateMachineBehaviour,
 // AnimationEvent). Parameters are a plain bag of values, Play makes the named state current (no clip: it is at its end at
 // once), HasState knows only the states played. A controller asset is a "<name>.controller" text file: lines
-// "State -> Next on Trigger" (a transition when the trigger is set, which it consumes) or "State -> Next" (at the state's
-// end), the first state named being the default one, and "behaviour ClassName" for a state machine behaviour on every
+// "State -> Next on Trigger" (a transition when the trigger is set, which it consumes), "State -> Next if Bool" or
+// "State -> Next if !Bool" (while the bool parameter is true, or false) or "State -> Next" (at the state's end), the first
+// state named being the default one, and "behaviour ClassName" for a state machine behaviour on every
 // state ('#' starts a comment). Each frame an active, enabled animator with such a controller enters its default state,
 // then takes at most one transition, calling its own behaviours' OnStateExit and OnStateEnter.
 using System;
@@ -50,7 +51,8 @@ namespace UnityEngine
         internal readonly List<AnimatorControllerParameter> parameters = new List<AnimatorControllerParameter>();
         internal readonly List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
         internal readonly List<int> states = new List<int>();
-        // From state, to state and trigger (0 for a transition at the state's end).
+        // From state, to state, trigger (0 for none), bool parameter (0 for none) and the value it needs (1 for true); a
+        // transition with neither is taken at the state's end.
         internal readonly List<int[]> transitions = new List<int[]>();
         internal readonly List<Type> behaviourTypes = new List<Type>();
 
@@ -73,7 +75,9 @@ namespace UnityEngine
                 int from = controller.State(words[0]);
                 int to = controller.State(words[2]);
                 int trigger = words.Length >= 5 && words[3] == "on" ? Animator.StringToHash(words[4]) : 0;
-                controller.transitions.Add(new[] { from, to, trigger });
+                bool condition = words.Length >= 5 && words[3] == "if";
+                int boolParameter = condition ? Animator.StringToHash(words[4].TrimStart('!')) : 0;
+                controller.transitions.Add(new[] { from, to, trigger, boolParameter, condition && !words[4].StartsWith("!", StringComparison.Ordinal) ? 1 : 0 });
             }
             return controller;
         }
@@ -191,7 +195,7 @@ namespace UnityEngine
             currentState.TryGetValue(0, out current);
             foreach (int[] transition in controller.transitions)
             {
-                if (transition[0] == current && (transition[2] == 0 || triggers.Remove(transition[2])))
+                if (transition[0] == current && (transition[3] != 0 ? GetBool(transition[3]) == (transition[4] == 1) : transition[2] == 0 || triggers.Remove(transition[2])))
                 {
                     CallBehaviours(false);
                     currentState[0] = transition[1];

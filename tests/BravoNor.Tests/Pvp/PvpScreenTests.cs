@@ -7,6 +7,7 @@ using BravoNor.Matchmaking;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.PVP;
 using BravoNor.Tests.Networking;
+using BravoNor.VersusScreen;
 using IxlaRia;
 using UnityEngine;
 using Xunit;
@@ -75,10 +76,10 @@ namespace BravoNor.Tests.Pvp
                     Assert.Equal("second-client", model.OpponentSelectionData.PlayerId);
                     Assert.Equal(model.PlayerSelectionData.PlayerId, opponent.Model.OpponentSelectionData.PlayerId);
                     Assert.False(model.IsCurrentlyMatchmaking);
-                    // Matched, the overlay plays its searching dialog out (the versus screen follows once the dialog's
-                    // animator reaches its exit state).
-                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
-                    Assert.False(overlay.SearchingDialog.GetComponent<Animator>().GetBool(AnimatorParameters.IsActiveBool.Id));
+                    // Matched, the overlay plays its searching dialog out and the versus screen shows while the match
+                    // loads (its board scenes are the engine's), with the player's name on the player's side.
+                    string playerName = app.Binder.GetInstance<BravoNor.Social.SocialService>().GetPersonaNameSetByUser();
+                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<VersusScreenView>()?.PlantPlayerName.text == playerName, 30), "the versus screen is shown");
                 }
                 finally
                 {

@@ -11,7 +11,7 @@ namespace BravoNor.Tests.Screens
 {
     /// <summary>
     /// The hero reward choice as the game-over flow unlocks it: the screen with a panel for each of
-    /// the two heroes offered; choosing one adds it to the player's heroes.
+    /// the two heroes offered; choosing one adds it to the player's heroes and shows its narrative.
     /// </summary>
     [Collection(AppStartFirst.Collection)]
     public class HeroRewardScreenTests
@@ -23,11 +23,11 @@ namespace BravoNor.Tests.Screens
             {
                 Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
                 PlayerInventory inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
-                // The shipped heroes the new player lacks come first (one so far), the chosen one last.
-                List<string> offered = new[] { "Penelopea", "Gargantuar", "CptBrainz" }.OrderBy(hero => !inventory.Heroes.ContainsKey(hero)).Skip(1).ToList();
+                // The first zombie hero choice, as the game-over flow builds it.
+                var config = app.Get<HeroRewardChoiceConfigBuilder>().Build(HeroRewardChoice.Zombies1);
+                List<string> offered = config.HeroIds;
                 Assert.False(inventory.Heroes.ContainsKey(offered[1]));
 
-                var config = new HeroRewardChoiceConfig { HeroIds = offered };
                 app.Get<HeroRewardChoiceUnlockedSignal>().Dispatch(config, "PrologueNarrative");
                 HeroRewardChoiceView screen = null;
                 Assert.True(StartedApp.RunUntil(() => (screen = app.Find<HeroRewardChoiceView>()) != null
@@ -37,6 +37,8 @@ namespace BravoNor.Tests.Screens
 
                 StartedApp.Click(screen.RewardOption2.transform.Find("Choose").gameObject);
                 Assert.True(inventory.Heroes.ContainsKey(offered[1]));
+                // Its starter cards collected, the chosen hero's introduction comic follows.
+                Assert.True(StartedApp.RunUntil(() => app.Find<HeroSelectedNarrativeScreenView>()?.name == offered[1] + "(Clone)"), "the hero's narrative is shown");
             }
         }
     }
