@@ -1,20 +1,16 @@
-extern alias PlayerStandIn;
-
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.InteropServices;
 using BravoNor.AgeGate;
-using BravoNor.Application;
 using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
 using BravoNor.Identity;
 using BravoNor.Social;
-using BravoNor.Tests.Networking;
+using BravoNor.Tests.Collection;
 using BravoNor.Utilities;
 using IxlaRia;
-using strange.extensions.context.impl;
 using UnityEngine;
 using Xunit;
 
@@ -64,75 +60,41 @@ namespace BravoNor.Tests.Application
         [Fact]
         public void A_conflicting_persona_is_offered_with_its_saved_data_and_choosing_it_changes_the_identity()
         {
-            var root = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(root.FullName, "BravoNor.sln")))
+            using (var app = new RunningApp(AppStartStage.SceneLoaded))
             {
-                root = root.Parent;
-            }
-            string run = Path.Combine(Path.GetTempPath(), "conflict-" + Guid.NewGuid().ToString("N"));
-            string previousRun = Environment.GetEnvironmentVariable("BRAVONOR_RUN_DIR");
-            Environment.SetEnvironmentVariable("BRAVONOR_RUN_DIR", run);
-            GameObject app = null;
-            try
-            {
-                using (var server = new GameServerProcess(2000, "--content", Path.Combine(root.FullName, "stubs", "GameServer", "Content")))
-                {
-                    // The app starts on a scene without the social roots earlier tests left behind.
-                    foreach (IxlaRiaInterface left in UnityEngine.Object.FindObjectsOfType<IxlaRiaInterface>())
-                    {
-                        UnityEngine.Object.Destroy(left.gameObject);
-                    }
-                    PlayerPrefs.DeleteAll();
-                    PlayerPrefs.SetString(NetworkRequest.ServerEnvironment.SERVER_URL_KEY, server.BaseUrl);
-                    PlayerPrefs.SetString(Common.HeroesGatsClient.GATS_SERVER_URL_KEY, server.BaseUrl + "gats");
-                    PlayerStandIn::Player.Program.LoadApplicationScene(typeof(AppRoot));
-                    PlayerLoop.RunFrame();
-                    AppRoot appRoot = UnityEngine.Object.FindObjectOfType<AppRoot>();
-                    app = appRoot.gameObject;
-                    var binder = ((MVCSContext)appRoot.context).injectionBinder;
-                    // The start has set the social side up by the time it asks for the age.
-                    RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AgeSliderView>() != null, "the age gate is shown");
-                    var social = binder.GetInstance<SocialService>();
-                    string local = binder.GetInstance<IdentityProvider>().GetIdentity();
-                    bool identityChanged = false;
-                    binder.GetInstance<IdentityChangedSignal>().AddListener(() => identityChanged = true);
-                    SaveUser(binder, local, new DateTime(2026, 1, 2, 0, 0, 0, DateTimeKind.Utc));
-                    SaveUser(binder, OtherPersona, new DateTime(2025, 6, 7, 0, 0, 0, DateTimeKind.Utc));
+                var binder = app.Binder;
+                // The start has set the social side up by the time it asks for the age.
+                RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AgeSliderView>() != null, "the age gate is shown");
+                var social = binder.GetInstance<SocialService>();
+                string local = binder.GetInstance<IdentityProvider>().GetIdentity();
+                bool identityChanged = false;
+                binder.GetInstance<IdentityChangedSignal>().AddListener(() => identityChanged = true);
+                SaveUser(binder, local, new DateTime(2026, 1, 2, 0, 0, 0, DateTimeKind.Utc));
+                SaveUser(binder, OtherPersona, new DateTime(2025, 6, 7, 0, 0, 0, DateTimeKind.Utc));
 
-                    // Another anonymous persona of the player, named as the SDK names a new persona.
-                    NimbleStub_addUser(OtherPersona, "Player" + OtherPersona);
-                    NimbleStub_raisePersonaConflict(OtherPersona);
-                    RunFramesUntil(social.HasConflictedIds, "the conflict is reported");
-                    social.SetAllowIdentityReconciliationScreen(true);
-                    social.ShowIdentityReconciliationScreen();
-                    RunFramesUntil(() => UnityEngine.Object.FindObjectsOfType<IdentityReconciliationEntryView>().Length == 2, "both profiles are offered");
+                // Another anonymous persona of the player, named as the SDK names a new persona.
+                NimbleStub_addUser(OtherPersona, "Player" + OtherPersona);
+                NimbleStub_raisePersonaConflict(OtherPersona);
+                RunFramesUntil(social.HasConflictedIds, "the conflict is reported");
+                social.SetAllowIdentityReconciliationScreen(true);
+                social.ShowIdentityReconciliationScreen();
+                RunFramesUntil(() => UnityEngine.Object.FindObjectsOfType<IdentityReconciliationEntryView>().Length == 2, "both profiles are offered");
 
-                    // The player's choice, once the screen is up: the other profile, then load it, then confirm.
-                    PlayerLoop.RunFrame();
-                    IdentityReconciliationEntryView[] entries = UnityEngine.Object.FindObjectsOfType<IdentityReconciliationEntryView>();
-                    Assert.Equal(new[] { local, OtherPersona }, Array.ConvertAll(entries, entry => entry.IdentityData.GetPersonaID()));
-                    // A name the SDK gave is shown as the profile's number.
-                    Assert.Equal("Profile 2", entries[1].IdentityData.GetDisplayName());
-                    entries[1].AcceptIdentityButton.onClick.Invoke();
-                    Assert.True(entries[1].OnSelectedIcon.activeSelf);
-                    UnityEngine.Object.FindObjectOfType<IdentityReconciliationMenuView>().LoadProfileButton.onClick.Invoke();
-                    RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<IdentityReconciliationConfirmationMenuView>() != null, "the choice is to be confirmed");
-                    PlayerLoop.RunFrame();
-                    UnityEngine.Object.FindObjectOfType<IdentityReconciliationConfirmationMenuView>().ConfirmButton.onClick.Invoke();
+                // The player's choice, once the screen is up: the other profile, then load it, then confirm.
+                PlayerLoop.RunFrame();
+                IdentityReconciliationEntryView[] entries = UnityEngine.Object.FindObjectsOfType<IdentityReconciliationEntryView>();
+                Assert.Equal(new[] { local, OtherPersona }, Array.ConvertAll(entries, entry => entry.IdentityData.GetPersonaID()));
+                // A name the SDK gave is shown as the profile's number.
+                Assert.Equal("Profile 2", entries[1].IdentityData.GetDisplayName());
+                entries[1].AcceptIdentityButton.onClick.Invoke();
+                Assert.True(entries[1].OnSelectedIcon.activeSelf);
+                UnityEngine.Object.FindObjectOfType<IdentityReconciliationMenuView>().LoadProfileButton.onClick.Invoke();
+                RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<IdentityReconciliationConfirmationMenuView>() != null, "the choice is to be confirmed");
+                PlayerLoop.RunFrame();
+                UnityEngine.Object.FindObjectOfType<IdentityReconciliationConfirmationMenuView>().ConfirmButton.onClick.Invoke();
 
-                    RunFramesUntil(() => identityChanged, "the identity changed");
-                    RunFramesUntil(() => IxlaRiaWrapper.Instance.NimbleNexus.GetPersona().personaId == OtherPersona, "the SDK signed the chosen persona in");
-                }
-            }
-            finally
-            {
-                if (app != null)
-                {
-                    UnityEngine.Object.Destroy(app);
-                    PlayerLoop.RunFrame();
-                }
-                PlayerPrefs.DeleteAll();
-                Environment.SetEnvironmentVariable("BRAVONOR_RUN_DIR", previousRun);
+                RunFramesUntil(() => identityChanged, "the identity changed");
+                RunFramesUntil(() => IxlaRiaWrapper.Instance.NimbleNexus.GetPersona().personaId == OtherPersona, "the SDK signed the chosen persona in");
             }
         }
     }

@@ -1,26 +1,18 @@
-extern alias PlayerStandIn;
-
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using BravoNor.AgeGate;
-using BravoNor.Application;
 using BravoNor.AutomationServer;
 using BravoNor.LandingScreen;
 using BravoNor.SplashScreen;
-using BravoNor.Common;
 using BravoNor.Game;
-using BravoNor.NetworkRequest;
-using BravoNor.Tests.Networking;
+using BravoNor.Tests.Collection;
 using Newtonsoft.Json.Linq;
-using strange.extensions.context.impl;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace BravoNor.Tests.Application
@@ -34,31 +26,6 @@ namespace BravoNor.Tests.Application
     [Collection(AppStartFirst.Collection)]
     public class StartSequenceTests
     {
-        static bool RunFramesUntil(Func<bool> done, int seconds)
-        {
-            var clock = Stopwatch.StartNew();
-            while (!done())
-            {
-                if (clock.Elapsed.TotalSeconds > seconds)
-                {
-                    return false;
-                }
-                PlayerLoop.RunFrame();
-                System.Threading.Thread.Sleep(1);
-            }
-            return true;
-        }
-
-        static string RepositoryRoot()
-        {
-            var root = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(root.FullName, "BravoNor.sln")))
-            {
-                root = root.Parent;
-            }
-            return root.FullName;
-        }
-
         static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -79,7 +46,7 @@ namespace BravoNor.Tests.Application
             stream.Write(body, 0, body.Length);
             var received = new List<byte>();
             var buffer = new byte[65536];
-            Assert.True(RunFramesUntil(() =>
+            Assert.True(RunningApp.RunFramesUntil(() =>
             {
                 while (stream.DataAvailable)
                 {
@@ -103,61 +70,17 @@ namespace BravoNor.Tests.Application
             return "{\"Tap\":{\"Type\":\"Tap\",\"Id\":\"" + shown["Id"] + "\",\"RenderInfo\":\"" + shown["RenderInfo"] + "\",\"X\":" + shown["X"] + ",\"Y\":" + shown["Y"] + ",\"Z\":" + shown["Z"] + "}}";
         }
 
-        /// <summary>
-        /// Loads the Application scene against a stand-in server started with the given options,
-        /// runs the test on it, then takes down what the scene made.
-        /// </summary>
-        static void Start(string[] serverOptions, int automationPort, Action<AppRoot> test)
-        {
-            string run = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N"));
-            string previousRun = Environment.GetEnvironmentVariable("BRAVONOR_RUN_DIR");
-            Environment.SetEnvironmentVariable("BRAVONOR_RUN_DIR", run);
-            AppRoot appRoot = null;
-            try
-            {
-                using (var server = new GameServerProcess(2000, serverOptions))
-                {
-                    PlayerPrefs.DeleteAll();
-                    PlayerPrefs.SetString(ServerEnvironment.SERVER_URL_KEY, server.BaseUrl);
-                    PlayerPrefs.SetString(HeroesGatsClient.GATS_SERVER_URL_KEY, server.BaseUrl + "gats");
-                    PlayerPrefs.SetInt(StartAutomationServerCommand.AUTOMATION_SERVER_PORT_KEY, automationPort);
-                    PlayerStandIn::Player.Program.LoadApplicationScene(typeof(AppRoot));
-                    PlayerLoop.RunFrame();
-                    appRoot = UnityEngine.Object.FindObjectOfType<AppRoot>();
-                    test(appRoot);
-                }
-            }
-            finally
-            {
-                if (appRoot != null)
-                {
-                    UnityEngine.Object.Destroy(appRoot.gameObject);
-                }
-                foreach (Component left in new Component[] { UnityEngine.Object.FindObjectOfType<EventSystem>(), UnityEngine.Object.FindObjectOfType<AppOutOfDateView>() })
-                {
-                    if (left != null)
-                    {
-                        UnityEngine.Object.Destroy(left.gameObject);
-                    }
-                }
-                PlayerLoop.RunFrame();
-                PlayerPrefs.DeleteAll();
-                Environment.SetEnvironmentVariable("BRAVONOR_RUN_DIR", previousRun);
-            }
-        }
-
         [Fact]
         public void A_new_player_answers_the_age_gate_by_touch_the_start_runs_to_the_hidden_init_screen_and_a_tap_dismisses_the_prologue()
         {
-            string content = Path.Combine(RepositoryRoot(), "stubs", "GameServer", "Content");
             int port = FreePort();
-            Start(new[] { "--content", content }, port, appRoot =>
+            using (var app = new RunningApp(AppStartStage.SceneLoaded, () => PlayerPrefs.SetInt(StartAutomationServerCommand.AUTOMATION_SERVER_PORT_KEY, port)))
             {
                 bool hidden = false;
-                ((MVCSContext)appRoot.context).injectionBinder.GetInstance<HideInitScreenSignal>().AddListener(() => hidden = true);
+                app.Get<HideInitScreenSignal>().AddListener(() => hidden = true);
 
-                Assert.True(RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AgeSliderView>() != null, 120), "the age gate is shown");
-                RunFramesUntil(() => false, 1);
+                Assert.True(RunningApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AgeSliderView>() != null, 120), "the age gate is shown");
+                RunningApp.RunFramesUntil(() => false, 1);
                 Assert.False(hidden);
                 using (var tester = new TcpClient())
                 {
@@ -178,37 +101,33 @@ namespace BravoNor.Tests.Application
                     AgeSliderView sliderView = UnityEngine.Object.FindObjectOfType<AgeSliderView>();
                     Assert.Equal("Pass", (string)Request(stream, Tap(accept))["Result"]);
 
-                    Assert.True(RunFramesUntil(() => hidden, 60), "HideInitScreen ran");
-                    Assert.True(RunFramesUntil(() => sliderView == null, 10), "the age gate is gone");
+                    Assert.True(RunningApp.RunFramesUntil(() => hidden, 60), "HideInitScreen ran");
+                    Assert.True(RunningApp.RunFramesUntil(() => sliderView == null, 10), "the age gate is gone");
                     Assert.Null(UnityEngine.Object.FindObjectOfType<InitScreenView>());
 
                     // What a new player sees next: the prologue, dismissed by a tap once its animation is done.
-                    Assert.True(RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<PrologueNarrativeView>() != null, 30), "the prologue is shown");
+                    Assert.True(RunningApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<PrologueNarrativeView>() != null, 30), "the prologue is shown");
                     PrologueNarrativeView prologue = UnityEngine.Object.FindObjectOfType<PrologueNarrativeView>();
-                    Assert.True(RunFramesUntil(() => prologue.AllowClick, 5));
+                    Assert.True(RunningApp.RunFramesUntil(() => prologue.AllowClick, 5));
                     Assert.Equal("Pass", (string)Request(stream, Tap(Shown(stream, prologue.name)))["Result"]);
-                    Assert.True(RunFramesUntil(() => prologue == null, 10), "the prologue is dismissed");
+                    Assert.True(RunningApp.RunFramesUntil(() => prologue == null, 10), "the prologue is dismissed");
                 }
-            });
+            }
         }
 
         [Fact]
         public void A_served_minimum_version_newer_than_the_app_shows_the_out_of_date_screen_and_the_start_goes_no_further()
         {
-            string config = Path.GetTempFileName();
-            JObject served = JObject.Parse(File.ReadAllText(Path.Combine(RepositoryRoot(), "004_BravoNor", "Resources", "defaultGatsConfig.json")));
-            served["Properties"]["MinimumAppVersion"] = "99.0.0";
-            File.WriteAllText(config, served.ToString());
+            string config = RunningApp.WriteServedConfig("MinimumAppVersion", "99.0.0");
             try
             {
-                string content = Path.Combine(RepositoryRoot(), "stubs", "GameServer", "Content");
-                Start(new[] { "--content", content, "--config", config }, 0, appRoot =>
+                using (new RunningApp(AppStartStage.SceneLoaded, "--config", config))
                 {
-                    Assert.True(RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AppOutOfDateView>() != null, 60), "the out-of-date screen is shown");
-                    RunFramesUntil(() => false, 2);
+                    Assert.True(RunningApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AppOutOfDateView>() != null, 60), "the out-of-date screen is shown");
+                    RunningApp.RunFramesUntil(() => false, 2);
                     Assert.Null(UnityEngine.Object.FindObjectOfType<AgeSliderView>());
                     Assert.NotNull(UnityEngine.Object.FindObjectOfType<InitScreenView>());
-                });
+                }
             }
             finally
             {

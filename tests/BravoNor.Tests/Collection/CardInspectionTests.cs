@@ -21,11 +21,6 @@ namespace BravoNor.Tests.Collection
     [Collection(AppStartFirst.Collection)]
     public class CardInspectionTests
     {
-        static void Tap(GameObject target)
-        {
-            ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
         [Fact]
         public void The_info_button_of_a_card_in_the_collection_opens_its_inspection()
         {
@@ -35,9 +30,9 @@ namespace BravoNor.Tests.Collection
                 Assert.True(RunningApp.RunFramesUntil(() => CollectionScreenTests.ShownCards().ContainsKey(101), 20), "the collection lists cards");
                 RunningApp.RunFramesUntil(() => false, 1);
                 var card = Object.FindObjectsOfType<AutomationFindable>().First(f => f.AutomationId == "card_101").GetComponentInChildren<CollectionCardFrameView>();
-                Tap(card.gameObject);
+                RunningApp.Tap(card.gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
-                Tap(card.ButtonUnderlay.AllButtons.First(b => b.gameObject.activeSelf).gameObject);
+                RunningApp.Tap(card.ButtonUnderlay.AllButtons.First(b => b.gameObject.activeSelf).gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<CardInspectionPanelView>().Any(p => p.InspectedCardId == 101), 10), "the card is inspected");
                 RunningApp.RunFramesUntil(() => false, 1);
                 var panel = Object.FindObjectsOfType<CardInspectionPanelView>().Single(p => p.InspectedCardId == 101);
@@ -67,16 +62,6 @@ namespace BravoNor.Tests.Collection
                     Assert.Equal(data.DisplayHealth.ToString(), frame.HealthUI.text);
                     TapCardAndWaitForDismiss(overlay);
                 }
-            }
-        }
-
-        sealed class RecordingSyncRequest : SyncRequest
-        {
-            public bool? Success;
-
-            public override void OnCompletion(bool success)
-            {
-                Success = success;
             }
         }
 
@@ -116,10 +101,9 @@ namespace BravoNor.Tests.Collection
         static PlayerInventory SyncInventory(RunningApp app, int sparksGiven)
         {
             app.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().Sparks += sparksGiven;
-            var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.IfDelta };
-            app.Get<SyncPlayerInventorySignal>().Dispatch(sync);
-            Assert.True(RunningApp.RunFramesUntil(() => sync.Success != null, 10), "the inventory is synced");
-            Assert.True(sync.Success);
+            bool? synced = app.Sync<SyncPlayerInventorySignal>(SyncLevelRequired.IfDelta, 10);
+            Assert.True(synced != null, "the inventory is synced");
+            Assert.True(synced);
             return app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
         }
 
@@ -137,7 +121,7 @@ namespace BravoNor.Tests.Collection
                 // inspection commits the recycling to the server.
                 var overlay = Inspect(app, 101);
                 Assert.Equal(sparks.ToString(), overlay.SparkBalance.text);
-                Tap(overlay.SellButton.gameObject);
+                RunningApp.Tap(overlay.SellButton.gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.Equal((sparks + price).ToString(), overlay.SparkBalance.text);
                 Assert.Equal(owned, inventory.Cards[101]);
@@ -161,7 +145,7 @@ namespace BravoNor.Tests.Collection
 
                 var overlay = Inspect(app, lacked);
                 Assert.True(overlay.BuyButton.interactable);
-                Tap(overlay.BuyButton.gameObject);
+                RunningApp.Tap(overlay.BuyButton.gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.Equal((sparks - price).ToString(), overlay.SparkBalance.text);
                 Assert.False(overlay.BuyButton.interactable);
@@ -182,12 +166,12 @@ namespace BravoNor.Tests.Collection
                 int owned = inventory.Cards[101];
                 int sparks = inventory.Sparks;
                 var overlay = Inspect(app, 101);
-                Tap(overlay.SellButton.gameObject);
+                RunningApp.Tap(overlay.SellButton.gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
                 TapCard(overlay);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<GenericErrorMessageBoxView>() != null, 10), "the crafting error is shown");
                 RunningApp.RunFramesUntil(() => false, 1);
-                Tap(Object.FindObjectOfType<GenericErrorMessageBoxView>().transform.Find("Button").gameObject);
+                RunningApp.Tap(Object.FindObjectOfType<GenericErrorMessageBoxView>().transform.Find("Button").gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<GenericErrorMessageBoxView>() == null, 10), "the error's button hides it");
                 RunningApp.RunFramesUntil(() => false, 1);
                 var panel = Object.FindObjectsOfType<CardInspectionPanelView>().Single(p => p.InspectedCardId == 101);

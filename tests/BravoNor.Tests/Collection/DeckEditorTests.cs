@@ -1,6 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
 using BravoNor.DeckEditor;
@@ -9,11 +7,9 @@ using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.Game;
 using BravoNor.Identity;
-using BravoNor.Inventory;
 using BravoNor.UI;
 using BravoNor.Engine.Utilities;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace BravoNor.Tests.Collection
@@ -26,21 +22,6 @@ namespace BravoNor.Tests.Collection
     [Collection(AppStartFirst.Collection)]
     public class DeckEditorTests
     {
-        sealed class RecordingSyncRequest : SyncRequest
-        {
-            public bool? Success;
-
-            public override void OnCompletion(bool success)
-            {
-                Success = success;
-            }
-        }
-
-        static void Tap(GameObject target)
-        {
-            ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
         static CollectionCardFrameView FirstCardIn(CardScreenPanelManager panels, CardLocation location, System.Func<CollectionCardFrameView, bool> which)
         {
             CardGroupView group = panels.GetCardGroupViews(location)[0];
@@ -54,13 +35,7 @@ namespace BravoNor.Tests.Collection
             {
                 // The player has four copies of each card Penelopea may use (as from packs), and a
                 // new empty deck of hers.
-                var owned = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards;
-                var cards = app.Get<CardDataProvider>();
-                var hero = app.Get<HeroDataService>().GetHero("Penelopea");
-                var all = new List<CardData>();
-                cards.GetAllCards(all);
-                var allowed = all.Where(c => c.Faction == FactionType.Plants && DeckEditorUtils.IsCardAllowedInMainDeck(hero, c)).Select(c => c.Id).ToList();
-                allowed.ForEach(id => owned[id] = DeckEditorDeckValidator.MaxCopiesPerCard);
+                var allowed = app.GiveMostCopiesOfTheCardsTheHeroMayUse("Penelopea");
                 var decks = app.Get<PlayerDeckProvider>();
                 var deck = decks.CreateNewDeck("Penelopea");
                 decks.PersistChanges();
@@ -81,10 +56,10 @@ namespace BravoNor.Tests.Collection
                     var card = FirstCardIn(panels, CardLocation.Owned, c => c.CountText.text != "0");
                     if (!card.GetButtonUnderlayVisibility())
                     {
-                        Tap(card.gameObject);
+                        RunningApp.Tap(card.gameObject);
                         PlayerLoop.RunFrame();
                     }
-                    Tap(card.ButtonUnderlay.AllButtons.First(b => b.gameObject.activeSelf).gameObject);
+                    RunningApp.Tap(card.ButtonUnderlay.AllButtons.First(b => b.gameObject.activeSelf).gameObject);
                     PlayerLoop.RunFrame();
                 }
                 Assert.Equal("40/40", view.DeckHeaderDeckInfoBarView.DeckCardCountLabel.text);
@@ -92,7 +67,7 @@ namespace BravoNor.Tests.Collection
                 Assert.Equal("4", FirstCardIn(panels, CardLocation.Deck, c => true).CountText.text);
 
                 // Back saves the legal deck, chooses it and leaves the editor.
-                Tap(Object.FindObjectOfType<DeckEditorInstantiatingView>().transform.Find("HudButtons/BackButton").gameObject);
+                RunningApp.Tap(Object.FindObjectOfType<DeckEditorInstantiatingView>().transform.Find("HudButtons/BackButton").gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckEditorView>() == null, 10), "the editor closes");
                 Assert.Equal(40, decks.FindDeckById(deck.Id).Cards.Count);
                 Assert.All(decks.FindDeckById(deck.Id).Cards, id => Assert.Contains(id, allowed));
@@ -100,10 +75,9 @@ namespace BravoNor.Tests.Collection
                 Assert.Equal(deck.Id, selection.DeckId);
 
                 // The saved deck goes to the stand-in server with the app's deck sync.
-                var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
-                app.Get<SyncDecksSignal>().Dispatch(sync);
-                Assert.True(RunningApp.RunFramesUntil(() => sync.Success.HasValue, 10), "the decks sync");
-                Assert.True(sync.Success);
+                bool? synced = app.Sync<SyncDecksSignal>(SyncLevelRequired.AlwaysTry, 10);
+                Assert.True(synced.HasValue, "the decks sync");
+                Assert.True(synced);
                 Assert.False(app.Get<DecksDeltaHolder>().NeedsSync());
 
                 // The selector lists it as a legal deck, and a tap chooses it.
@@ -111,7 +85,7 @@ namespace BravoNor.Tests.Collection
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
                 var widget = Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.DeckNameLabel.text == deck.Name);
                 Assert.Equal((DeckSelectorType)0, widget.State & DeckSelectorType.Invalid);
-                Tap(widget.SelectedDeckButton.gameObject);
+                RunningApp.Tap(widget.SelectedDeckButton.gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckSelectorContentView>() == null, 10), "the selector closes");
                 Assert.Equal(deck.Id, selection.DeckId);
             }

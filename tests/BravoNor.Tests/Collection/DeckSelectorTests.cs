@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using BravoNor.CollectionScreen;
 using BravoNor.Core.DeckEditor;
@@ -14,7 +13,6 @@ using BravoNor.HeroSelect;
 using BravoNor.Inventory;
 using BravoNor.UI;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 
 namespace BravoNor.Tests.Collection
@@ -28,11 +26,6 @@ namespace BravoNor.Tests.Collection
     [Collection(AppStartFirst.Collection)]
     public class DeckSelectorTests
     {
-        static void Tap(GameObject target)
-        {
-            ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
-        }
-
         [Fact]
         public void The_selector_opened_from_the_collection_lists_the_players_decks_and_chooses_a_valid_one_only()
         {
@@ -41,13 +34,9 @@ namespace BravoNor.Tests.Collection
                 // The player has four copies of each card Penelopea may use (as from packs); two
                 // decks saved as the deck editor saves them: one of 40 of those copies, and a later
                 // one of a copy of each plant card owned, short of a legal deck.
+                var allowed = app.GiveMostCopiesOfTheCardsTheHeroMayUse("Penelopea");
                 var owned = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards;
                 var cards = app.Get<CardDataProvider>();
-                var hero = app.Get<HeroDataService>().GetHero("Penelopea");
-                var all = new List<CardData>();
-                cards.GetAllCards(all);
-                var allowed = all.Where(c => c.Faction == FactionType.Plants && DeckEditorUtils.IsCardAllowedInMainDeck(hero, c)).Select(c => c.Id).OrderBy(id => id).ToList();
-                allowed.ForEach(id => owned[id] = DeckEditorDeckValidator.MaxCopiesPerCard);
                 var editor = app.Get<PlayerDeckDeckEditorDataProvider>();
                 var legal = app.Get<PlayerDeckProvider>().CreateNewDeck("Penelopea");
                 editor.DeckId = legal.Id;
@@ -59,7 +48,7 @@ namespace BravoNor.Tests.Collection
 
                 app.Get<ShowCollectionScreenSignal>().Dispatch();
                 Assert.True(RunningApp.RunFramesUntil(() => CollectionScreenTests.ShownCards().Count > 0, 20), "the collection lists cards");
-                Tap(Object.FindObjectOfType<CollectionScreenView>().transform.Find("DecksButton").gameObject);
+                RunningApp.Tap(Object.FindObjectOfType<CollectionScreenView>().transform.Find("DecksButton").gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.DeckNameLabel.text == deck.Name), 10), "the selector lists the deck");
 
                 // Beside the decks, a locked widget for each plant hero the player lacks and one
@@ -80,19 +69,19 @@ namespace BravoNor.Tests.Collection
                 var selection = app.Get<GameConfig>().PlayerSelectionData;
                 string selected = selection.DeckId;
                 Assert.NotEqual(legal.Id, selected);
-                Tap(widget.SelectedDeckButton.gameObject);
+                RunningApp.Tap(widget.SelectedDeckButton.gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>());
                 Assert.Equal(selected, selection.DeckId);
                 Assert.Null(Object.FindObjectOfType<InvalidDeckComponent>());
 
                 // A tap on a locked hero's widget shows the invalid-deck toast over the selector.
-                Tap(widgets.First(w => w.State == DeckSelectorType.Locked).SelectedDeckButton.gameObject);
+                RunningApp.Tap(widgets.First(w => w.State == DeckSelectorType.Locked).SelectedDeckButton.gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.NotNull(Object.FindObjectOfType<DeckSelectorContentView>().GetComponentInChildren<InvalidDeckComponent>());
 
                 // A tap on the legal deck chooses it, and the selector closes.
-                Tap(legalWidget.SelectedDeckButton.gameObject);
+                RunningApp.Tap(legalWidget.SelectedDeckButton.gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckSelectorContentView>() == null, 10), "the selector closes");
                 Assert.Equal(legal.Id, selection.DeckId);
                 Assert.Equal(legal.Id, app.Get<RecentDeckHelper>().GetRecentDeck(FactionType.Plants).Id);
@@ -111,14 +100,14 @@ namespace BravoNor.Tests.Collection
                 var widget = Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.DeckNameLabel.text == deck.Name);
 
                 // The selector's delete button turns the decks' delete buttons on.
-                Tap(Object.FindObjectOfType<DeckSelectorContentView>().DeleteButton.gameObject);
+                RunningApp.Tap(Object.FindObjectOfType<DeckSelectorContentView>().DeleteButton.gameObject);
                 Assert.True(widget.DeleteButton.gameObject.activeSelf);
-                Tap(widget.DeleteButton.gameObject);
+                RunningApp.Tap(widget.DeleteButton.gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeleteTeamConfirmScreenView>() != null, 10), "the deletion is asked");
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.NotNull(decks.FindDeckById(deck.Id));
 
-                Tap(Object.FindObjectOfType<DeleteTeamConfirmScreenView>().transform.Find("YesButton").gameObject);
+                RunningApp.Tap(Object.FindObjectOfType<DeleteTeamConfirmScreenView>().transform.Find("YesButton").gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeleteTeamConfirmScreenView>() == null, 10), "the question is gone");
                 Assert.Null(decks.FindDeckById(deck.Id));
                 Assert.DoesNotContain(Object.FindObjectsOfType<DeckWidgetView>(), w => w.DeckNameLabel.text == deck.Name);
@@ -139,17 +128,17 @@ namespace BravoNor.Tests.Collection
                 app.Get<ShowDeckSelectorScreenSignal>().Dispatch(FactionType.Zombies);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<DeckWidgetView>().Any(w => w.CreateNewDeckLabel.gameObject.activeSelf), 10), "the selector offers a new deck");
 
-                Tap(Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.CreateNewDeckLabel.gameObject.activeSelf).CreateDeckButton.gameObject);
+                RunningApp.Tap(Object.FindObjectsOfType<DeckWidgetView>().Single(w => w.CreateNewDeckLabel.gameObject.activeSelf).CreateDeckButton.gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<AutomationFindable>().Any(f => f.AutomationId == "HeroIcon_" + owned.ToLower()), 10), "the heroes are offered");
                 RunningApp.RunFramesUntil(() => false, 1);
                 var screen = Object.FindObjectOfType<SelectHeroForNewDeckScreenView>();
 
-                Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + lacked.ToLower()).gameObject);
+                RunningApp.Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + lacked.ToLower()).gameObject);
                 RunningApp.RunFramesUntil(() => false, 1);
                 Assert.NotNull(screen.GetComponentInChildren<InvalidDeckComponent>());
                 Assert.Equal(before, decks.GetDeckIdsForHero(owned).Count);
 
-                Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + owned.ToLower()).gameObject);
+                RunningApp.Tap(Object.FindObjectsOfType<AutomationFindable>().Single(f => f.AutomationId == "HeroIcon_" + owned.ToLower()).gameObject);
                 Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<SelectHeroForNewDeckScreenView>() == null, 10), "the hero choice closes");
                 Assert.Equal(before + 1, decks.GetDeckIdsForHero(owned).Count);
             }

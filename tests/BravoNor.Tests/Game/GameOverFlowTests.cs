@@ -5,7 +5,7 @@ using BravoNor.Engine.Records;
 using BravoNor.Game;
 using BravoNor.Inventory;
 using BravoNor.Progression;
-using BravoNor.Tests.Screens;
+using BravoNor.Tests.Collection;
 using strange.extensions.context.impl;
 using strange.extensions.injector.api;
 using UnityEngine;
@@ -27,7 +27,7 @@ namespace BravoNor.Tests.Game
         [Fact]
         public void The_first_battle_ends_through_the_game_over_flow_and_its_silver_is_kept()
         {
-            using var app = new StartedApp();
+            using var app = new RunningApp(AppStartStage.InitScreenHidden);
             app.Get<ProgressionUtility>().SetGameConfigWithFtueProgression();
             app.Get<GameConfig>().LocalPlayerIsAI = true;
             var inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
@@ -39,10 +39,10 @@ namespace BravoNor.Tests.Game
                 IInjectionBinder game = ((MVCSContext)root.context).injectionBinder;
                 bool setup = false;
                 game.GetInstance<GameSetupCompleteSignal>().AddListener(() => setup = true);
-                Assert.True(StartedApp.RunUntil(() => setup, 20), "the match is set up");
+                Assert.True(RunningApp.RunFramesUntil(() => setup, 20), "the match is set up");
                 root.SendStartGameSignal();
                 var history = game.GetInstance<History>();
-                Assert.True(StartedApp.RunUntil(() => history.GetRecords().OfType<LoseRecord>().Any(), 60), "the match ends");
+                Assert.True(RunningApp.RunFramesUntil(() => history.GetRecords().OfType<LoseRecord>().Any(), 60), "the match ends");
                 var lost = history.GetRecords().OfType<LoseRecord>().First();
 
                 if (lost.TargetId == game.GetInstance<GameModel>().LocalPlayerId)
@@ -53,7 +53,7 @@ namespace BravoNor.Tests.Game
                 {
                     game.GetInstance<GameWonSignal>().Dispatch(MatchResult.Win);
                 }
-                StartedApp.RunUntil(() => false, 1);
+                RunningApp.RunFramesUntil(() => false, 1);
 
                 var request = app.Get<BravoNor.GameOver.GameOverFlowCoordinator>().GetRequest();
                 Assert.True(request.WasFtueGame);

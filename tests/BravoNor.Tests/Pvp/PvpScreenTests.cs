@@ -6,6 +6,7 @@ using BravoNor.LandingScreen;
 using BravoNor.Matchmaking;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.PVP;
+using BravoNor.Tests.Collection;
 using BravoNor.Tests.Networking;
 using BravoNor.VersusScreen;
 using IxlaRia;
@@ -28,9 +29,9 @@ namespace BravoNor.Tests.Pvp
         [Fact]
         public void Matchmaking_from_the_mode_select_screen_is_matched_with_a_second_client()
         {
-            string configFile = ReturningPlayerApp.WriteSocialOnConfig();
+            string configFile = RunningApp.WriteSocialOnConfig();
             // The first-run sign-in offer (Prefabs/UI/InitialLoginPrompt, the start's screen) is taken as seen.
-            using (var app = new ReturningPlayerApp(() => PlayerPrefs.SetInt("SeenLoginPrompt", 1), "--config", configFile))
+            using (var app = new RunningApp(AppStartStage.LandingScreenShown, () => PlayerPrefs.SetInt("SeenLoginPrompt", 1), "--config", configFile))
             {
                 System.IO.File.Delete(configFile);
                 // The name is the SDK stand-in's, kept for the process: it is given back after the test.
@@ -41,24 +42,24 @@ namespace BravoNor.Tests.Pvp
                     // builds for a hero the player gets (as a hero reward does).
                     new AutomationCheatRequestHandler(app.Binder).StartCheat(new AutomationCheatRequest { Type = AutomationRequestType.Cheat, Command = AutomationCheatCommandType.AddCardToInventory, Parameter = "101,102,103,104,111,112,113,114,115,116:4" }, new AutomationServerController { InjectionBinder = app.Binder });
                     app.Binder.GetInstance<EnsureDeckExistsForHeroSignal>().Dispatch("Penelopea");
-                    ReturningPlayerApp.Tap(Object.FindObjectOfType<LandingScreenArenaView>().transform.Find("Button").gameObject);
+                    RunningApp.Tap(Object.FindObjectOfType<LandingScreenArenaView>().transform.Find("Button").gameObject);
                     // With social on, a player who has not chosen a name enters one first.
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<NameEntryView>() != null, 30), "the name entry is shown");
-                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<NameEntryView>() != null, 30), "the name entry is shown");
+                    RunningApp.RunFramesUntil(() => false, 1);
                     NameEntryView nameEntry = Object.FindObjectOfType<NameEntryView>();
                     nameEntry.NameEntryInput.text = "Arena" + new System.Random().Next(1000, 9999);
-                    ReturningPlayerApp.Tap(nameEntry.SubmitButton.gameObject);
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<PvpModeSelectView>() != null, 30), "the mode select screen is shown");
+                    RunningApp.Tap(nameEntry.SubmitButton.gameObject);
+                    Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<PvpModeSelectView>() != null, 30), "the mode select screen is shown");
                     Assert.Equal(nameEntry.NameEntryInput.text, app.Binder.GetInstance<BravoNor.Social.SocialService>().GetPersonaNameSetByUser());
-                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    RunningApp.RunFramesUntil(() => false, 1);
                     PvpModeSelectView modeSelect = Object.FindObjectOfType<PvpModeSelectView>();
-                    ReturningPlayerApp.Tap(modeSelect.FactionSelectView.PlantButton.gameObject);
-                    ReturningPlayerApp.Tap(modeSelect.NavigationView.CasualButton.gameObject);
+                    RunningApp.Tap(modeSelect.FactionSelectView.PlantButton.gameObject);
+                    RunningApp.Tap(modeSelect.NavigationView.CasualButton.gameObject);
                     Assert.True(modeSelect.CasualView.PlayButton.interactable, "the player's deck can play");
 
-                    ReturningPlayerApp.Tap(modeSelect.CasualView.PlayButton.gameObject);
+                    RunningApp.Tap(modeSelect.CasualView.PlayButton.gameObject);
                     PvpModel model = app.Binder.GetInstance<PvpModel>();
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<MatchmakingView>() != null && model.IsCurrentlyMatchmaking, 30), "the matchmaking overlay searches");
+                    Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<MatchmakingView>() != null && model.IsCurrentlyMatchmaking, 30), "the matchmaking overlay searches");
 
                     MatchmakingView overlay = Object.FindObjectOfType<MatchmakingView>();
                     Assert.True(overlay.SearchingDialog.GetComponent<Animator>().GetBool(AnimatorParameters.IsActiveBool.Id), "the searching dialog is shown");
@@ -79,7 +80,7 @@ namespace BravoNor.Tests.Pvp
                     // Matched, the overlay plays its searching dialog out and the versus screen shows while the match
                     // loads (its board scenes are the engine's), with the player's name on the player's side.
                     string playerName = app.Binder.GetInstance<BravoNor.Social.SocialService>().GetPersonaNameSetByUser();
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<VersusScreenView>()?.PlantPlayerName.text == playerName, 30), "the versus screen is shown");
+                    Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<VersusScreenView>()?.PlantPlayerName.text == playerName, 30), "the versus screen is shown");
                 }
                 finally
                 {

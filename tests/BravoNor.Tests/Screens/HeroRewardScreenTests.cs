@@ -5,6 +5,7 @@ using BravoNor.Engine.Data;
 using BravoNor.HeroReward;
 using BravoNor.Inventory;
 using BravoNor.SplashScreen;
+using BravoNor.Tests.Collection;
 using Xunit;
 
 namespace BravoNor.Tests.Screens
@@ -19,9 +20,9 @@ namespace BravoNor.Tests.Screens
         [Fact]
         public void The_hero_reward_choice_adds_the_chosen_hero()
         {
-            using (var app = new StartedApp())
+            using (var app = new RunningApp(AppStartStage.InitScreenHidden))
             {
-                Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                Assert.True(RunningApp.RunFramesUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
                 PlayerInventory inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
                 // The first zombie hero choice, as the game-over flow builds it.
                 var config = app.Get<HeroRewardChoiceConfigBuilder>().Build(HeroRewardChoice.Zombies1);
@@ -30,15 +31,15 @@ namespace BravoNor.Tests.Screens
 
                 app.Get<HeroRewardChoiceUnlockedSignal>().Dispatch(config, "PrologueNarrative");
                 HeroRewardChoiceView screen = null;
-                Assert.True(StartedApp.RunUntil(() => (screen = app.Find<HeroRewardChoiceView>()) != null
+                Assert.True(RunningApp.RunFramesUntil(() => (screen = app.Find<HeroRewardChoiceView>()) != null
                     && screen.RewardOption2.RewardAttachPoint.GetComponentInChildren<HeroInspectionPanelView>() != null), "the choice shows both heroes");
                 Assert.Equal(offered[0], screen.RewardOption1.RewardAttachPoint.GetComponentInChildren<HeroInspectionPanelView>().InspectedHeroId);
                 Assert.Equal(offered[1], screen.RewardOption2.RewardAttachPoint.GetComponentInChildren<HeroInspectionPanelView>().InspectedHeroId);
 
-                StartedApp.Click(screen.RewardOption2.transform.Find("Choose").gameObject);
+                RunningApp.Tap(screen.RewardOption2.transform.Find("Choose").gameObject);
                 Assert.True(inventory.Heroes.ContainsKey(offered[1]));
                 // Its starter cards collected, the chosen hero's introduction comic follows.
-                Assert.True(StartedApp.RunUntil(() => app.Find<HeroSelectedNarrativeScreenView>()?.name == offered[1] + "(Clone)"), "the hero's narrative is shown");
+                Assert.True(RunningApp.RunFramesUntil(() => app.Find<HeroSelectedNarrativeScreenView>()?.name == offered[1] + "(Clone)"), "the hero's narrative is shown");
             }
         }
     }

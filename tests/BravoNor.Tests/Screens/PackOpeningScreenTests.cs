@@ -10,6 +10,7 @@ using BravoNor.PackOpening;
 using BravoNor.Purchasing;
 using BravoNor.SplashScreen;
 using BravoNor.Store;
+using BravoNor.Tests.Collection;
 using Xunit;
 
 namespace BravoNor.Tests.Screens
@@ -21,64 +22,52 @@ namespace BravoNor.Tests.Screens
     [Collection(AppStartFirst.Collection)]
     public class PackOpeningScreenTests
     {
-        sealed class RecordingSyncRequest : SyncRequest
-        {
-            public bool? Success;
-
-            public override void OnCompletion(bool success)
-            {
-                Success = success;
-            }
-        }
-
         [Fact]
         public void A_pack_bought_with_gems_opens_card_by_card_and_its_cards_are_in_the_collection()
         {
             StoreScreenTests.FreshDraper.Clear();
-            using (var app = new StartedApp("--ads", StoreScreenTests.AdsFile()))
+            using (var app = new RunningApp(AppStartStage.InitScreenHidden, "--ads", StoreScreenTests.AdsFile()))
             {
-                Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                Assert.True(RunningApp.RunFramesUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
                 // 100 earned gems reach the server with the next inventory sync.
                 app.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 100;
-                var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
-                app.Get<SyncPlayerInventorySignal>().Dispatch(sync);
-                Assert.True(StartedApp.RunUntil(() => sync.Success == true), "the gems are synced");
+                Assert.True(app.Sync<SyncPlayerInventorySignal>(SyncLevelRequired.AlwaysTry) == true, "the gems are synced");
 
                 app.Get<ShowStoreSignal>().Dispatch(StoreTab.Packs);
                 SingleSkuStoreOfferView offer = null;
-                Assert.True(StartedApp.RunUntil(() => (offer = StoreScreenTests.Offer(app, "StoreOfferPack_cheat.plants_pack_gems")) != null), "the packs tab shows the pack");
-                StartedApp.RunUntil(() => false, 1);
-                StartedApp.Click(offer.BuyButton.gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => (offer = StoreScreenTests.Offer(app, "StoreOfferPack_cheat.plants_pack_gems")) != null), "the packs tab shows the pack");
+                RunningApp.RunFramesUntil(() => false, 1);
+                RunningApp.Tap(offer.BuyButton.gameObject);
                 GenericMessageBoxView box = null;
-                Assert.True(StartedApp.RunUntil(() => (box = app.Find<GenericMessageBoxView>()) != null && !string.IsNullOrEmpty(box.MessageText.text)), "the purchase is answered");
+                Assert.True(RunningApp.RunFramesUntil(() => (box = app.Find<GenericMessageBoxView>()) != null && !string.IsNullOrEmpty(box.MessageText.text)), "the purchase is answered");
                 Assert.Equal("GenericMessageBox_" + PurchaseRequestResult.Success, box.GetComponent<AutomationFindable>().AutomationId);
-                StartedApp.Click(box.Button);
+                RunningApp.Tap(box.Button);
 
                 // The sync after the purchase brings the pack; the overlay shows it with its three cards.
                 PackOpeningPanelView panel = null;
-                Assert.True(StartedApp.RunUntil(() => (panel = app.Find<PackOpeningPanelView>()) != null), "the pack opening shows the pack");
+                Assert.True(RunningApp.RunFramesUntil(() => (panel = app.Find<PackOpeningPanelView>()) != null), "the pack opening shows the pack");
                 UnopenedBoosterPack pack = app.Get<UnopenedPacksService>().GetPacksToOpen().Single();
                 Assert.Equal("PlantsPack", pack.PackTypeId);
                 CardInspectionPanelView[] cards = null;
-                Assert.True(StartedApp.RunUntil(() => (cards = panel.GetComponentsInChildren<CardInspectionPanelView>()).Length == 3 && cards.All(c => c.GetAttachedCard() != null)), "the pack's cards are loaded");
-                StartedApp.RunUntil(() => false, 1);
+                Assert.True(RunningApp.RunFramesUntil(() => (cards = panel.GetComponentsInChildren<CardInspectionPanelView>()).Length == 3 && cards.All(c => c.GetAttachedCard() != null)), "the pack's cards are loaded");
+                RunningApp.RunFramesUntil(() => false, 1);
 
-                StartedApp.Click(panel.PackAttachPoint);
+                RunningApp.Tap(panel.PackAttachPoint);
                 var rewards = new[] { PackOpeningPanelView.RewardLocation.Top, PackOpeningPanelView.RewardLocation.Left, PackOpeningPanelView.RewardLocation.Right }
                     .Select(panel.GetRewardView).ToArray();
                 bool opened = false;
                 panel.PackOpenedSignal.AddOnce(() => opened = true);
-                Assert.True(StartedApp.RunUntil(() => opened), "the tapped pack breaks apart");
-                StartedApp.RunUntil(() => false, 1);
+                Assert.True(RunningApp.RunFramesUntil(() => opened), "the tapped pack breaks apart");
+                RunningApp.RunFramesUntil(() => false, 1);
                 foreach (CardInspectionPanelView card in cards)
                 {
-                    StartedApp.Click(card.gameObject);
+                    RunningApp.Tap(card.gameObject);
                 }
-                Assert.True(StartedApp.RunUntil(() => rewards.All(r => r.Revealed && r.CanInspect)), "each tapped card is revealed");
+                Assert.True(RunningApp.RunFramesUntil(() => rewards.All(r => r.Revealed && r.CanInspect)), "each tapped card is revealed");
                 Assert.Equal(pack.Contents.Select(c => int.Parse(c.Id)).OrderBy(id => id), cards.Select(c => c.InspectedCardId).OrderBy(id => id));
 
-                StartedApp.Click(app.Find<PackOpeningOverlayView>().transform.Find("Collect").gameObject);
-                Assert.True(StartedApp.RunUntil(() => app.Find<PackOpeningOverlayView>() == null), "the collected pack's overlay closes");
+                RunningApp.Tap(app.Find<PackOpeningOverlayView>().transform.Find("Collect").gameObject);
+                Assert.True(RunningApp.RunFramesUntil(() => app.Find<PackOpeningOverlayView>() == null), "the collected pack's overlay closes");
                 Assert.Empty(app.Get<UnopenedPacksService>().GetPacksToOpen());
                 Dictionary<int, int> collection = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().Cards;
                 Assert.All(pack.Contents, card => Assert.True(collection[int.Parse(card.Id)] > 0));

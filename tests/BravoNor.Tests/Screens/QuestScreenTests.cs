@@ -10,6 +10,7 @@ using BravoNor.Identity;
 using BravoNor.Inventory;
 using BravoNor.Quests;
 using BravoNor.SplashScreen;
+using BravoNor.Tests.Collection;
 using BravoNor.Utilities;
 using UnityEngine;
 using Xunit;
@@ -23,22 +24,12 @@ namespace BravoNor.Tests.Screens
     [Collection(AppStartFirst.Collection)]
     public class QuestScreenTests
     {
-        sealed class RecordingSyncRequest : SyncRequest
-        {
-            public bool? Success;
-
-            public override void OnCompletion(bool success)
-            {
-                Success = success;
-            }
-        }
-
-        static QuestScreenView ShowQuestScreen(StartedApp app)
+        static QuestScreenView ShowQuestScreen(RunningApp app)
         {
             app.Get<ShowQuestScreenSignal>().Dispatch();
             QuestScreenView screen = null;
             // Its mediator fills the panels once the view has joined the context.
-            Assert.True(StartedApp.RunUntil(() => (screen = app.Find<QuestScreenView>()) != null && screen.GetComponent<QuestScreenViewMediator>() != null), "the quest screen is shown");
+            Assert.True(RunningApp.RunFramesUntil(() => (screen = app.Find<QuestScreenView>()) != null && screen.GetComponent<QuestScreenViewMediator>() != null), "the quest screen is shown");
             return screen;
         }
 
@@ -49,24 +40,24 @@ namespace BravoNor.Tests.Screens
             File.WriteAllText(questsFile, "{\"Quests\": [{\"Id\": \"WinAPvEMatch\", \"Rewards\": {\"gems\": 25}}]}");
             try
             {
-                using (var app = new StartedApp("--quests", questsFile))
+                using (var app = new RunningApp(AppStartStage.InitScreenHidden, "--quests", questsFile))
                 {
-                    Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                    Assert.True(RunningApp.RunFramesUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
                     var quests = app.Get<QuestProvider>();
                     Assert.Empty(quests.GetActiveQuests());
 
                     // The plant headquarters unlock comic opens quests; the next sync brings them.
                     app.Get<ShowPlantNarrativeMomentSignal>().Dispatch();
-                    Assert.True(StartedApp.RunUntil(() => app.Find<PlantHeadquartersNarrativeScreenView>() != null), "the unlock comic is shown");
+                    Assert.True(RunningApp.RunFramesUntil(() => app.Find<PlantHeadquartersNarrativeScreenView>() != null), "the unlock comic is shown");
                     Assert.True(app.Get<FeatureUnlockUtils>().IsPlantHqUnlocked());
                     var coordinator = app.Get<ISyncCoordinator>();
                     coordinator.RequestSyncLevel(SyncDataType.Quests, SyncLevelRequired.AlwaysTry);
                     coordinator.SyncData();
-                    Assert.True(StartedApp.RunUntil(() => quests.GetActiveQuests().Contains("WinAPvEMatch")), "the served quest is active");
+                    Assert.True(RunningApp.RunFramesUntil(() => quests.GetActiveQuests().Contains("WinAPvEMatch")), "the served quest is active");
                     QuestPopupView popup = null;
                     // The shipped feature-unlock quest is new too: its popup plays first.
-                    Assert.True(StartedApp.RunUntil(() => (popup = app.Find<QuestPopupView>()) != null && popup.Panel.RewardText.text == "25"), "the served quest's popup plays");
-                    Assert.True(StartedApp.RunUntil(() => popup == null), "the new quest popup completes");
+                    Assert.True(RunningApp.RunFramesUntil(() => (popup = app.Find<QuestPopupView>()) != null && popup.Panel.RewardText.text == "25"), "the served quest's popup plays");
+                    Assert.True(RunningApp.RunFramesUntil(() => popup == null), "the new quest popup completes");
 
                     // The new quest swipes in on the quest screen.
                     QuestScreenView screen = ShowQuestScreen(app);
@@ -81,8 +72,8 @@ namespace BravoNor.Tests.Screens
                     Assert.Equal(QuestProgression.ProgressionState.PendingTurnIn, app.Get<QuestUtils>().GetUpdatedProgressionState("WinAPvEMatch"));
 
                     // Back, and the quest screen again: the quest waits to be turned in.
-                    StartedApp.Click(screen.transform.Find("BackButton").gameObject);
-                    Assert.True(StartedApp.RunUntil(() => screen == null), "the quest screen is closed");
+                    RunningApp.Tap(screen.transform.Find("BackButton").gameObject);
+                    Assert.True(RunningApp.RunFramesUntil(() => screen == null), "the quest screen is closed");
                     screen = ShowQuestScreen(app);
                     panel = screen.ActivePanels.First(p => p.RewardText.text == "25");
                     Assert.Equal("1 / 1", panel.ProgressText.text);
@@ -94,12 +85,10 @@ namespace BravoNor.Tests.Screens
                     int gemsCounted = 0;
                     app.Get<AnimateGemIncreaseSignal>().AddListener(gems => gemsCounted = gems);
                     app.Get<DoGameOverQuestFlowSignal>().Dispatch();
-                    Assert.True(StartedApp.RunUntil(() => !quests.GetActiveQuests().Contains("WinAPvEMatch")), "the quest is turned in");
+                    Assert.True(RunningApp.RunFramesUntil(() => !quests.GetActiveQuests().Contains("WinAPvEMatch")), "the quest is turned in");
                     Assert.Equal("EmptyOverlay", app.Get<ScreenLoader>().GetTopScreen().Name);
-                    Assert.True(StartedApp.RunUntil(() => gemsCounted == 25), "the completion popup counts the reward");
-                    var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
-                    app.Get<SyncPlayerInventorySignal>().Dispatch(sync);
-                    Assert.True(StartedApp.RunUntil(() => sync.Success.HasValue));
+                    Assert.True(RunningApp.RunFramesUntil(() => gemsCounted == 25), "the completion popup counts the reward");
+                    Assert.True(app.Sync<SyncPlayerInventorySignal>(SyncLevelRequired.AlwaysTry).HasValue);
                     Assert.Equal(25, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GemsEarned);
                 }
             }

@@ -5,6 +5,7 @@ using BravoNor.Inventory;
 using BravoNor.Purchasing;
 using BravoNor.SplashScreen;
 using BravoNor.Store;
+using BravoNor.Tests.Collection;
 using BravoNor.Utilities;
 using Xunit;
 
@@ -32,15 +33,10 @@ namespace BravoNor.Tests.Screens
 
         internal static string AdsFile()
         {
-            var root = new DirectoryInfo(System.AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(root.FullName, "BravoNor.sln")))
-            {
-                root = root.Parent;
-            }
-            return Path.Combine(root.FullName, "stubs", "GameServer", "Content", "Ads.json");
+            return Path.Combine(RunningApp.RepositoryRoot(), "stubs", "GameServer", "Content", "Ads.json");
         }
 
-        internal static SingleSkuStoreOfferView Offer(StartedApp app, string automationId)
+        internal static SingleSkuStoreOfferView Offer(RunningApp app, string automationId)
         {
             PersistentStoreView store = app.Find<PersistentStoreView>();
             return store == null ? null : store.GetComponentsInChildren<SingleSkuStoreOfferView>()
@@ -51,20 +47,20 @@ namespace BravoNor.Tests.Screens
         public void A_cash_purchase_from_the_store_is_answered_unpaid_in_a_message_box()
         {
             FreshDraper.Clear();
-            using (var app = new StartedApp("--ads", AdsFile()))
+            using (var app = new RunningApp(AppStartStage.InitScreenHidden, "--ads", AdsFile()))
             {
-                Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                Assert.True(RunningApp.RunFramesUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
                 app.Get<ShowStoreSignal>().Dispatch(StoreTab.Gems);
                 SingleSkuStoreOfferView offer = null;
                 // The gems offer by its sku on the player's store (the Windows player's "cheat." ids).
-                Assert.True(StartedApp.RunUntil(() => (offer = Offer(app, "StoreOfferGem_cheat.gems_small")) != null), "the gems tab shows the offer");
-                StartedApp.RunUntil(() => false, 1);
+                Assert.True(RunningApp.RunFramesUntil(() => (offer = Offer(app, "StoreOfferGem_cheat.gems_small")) != null), "the gems tab shows the offer");
+                RunningApp.RunFramesUntil(() => false, 1);
 
                 Assert.Equal("$1.99", offer.Price.text);
                 int gems = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems();
-                StartedApp.Click(offer.BuyButton.gameObject);
+                RunningApp.Tap(offer.BuyButton.gameObject);
                 GenericMessageBoxView box = null;
-                bool boxed = StartedApp.RunUntil(() => (box = app.Find<GenericMessageBoxView>()) != null && !string.IsNullOrEmpty(box.MessageText.text));
+                bool boxed = RunningApp.RunFramesUntil(() => (box = app.Find<GenericMessageBoxView>()) != null && !string.IsNullOrEmpty(box.MessageText.text));
                 Assert.True(boxed, "a message box answers the purchase");
                 // The SDK stand-in answers unpaid: not charged, the purchase failed, no gems added.
                 Assert.Equal("GenericMessageBox_" + PurchaseRequestResult.PlatformPurchaseErrorNotCharged, box.GetComponent<AutomationFindable>().AutomationId);
@@ -77,18 +73,18 @@ namespace BravoNor.Tests.Screens
         public void A_gems_pack_without_the_gems_shows_the_gem_store()
         {
             FreshDraper.Clear();
-            using (var app = new StartedApp("--ads", AdsFile()))
+            using (var app = new RunningApp(AppStartStage.InitScreenHidden, "--ads", AdsFile()))
             {
-                Assert.True(StartedApp.RunUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                Assert.True(RunningApp.RunFramesUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
                 Assert.True(app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().GetTotalGems() < 100);
                 app.Get<ShowStoreSignal>().Dispatch(StoreTab.Packs);
                 SingleSkuStoreOfferView offer = null;
-                Assert.True(StartedApp.RunUntil(() => (offer = Offer(app, "StoreOfferPack_cheat.zombies_pack_gems")) != null), "the packs tab shows the pack");
-                StartedApp.RunUntil(() => false, 1);
+                Assert.True(RunningApp.RunFramesUntil(() => (offer = Offer(app, "StoreOfferPack_cheat.zombies_pack_gems")) != null), "the packs tab shows the pack");
+                RunningApp.RunFramesUntil(() => false, 1);
 
-                StartedApp.Click(offer.BuyButton.gameObject);
+                RunningApp.Tap(offer.BuyButton.gameObject);
                 OutOfCurrencyStoreView gemStore = null;
-                Assert.True(StartedApp.RunUntil(() => (gemStore = app.Find<OutOfCurrencyStoreView>()) != null && gemStore.GemsContent.childCount > 0), "the gem store offers gems");
+                Assert.True(RunningApp.RunFramesUntil(() => (gemStore = app.Find<OutOfCurrencyStoreView>()) != null && gemStore.GemsContent.childCount > 0), "the gem store offers gems");
                 Assert.StartsWith("StoreOfferGem_cheat.gems_", gemStore.GemsContent.GetChild(0).GetComponent<AutomationFindable>().AutomationId);
                 Assert.Equal("zombies_pack_gems", gemStore.AttemptedSku.Id);
                 Assert.Equal("OutOfCurrencyStore", app.Get<ScreenLoader>().GetTopScreen().Name);

@@ -5,8 +5,8 @@ using BravoNor.Engine;
 using BravoNor.Matchmaking;
 using BravoNor.Multiplayer.Networking;
 using BravoNor.Social;
+using BravoNor.Tests.Collection;
 using BravoNor.Tests.Networking;
-using BravoNor.Tests.Pvp;
 using BravoNor.VersusScreen;
 using UnityEngine;
 using Xunit;
@@ -25,7 +25,7 @@ namespace BravoNor.Tests.Social
         public void A_challenge_from_the_challenge_screen_is_matched_when_the_friend_challenges_back()
         {
             // The first-run sign-in offer (Prefabs/UI/InitialLoginPrompt, the start's screen) is taken as seen.
-            using (var app = new ReturningPlayerApp(() => PlayerPrefs.SetInt("SeenLoginPrompt", 1)))
+            using (var app = new RunningApp(AppStartStage.LandingScreenShown, () => PlayerPrefs.SetInt("SeenLoginPrompt", 1)))
             {
                 // A plant deck, as testers gave a player one: the AddCardToInventory cheat and the deck the game builds for
                 // a hero the player gets.
@@ -33,15 +33,15 @@ namespace BravoNor.Tests.Social
                 app.Binder.GetInstance<EnsureDeckExistsForHeroSignal>().Dispatch("Penelopea");
 
                 app.Binder.GetInstance<ShowManualChallengeScreenSignal>().Dispatch();
-                Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<ManualChallengeView>() != null, 30), "the challenge screen is shown");
-                ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<ManualChallengeView>() != null, 30), "the challenge screen is shown");
+                RunningApp.RunFramesUntil(() => false, 1);
                 ManualChallengeView challenge = Object.FindObjectOfType<ManualChallengeView>();
                 string playerId = challenge.MyPersonaIdLabel.text;
                 Assert.False(string.IsNullOrEmpty(playerId));
                 challenge.OpponentPersonaId.text = "challenged-friend";
-                ReturningPlayerApp.Tap(challenge.transform.Find("Challenge").gameObject);
+                RunningApp.Tap(challenge.transform.Find("Challenge").gameObject);
                 PvpModel model = app.Binder.GetInstance<PvpModel>();
-                Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<MatchmakingView>() != null && model.IsCurrentlyMatchmaking, 30), "the overlay waits for the friend");
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<MatchmakingView>() != null && model.IsCurrentlyMatchmaking, 30), "the overlay waits for the friend");
                 Assert.Equal(PvpMode.Challenge, model.Mode);
 
                 var loop = new FrameLoop();
@@ -54,7 +54,7 @@ namespace BravoNor.Tests.Social
                     return model.OpponentSelectionData != null && friend.Model.OpponentSelectionData != null;
                 }, 30);
                 Assert.Equal("challenged-friend", model.OpponentSelectionData.PlayerId);
-                Assert.True(ReturningPlayerApp.RunFramesUntil(() => Object.FindObjectOfType<VersusScreenView>() != null && Object.FindObjectOfType<MatchmakingView>() == null, 30), "the versus screen is shown");
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<VersusScreenView>() != null && Object.FindObjectOfType<MatchmakingView>() == null, 30), "the versus screen is shown");
             }
         }
     }

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
-using BravoNor.Tests.Pvp;
+using BravoNor.Tests.Collection;
 using BravoNor.UI;
 using IxlaRia;
 using UnityEngine;
@@ -28,32 +28,32 @@ namespace BravoNor.Tests.Social
         [Fact]
         public void The_friends_screen_opens_with_the_friend_list_and_the_add_friend_entry()
         {
-            string configFile = ReturningPlayerApp.WriteSocialOnConfig();
+            string configFile = RunningApp.WriteSocialOnConfig();
             string friendId = "friend-" + Guid.NewGuid().ToString("N");
             string friendName = "Dana" + new System.Random().Next(1000, 9999);
             NimbleStub_addUser(friendId, friendName);
             try
             {
                 // The first-run sign-in offer (Prefabs/UI/InitialLoginPrompt, the start's screen) is taken as seen.
-                using (var app = new ReturningPlayerApp(() => PlayerPrefs.SetInt("SeenLoginPrompt", 1), "--config", configFile))
+                using (var app = new RunningApp(AppStartStage.LandingScreenShown, () => PlayerPrefs.SetInt("SeenLoginPrompt", 1), "--config", configFile))
                 {
-                    ReturningPlayerApp.Tap(UnityEngine.Object.FindObjectOfType<HudView>().ChatIconView.gameObject);
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<FriendsMenuView>() != null, 30), "the friends list is shown");
-                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    RunningApp.Tap(UnityEngine.Object.FindObjectOfType<HudView>().ChatIconView.gameObject);
+                    Assert.True(RunningApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<FriendsMenuView>() != null, 30), "the friends list is shown");
+                    RunningApp.RunFramesUntil(() => false, 1);
                     FriendsMenuView friends = UnityEngine.Object.FindObjectOfType<FriendsMenuView>();
 
-                    ReturningPlayerApp.Tap(friends.GetComponentInChildren<FriendsMenuHeaderView>().AddFriendsButton.gameObject);
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AddFriendView>() != null, 30), "the add-friend entry is shown");
-                    ReturningPlayerApp.RunFramesUntil(() => false, 1);
+                    RunningApp.Tap(friends.GetComponentInChildren<FriendsMenuHeaderView>().AddFriendsButton.gameObject);
+                    Assert.True(RunningApp.RunFramesUntil(() => UnityEngine.Object.FindObjectOfType<AddFriendView>() != null, 30), "the add-friend entry is shown");
+                    RunningApp.RunFramesUntil(() => false, 1);
                     AddFriendView addFriend = UnityEngine.Object.FindObjectOfType<AddFriendView>();
                     Assert.False(addFriend.SubmitButton.interactable);
                     addFriend.NameEntryInput.text = friendName;
                     Assert.True(addFriend.SubmitButton.interactable, "a valid name can be sent");
-                    ReturningPlayerApp.Tap(addFriend.SubmitButton.gameObject);
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => addFriend.SuccessText.activeSelf, 30), "the request is sent");
+                    RunningApp.Tap(addFriend.SubmitButton.gameObject);
+                    Assert.True(RunningApp.RunFramesUntil(() => addFriend.SuccessText.activeSelf, 30), "the request is sent");
 
                     NimbleStub_inviteFrom(friendId);
-                    Assert.True(ReturningPlayerApp.RunFramesUntil(() => UnityEngine.Object.FindObjectsOfType<FriendEntryView>().Any(entry => entry.Title.text == friendName), 30), "the friend is in the list");
+                    Assert.True(RunningApp.RunFramesUntil(() => UnityEngine.Object.FindObjectsOfType<FriendEntryView>().Any(entry => entry.Title.text == friendName), 30), "the friend is in the list");
                     Assert.Contains("1", new[] { friends.OnlineListView.CountText.text, friends.OfflineListView.CountText.text });
                 }
             }
