@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using BravoNor.Application;
-using BravoNor.Tests.Screens;
+using BravoNor.Tests.Collection;
 using BravoNor.Utilities;
 using UnityEngine;
 using Xunit;
@@ -32,21 +32,21 @@ namespace BravoNor.Tests.Cheats
             instance.SetValue(null, new CheatsBuild());
             try
             {
-                using (var app = new StartedApp())
+                using (var app = new RunningApp(AppStartStage.InitScreenHidden))
                 {
                     DebugMenuComponent view = app.Find<DebugMenuComponent>();
-                    Assert.True(StartedApp.RunUntil(() => view.GetComponent<DebugMenuMediator>() != null && view.enabled), "the debug menu joined the context");
+                    Assert.True(RunningApp.RunFramesUntil(() => view.GetComponent<DebugMenuMediator>() != null && view.enabled), "the debug menu joined the context");
 
                     view.ShowOrHideMenuGestureDetected.Dispatch();
                     Transform menu = null;
-                    Assert.True(StartedApp.RunUntil(() => (menu = view.transform.Find("Debug Menu")) != null && menu.GetComponentsInChildren<RectTransform>().Any(t => t.name == "Menu Item: Quests")), "the menu shows the quest group");
+                    Assert.True(RunningApp.RunFramesUntil(() => (menu = view.transform.Find("Debug Menu")) != null && menu.GetComponentsInChildren<RectTransform>().Any(t => t.name == "Menu Item: Quests")), "the menu shows the quest group");
                     var groups = menu.GetComponentsInChildren<RectTransform>().Select(t => t.name).Where(n => n.StartsWith("Menu Item: ")).ToList();
                     Assert.Contains("Menu Item: Persistence", groups);
                     Assert.Contains("Menu Item: PVP", groups);
                     Assert.Contains("Menu Item: Logging", groups);
 
                     view.ShowOrHideMenuGestureDetected.Dispatch();
-                    Assert.True(StartedApp.RunUntil(() => view.transform.Find("Debug Menu") == null), "the menu is hidden");
+                    Assert.True(RunningApp.RunFramesUntil(() => view.transform.Find("Debug Menu") == null), "the menu is hidden");
                 }
             }
             finally
