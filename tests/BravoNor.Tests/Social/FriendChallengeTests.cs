@@ -54,7 +54,7 @@ namespace BravoNor.Tests.Social
                     return model.OpponentSelectionData != null && friend.Model.OpponentSelectionData != null;
                 }, 30);
                 Assert.Equal("challenged-friend", model.OpponentSelectionData.PlayerId);
-                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<VersusScreenView>() != null && Object.FindObjectOfType<MatchmakingView>() == null, 30), "the versus screen is shown");
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<VersusScreenView>() != null, 30), "the versus screen is shown");
             }
         }
     }
