@@ -1,4 +1,5 @@
 using System.Linq;
+using BravoNor.Common;
 using BravoNor.Core.Utilities;
 using BravoNor.Engine;
 using BravoNor.Engine.Records;
@@ -22,7 +23,8 @@ namespace BravoNor.Tests.Game
         /// <summary>
         /// A new player's first battle (the FTUE progression's node) played out by the game
         /// context under the started app; its result is dispatched as GameOverEffectAnimation
-        /// dispatches it, and the game-over flow persists the node's silver in the inventory.
+        /// dispatches it, the game-over flow shows the won/lost screen's prefab to its end and
+        /// persists the node's silver in the inventory.
         /// </summary>
         [Fact]
         public void The_first_battle_ends_through_the_game_over_flow_and_its_silver_is_kept()
@@ -32,6 +34,8 @@ namespace BravoNor.Tests.Game
             app.Get<GameConfig>().LocalPlayerIsAI = true;
             var inventory = app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory();
             int silver = inventory.SilverAcquired;
+            bool wonLostScreenDone = false;
+            app.Get<YouWonLostScreenDismissedSignal>().AddListener(() => wonLostScreenDone = true);
 
             var root = new GameObject("GameRoot").AddComponent<GameRoot>();
             try
@@ -58,6 +62,7 @@ namespace BravoNor.Tests.Game
                 var request = app.Get<BravoNor.GameOver.GameOverFlowCoordinator>().GetRequest();
                 Assert.True(request.WasFtueGame);
                 Assert.True(request.GameRewards.Silver > 0);
+                Assert.True(wonLostScreenDone, "the won/lost screen's prefab played to its end");
                 Assert.Equal(silver + request.GameRewards.Silver, app.Get<PlayerInventoryHolder>().GetLocalPlayerInventory().SilverAcquired);
             }
             finally
