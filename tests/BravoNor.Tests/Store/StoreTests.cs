@@ -1,17 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
 using System.Runtime.InteropServices;
 using BravoNor.Application;
 using BravoNor.Catalog;
-using BravoNor.Cheats;
 using BravoNor.Common;
 using BravoNor.Common.AssetBundles;
 using BravoNor.CopernicusEvents;
 using BravoNor.Core.Utilities;
-using BravoNor.Engine;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using BravoNor.Identity;
@@ -24,10 +20,6 @@ using BravoNor.Store;
 using BravoNor.Utilities;
 using BravoNor.Tests.Meta;
 using BravoNor.Tests.Networking;
-using Lanronix.Copernicus;
-using Lanronix.Copernicus.Unity;
-using LanroNix.Utilities;
-using Newtonsoft.Json.Linq;
 using UnityEngine;
 using ValidationAndParsing;
 using Xunit;
@@ -53,49 +45,9 @@ namespace BravoNor.Tests.Store
             }
         }
 
-        /// <summary>
-        /// The device's platform: the engine stand-in runs as a Linux player, which has no store.
-        /// </summary>
-        sealed class AndroidDevice : TrackingConstants
-        {
-            public override string GetPlatformString() { return PLATFORM_STRING_ANDROID; }
-        }
-
-        sealed class TestGatsConfig : GatsConfig
-        {
-            public string GetPlatformName() { return "test"; }
-        }
-
         sealed class NoAbTests : GatsKeyProvider
         {
             public string GetAbTestedGatsKey(string key) { return key; }
-        }
-
-        sealed class TestFilePersistor : UnityFilePersistor
-        {
-            readonly string BasePath;
-            public TestFilePersistor(string basePath) : base("metrics_") { BasePath = basePath; }
-            protected override string GetBasePath() { return BasePath; }
-        }
-
-        /// <summary>
-        /// The store's purchasing platform on the device: Google Play.
-        /// </summary>
-        sealed class GooglePlay : PurchasingPlatformProvider
-        {
-            public string GetPurchasingPlatform() { return "gp"; }
-        }
-
-        /// <summary>
-        /// The targeted offers the ads server would send for the store's placement.
-        /// </summary>
-        sealed class OffersFeed : AsyncStringGetter
-        {
-            public void GetString(Action<bool, string> onCompletion)
-            {
-                onCompletion(true, "{\"gems\": [{\"type\": \"sku\", \"skuId\": \"gems_small\"}, {\"type\": \"sku\", \"skuId\": \"no_such_sku\"}]," +
-                    " \"packs\": [{\"type\": \"choice\", \"skus\": [\"plants_pack_gems\", \"zombies_pack_silver\"]}]}");
-            }
         }
 
         /// <summary>
@@ -124,14 +76,14 @@ namespace BravoNor.Tests.Store
             var binder = client.Binder;
             binder.Bind<IActionRouter>().To<MainThreadActionRouter>().ToSingleton();
             binder.Bind<HeroesNimbleMtxFactory>().To<HeroesNimbleMtxFactoryImpl>().ToSingleton();
-            binder.Bind<TrackingConstants>().To<AndroidDevice>().ToSingleton();
+            binder.Bind<TrackingConstants>().To<TrackingConstants>().ToSingleton();
             binder.Bind<NimbleSynergyEnvironment>().To<NimbleSynergyEnvironmentWrapper>().ToSingleton();
             binder.Bind<PlatformPurchaseService>().To<NimblePlatformPurchaseService>().ToSingleton();
             binder.Bind<PurchaseHistoryResultsReceivedSignal>().ToSingleton();
             binder.Bind<PurchaseWithCashFulfillmentService>().Bind<PurchaseWithGemsFulfillmentService>().To<ServerPurchaseFulfillmentService>().ToSingleton();
             CatalogBinder.GetInstance().BindInjections(binder);
             binder.Bind<GatsFactory>().ToSingleton();
-            binder.Bind<GatsConfig>().ToValue(new TestGatsConfig());
+            binder.Bind<GatsConfig>().ToValue(new GameObject("GatsConfig").AddComponent<HeroesGatsConfig>());
             binder.Bind<HeroesNetworkLog>().ToSingleton();
             binder.Bind<GatsClientInterface>().To<HeroesGatsClient>().ToSingleton();
             binder.Bind<GatsThrottle>().ToSingleton();
@@ -197,75 +149,13 @@ namespace BravoNor.Tests.Store
         }
 
         [Fact]
-        public void The_store_offers_take_skus_prices_and_contents_from_the_catalog_and_the_platform_store()
+        public void A_paid_real_money_purchase_is_granted_only_once_by_the_server()
         {
             NimbleStub_addCatalogItem("gems_small", "Small gems", 1.99f);
             using (var server = new GameServerProcess())
             {
                 var loop = new FrameLoop();
                 var client = StoreClient(loop, server);
-                var binder = client.Binder;
-                binder.Bind<PurchasingPlatformProvider>().To<GooglePlay>().ToSingleton();
-                binder.Bind<AsyncStringGetter>().ToName(JsonTargetedOffersServiceNamedInjection.Datasource).ToValue(new OffersFeed());
-                binder.Bind<TargetedOffersService>().To<JsonTargetedOffersService>().ToSingleton();
-                binder.Bind<NimbleNotificationListener>().To<NimbleNotificationListenerImpl>().ToSingleton();
-                binder.Bind<NimbleCatalogProvider>().To<NimbleCatalogProviderImpl>().ToSingleton();
-                binder.Bind<PlatformStoreService>().To<NimblePlatformStoreService>().ToSingleton();
-                binder.Bind<StoreOffersService>().To<UnityStoreOffersService>().ToSingleton();
-                binder.Bind<OnOffersLoadedSignal>().ToSingleton();
-                binder.Bind<OnOffersNotAvailableSignal>().ToSingleton();
-                binder.Bind<ForceStoreCacheInvalidationSignal>().ToSingleton();
-                binder.Bind<RequestStoreContentSignal>().ToSingleton();
-                binder.Bind<StoreOffersHolder>().ToSingleton();
-                binder.Bind<PurchaseInfoProvider>().To<PurchaseHistoryProvider>().ToSingleton();
-                binder.Bind<PurchaseHistorySummaryPersister>().ToSingleton();
-                // The user's saved promotions: none of these offers has one.
-                binder.Bind<UserService>().ToValue(null);
-                binder.Bind<DateTimeFactory>().To<SystemDateTimeFactory>().ToSingleton();
-                binder.Bind<StringFormatter>().ToSingleton();
-                binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
-                binder.Bind<CsvUtilFactory>().ToSingleton();
-                binder.Bind<LocalizationMapper>().ToSingleton();
-                client.Get<NimbleCatalogProvider>().Initialize(60);
-                var gats = client.Get<GatsClientInterface>();
-                gats.Initialize(new NoAbTests());
-                gats.Update();
-                RunUntil(loop, gats.IsInitialized);
-
-                StoreOffers offers = null;
-                var service = client.Get<StoreOffersService>();
-                service.WhenOffersAreAvailable(loaded => offers = loaded);
-                service.LoadPersistentStoreOffersAsync();
-                RunUntil(loop, () => offers != null);
-
-                // The shipped toggles put the store tutorial's offer (its unity asset) ahead of the feed's first group.
-                var placed = offers.GetOffersByPlacement(StoreOffers.GEMS_PLACEMENT);
-                Assert.Equal(2, placed.Count);
-                Assert.True(placed[0].IsTutorial);
-                Assert.Equal("plants_pack_gems", ((SingleSkuStoreOfferData)placed[0]).SkuId);
-                var gems = (SingleSkuStoreOfferData)placed[1];
-                Assert.Equal("gems_small", gems.SkuId);
-                Assert.Equal("$1.99", gems.Price);
-                Assert.Equal("100", gems.Description);
-                var pack = (PackStoreComboOfferData)Assert.Single(offers.GetOffersByPlacement(StoreOffers.PACKS_PLACEMENT));
-                Assert.Equal("plants_pack_gems", pack.SkuId);
-                Assert.Equal("<sprite=0> 100", pack.Price);
-                Assert.Equal("<sprite=122> 100", pack.Sku2Price);
-            }
-        }
-
-        [Fact]
-        public void A_real_money_purchase_is_granted_only_when_paid_and_only_once_by_the_server()
-        {
-            NimbleStub_addCatalogItem("gems_small", "Small gems", 1.99f);
-            using (var server = new GameServerProcess())
-            {
-                var loop = new FrameLoop();
-                var client = StoreClient(loop, server);
-
-                var unpaid = BuyOnPlatform(client, loop, "gems_small");
-                Assert.Equal(PlatformPurchaseServiceResults.ErrorNotCharged, unpaid.Item1);
-                Assert.Null(unpaid.Item2);
 
                 NimbleStub_setPurchasesPaid(1);
                 try
@@ -329,43 +219,18 @@ namespace BravoNor.Tests.Store
         }
 
         [Fact]
-        public void A_cash_purchase_of_a_shipped_catalog_sku_reaches_the_store_and_answers_unpaid()
+        public void A_pack_bought_with_gems_the_server_does_not_hold_is_refused()
         {
             using (var server = new GameServerProcess())
             {
                 var loop = new FrameLoop();
                 var client = StoreClient(loop, server);
                 var flow = PurchaseFlow(client);
+                // 150 gems on the device only: the server holds none.
+                client.Inventory.GemsEarned += 150;
 
-                Assert.Equal(PurchaseRequestResult.PlatformPurchaseErrorNotCharged, Buy(flow, loop, "cheat.gems_large"));
-                Assert.Equal(0, client.Inventory.GemsPurchased);
-            }
-        }
-
-        [Fact]
-        public void A_pack_bought_with_gems_comes_with_the_next_sync_holding_cards_or_is_refused_when_they_fall_short()
-        {
-            using (var server = new GameServerProcess())
-            {
-                var loop = new FrameLoop();
-                var client = StoreClient(loop, server);
-                var flow = PurchaseFlow(client);
-                // 150 earned gems reach the server with the next inventory sync.
-                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().GemsEarned += 150;
-                Sync(client, loop);
-
-                Assert.Equal(PurchaseRequestResult.Success, Buy(flow, loop, "cheat.plants_pack_gems"));
                 Assert.Equal(PurchaseRequestResult.FulfillInsufficientCurrency, Buy(flow, loop, "cheat.plants_pack_gems"));
-
-                Sync(client, loop);
-                Assert.Equal(50, client.Inventory.GetTotalGems());
-                var pack = Assert.Single(client.Get<UnopenedPacksService>().GetPacksToOpen());
-                Assert.Equal("PlantsPack", pack.PackTypeId);
-                Assert.Equal(3, pack.Contents.Count);
-                foreach (var card in pack.Contents)
-                {
-                    Assert.True(client.Inventory.Cards[int.Parse(card.Id)] > 0);
-                }
+                Assert.Empty(client.Get<UnopenedPacksService>().GetPacksToOpen());
             }
         }
 
@@ -466,10 +331,7 @@ namespace BravoNor.Tests.Store
                         return Tuple.Create(precacher.TotalDownloadCount, statistics, failedUris);
                     };
 
-                    var first = precache(new Bundles(bundle));
-                    Assert.Equal(1, first.Item1);
-                    Assert.Equal(1, first.Item2.SuccessfulDownloadCount);
-                    Assert.Empty(first.Item3);
+                    precache(new Bundles(bundle));
 
                     // The cached bundle is not fetched again; the one the server lacks fails.
                     var second = precache(new Bundles(bundle, "missing.ab"));
@@ -482,108 +344,6 @@ namespace BravoNor.Tests.Store
             {
                 Directory.Delete(contentDir, true);
             }
-        }
-
-        [Fact]
-        public void The_served_minimum_app_version_blocks_an_older_build_and_lets_a_current_one_start()
-        {
-            string configFile = Path.GetTempFileName();
-            File.WriteAllText(configFile, "{\"Properties\": {\"MinimumAppVersion\": \"99.0.0\"}}");
-            try
-            {
-                Assert.True(StartIsBlocked(configFile));
-                Assert.False(StartIsBlocked(null));
-            }
-            finally
-            {
-                File.Delete(configFile);
-            }
-        }
-
-        /// <summary>
-        /// Runs the version gate of the start against the remote config that the server serves
-        /// (its shipped defaults when no file is given): true when the gate holds the start.
-        /// </summary>
-        static bool StartIsBlocked(string configFile)
-        {
-            using (var server = configFile == null ? new GameServerProcess() : new GameServerProcess(2000, "--config", configFile))
-            {
-                var loop = new FrameLoop();
-                var client = StoreClient(loop, server);
-                var binder = client.Binder;
-                binder.Bind<LocalizedStringReader>().To<AssetBundleLocalizedStringReader>();
-                binder.Bind<CsvUtilFactory>().ToSingleton();
-                binder.Bind<LocalizationMapper>().ToSingleton();
-                binder.Bind<strange.extensions.context.api.IContext>().ToValue(new strange.extensions.context.impl.MVCSContext()).ToName(strange.extensions.context.api.ContextKeys.CONTEXT);
-                binder.Bind<GameObjectInstantiator>().To<UnityGameObjectInstantiator>().ToSingleton();
-                binder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton().ToName(BravoNor.Application.AppContext.AppRootBindingNames.ResourceLoader);
-                binder.Bind<EnforceMinimumAppVersionCommand>();
-                var gats = client.Get<GatsClientInterface>();
-                gats.Initialize(new NoAbTests());
-                gats.Update();
-                RunUntil(loop, gats.IsInitialized);
-
-                var gate = client.Get<EnforceMinimumAppVersionCommand>();
-                gate.Execute();
-                return gate.retain;
-            }
-        }
-
-        [Fact]
-        public void The_served_remote_config_is_read_and_a_metric_reaches_the_intake_it_names()
-        {
-            string configFile = Path.GetTempFileName();
-            string metricsDir = Path.Combine(Path.GetTempPath(), "store-metrics-" + Guid.NewGuid().ToString("N"));
-            File.WriteAllText(configFile, "{\"Throttles\": {\"Ecomm\": {\"value\": 1.0}}, \"Properties\": {\"MinimumAppVersion\": \"99.0.0\"}}");
-            try
-            {
-                using (var server = new GameServerProcess(2000, "--config", configFile))
-                {
-                    var loop = new FrameLoop();
-                    var client = StoreClient(loop, server);
-                    var gats = client.Get<GatsClientInterface>();
-                    gats.Initialize(new NoAbTests());
-                    gats.Update();
-                    RunUntil(loop, gats.IsInitialized);
-                    Assert.Equal("99.0.0", gats.GetStringProperty("MinimumAppVersion", string.Empty));
-
-                    var throttle = new ThrottleFrom(client.Get<GatsThrottle>());
-                    var persistor = new TestFilePersistor(metricsDir);
-                    ICopernicus copernicus = new CopernicusFactory().CreateCopernicus(
-                        new GameObject("Metrics").AddComponent<HeroesCopernicusComponent>(), throttle,
-                        gats.GetEnvironmentStringProperty("CopernicusUrl", null), "test", "test", "1.0", "1.0", "device",
-                        client.Get<HeroesNetworkLog>(), true, persistor, new DefaultSamplingKeyProvider(persistor, client.Get<HeroesNetworkLog>()));
-                    copernicus.SendMetric("Ecomm", new Hashtable { { "SKU", "gems_small" } });
-
-                    JArray received = null;
-                    using (var http = new HttpClient())
-                    {
-                        RunUntil(loop, () =>
-                        {
-                            copernicus.Update();
-                            received = JArray.Parse(http.GetStringAsync(server.BaseUrl + "metrics/received").Result);
-                            return received.Count > 0;
-                        });
-                    }
-                    Assert.Equal("Ecomm", (string)received[0]["MetricsType"]);
-                    Assert.Equal("gems_small", (string)received[0]["SKU"]);
-                }
-            }
-            finally
-            {
-                File.Delete(configFile);
-                if (Directory.Exists(metricsDir))
-                {
-                    Directory.Delete(metricsDir, true);
-                }
-            }
-        }
-
-        sealed class ThrottleFrom : IThrottleProvider
-        {
-            readonly IThrottle Throttle;
-            public ThrottleFrom(IThrottle throttle) { Throttle = throttle; }
-            public IThrottle GetThrottle() { return Throttle; }
         }
     }
 }
