@@ -15,6 +15,7 @@ namespace GameServer
         public string Path;
         public string Body;
         public NameValueLookup Headers;
+        public NameValueLookup Query;
     }
 
     public delegate string NameValueLookup(string name);
@@ -113,7 +114,8 @@ namespace GameServer
                     Method = context.Request.HttpMethod,
                     Path = context.Request.Url.AbsolutePath,
                     Body = body,
-                    Headers = name => context.Request.Headers[name]
+                    Headers = name => context.Request.Headers[name],
+                    Query = name => context.Request.QueryString[name]
                 };
                 var handler = FindHandler(request.Path);
                 response = handler == null

@@ -3,8 +3,8 @@
 // (004_BravoNor/Resources/DataAssets/Cards/cards.json, or --cards FILE); the quests it hands out come
 // from --quests FILE ({"Quests": [{"Id": ..., "Rewards": {"gems": N}}]}, e.g. Content/Quests.json), none
 // without it. A player's active quests are the offered ones, in order, that the player has not completed or
-// refreshed away, as many as the client asks for; synced progress adds up per quest event. A sync batch that
-// comes again (the same X-Pvzh-Sync-Guid) is answered without being applied twice.
+// refreshed away, as many as the client asks for, and those the quests cheat names; synced progress adds up per
+// quest event. A sync batch that comes again (the same X-Pvzh-Sync-Guid) is answered without being applied twice.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +35,7 @@ namespace GameServer
             public readonly HashSet<string> RefreshedQuests = new HashSet<string>();
             public readonly List<string> ActiveQuests = new List<string>();
             public readonly Dictionary<string, List<int>> QuestProgress = new Dictionary<string, List<int>>();
+            public long NextQuestAvailable;
             public readonly HashSet<string> AppliedBatches = new HashSet<string>();
             public readonly PlayerDeckCollection Decks = new PlayerDeckCollection();
         }
@@ -93,6 +94,7 @@ namespace GameServer
             server.Route("/v1/getActiveQuests", GetActiveQuests);
             server.Route("/v1/progressQuests", ProgressQuests);
             server.RoutePrefix("/v1/quest/", QuestAction);
+            server.Route("/v1/cheat", QuestCheat);
         }
 
         PlayerData Player(Request request)
@@ -310,7 +312,7 @@ namespace GameServer
         // Called under the lock: the active quests with their progress.
         AwardedQuests ActiveQuests(PlayerData player)
         {
-            var answer = new AwardedQuests();
+            var answer = new AwardedQuests { NextAvailable = player.NextQuestAvailable };
             foreach (string id in player.ActiveQuests)
             {
                 var quest = OfferedQuests.Find(q => q.Id == id).Clone();
@@ -358,6 +360,32 @@ namespace GameServer
                         }
                     }
                 }
+                return Task.FromResult(Ok(ActiveQuests(player)));
+            }
+        }
+
+        /// <summary>
+        /// The quests cheat, "/v1/cheat?questId={id}&minutesTillNext={n}" (questId may be left out):
+        /// the offered quest named becomes one of the player's active quests, the next quest comes n
+        /// minutes from now, and the active quests are the answer.
+        /// </summary>
+        Task<Response> QuestCheat(Request request)
+        {
+            string questId = request.Query("questId");
+            var quest = OfferedQuests.Find(q => q.Id == questId);
+            if (questId != null && quest == null)
+            {
+                return Task.FromResult(Errors.Reply(404, Errors.INVALID_PARAMETER, "no such quest"));
+            }
+            lock (Lock)
+            {
+                var player = Player(request);
+                if (quest != null && !player.ActiveQuests.Contains(quest.Id))
+                {
+                    player.CompletedQuests.Remove(quest.Id);
+                    player.ActiveQuests.Add(quest.Id);
+                }
+                player.NextQuestAvailable = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + long.Parse(request.Query("minutesTillNext")) * 60000;
                 return Task.FromResult(Ok(ActiveQuests(player)));
             }
         }

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using BravoNor.AutomationServer;
 using BravoNor.Common;
 using BravoNor.Core.Data;
 using BravoNor.Core.Services;
@@ -95,6 +96,22 @@ namespace BravoNor.Tests.Screens
             finally
             {
                 File.Delete(questsFile);
+            }
+        }
+
+        /// <summary>
+        /// The automation server's AddGemQuest cheat: the quests server makes the served quest named one of the
+        /// player's quests, and the quest screen shows it.
+        /// </summary>
+        [Fact]
+        public void The_AddGemQuest_cheat_shows_the_served_quest_on_the_quest_screen()
+        {
+            using (var app = new RunningApp(AppStartStage.InitScreenHidden, "--quests", Path.Combine(RunningApp.RepositoryRoot(), "stubs", "GameServer", "Content", "Quests.json")))
+            {
+                var cheat = (AutomationCheatRequest)new AutomationRequestParser().Parse("{\"Cheat\": {\"Type\": \"Cheat\", \"Command\": \"AddGemQuest\", \"Parameter\": \"WinFivePvEMatches\"}}");
+                new AutomationCheatRequestHandler(app.Binder).StartCheat(cheat, new AutomationServerController { InjectionBinder = app.Binder });
+                Assert.True(RunningApp.RunFramesUntil(() => app.Get<QuestProvider>().GetActiveQuests().Contains("WinFivePvEMatches")), "the cheat's quest is active");
+                Assert.Equal("100", ShowQuestScreen(app).IncomingPanels[0].RewardText.text);
             }
         }
     }
