@@ -30,8 +30,8 @@ namespace UnityEngine
     }
 
     // The Java side answers only the device calls the app makes (the current activity, its content resolver and file
-    // folders, the device's ANDROID_ID and default locale), from this machine and the run folder; any other class or
-    // method throws as outside the Android player.
+    // folders, the device's ANDROID_ID and default locale), from this machine and the run folder, and the local-notification
+    // plugin's calls (LocalNotificationScheduler.cs); any other class or method throws as outside the Android player.
     public class AndroidJavaObject : IDisposable
     {
         private readonly string ClassName;
@@ -40,7 +40,7 @@ namespace UnityEngine
         public AndroidJavaObject(string className, params object[] args)
         {
             if (className != "com.unity3d.player.UnityPlayer" && className != "android.provider.Settings$Secure"
-                && className != "java.util.Locale")
+                && className != "java.util.Locale" && !LocalNotificationScheduler.IsNamed(className))
             {
                 throw NoJava(className);
             }
@@ -73,6 +73,10 @@ namespace UnityEngine
 
         private object Answer(string member, object[] args)
         {
+            if (LocalNotificationScheduler.IsNamed(ClassName))
+            {
+                return LocalNotificationScheduler.Call(member.Substring(ClassName.Length + 1), args);
+            }
             switch (member)
             {
                 case "com.unity3d.player.UnityPlayer.currentActivity":
