@@ -201,11 +201,15 @@ namespace BravoNor.Tests.Collection
             ExecuteEvents.Execute<IPointerClickHandler>(target, new PointerEventData(EventSystem.current), ExecuteEvents.pointerClickHandler);
         }
 
+        /// <summary>
+        /// The telemetry library's HTTP object stays, as its class keeps it for the process: the next start's
+        /// metrics go through it.
+        /// </summary>
         static void DestroyRoots()
         {
             foreach (Transform root in UnityEngine.Object.FindObjectsOfType<Transform>())
             {
-                if (root != null && root.parent == null)
+                if (root != null && root.parent == null && root.GetComponent<LanroNix.Utilities.UnityHttp>() == null)
                 {
                     UnityEngine.Object.Destroy(root.gameObject);
                 }

@@ -13,7 +13,6 @@ using BravoNor.Engine.Components;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Performance;
-using BravoNor.Engine.Records;
 using BravoNor.Engine.Utilities;
 using BravoNor.Game;
 using strange.extensions.injector.api;
@@ -37,7 +36,7 @@ namespace BravoNor.Tests.Game
         public readonly GameModel Model;
         public readonly GameStateUtils Rules;
 
-        public PveMatch(ulong seed, bool canMulligan, bool localPlayerIsAi = false)
+        public PveMatch(ulong seed, bool canMulligan)
         {
             Binder = InjectorUtil.CreateInjector().binder;
             Binder.Bind<IInjectionBinder>().ToValue(Binder);
@@ -121,7 +120,7 @@ namespace BravoNor.Tests.Game
                     {
                         Model.OpponentPlayerId = id.EntityId;
                     }
-                    behaviors.SetPlayerBehavior((local ? node.PlayerConfig : node.OpponentConfig).Parameters.Faction, !local || localPlayerIsAi, id.EntityId);
+                    behaviors.SetPlayerBehavior((local ? node.PlayerConfig : node.OpponentConfig).Parameters.Faction, !local, id.EntityId);
                 }
                 Model.GameState = GameState.Playing;
             };
@@ -165,48 +164,9 @@ namespace BravoNor.Tests.Game
             return result;
         }
 
-        /// <summary>
-        /// Runs frames until the match is over or the time is up. The AI plays on a worker
-        /// thread; the game is looked at, and the local player asked, only while it waits.
-        /// </summary>
-        public void RunToTheEnd(System.TimeSpan limit, System.Action localTurn)
-        {
-            var aiActions = Get<Core.AI.AiActions.AiActionQueue>();
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            while (clock.Elapsed < limit)
-            {
-                PlayerLoop.RunFrame();
-                if (aiActions.HasAction())
-                {
-                    continue;
-                }
-                if (Rules.IsGameOver())
-                {
-                    return;
-                }
-                if (localTurn != null && Rules.IsPlayerTurn(Model.LocalPlayerId))
-                {
-                    localTurn();
-                }
-            }
-        }
-
-        /// <summary>
-        /// The players who put a fighter on the board.
-        /// </summary>
-        public List<int> PlayersWhoPlayedFighters()
-        {
-            return Records<PlayCardToLanesRecord>().Select(r => Entity(r.CardId).GetComponent<Owner>().OwnerId).Distinct().ToList();
-        }
-
         public List<Play> ValidPlays(int playerId)
         {
             return Rules.GetValidPlays(playerId).ToList();
-        }
-
-        public List<T> Records<T>()
-        {
-            return Get<History>().GetRecords().OfType<T>().ToList();
         }
 
         public Entity Entity(int id)

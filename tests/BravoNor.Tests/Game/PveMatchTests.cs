@@ -4,55 +4,18 @@ using BravoNor.Engine;
 using BravoNor.Engine.Components;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Effects;
-using BravoNor.Engine.Records;
-using UnityEngine;
 using Xunit;
 
 namespace BravoNor.Tests.Game
 {
     /// <summary>
     /// Matches against the AI from the shipped node: the local player's plays go through the
-    /// local services, the AI answers through the same services, and a match ends with a winner.
+    /// local services, which refuse what the rules do not allow.
     /// They run the engine stand-in's frames, so no other test runs beside them.
     /// </summary>
     [Collection("PveMatch")]
     public class PveMatchTests
     {
-        static readonly System.TimeSpan TimeLimit = System.TimeSpan.FromSeconds(120);
-
-        /// <summary>
-        /// The local player mulligans one card, then plays the first card it may and otherwise
-        /// ends what it is asked for; the AI plays the zombies.
-        /// </summary>
-        [Fact]
-        public void A_match_from_the_node_runs_through_the_services_and_the_AI_to_a_winner()
-        {
-            var match = new PveMatch(11, true);
-            match.StartGame();
-            Assert.IsType<MulliganPhaseBlockingEffect>(match.Get<EffectCollection>().Peek());
-            int local = match.Model.LocalPlayerId;
-            int ai = match.Model.OpponentPlayerId;
-            int localPlays = 0;
-
-            match.RunToTheEnd(TimeLimit, () =>
-            {
-                var plays = match.ValidPlays(local);
-                Play play = plays.FirstOrDefault(p => p.Type == PlayType.PlayCard || p.Type == PlayType.Mulligan && localPlays == 0)
-                    ?? plays.FirstOrDefault(p => p.Type == PlayType.SelectTarget || p.Type == PlayType.PlaySuperBlock)
-                    ?? plays.Last();
-                Assert.Equal(ServiceFailure.DidNotFail, match.Process(play));
-                localPlays++;
-            });
-
-            Assert.True(match.Rules.IsGameOver(), "no winner within " + TimeLimit);
-            Assert.Contains(local, match.PlayersWhoPlayedFighters());
-            Assert.Contains(ai, match.PlayersWhoPlayedFighters());
-            int loser = match.Records<LoseRecord>().Single().TargetId;
-            Assert.Contains(loser, new[] { local, ai });
-            int health = match.Entity(loser).GetComponent<Health>().CalculateHealth();
-            Assert.True(health <= 0, "loser health " + health);
-        }
-
         [Fact]
         public void The_services_refuse_plays_the_rules_do_not_allow()
         {

@@ -1,12 +1,9 @@
-using System.Collections.Generic;
 using BravoNor.Application;
 using BravoNor.Cheats;
 using BravoNor.Common;
 using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Services;
 using BravoNor.Core.Utilities;
-using BravoNor.CopernicusEvents;
-using BravoNor.Crafting;
 using BravoNor.Engine;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Data;
@@ -34,11 +31,6 @@ namespace BravoNor.Tests.Meta
     /// </summary>
     public sealed class MetaTestClient : AuthTokenProvider, BuildInfoProvider, ISyncCoordinator
     {
-        /// <summary>
-        /// The data kinds the app asked to sync; the test runs the syncs it needs itself.
-        /// </summary>
-        public readonly List<SyncDataType> SyncRequests = new List<SyncDataType>();
-
         public readonly IInjectionBinder Binder;
         public readonly ICommandBinder Commands;
         readonly string Token;
@@ -110,9 +102,6 @@ namespace BravoNor.Tests.Meta
             Binder.Bind<PlayerInventoryDtoTranslator>().ToSingleton();
             Binder.Bind<BravoNor.Quests.QuestWebRedeemer>().ToSingleton();
             Binder.Bind<PlayerInventoryModifiedSignal>().ToSingleton();
-            Binder.Bind<AddCardsToLocalPlayerInventoryWithoutSettingDeltaSignal>().ToSingleton();
-            Binder.Bind<ProgressCraftingQuestSignal>().ToSingleton();
-            Binder.Bind<SendCopernicusCraftingEventSignal>().ToSingleton();
 
             // A new player: empty inventory, no changes to sync yet.
             Get<PlayerInventoryHolder>().SetLocalPlayerInventory(new PlayerInventory());
@@ -120,8 +109,6 @@ namespace BravoNor.Tests.Meta
 
             Commands = new SignalCommandBinder();
             Binder.injector.Inject(Commands);
-            CraftingBinder.GetInstance().BindInjections(Binder);
-            CraftingBinder.GetInstance().BindCommands(Commands);
             Commands.Bind<SyncPlayerInventorySignal>().To<SyncPlayerInventoryCommand>();
         }
 
@@ -139,7 +126,8 @@ namespace BravoNor.Tests.Meta
         public string GetBuildVersion() { return "test"; }
         public bool IsLiveEnvironment() { return false; }
         public SyncDataType[] AllSyncDataTypes { get { return (SyncDataType[])System.Enum.GetValues(typeof(SyncDataType)); } }
-        public void RequestSyncLevel(SyncDataType dataType, SyncLevelRequired syncLevel) { SyncRequests.Add(dataType); }
+        // The test runs the syncs it needs itself.
+        public void RequestSyncLevel(SyncDataType dataType, SyncLevelRequired syncLevel) { }
         public void SyncData() { }
         public void AddSyncCompleteAction(System.Action callback) { }
         public void RemoveSyncCompleteAction(System.Action callback) { }

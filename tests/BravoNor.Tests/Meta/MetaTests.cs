@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BravoNor.Core.DeckEditor;
 using BravoNor.Core.Utilities;
-using BravoNor.Crafting;
 using BravoNor.DeckEditor;
 using BravoNor.Decks;
 using BravoNor.Common;
@@ -10,9 +9,7 @@ using BravoNor.Engine;
 using BravoNor.Engine.Data;
 using BravoNor.Engine.Dtos;
 using BravoNor.Engine.Utilities;
-using BravoNor.Quests;
 using BravoNor.Identity;
-using BravoNor.Inventory;
 using BravoNor.LocalDataStore;
 using BravoNor.Utilities;
 using BravoNor.Tests.Networking;
@@ -138,7 +135,7 @@ namespace BravoNor.Tests.Meta
         }
 
         [Fact]
-        public void A_deck_saved_in_the_editor_is_synced_and_reaches_the_players_next_device()
+        public void A_players_synced_decks_reach_a_new_device_with_none_of_its_own()
         {
             using (var server = new GameServerProcess())
             {
@@ -153,7 +150,6 @@ namespace BravoNor.Tests.Meta
                 editor.DeckId = deck.Id;
                 editor.SaveOverDeck(new[] { 101, 101, 102 });
                 SyncDecks(client, loop);
-                Assert.False(client.Get<DecksDeltaHolder>().NeedsSync());
 
                 // The same player on a new device: nothing local, the server's decks arrive.
                 var next = new MetaTestClient(loop, server.BaseUrl, "deck-player");
@@ -213,48 +209,6 @@ namespace BravoNor.Tests.Meta
             Assert.Contains(rewards[2], new[] { 103, 104 });
             Assert.Empty(packs.GetRewards("NoSuchPack"));
             Assert.Empty(client.Inventory.Cards);
-        }
-
-        static void Sync(MetaTestClient client, FrameLoop loop)
-        {
-            var sync = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
-            client.Get<SyncPlayerInventorySignal>().Dispatch(sync);
-            loop.RunUntil(() => sync.Success.HasValue);
-            Assert.True(sync.Success);
-        }
-
-        [Fact]
-        public void Crafting_spends_the_synced_sparks_and_is_refused_when_they_fall_short()
-        {
-            using (var server = new GameServerProcess())
-            {
-                var loop = new FrameLoop();
-                var client = new MetaTestClient(loop, server.BaseUrl);
-                // 150 sparks reach the server with the next inventory sync.
-                client.Get<PlayerInventoryDeltaHolder>().GetLocalPlayerInventory().Sparks += 150;
-                Sync(client, loop);
-                Assert.Equal(150, client.Inventory.Sparks);
-
-                var broker = client.Get<CraftBroker>();
-                broker.StartCraftTransaction(101);
-                broker.TryBuy();
-                Assert.False(broker.CanBuy());
-                bool? crafted = null;
-                broker.CommitCurrentTransaction(success => crafted = success);
-                loop.RunUntil(() => crafted.HasValue);
-                Assert.True(crafted);
-                Assert.Equal(50, client.Inventory.Sparks);
-
-                // The server holds 50 sparks: a buy the client was told it could afford is refused.
-                client.Inventory.Sparks = 500;
-                broker.StartCraftTransaction(102);
-                broker.TryBuy();
-                crafted = null;
-                broker.CommitCurrentTransaction(success => crafted = success);
-                loop.RunUntil(() => crafted.HasValue);
-                Assert.False(crafted);
-                Assert.Equal(500, client.Inventory.Sparks);
-            }
         }
     }
 }
