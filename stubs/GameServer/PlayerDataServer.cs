@@ -133,28 +133,32 @@ namespace GameServer
             var delta = Translator.FromDto(JsonConvert.DeserializeObject<PlayerInventoryDto>(request.Body));
             lock (Lock)
             {
-                var stored = Player(request).Inventory;
-                foreach (var card in delta.Cards)
+                var player = Player(request);
+                var stored = player.Inventory;
+                if (NewBatch(request, player))
                 {
-                    int owned;
-                    stored.Cards.TryGetValue(card.Key, out owned);
-                    stored.Cards[card.Key] = Math.Max(0, owned + card.Value);
+                    foreach (var card in delta.Cards)
+                    {
+                        int owned;
+                        stored.Cards.TryGetValue(card.Key, out owned);
+                        stored.Cards[card.Key] = Math.Max(0, owned + card.Value);
+                    }
+                    foreach (var hero in delta.Heroes)
+                    {
+                        stored.Heroes[hero.Key] = hero.Value;
+                    }
+                    stored.GemsEarned += delta.GemsEarned;
+                    stored.GemsPurchased += delta.GemsPurchased;
+                    stored.SilverAcquired += delta.SilverAcquired;
+                    stored.SilverSpent += delta.SilverSpent;
+                    stored.Sparks += delta.Sparks;
+                    if (stored.InstallDate == 0)
+                    {
+                        // The first sync dates the install (Unix seconds) unless the client brings a date.
+                        stored.InstallDate = delta.InstallDate != 0 ? delta.InstallDate : DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                    }
+                    stored.UnopenedBoosterPacks.AddRange(delta.UnopenedBoosterPacks);
                 }
-                foreach (var hero in delta.Heroes)
-                {
-                    stored.Heroes[hero.Key] = hero.Value;
-                }
-                stored.GemsEarned += delta.GemsEarned;
-                stored.GemsPurchased += delta.GemsPurchased;
-                stored.SilverAcquired += delta.SilverAcquired;
-                stored.SilverSpent += delta.SilverSpent;
-                stored.Sparks += delta.Sparks;
-                if (stored.InstallDate == 0)
-                {
-                    // The first sync dates the install (Unix seconds) unless the client brings a date.
-                    stored.InstallDate = delta.InstallDate != 0 ? delta.InstallDate : DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                }
-                stored.UnopenedBoosterPacks.AddRange(delta.UnopenedBoosterPacks);
                 return Task.FromResult(Ok(Translator.ToDto(stored)));
             }
         }
@@ -169,25 +173,29 @@ namespace GameServer
             var delta = JObject.Parse(request.Body);
             lock (Lock)
             {
-                var stored = Player(request).User;
-                var counters = (JObject)stored["TagCounters"];
-                foreach (var tag in (JObject)delta["TagCounters"] ?? new JObject())
+                var player = Player(request);
+                var stored = player.User;
+                if (NewBatch(request, player))
                 {
-                    counters[tag.Key] = ((int?)counters[tag.Key] ?? 0) + (int)tag.Value;
-                }
-                var dates = (JObject)stored["NamedDates"];
-                foreach (var group in (JObject)delta["NamedDates"] ?? new JObject())
-                {
-                    var storedGroup = (JObject)dates[group.Key] ?? (JObject)(dates[group.Key] = new JObject());
-                    foreach (var date in (JObject)group.Value)
+                    var counters = (JObject)stored["TagCounters"];
+                    foreach (var tag in (JObject)delta["TagCounters"] ?? new JObject())
                     {
-                        long value = (long)date.Value;
-                        long? old = (long?)storedGroup[date.Key];
-                        if (old == null
-                            || (group.Key == "HighestValueInUtcTimestampFormat" && value > old)
-                            || (group.Key == "LowestValueInUtcTimestampFormat" && value < old))
+                        counters[tag.Key] = ((int?)counters[tag.Key] ?? 0) + (int)tag.Value;
+                    }
+                    var dates = (JObject)stored["NamedDates"];
+                    foreach (var group in (JObject)delta["NamedDates"] ?? new JObject())
+                    {
+                        var storedGroup = (JObject)dates[group.Key] ?? (JObject)(dates[group.Key] = new JObject());
+                        foreach (var date in (JObject)group.Value)
                         {
-                            storedGroup[date.Key] = value;
+                            long value = (long)date.Value;
+                            long? old = (long?)storedGroup[date.Key];
+                            if (old == null
+                                || (group.Key == "HighestValueInUtcTimestampFormat" && value > old)
+                                || (group.Key == "LowestValueInUtcTimestampFormat" && value < old))
+                            {
+                                storedGroup[date.Key] = value;
+                            }
                         }
                     }
                 }
