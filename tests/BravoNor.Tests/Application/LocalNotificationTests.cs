@@ -30,7 +30,9 @@ namespace BravoNor.Tests.Application
                 // The first sync (as after the first match) dates the install on the server.
                 Assert.True(app.Sync<SyncPlayerInventorySignal>(SyncLevelRequired.AlwaysTry) == true, "the inventory is synced");
                 // The engine's quit: OnApplicationQuit schedules the reminders; then the next start.
-                PlayerLoop.Shutdown();
+                UnityEngine.Object.FindObjectOfType<HeroesLocalNotificationComponent>().OnApplicationQuit();
+                UnityEngine.Object.Destroy(app.AppRootObject);
+                PlayerLoop.RunFrame();
                 PlayerStandIn::Player.Program.LoadApplicationScene(typeof(AppRoot));
                 RunningApp.RunFramesUntil(() => false, 1);
                 var notes = UnityEngine.Object.FindObjectOfType<HeroesLocalNotificationComponent>();
