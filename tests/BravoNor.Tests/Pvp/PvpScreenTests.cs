@@ -1,5 +1,7 @@
 using System.Linq;
+using System.Net.Http;
 using BravoNor.AutomationServer;
+using BravoNor.CopernicusEvents;
 using BravoNor.Decks;
 using BravoNor.Engine;
 using BravoNor.LandingScreen;
@@ -10,6 +12,7 @@ using BravoNor.Tests.Collection;
 using BravoNor.Tests.Networking;
 using BravoNor.VersusScreen;
 using IxlaRia;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,7 +21,8 @@ namespace BravoNor.Tests.Pvp
     /// <summary>
     /// PvP from the landing screen as a player reaches it: the arena opens (social on, after the
     /// player enters a name) the mode select screen, where the player
-    /// picks a side and a mode; its play button the matchmaking overlay, which searches on the stand-in server until a second client searches too.
+    /// picks a side and a mode; its play button the matchmaking overlay, which searches on the stand-in server until a second client searches too,
+    /// reporting the search's progress through the app's telemetry client to the stand-in server's intake.
     /// </summary>
     [Collection(AppStartFirst.Collection)]
     public class PvpScreenTests
@@ -77,6 +81,23 @@ namespace BravoNor.Tests.Pvp
                     Assert.Equal("second-client", model.OpponentSelectionData.PlayerId);
                     Assert.Equal(model.PlayerSelectionData.PlayerId, opponent.Model.OpponentSelectionData.PlayerId);
                     Assert.False(model.IsCurrentlyMatchmaking);
+                    // The app's trackers saw the search through: time to match, and the progress metrics from polling
+                    // through the im-here step to match made under one session, as the intake received them.
+                    Assert.True(app.Get<CopernicusGameplayEvent>().TimeToMatch > 0);
+                    JToken[] progress = null;
+                    using (var http = new HttpClient())
+                    {
+                        Assert.True(RunningApp.RunFramesUntil(() =>
+                        {
+                            progress = JArray.Parse(http.GetStringAsync(app.Server.BaseUrl + "metrics/received").Result)
+                                .Where(metric => (string)metric["MetricsType"] == PvPMatchProgressTracker.PVP_MM_PROGRESS_TABLE).ToArray();
+                            return progress.Any(metric => (string)metric[PvPMatchProgressTracker.PVP_MM_PROGRESS_EVENT_KEY] == PvPMatchProgressMetricsEvent.MatchMade.ToString());
+                        }, 30), "the match made reaches the intake");
+                    }
+                    Assert.Equal(
+                        new[] { PvPMatchProgressMetricsEvent.MatchPollingStart, PvPMatchProgressMetricsEvent.ImHereStart, PvPMatchProgressMetricsEvent.MatchMade }.Select(e => e.ToString()),
+                        progress.Take(3).Select(metric => (string)metric[PvPMatchProgressTracker.PVP_MM_PROGRESS_EVENT_KEY]));
+                    Assert.Single(progress.Select(metric => (string)metric[PvPMatchProgressTracker.PVP_MM_PROGRESS_GUID_KEY]).Distinct());
                     // Matched, the overlay plays its searching dialog out and the versus screen shows while the match
                     // loads (its board scenes are the engine's), with the player's name on the player's side.
                     string playerName = app.Binder.GetInstance<BravoNor.Social.SocialService>().GetPersonaNameSetByUser();
