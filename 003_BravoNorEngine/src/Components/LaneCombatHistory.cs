@@ -25,6 +25,7 @@ namespace BravoNor.Engine.Components
         public void DeepCopyFrom(object source, InstanceManager instanceManager)
         {
             KilledACard = ((LaneCombatHistory)source).KilledACard;
+            PotentialVictims.Clear();
             PotentialVictims.AddRange(((LaneCombatHistory)source).PotentialVictims);
         }
     }
