@@ -98,11 +98,12 @@ namespace BravoNor.Application
 					worldCoordsTL = worldCoords[0],
 					worldCoordsBR = worldCoords[2];
 				
-				// The size is the projected corner difference vector, not the difference of screen
+				// The size is the difference of the projected screen
 				// points; this needs Camera.main to exist.
+				var screenTL = UnityEngine.Camera.main.WorldToScreenPoint(worldCoordsTL);
 				var rect = new UnityEngine.Rect(
-					           UnityEngine.Camera.main.WorldToScreenPoint(worldCoordsTL),
-					           UnityEngine.Camera.main.WorldToScreenPoint(worldCoordsBR - worldCoordsTL));
+					           screenTL,
+					           UnityEngine.Camera.main.WorldToScreenPoint(worldCoordsBR) - screenTL);
 
 				if (rect.Contains(point))
 					return true;
