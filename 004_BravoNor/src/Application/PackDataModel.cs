@@ -24,6 +24,8 @@ namespace BravoNor.Application
 
 		protected Dictionary<string, string>  PackArtMap = new Dictionary<string, string>();
 
+		private readonly Random packRandom = new Random();
+
 
 		public virtual void SetPackData(string packJsonData)
 		{
@@ -97,8 +99,8 @@ namespace BravoNor.Application
 			{
 				return null;
 			}
-			// A fresh Random per pack, so each call can give different contents.
-			return Factory.BuildPack(CardDataProvider, new Random(), packDef, cloneOfPlayerInventory);
+			// One shared Random for all packs, so each call can give different contents.
+			return Factory.BuildPack(CardDataProvider, packRandom, packDef, cloneOfPlayerInventory);
 		}
 
 		public virtual List<UnopenedBoosterPack> GenerateUnopenedBoosterPacks(IList<string> packIds)
