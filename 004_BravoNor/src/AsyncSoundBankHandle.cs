@@ -33,6 +33,15 @@ public class AsyncSoundBankHandle : SoundBankHandle
 
     private void HandleAssetLoaded(TextAsset asset)
     {
+        if (IsUnloaded)
+        {
+            if (null != asset)
+            {
+                Loader.UnloadAsset(AssetPath);
+            }
+            return;
+        }
+
         Asset = asset;
 
         if (null != Asset)
