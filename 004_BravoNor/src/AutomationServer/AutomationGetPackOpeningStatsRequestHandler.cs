@@ -43,10 +43,14 @@ namespace BravoNor.AutomationServer
         private int R3Count = 0;
         private int R4Count = 0;
         /// <summary>
-        /// Overwritten for every group, so it ends up holding the hero count of the last group in
-        /// the last slot rather than a total.
+        /// The number of distinct heroes over every group in every slot.
         /// </summary>
         private int HeroCount = 0;
+        /// <summary>
+        /// The simulated user's inventory of the current iteration, which every pack is built
+        /// against.
+        /// </summary>
+        private PlayerInventory UserInventory;
 
 
 
@@ -80,6 +84,7 @@ namespace BravoNor.AutomationServer
             PackDataCollection packCollection = PackCollectionFactory.CreatePackDataCollection(packDefinitions);
             PackDefinition packDef = packCollection.Lookup(request.PackId);
             List<string> cardsCount = new List<string>();
+            HeroCount = packDef.Slots.SelectMany(slot => slot.GroupsWithChance).SelectMany(g => g.Group.Heroes).Distinct().Count();
             foreach(PackDefinitionSlot slot in packDef.Slots)
             {
                 foreach(PackDefinitionGroupWithChance groupWithChance in slot.GroupsWithChance)
@@ -109,8 +114,6 @@ namespace BravoNor.AutomationServer
                             }
                         }
                     }
-                    HeroCount = groupWithChance.Group.Heroes.Count;
-
                 }
             }
 
@@ -125,21 +128,21 @@ namespace BravoNor.AutomationServer
             for (int i = 0; i < request.Iterations; i++)
             {
 
-                // This clone and its cleared cards and heroes are not passed on; OpenPack takes
-                // its own clone of the live inventory for every pack.
+                // Every iteration is a new user whose packs are built against this cleared clone.
                 PlayerInventory inventory = PlayerInventoryHolder.GetLocalPlayerInventory().Clone();
 
                 // Clear this for this "user"
                 inventory.Cards.Clear();
                 inventory.Heroes.Clear();
+                UserInventory = inventory;
 
                 switch (request.Command)
                 {
                     case AutomationPackOpeningCommandType.OneOfEachCard:
                        
-                        // The goal is met one card short of the full distinct set. For example,
-                        // with 50 possible cards the loop stops once 49 distinct cards are owned.
-                        while(currentCardsCount.Keys.Count < (cardsCount.Count - 1))
+                        // The goal is met once the full distinct set is owned. For example,
+                        // with 50 possible cards the loop stops once 50 distinct cards are owned.
+                        while(currentCardsCount.Keys.Count < cardsCount.Count)
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
                                 
@@ -149,8 +152,8 @@ namespace BravoNor.AutomationServer
                     case AutomationPackOpeningCommandType.FourOfEachCard:
 
                         // Loops until every owned card has at least four copies and the distinct
-                        // count reaches the same one-short threshold. If a card can never reach
-                        // four, the loop never ends.
+                        // count reaches the full distinct set. If a card can never reach four, the
+                        // loop never ends.
                         while (!HasFourOfEachCard(currentCardsCount, cardsCount))
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
@@ -257,10 +260,10 @@ namespace BravoNor.AutomationServer
                         break;
                     case AutomationPackOpeningCommandType.AllHeroes:
 
-                        // Compares against HeroCount, which comes from the last group only.
-                        // currentHeroesCount is not cleared between iterations, so after the first
-                        // iteration this loop opens no packs.
-                        while (currentHeroesCount.Keys.Count < (HeroCount - 1))
+                        // Compares against HeroCount, the distinct heroes over all groups.
+                        // currentHeroesCount is cleared after every iteration, so each iteration
+                        // starts with no heroes.
+                        while (currentHeroesCount.Keys.Count < HeroCount)
                         {
                             OpenPack(packDef, ref currentCardsCount, ref currentHeroesCount, rand, ref cardList);
 
@@ -274,9 +277,10 @@ namespace BravoNor.AutomationServer
                 }
 
                 // Resets the per-iteration card tally so every iteration starts from an empty
-                // collection. Heroes are not reset here.
+                // collection. Heroes are reset here too.
                 cardList.Clear();
                 currentCardsCount.Clear();
+                currentHeroesCount.Clear();
             }
             // Total packs across all iterations divided by the iteration count. Integer iterations
             // promote to double, so the mean keeps its fraction.
@@ -306,7 +310,7 @@ namespace BravoNor.AutomationServer
         }
 
         /// <summary>
-        /// Opens one pack against a fresh clone of the local inventory and tallies its contents.
+        /// Opens one pack against the simulated user's inventory and tallies its contents.
         /// Each card is also dispatched to the real local inventory, so the simulation changes the
         /// live player's collection.
         /// </summary>
@@ -316,9 +320,7 @@ namespace BravoNor.AutomationServer
             Random rand, 
             ref List<string> cardList)
         {
-            PlayerInventory inventory = PlayerInventoryHolder.GetLocalPlayerInventory().Clone();
-
-            var pack = Factory.BuildPack(ICardDataProvider, rand, packDef, inventory);
+            var pack = Factory.BuildPack(ICardDataProvider, rand, packDef, UserInventory);
 
 
             foreach (var card in pack.Contents)
@@ -356,7 +358,7 @@ namespace BravoNor.AutomationServer
         private bool HasFourOfEachCard(Dictionary<string, int> currentCardsCount, List<string> cardsCount)
         {
             bool hasFourOfEach = true;
-            if(currentCardsCount.Keys.Count < (cardsCount.Count - 1))
+            if(currentCardsCount.Keys.Count < cardsCount.Count)
             {
                 hasFourOfEach = false;
             }
