@@ -8,13 +8,15 @@ namespace BravoNor.AutomationServer
     public static class AutomationObjectParser
     {
         /// <summary>
-        /// Primitives and strings pass through as they are; decimal and enums are not primitive, so
-        /// they are serialized as objects.
+        /// Primitives, strings, decimal, enums and DateTime values pass through as they are.
         /// </summary>
         private static bool IsJsonPrimitive(Object fieldVal)
         {
             return fieldVal.GetType().IsPrimitive
-                   || fieldVal is String;
+                   || fieldVal is String
+                   || fieldVal is Decimal
+                   || fieldVal is Enum
+                   || fieldVal is DateTime;
         }
 
         private static Object SerializeValue(Object fieldVal)
