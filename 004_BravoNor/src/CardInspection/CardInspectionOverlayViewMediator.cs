@@ -146,7 +146,7 @@ namespace BravoNor.CardInspection
             {
                 cardGuids[0] = config.CardsToBeViewed[prevIndex];
             }
-            else if (config.Wrapping)
+            else if (config.Wrapping && config.CardsToBeViewed.Count > 0)
             {
                 // Wrapping an empty list would index an empty list; with one card, both neighbours
                 // wrap to that same card.
@@ -158,7 +158,7 @@ namespace BravoNor.CardInspection
             {
                 cardGuids[2] = config.CardsToBeViewed[nextIndex];
             }
-            else if (config.Wrapping)
+            else if (config.Wrapping && config.CardsToBeViewed.Count > 0)
             {
                 // E.g. 5 cards at index 4: next index 5 wraps to 0.
                 nextIndex = WrapViewIndex(nextIndex);
