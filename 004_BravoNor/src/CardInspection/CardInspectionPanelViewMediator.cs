@@ -155,8 +155,8 @@ namespace BravoNor.CardInspection
 
         private void HandleFrameLostFocus()
         {
-            // Assumes TappableTaggedTextView is assigned, unlike the null-checked uses elsewhere.
-            if (View.TappableTaggedTextView.IsShowingTooltip())
+            // TappableTaggedTextView is optional, as in the other uses.
+            if (View.TappableTaggedTextView != null && View.TappableTaggedTextView.IsShowingTooltip())
             {
                 View.TappableTaggedTextView.HideToolTip(false);
             }
