@@ -62,7 +62,7 @@ namespace BravoNor.Cheats
 					{
 						// CurrentProcess.TotalProcessorTime is not the actual processor time but the processor time since the process was launched. 
 						// It subtract the old one with the old value to get the cpu usage value for the interval
-						totalCpuUsage += (currentProcess.TotalProcessorTime.TotalMilliseconds - processInfo.OldCpuUsage);
+						totalCpuUsage += (currentProcess.TotalProcessorTime.TotalMilliseconds - processInfo.CpuUsage);
 						processInfo.OldCpuUsage = processInfo.CpuUsage;
 						processInfo.CpuUsage = currentProcess.TotalProcessorTime.TotalMilliseconds;
 					}
@@ -70,8 +70,14 @@ namespace BravoNor.Cheats
 				catch (System.Exception)
 				{
 					// When reading a process throws, its lifetime time is added instead; if that
-					// read throws again the exception leaves this method.
-					totalCpuUsage += currentProcess.TotalProcessorTime.TotalMilliseconds;
+					// read throws again the process is skipped.
+					try
+					{
+						totalCpuUsage += currentProcess.TotalProcessorTime.TotalMilliseconds;
+					}
+					catch (System.Exception)
+					{
+					}
 				}
 			}
 
