@@ -62,10 +62,12 @@ namespace BravoNor.Common
             EscapeKeyHandled = true;
 
             // A release seen without its press can push the counter below zero; this resets it to
-            // one held press so later key-ups balance.
+            // no held press and takes no action, so the next press is handled.
             if (EscapeKeyDownCounter < 0)
             {
-                EscapeKeyDownCounter = 1;
+                EscapeKeyDownCounter = 0;
+                EscapeKeyHandled = false;
+                return;
             }
             
             // Order: the named object, the social service, an expanded picker, then the top
