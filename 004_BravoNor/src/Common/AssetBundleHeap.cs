@@ -118,11 +118,12 @@ namespace BravoNor.Common {
 			}
 
 			Logger.LogDebug("RESOURCE_LOADING", $"Loading asset bundle {bundleName} from thread {Thread.CurrentThread.ManagedThreadId}");
-			// Added before the manifest check, so an early return because the manifest is null
-			// leaves the name pending and later loads of it report "already loading".
+			// Added before the manifest check, and removed again on the early return when the
+			// manifest is null.
 			PendingLoads.Add(bundleName);
 			if (Manifest == null) {
 				Logger.LogError("RESOURCE_LOADING", $"Trying to load assetbundle {bundleName} before AssetBundleManifest is loaded!");
+				PendingLoads.Remove(bundleName);
 				return;
 			}
 
@@ -140,8 +141,17 @@ namespace BravoNor.Common {
 			for (int i = 0; i < deps.Length; ++i) {
 				Logger.LogDebug("RESOURCE_LOADING", $"Loading dependency {deps[i]}");
 				// Dependencies are loaded first, and each gets its own reference, released again
-				// by ReleaseBundle. A dependency that is already loaded only gains a count.
-				LoadBundle(deps[i]);
+				// by ReleaseBundle. A dependency that is already loaded only gains a count. A
+				// dependency that fails clears the pending name and releases the ones before it.
+				try {
+					LoadBundle(deps[i]);
+				} catch (Exception) {
+					PendingLoads.Remove(bundleName);
+					for (int j = 0; j < i; ++j) {
+						ReleaseBundle(deps[j]);
+					}
+					throw;
+				}
 			}
 			// Add throws if dependencies are already recorded for this name.
 			BundleDependencies.Add(bundleName, deps);
@@ -152,6 +162,11 @@ namespace BravoNor.Common {
 				string message = $"Failed to load {bundleName} from {path}";
 				Logger.LogError("RESOURCE_LOADING", message);
 
+				PendingLoads.Remove(bundleName);
+				BundleDependencies.Remove(bundleName);
+				for (int i = 0; i < deps.Length; ++i) {
+					ReleaseBundle(deps[i]);
+				}
 				throw new ArgumentNullException(message);
 			}
 
@@ -163,8 +178,8 @@ namespace BravoNor.Common {
 
 			PendingLoads.Remove(bundleName);
 			bundle.name = bundleName;
-			// The bundle is recorded only after it has loaded; a failed file load throws and
-			// leaves the name pending.
+			// The bundle is recorded only after it has loaded; a failed file load throws after
+			// clearing the pending name and releasing its dependencies.
 			LoadedBundles.Add(bundleName, new LoadedAssetBundle(bundle));
 		}
 
@@ -221,12 +236,14 @@ namespace BravoNor.Common {
 
 		private void UnloadAllLoadedBundles(bool forceUnload)
 		{
-			// Entries hold a null bundle in simulate mode, which this loop does not check for.
+			// Entries hold a null bundle in simulate mode, which this loop skips.
 			foreach (var loadedAssetBundle in LoadedBundles)
 			{
 				// False unloads only the bundle data and keeps objects already taken from it; true
 				// destroys them as well.
-				loadedAssetBundle.Value.AssetBundle.Unload(forceUnload);
+				if (loadedAssetBundle.Value.AssetBundle != null) {
+					loadedAssetBundle.Value.AssetBundle.Unload(forceUnload);
+				}
 			}
 
 			if (PendingLoads.Count != 0) {
