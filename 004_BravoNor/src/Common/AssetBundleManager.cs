@@ -106,6 +106,10 @@ namespace BravoNor.Common {
 		}
 
 		private ResourceLoadRequest LoadAssetFromBundleAsync<AssetType>(AssetBundle bundle, string assetName, float startTime, Action<AssetType> onResourceLoaded) where AssetType : UnityEngine.Object {
+			if (bundle == null) {
+				Logger.LogError("RESOURCE_LOADING", () => $"Null bundle loaded for asset: {assetName}");
+				return null;
+			}
 			AssetBundleRequest unityLoadReq = bundle.LoadAssetAsync<AssetType>(assetName);
 			UnityResourceLoadRequest resourceLoadRequest = new UnityResourceLoadRequest();
 
