@@ -79,7 +79,7 @@ namespace BravoNor.Common
 			// but before routing are still invoked.
 			List<Action<Dictionary<string, object>>> notificationList = GetListenerListForevent( name );
 
-			foreach( Action<Dictionary<string, object>> registeredAction in notificationList )
+			foreach( Action<Dictionary<string, object>> registeredAction in new List<Action<Dictionary<string, object>>>( notificationList ) )
 			{
 				registeredAction( userData );
 			}
