@@ -280,8 +280,14 @@ namespace BravoNor.Common
 
 			ScreenRequest current = ScreenGrid.GetTopScreen();
 			int layerIndex = GetTopLayerIndex();
-			// The top is always popped first, even when it already has the wanted name, so the
-			// wanted screen is reloaded as the new top.
+			// When the top already has the wanted name it is reloaded in place; otherwise the top
+			// is popped first.
+			if (current != null && current.Name == screenName)
+			{
+				ReplaceScreenAsync(current);
+				return;
+			}
+
 			ScreenPopResult popResultFromTop = ScreenGrid.PopTopScreen();
 			ScreenPopResult popResult = PopAndUnloadAllScreensToScreen(screenName);
 
