@@ -41,8 +41,7 @@ namespace BravoNor.CopernicusEvents
         {
             UIBehaviorPersistence = UIBehaviorProgressPersister.LoadOrCreate();
 
-            // IsTracking is only set by StartTracking, so on a fresh instance this check is false
-            // and saved progress is discarded.
+            // Saved progress from a previous session is reported before it is cleared.
             if (HasPendingDataToReport() && UIBehaviorPersistence.UIBehaviorType != (int) UIBehaviorType.InvalidType)
             {
                 SendCopernicusEvent((UIBehaviorEntrySource)UIBehaviorPersistence.UIBehaviorEntrySource, (UIBehaviorType)UIBehaviorPersistence.UIBehaviorType,
@@ -159,7 +158,7 @@ namespace BravoNor.CopernicusEvents
         private bool HasPendingDataToReport()
         {
             // Zero stored time means nothing is reported.
-            return IsTracking && UIBehaviorPersistence.TimeSpentSoFarOnCurrentEvent > 0;
+            return UIBehaviorPersistence.TimeSpentSoFarOnCurrentEvent > 0;
         }
     }
 
