@@ -143,8 +143,11 @@ namespace BravoNor.DeckEditor
                 // before the first finishes replaces the earlier callback.
                 OnLoadRequestsCompleted = onLoaded;
                 
-                OutstandingLoadRequests = new List<ResourceLoadRequest>(requiredPaths.Count);
-                OutstandingLoadRequestCount = requiredPaths.Count;
+                if (OutstandingLoadRequests == null)
+                {
+                    OutstandingLoadRequests = new List<ResourceLoadRequest>(requiredPaths.Count);
+                }
+                OutstandingLoadRequestCount += requiredPaths.Count;
 
                 foreach (KeyValuePair<CardColor, string> loadPath in requiredPaths)
                 {
