@@ -32,6 +32,10 @@ namespace BravoNor.Game
 
             var targetCount = costTargetCounts[cost];
             var existingCount = GetExistingCardCountForCost(cardIds, cost);
+            if (cost == costTargetCounts.Length - 1)
+            {
+                existingCount += cardIds.FindAll(id => CardDataProvider.GetCardData(id).DisplaySunCost > cost).Count;
+            }
             // A bucket already at or above its target gives 0, never a negative score.
             var missingCount = Math.Max(targetCount - existingCount, 0);
             return costAffinities[cost] * missingCount;
