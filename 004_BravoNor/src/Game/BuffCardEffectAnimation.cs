@@ -85,17 +85,18 @@ namespace BravoNor.Game
         protected override void OnStarted()
         {
             
-            // On any null below the error is logged and neither IsComplete nor CompleteSignal is
-            // ever set, so the animation does not finish.
+            // On any null below the error is logged and the animation completes at once.
             this.Card = this.ViewMap.GetViewObject<CardView>(this.CardId);
             if(this.Card == null)
             {
                 this.ChannelLogger.LogError("GAME", "Card object is null");
+                HandleComplete();
                 return;
             }
             if(this.Card.GetFrame() == null)
             {
                 this.ChannelLogger.LogError("GAME", "Card.GetFrame() object is null");
+                HandleComplete();
                 return;
             }
             CardFrameView frame = this.Card.GetFrame();
@@ -107,6 +108,7 @@ namespace BravoNor.Game
             if(this.Card.GetGameObject() == null)
             {
                 this.ChannelLogger.LogError("GAME", "Card.GetGameObject() object is null");
+                HandleComplete();
                 return;
             }
             // Attack effects go on the card object and health effects on the frame object.
