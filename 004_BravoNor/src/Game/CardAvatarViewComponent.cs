@@ -57,7 +57,7 @@ namespace BravoNor.Game
             base.Awake();
             Colorizer = GetComponent<Colorizer>();
             MusicSynchComponent = GetComponent<MusicSynchComponent>();
-            // Left as null if no speed controller is present; SetAttackSpeed and SetTrigger use it
+            // Added if no speed controller is present, so SetAttackSpeed and SetTrigger use it
             // without a check.
             AnimatorSpeedController = MonoBehaviorExtensions.GetComponentOrDefault<AnimatorSpeedController>( this );
 
