@@ -171,12 +171,22 @@ namespace BravoNor.Game
 
         public void ClearAllEnabledHealthSprites()
         {
+            if (HealthSpriteRenderer == null)
+            {
+                return;
+            }
+
             HealthSpritesEnabled.Clear();
             RefreshHealthSprite();
         }
 
         public void ClearAllEnabledAttackSprites()
         {
+            if (AttackSpriteRenderer == null)
+            {
+                return;
+            }
+
             AttackSpritesEnabled.Clear();
             RefreshAttackSprite();
         }
