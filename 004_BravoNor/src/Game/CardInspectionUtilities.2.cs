@@ -9,7 +9,7 @@ namespace BravoNor.Game
         /// <summary>
         /// Pages through every card on the board in board order (lane by lane, then by side and
         /// place in the lane). Same index rule as the hand version: the index is the position
-        /// among all cards in lanes.
+        /// in CardsToBeViewed, so uninspectable cards before it do not shift it.
         /// </summary>
         private void FillWithInspectableCardsInLanes(CardInspectionOverlayConfig config, Engine.Entity inspectedEntity)
         {
@@ -31,7 +31,7 @@ namespace BravoNor.Game
                     config.CardsToBeViewed.Add(cardsInLanes[i].GetComponent<Card>().Guid);
                     if (cardEntityId == inspectedEntity.Id)
                     {
-                        config.InitiallyViewedCardIndex = i;
+                        config.InitiallyViewedCardIndex = config.CardsToBeViewed.Count - 1;
                     }
                 }
             }

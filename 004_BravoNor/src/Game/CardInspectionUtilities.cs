@@ -122,9 +122,9 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// The index stored is the position in the hand, not in CardsToBeViewed, so uninspectable
-        /// cards before it shift the two apart. For example, with a face-down opponent card at 0
-        /// and the inspected card at 1, the index is 1 while the guid sits at 0.
+        /// The index stored is the position in CardsToBeViewed, not in the hand, so uninspectable
+        /// cards before it do not shift it. For example, with a face-down opponent card at 0
+        /// and the inspected card at 1, the index is 0, where the guid sits.
         /// </summary>
         private void FillWithInspectableCardsInHand(CardInspectionOverlayConfig config, HandView handView, Engine.Entity inspectedEntity)
         {
@@ -139,7 +139,7 @@ namespace BravoNor.Game
                     config.CardsToBeViewed.Add(cardGuid);
                     if (cardEntityId == inspectedEntity.Id)
                     {
-                        config.InitiallyViewedCardIndex = i;
+                        config.InitiallyViewedCardIndex = config.CardsToBeViewed.Count - 1;
                     }
                 }
             }
@@ -157,7 +157,7 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// Same index rule as the hand version: the index is the position among all mulligan cards.
+        /// Unlike the hand version, the index is the position among all mulligan cards.
         /// </summary>
         private void FillWithInspectableCardsInMulliganView(CardInspectionOverlayConfig config, Engine.Entity inspectedEntity)
         {
