@@ -573,13 +573,12 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// Distance is measured from the collider's local offset, not its world position, to the
-        /// given point.
+        /// Distance is measured from the collider's world position to the given point.
         /// </summary>
         public bool HandleCardHover(Vector2 cardPosition)
         {
             bool overlaps = Overlaps(cardPosition);
-            float distanceToCard = Vector2.Distance(Collider.offset, cardPosition);
+            float distanceToCard = Vector2.Distance(Collider.transform.TransformPoint(Collider.offset), cardPosition);
             CardHoverStateChanged(this, new CardHoverStateChangedEventArgs(distanceToCard, overlaps));
 
             return overlaps;
