@@ -55,10 +55,10 @@ namespace BravoNor.Game
 			AnimResource = cutsceneResource;
 			ResourceLoadRequest = null;
 			// If the queue has already started this animation while the prefab was still loading,
-			// playback begins now.
+			// playback begins now, or the animation completes when no prefab came.
 			if (StartRequestedWhileLoading)
 			{
-				StartAnimation();
+				OnStarted();
 			}
 		}
 
@@ -79,6 +79,11 @@ namespace BravoNor.Game
 			if (IsViewLoaded())
 			{
 				StartAnimation();
+			}
+			else if (ResourceLoadRequest == null)
+			{
+				// The load finished without a prefab, so there is nothing to play.
+				IsComplete = true;
 			}
 			else
 			{
