@@ -52,14 +52,15 @@ namespace BravoNor.Game
         public virtual void ProcessDrawHandRecord(DrawPlayerHandRecord drawPlayerHandRecord)
         {
             var currentPosition = HistoryProcessorModel.CurrentPositionInHistory;
-            // Starts after the hand record itself. When nothing needs loading, no pause happens
-            // and no animation is queued.
+            // Starts after the hand record itself. When nothing needs loading, the animation is
+            // queued straight away, with no pause (its Resume then does nothing).
             var drawCards = HistoryFilter.FilterRecordsByType<DrawCardRecord>(currentPosition + 1);
             MarkRecordsAsProcessed(drawCards);
             var listOfCardsToLoad = CreatedCardFinder.FindCardsToLoad<DrawCardRecord>(drawCards);
 
             if (listOfCardsToLoad.Count <= 0)
             {
+                PostProcessDrawHandRecord(drawCards);
                 return;
             }
 
