@@ -143,7 +143,7 @@ namespace BravoNor.Game
 
 		private void AddZoomOutTween(Vector3 currentPosition, Vector2 newPosition)
 		{
-			LTDescr positionTween = TweenFactory.Value (RootView, CameraHandle.UpdateZoomPosition, newPosition, currentPosition, Config.HeroZoomOutTime);
+			LTDescr positionTween = TweenFactory.Value (RootView, CameraHandle.UpdateZoomPosition, new Vector3(newPosition.x, newPosition.y, currentPosition.z), currentPosition, Config.HeroZoomOutTime);
 			LTDescr sizeTween = TweenFactory.Value (RootView, CameraHandle.UpdateZoomSize, Config.HeroZoomCameraSize, CameraHandle.GetDesiredSize(), Config.HeroZoomOutTime);
 
 			// The zoom-out waits for the zoom-in plus the hold, so the two tweens do not overlap.
