@@ -33,9 +33,10 @@ namespace BravoNor.Game
         public virtual string GetOpponentHeroId()
         {
             PlayerSelectionData selectionData = GameConfig.OpponentSelectionData;
-            // Unlike GetPlayerHeroId this does not check for a null node config before reading
+            // Like GetPlayerHeroId this checks for a null node config before reading
             // OpponentConfig.
-            PlayerConfig configData = CurrentNodeConfigGrabber.GrabCurrentConfig().OpponentConfig;
+            NodeConfig nodeConfig = CurrentNodeConfigGrabber.GrabCurrentConfig();
+            PlayerConfig configData = nodeConfig == null ? null : nodeConfig.OpponentConfig;
             return FindHeroId(selectionData, configData);
         }
 
