@@ -53,8 +53,8 @@ namespace BravoNor.Game
             StateChangeListener = GetComponent<StateMachineBehaviourListener> ();
             StateChangeListener.SetAnimator(Animator);
             MusicSynchComponent = GetComponent<MusicSynchComponent>();
-            // May be null; the branch without music sync below calls it without a check, so a hero
-            // lacking both components will throw there.
+            // May be null; the branch without music sync below checks it before use, so a hero
+            // lacking both components simply skips the speed reset there.
             AnimatorSpeedController = this.GetComponentOrDefault<AnimatorSpeedController>();
 
             // Only these four transitions are registered; any other state and transition pair
@@ -212,7 +212,10 @@ namespace BravoNor.Game
                         Trigger = true
                     });
                 // Without music sync any earlier music speed modifier is reset to normal speed.
-                AnimatorSpeedController.SetModifier("MusicSynch", 1);
+                if (AnimatorSpeedController != null)
+                {
+                    AnimatorSpeedController.SetModifier("MusicSynch", 1);
+                }
             }
         }
 
