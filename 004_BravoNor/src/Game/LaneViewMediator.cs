@@ -331,6 +331,7 @@ namespace BravoNor.Game
 				var card = cardsInSameLane[j];
 				if (card == excludedCard)
 				{
+					i--;
 					continue;
 				}
 
