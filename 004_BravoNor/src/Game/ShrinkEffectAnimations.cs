@@ -107,12 +107,11 @@ namespace BravoNor.Game
         }
 
         /// <summary>
-        /// Restores the scale on the card's root game object, which is a different object from the
-        /// one Show tweens.
+        /// Restores the scale on the card's visual attachment, the same object that Show tweens.
         /// </summary>
         public void Hide()
         {
-            GameObject attachment = Target.GetGameObject();
+            GameObject attachment = ((CardViewComponent)Target).VisualAttachment;
             attachment.transform.localScale = Target.GetDesiredAvatarScale();
         }
     }
