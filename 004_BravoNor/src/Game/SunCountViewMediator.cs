@@ -30,6 +30,8 @@ namespace BravoNor.Game
         [Inject]
         public FailedToPlayCardSignal FailSignal { private get; set; }
 
+        private bool isSetUp;
+
         protected override void OnEnter()
         {
             SunView.DoIntro();
@@ -52,6 +54,7 @@ namespace BravoNor.Game
 
             SunView.CreateChildren(ResourceInstantiator, RootView);
             FailSignal.AddListener(HandleCouldNotGetYourShipOut);
+            isSetUp = true;
         }
 
         private void HandleCouldNotGetYourShipOut(int cardId)
@@ -73,8 +76,8 @@ namespace BravoNor.Game
 
         public override void OnRemove()
         {
-            // This must mirror the OnRegister check, so that teardown runs only when setup ran.
-            if (!SunView.gameObject.gameObject.activeInHierarchy)
+            // Teardown runs only when setup ran in OnRegister.
+            if (!isSetUp)
             {
                 return;
             }
@@ -83,6 +86,7 @@ namespace BravoNor.Game
 
             FailSignal.RemoveListener(HandleCouldNotGetYourShipOut);
             SunView.DestroyChildren(Murderer);
+            isSetUp = false;
         }
     }
 }
