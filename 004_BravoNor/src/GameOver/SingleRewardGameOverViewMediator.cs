@@ -32,6 +32,7 @@ namespace BravoNor.GameOver
 		ResourceLoadRequest AvatarLoadRequest;
 		CardInspectionPanelView AttachedInspectionPanelView;
 		bool CollectingReward;
+		bool RewardCompleteDispatched;
 
 		public override void OnRegister ()
 		{
@@ -40,8 +41,8 @@ namespace BravoNor.GameOver
 			// AddOnce stops a second tap from adding the card again.
 			View.ContinueButtonTappedSignal.AddOnce (HandleContinueButtonTapped);
 			View.ContinueAnimationDidFinishSignal.AddListener (HandleSelectedAnimationFinished);
-			// Reaching the Done state also counts as finished, so completion can be reported twice
-			// when the animation event fires as well.
+			// Reaching the Done state also counts as finished; completion is reported only once
+			// even when the animation event fires as well.
 			View.Animator
 				.GetComponent<StateMachineBehaviourListener> ()
 				.RegisterEnterAction (AnimatorStates.DoneState.Id, HandleSelectedAnimationFinished);
@@ -91,6 +92,10 @@ namespace BravoNor.GameOver
 
 		void HandleSelectedAnimationFinished()
 		{
+			if (RewardCompleteDispatched) {
+				return;
+			}
+			RewardCompleteDispatched = true;
 			CardRewardingCompleteSignal.Dispatch ();
 		}
 
