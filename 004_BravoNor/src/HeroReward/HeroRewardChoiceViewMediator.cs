@@ -94,10 +94,13 @@ namespace BravoNor.HeroReward
             RemoveListeners();
             // Pending panel loads are cancelled so their callbacks do not run against a removed
             // mediator.
-            foreach (ResourceLoadRequest request in ActiveLoadRequests)
+            if (ActiveLoadRequests != null)
             {
-                if (request != null)
-                    request.Cancel();
+                foreach (ResourceLoadRequest request in ActiveLoadRequests)
+                {
+                    if (request != null)
+                        request.Cancel();
+                }
             }
             CardViewFactory.CancelActiveRequest();
             // Progression is synced immediately on leaving, so the claimed hero and cards reach
