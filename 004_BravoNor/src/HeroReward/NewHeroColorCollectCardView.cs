@@ -34,7 +34,7 @@ namespace BravoNor.HeroReward
             // Half the row width, centring each row on the anchor; with 4 per row and 2.5 spacing
             // this is 3.75, so columns sit at -3.75, -1.25, 1.25, 3.75.
             float orientationLeftX = (itemsPerRow - 1) * horzSpacing / 2.0f;
-            // Each card is placed at its grid slot and tweened by minus the anchor's x.
+            // Each card starts shifted by minus the anchor's x and is tweened to its grid slot.
             float initialPosOffsetX = -GridAnchorPosition.x;
             for (int cardIndex = 0; cardIndex < Cards.Count; cardIndex++)
             {
@@ -46,10 +46,10 @@ namespace BravoNor.HeroReward
                 Vector3 gridVec = GridAnchorPosition + offsetVec;
                 var cardView = Cards[cardIndex];
                 cardView.ShowInHand();
-                cardView.SetPosition(gridVec);
+                cardView.SetPosition(gridVec + new Vector3(initialPosOffsetX, 0, 0));
                 cardView.GetGameObject().transform.localScale = AnimProperties.CardScale;
 
-                LTDescr desc = TweenFactory.GetInstance().Move(cardView.GetGameObject(), gridVec + new Vector3(initialPosOffsetX, 0, 0), AnimProperties.GridTravelTime);
+                LTDescr desc = TweenFactory.GetInstance().Move(cardView.GetGameObject(), gridVec, AnimProperties.GridTravelTime);
                 desc.setEase(AnimProperties.GridTravelCurve);
 
                 // Staggered by column and row: row 1 column 2 with defaults waits 2 × 0.1 + 1 ×
