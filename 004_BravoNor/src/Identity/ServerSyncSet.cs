@@ -82,8 +82,12 @@ namespace BravoNor.Identity
             CheckForStartNetworkSpinner();
 
             // Only the first serial request starts here; each serial completion starts the next.
+            // The extra count holds the set open while requests are being started.
+            InProgressRequestCount++;
             StartNextSerialRequest();
             StartAllParallelRequests();
+            InProgressRequestCount--;
+            CheckForDone();
         }
 
         private void CheckSyncInProgress()
