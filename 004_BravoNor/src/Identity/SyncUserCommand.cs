@@ -120,6 +120,7 @@ namespace BravoNor.Identity
                 // Changes made while the request was in flight go out as a fresh batch before the
                 // server user is accepted.
                 DoSync();
+                return;
             }
             else
             {
