@@ -311,10 +311,10 @@ namespace BravoNor.LocalNotifications
 				if(dictionary2.ContainsKey("category"))
 				{
 					dictionary.Add("category", dictionary2["category"].ToString());
-					// MiniJSON yields whole numbers as long, so this int? cast gives no value for
-					// them and the category falls back to 0, while the string copy in UserInfo
-					// keeps the value.
-					int? num = dictionary2["category"] as int?;
+					// MiniJSON yields whole numbers as long, so those are narrowed to int here; any
+					// other value gives no number and the category falls back to 0, while the string
+					// copy in UserInfo keeps the value.
+					int? num = (dictionary2["category"] is long) ? (int?)(int)(long)dictionary2["category"] : dictionary2["category"] as int?;
 					localNotificationData.NumericCategory = ((!num.HasValue) ? 0 : num.Value);
 				}
 				else
