@@ -118,7 +118,7 @@ namespace BravoNor.LocalNotifications
         }
 
         /// <summary>
-        /// Priority order: pack notes first, then quest notes, then everything else. Same category
+        /// Priority order: pack notes first, then quest notes, then everything else. Same priority
         /// orders by fire time.
         /// </summary>
         private int CategoryComparer(LocalNoteDetails note1, LocalNoteDetails note2)
@@ -127,7 +127,7 @@ namespace BravoNor.LocalNotifications
             {
                 return 0;
             }
-            else if (note1.Category == note2.Category)
+            else if (CategoryRank(note1) == CategoryRank(note2))
             {
                 return note1.TimeToFire.CompareTo(note2.TimeToFire);
             }
@@ -142,6 +142,21 @@ namespace BravoNor.LocalNotifications
             }
 
             return -1; // just go ahead and return note 1
+        }
+
+        private static int CategoryRank(LocalNoteDetails note)
+        {
+            if (note.Category == LocalNotificationManager.NotificationCategory.PackExpiring || note.Category == LocalNotificationManager.NotificationCategory.PackAvailable)
+            {
+                return 0;
+            }
+
+            if (note.Category == LocalNotificationManager.NotificationCategory.QuestAvailable)
+            {
+                return 1;
+            }
+
+            return 2;
         }
     }
 }
