@@ -36,12 +36,11 @@ namespace BravoNor.Matchmaking
         }
 
         /// <summary>
-        /// Hashtable.Add throws on a duplicate key, so adding the same key twice before a ping
-        /// completes will fail.
+        /// Adding the same key twice before a ping completes replaces the earlier value.
         /// </summary>
         public void AdditionalStats(string key, object value)
         {
-            AddedStats.Add(key, value);
+            AddedStats[key] = value;
         }
 
         private void OnError(ServerErrorResponseDto error)
@@ -51,7 +50,7 @@ namespace BravoNor.Matchmaking
 
         /// <summary>
         /// Extra stats are cleared only on success; after an error they stay queued and a repeated
-        /// key on the next start would throw.
+        /// key replaces the queued value.
         /// </summary>
         protected virtual void OnComplete(PingStats stats)
         {

@@ -62,8 +62,7 @@ namespace BravoNor.Matchmaking
         {
             CopernicusMatchmakingTracker.BeginTracking();
             PvPMatchProgressTracker.BeginTracking();
-            // These stats ride on the next ping result. Added keys must be unique until that ping
-            // succeeds, or Hashtable.Add throws.
+            // These stats ride on the next ping result; a repeated key replaces the queued value.
             PingTracker.AdditionalStats("PvPSessionID", PvPMatchProgressTracker.SessionGuid);
             PingTracker.AdditionalStats("Event", PvPMatchProgressMetricsEvent.MatchMakingStart.ToString());
             PingTracker.Ping();
