@@ -61,7 +61,7 @@ namespace BravoNor.Progression
             LocalDataProvider.PersistLocalData();
 
             // Floored to whole seconds; for example, 90.8 s becomes "90".
-            return ((int)Math.Floor(secondsElapsed)).ToString();
+            return ((long)Math.Floor(secondsElapsed)).ToString();
         }
 
         private string GetGameplayDuration()
