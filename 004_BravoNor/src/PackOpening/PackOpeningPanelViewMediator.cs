@@ -192,7 +192,11 @@ namespace BravoNor.PackOpening
         private void HandleMiniInspectionViewAvatarAttached(PackOpeningPanelView.RewardLocation location, GameObject attachedObj)
         {
             // Prepare the card avatar
-            Dimmer avatarDimmer = attachedObj.GetComponent<Dimmer>() ?? attachedObj.AddComponent<Dimmer>();
+            Dimmer avatarDimmer = attachedObj.GetComponent<Dimmer>();
+            if (avatarDimmer == null)
+            {
+                avatarDimmer = attachedObj.AddComponent<Dimmer>();
+            }
 
             avatarDimmer.ScrapeRenderers();
             // Zero dim time makes the unrevealed avatar dark immediately; PlayReveal later fades

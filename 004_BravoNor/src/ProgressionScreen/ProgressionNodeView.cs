@@ -169,7 +169,11 @@ namespace BravoNor.ProgressionScreen
         private void DimGameObject(GameObject view, float dimAmount)
         {
             // get or add the Dimmer on the GameObject because pooling doesn't clean this up
-            Dimmer viewDimmer = view.GetComponent<Dimmer>() ?? view.AddComponent<Dimmer>();
+            Dimmer viewDimmer = view.GetComponent<Dimmer>();
+            if (viewDimmer == null)
+            {
+                viewDimmer = view.AddComponent<Dimmer>();
+            }
             // do not fade the sprites, snap to the target instead.
             viewDimmer.ScrapeRenderers();
             viewDimmer.DimTime = 0f;

@@ -19,7 +19,10 @@ namespace BravoNor.UI
 				TextMeshPro tmp = textMeshes[i];
 				LocalizedTextSetter localizedText = tmp.GetComponent<LocalizedTextSetter>();
 				// A setter is added even to empty texts, but only non-empty texts receive a key.
-				localizedText = localizedText ?? tmp.gameObject.AddComponent<LocalizedTextSetter>();
+				if (localizedText == null)
+				{
+					localizedText = tmp.gameObject.AddComponent<LocalizedTextSetter>();
+				}
 				if (string.IsNullOrEmpty(tmp.text))
 				{
 					continue;
