@@ -78,6 +78,11 @@ namespace BravoNor.Quests
                 IndividualQuest updatedQuest = updatedQuestProgress.Quests[i];
                 QuestProgression currentQuestProgression = QuestProgressProvider.GetQuestProgression(updatedQuest.Id,
                     currentQuestProgress);
+                if (currentQuestProgression == null)
+                {
+                    continue;
+                }
+
                 UpdateProgress(currentQuestProgression, updatedQuest);
             }
 
