@@ -124,14 +124,14 @@ namespace BravoNor.Quests
 
         public void RecordPlayerProgress(string questId, string eventId, int progress)
         {
-            // If the quest is missing from the full record, questProgression is null and the
-            // QuestData dereference below throws when the delta also lacks the quest.
+            // If the quest is missing from the full record, questProgression is null and no
+            // delta entry is created for it.
             var questProgression = GetQuestProgression(questId, QuestProgressHolder.GetProgress());
             RecordIndividualQuestProgress(eventId, progress, questProgression);
 
             var deltaQuestProgression = GetQuestProgression(questId, QuestProgressDeltaHolder.GetProgress());
 
-            if (deltaQuestProgression == null)
+            if (deltaQuestProgression == null && questProgression != null)
             {
                 deltaQuestProgression = CreateQuestProgression(questProgression.QuestData,
                     QuestProgressDeltaHolder.GetProgress());
