@@ -21,7 +21,7 @@ namespace BravoNor.Quests
         {
             public int GamesPlayedToShow;
             /// <summary>
-            /// When true, the entry is offered only while the entry before it is still incomplete.
+            /// When true, the entry is offered only once the entry before it is complete.
             /// </summary>
             public bool IsDependsOnPrevious;
             public string QuestId;

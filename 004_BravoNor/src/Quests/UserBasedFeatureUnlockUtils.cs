@@ -81,9 +81,9 @@ namespace BravoNor.Quests
                             // IsDependsOnPrevious or this is out of range.
                             FeatureUnlockQuestProgression.FeatureUnlockQuestMapping
                                 previousMapping = FeatureUnlockQuestProgression.Quests[i - 1];
-                            // A dependent entry is offered only while its predecessor is still
-                            // incomplete.
-                            if (!IsFeatureUnlockQuestCompleted(previousMapping.QuestId))
+                            // A dependent entry is offered only once its predecessor is
+                            // complete.
+                            if (IsFeatureUnlockQuestCompleted(previousMapping.QuestId))
                             {
                                 availableQuests.Add(mapping.QuestId);
                             }
