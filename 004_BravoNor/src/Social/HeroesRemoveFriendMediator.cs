@@ -53,6 +53,11 @@ namespace BravoNor.Social
         /// </summary>
         public void UpdateFriendRank()
         {
+            if (View.RemoveFriendView.FriendRecord == null)
+            {
+                return;
+            }
+
             string personaId = View.RemoveFriendView.FriendRecord.PersonaId;
 
             // An empty persona id has no rank entry to look up, so the profile view keeps its
