@@ -13,6 +13,8 @@ namespace BravoNor.Social
 	{
 		private bool IsOffline;
 
+		private IEnumerator monitorRoutine;
+
 		[Inject]
 		public IRoutineRunner RoutineRunner { private get; set; }
 
@@ -35,12 +37,17 @@ namespace BravoNor.Social
 
 		public void StartMonitor()
 		{
-			RoutineRunner.StartCoroutine(CheckNetworkStatus());
+			monitorRoutine = CheckNetworkStatus();
+			RoutineRunner.StartCoroutine(monitorRoutine);
 		}
 
 		public void StopMonitor()
 		{
-			RoutineRunner.StopCoroutine(CheckNetworkStatus());
+			if (monitorRoutine != null)
+			{
+				RoutineRunner.StopCoroutine(monitorRoutine);
+				monitorRoutine = null;
+			}
 		}
 
 		/// <summary>
