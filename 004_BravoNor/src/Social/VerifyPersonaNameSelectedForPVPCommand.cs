@@ -15,7 +15,8 @@ namespace BravoNor.Social
 
 		public override void Execute ()
 		{
-			// Retained because the connectivity check answers later; only OnConnected releases it.
+			// Retained because the connectivity check answers later; OnConnected releases it, or the
+			// kill-switched branch does at once.
 			Retain();
 			// When the social feature is kill-switched the name check is skipped and PVP is shown
 			// as validated.
@@ -28,6 +29,7 @@ namespace BravoNor.Social
 			else
 			{
 				ShowPVPValidatedSignal.Dispatch();
+				Release();
 			}
 		}
 
