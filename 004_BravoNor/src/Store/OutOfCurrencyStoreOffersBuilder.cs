@@ -59,8 +59,8 @@ namespace BravoNor.Store
                     continue;
                 }
 
-                // Two packs with the same surplus throw here on the duplicate key.
-                gemSkusByRemainder.Add(remainder, storeOffer);
+                // Two packs with the same surplus keep only the later one.
+                gemSkusByRemainder[remainder] = storeOffer;
             }
 
             trimmedOffers.OffersByPlacement["gems"].Add(largestGemSku);
