@@ -17,8 +17,8 @@ namespace BravoNor.Store
         public TextMeshProUGUI Sku2SpecialOfferPrice;
         
         /// <summary>
-        /// Listeners are added on every call and never removed, so calling this twice on one view
-        /// fires purchases twice.
+        /// Earlier runtime listeners are removed on every call, so each click dispatches only the
+        /// current SKU.
         /// </summary>
         public void SetData(PackStoreComboOfferData data)
         {
@@ -33,6 +33,7 @@ namespace BravoNor.Store
             {
                 Sku2Price.text = data.Sku2Price;
                 Sku2BuyButton.gameObject.SetActive(true);
+                Sku2BuyButton.onClick.RemoveAllListeners();
                 Sku2BuyButton.onClick.AddListener(() => BuyButtonClickedForSkuSignal.Dispatch(data.Sku2Id));
                 Sku2SpecialOfferBuyButton.gameObject.SetActive(false); // showing is handled by the specialoffertext
             }
@@ -40,10 +41,12 @@ namespace BravoNor.Store
             {
                 Sku2SpecialOfferPrice.text = data.Sku2Price;
                 Sku2BuyButton.gameObject.SetActive(false);
+                Sku2SpecialOfferBuyButton.onClick.RemoveAllListeners();
                 Sku2SpecialOfferBuyButton.onClick.AddListener(() => BuyButtonClickedForSkuSignal.Dispatch(data.Sku2Id));
                 Sku2SpecialOfferBuyButton.gameObject.SetActive(true);
             }
 
+            Sku1BuyButton.onClick.RemoveAllListeners();
             Sku1BuyButton.onClick.AddListener(() => BuyButtonClickedForSkuSignal.Dispatch(data.SkuId));
         }
     }

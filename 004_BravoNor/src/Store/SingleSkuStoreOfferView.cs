@@ -26,14 +26,14 @@ namespace BravoNor.Store {
             // are present.
             bool showSpecialOffer = !string.IsNullOrEmpty(data.SpecialOfferText) &&
                                     null != SpecialOfferBuyButton &&
-                                    null != SpecialOfferText;
+                                    null != SpecialOfferPrice;
 
             // show normal offer
             if (!showSpecialOffer) {
                 Price.text = data.Price;
                 BuyButton.gameObject.SetActive(true);
-                // Listeners are added, never removed, so a second SetData call adds a second
-                // dispatch per click.
+                // Earlier runtime listeners are removed so each click dispatches only the current SKU.
+                BuyButton.onClick.RemoveAllListeners();
                 BuyButton.onClick.AddListener(() => BuyButtonClickedForSkuSignal.Dispatch(data.SkuId));
                 if (null != SpecialOfferBuyButton) SpecialOfferBuyButton.gameObject.SetActive(false);
             }
@@ -43,6 +43,7 @@ namespace BravoNor.Store {
                 SpecialOfferPrice.text = data.Price;
                 BuyButton.gameObject.SetActive(false);
                 SpecialOfferBuyButton.gameObject.SetActive(true);
+                SpecialOfferBuyButton.onClick.RemoveAllListeners();
                 SpecialOfferBuyButton.onClick.AddListener(() => BuyButtonClickedForSkuSignal.Dispatch(data.SkuId));
             }
         }
