@@ -495,10 +495,19 @@ namespace BravoNor.Store
         {
             foreach (var targetedOffer in firstEligibleOffer.Offers)
             {
-                var storeOffer = StoreOfferForTargetedOffer(targetedOffer, catalog, storeDataDictionary);
-                // A nested FirstEligibleOffer can return null; IsEligibleOffer then throws on
-                // Promotion access, and the outer catch does not handle that exception type.
-                if (IsEligibleOffer(storeOffer, catalog))
+                StoreOffer storeOffer;
+                try
+                {
+                    storeOffer = StoreOfferForTargetedOffer(targetedOffer, catalog, storeDataDictionary);
+                }
+                catch (StoreOffersServiceException exception)
+                {
+                    // A chain entry that fails to build is skipped and the next one is tried.
+                    Logger.LogWarning(LogChannels.MTX, exception.ToString());
+                    continue;
+                }
+                // A nested FirstEligibleOffer can return null; that entry is skipped.
+                if (storeOffer != null && IsEligibleOffer(storeOffer, catalog))
                 {
                     return storeOffer;
                 }
