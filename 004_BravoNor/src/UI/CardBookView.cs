@@ -70,10 +70,16 @@ namespace BravoNor.UI
         public void RemoveCard(CardView card)
         {
             Cards.Remove(card);
-            // Removes only from the last page; pages are not rebuilt, so call BuildPages to
-            // reflow.
-            CardPageLayout page = GetOpenPage();
-            page.RemoveCard(card);
+            // Removes only from the page holding the card; pages are not rebuilt, so call
+            // BuildPages to reflow.
+            foreach (CardPageLayout page in Pages)
+            {
+                if (page.HasCard(card))
+                {
+                    page.RemoveCard(card);
+                    break;
+                }
+            }
         }
 
         public int GetPageCount()
