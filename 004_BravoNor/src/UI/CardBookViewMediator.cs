@@ -35,7 +35,7 @@ namespace BravoNor.UI
         private void OnPagesRebuilt()
         {
             // With zero pages this becomes -1, which SetActivePage treats as the empty case.
-            ActivePageIndex = Math.Min(View.GetPageCount() - 1, ActivePageIndex);
+            ActivePageIndex = Math.Max(Math.Min(View.GetPageCount() - 1, 0), Math.Min(View.GetPageCount() - 1, ActivePageIndex));
             View.SetActivePage(ActivePageIndex);
         }
 
