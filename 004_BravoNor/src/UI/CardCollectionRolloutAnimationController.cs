@@ -24,6 +24,7 @@ namespace BravoNor.UI
 		{
 			if (RollOutTween != null)
 			{
+				FireRolloutAnimsUpTo(TotalTweenTime);
 				HandleTweenEnded();
 			}
 		}
