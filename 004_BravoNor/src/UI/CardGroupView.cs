@@ -374,7 +374,7 @@ namespace BravoNor.UI
         {
             var holder = FindCardHolder(cardViewId);
             holder.CardConfiguration = viewConfig;
-            if (holder.Visible)
+            if (holder.CardView != null)
             {
                 viewConfig.Apply(holder.CardView);
             }
