@@ -218,7 +218,7 @@ namespace BravoNor.UI
 			}
 			// Both lines read the image's state before it changes, so the colour panel and create
 			// image always end up opposite.
-			DeckColorPanel.SetActive(!CreateDeckImage.gameObject.activeSelf);
+			DeckColorPanel.SetActive(CreateDeckImage.gameObject.activeSelf);
 			CreateDeckImage.gameObject.SetActive(!CreateDeckImage.gameObject.activeSelf);
 		}
 
@@ -246,8 +246,8 @@ namespace BravoNor.UI
 			SetCreateIconVisible(isEnabled);
 			SetCreateDeckButtonVisible(isEnabled);
 			CreateNewDeckLabel.gameObject.SetActive(isEnabled);
-			// The info panel is hidden whether the state is entered or left.
-			DeckInfoPanel.SetActive(false);
+			// The info panel is hidden while the state is entered and shown when it is left.
+			DeckInfoPanel.SetActive(!isEnabled);
 
 			SetAnimParam(Config.CreateNewDeckAnimHash, isEnabled);
 		}
