@@ -233,9 +233,9 @@ namespace BravoNor.UI
 			// The top panel is anchored at the top and the bottom panel at the bottom, so changing
 			// sizeDelta.y grows each toward the splitter.
 			TopPanel.sizeDelta = new Vector2(TopPanel.sizeDelta.x, newTopHeight);
-			// Subtracts only the top height, not the splitter height, so the bottom panel is sized
-			// to the remainder of the full container.
-			float newBottomHeight = GetTotalHeight() - newTopHeight;
+			// Subtracts the top height and the splitter height, so the bottom panel fills the
+			// space below the splitter.
+			float newBottomHeight = GetTotalHeight() - newTopHeight - GetSplitterHeight();
 			BottomPanel.sizeDelta = new Vector2(BottomPanel.sizeDelta.x, newBottomHeight);
 		}
 	}
