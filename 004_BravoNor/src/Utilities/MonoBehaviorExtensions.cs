@@ -13,7 +13,7 @@ namespace BravoNor.Utilities
 			where D : MonoBehaviour, T
 		{
 			var component = behaviour.GetComponent<T>();
-			return component != default(T) ? component : behaviour.gameObject.AddComponent<D>();
+			return (component as UnityEngine.Object) != null ? component : behaviour.gameObject.AddComponent<D>();
 		}
 
 		public static T GetComponentOrDefault<T>(this MonoBehaviour behaviour)
