@@ -21,8 +21,9 @@ namespace BravoNor.Utilities
             if (Int32.TryParse(input, NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value))
             {
                 // Remove decimal and trailing 00.
-                LocaleProvider.GetCultureInfo().NumberFormat.NumberDecimalDigits = 0;
-                return value.ToString("N", LocaleProvider.GetCultureInfo().NumberFormat);
+                NumberFormatInfo numberFormat = (NumberFormatInfo)LocaleProvider.GetCultureInfo().NumberFormat.Clone();
+                numberFormat.NumberDecimalDigits = 0;
+                return value.ToString("N", numberFormat);
             }
 
             return input;
