@@ -204,6 +204,7 @@ namespace BravoNor.Utilities {
         public void Disable() {
             // Stops a pending rebuild so it cannot recreate the menu after it is disabled.
             this.MenuView.StopAllCoroutines();
+            this.UpdateInProgress = false;
             this.MenuCanvas = null;
 
             if(this.MenuRootGameObject != null)
