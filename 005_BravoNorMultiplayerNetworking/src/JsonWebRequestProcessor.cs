@@ -51,8 +51,8 @@ namespace BravoNor.Multiplayer.Networking
             OutstandingWebRequests[request] = outstandingWebRequestState;
             Cancelable cancelableRequest = SendRequest(request);
             // The caller's handle stays the same across retries; only its inner Cancelable is
-            // swapped.
-            wrappedCancelable.Cancelable = cancelableRequest;
+            // swapped, so a retry already started during SendRequest keeps its own.
+            wrappedCancelable.Cancelable = wrappedCancelable.Cancelable ?? cancelableRequest;
             return wrappedCancelable;
         }
 
@@ -96,8 +96,15 @@ namespace BravoNor.Multiplayer.Networking
             {
                 throw new Exception("Attempting to re-process a WebRequest that is not in-flight");
             }
-            Cancelable cancelableRequest = SendRequest(request);
             OutstandingWebRequestState outstandingWebRequestState = OutstandingWebRequests[request];
+            Cancelable previousCancelable = outstandingWebRequestState.CurrentCancelableHttpRequest.Cancelable;
+            Cancelable cancelableRequest = SendRequest(request);
+            OutstandingWebRequestState currentState;
+            if (!OutstandingWebRequests.TryGetValue(request, out currentState) || currentState != outstandingWebRequestState
+                || !ReferenceEquals(outstandingWebRequestState.CurrentCancelableHttpRequest.Cancelable, previousCancelable))
+            {
+                return;
+            }
             // Marks the handle as retrying and points it at the new attempt so Cancel stops the
             // current one.
             outstandingWebRequestState.CurrentCancelableHttpRequest.IsRetrying = true;
