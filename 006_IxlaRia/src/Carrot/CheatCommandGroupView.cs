@@ -148,9 +148,8 @@ namespace Carrot
 				categoryCount = CommandGroupDataAdaptorLayers.Length;
 			}
 
-			// Nothing is refreshed unless CarrotMultiLogSystem exists, even though commands come
-			// from the cheat manager.
-			if (CarrotMultiLogSystem.Exists && categoryCount > 0)
+			// Nothing is refreshed unless the cheat manager exists, as commands come from it.
+			if (CarrotCheatManager.Exists && categoryCount > 0)
 			{
 				// Unfortunately, we can't just update the path on each step of navigation, so select all of the in the query
 				string qualifier = string.Empty;
