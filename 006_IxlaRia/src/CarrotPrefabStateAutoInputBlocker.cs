@@ -43,11 +43,11 @@ public class CarrotPrefabStateAutoInputBlocker : CarrotPrefabStepHandler {
     }
 
     /// <summary>
-    /// A new blocker replaces the reference without destroying the old one, so repeated Start or
-    /// Stop steps can leave extra copies.
+    /// An existing blocker is kept rather than replaced, so repeated Start or Stop steps leave a
+    /// single copy.
     /// </summary>
     void Block() {
-        if (InputBlockerPrefab != null) {
+        if (InputBlockerPrefab != null && SpawnedBlocker == null) {
             SpawnedBlocker = Instantiate(InputBlockerPrefab);
             if (SpawnedBlocker) {
                 SpawnedBlocker.transform.SetParent(gameObject.transform, false);
