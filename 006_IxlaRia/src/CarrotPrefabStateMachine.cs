@@ -44,8 +44,12 @@ public class CarrotPrefabStateMachine : MonoBehaviour, ICarrotActionHandler {
 		Debug.Log("Changing State " + key);
 		if (CurrentKey == key) {
 			if (Step != PrefabStateMachineStep.Stop) {
-				NextKey = string.Empty;
+				NextKey = key;
 			}
+			return;
+		}
+
+		if (Find(key) == null) {
 			return;
 		}
 
