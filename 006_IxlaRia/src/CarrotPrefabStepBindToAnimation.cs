@@ -87,10 +87,9 @@ public class CarrotPrefabStepBindToAnimation : CarrotPrefabStepHandler {
 			if (animator) {
 				var state = animator.GetCurrentAnimatorStateInfo(0);
 				if (state.IsName(AnimationPlaying)) {
-					// normalizedTime counts loops, so for example 1.0 is the end of one loop. It
-					// is compared with length in seconds here, so a 2-second clip waits until
-					// normalizedTime reaches 2.
-					if (state.normalizedTime >= state.length) {
+					// normalizedTime counts loops, so for example 1.0 is the end of one loop. The
+					// step completes once the first loop has finished, whatever the clip length.
+					if (state.normalizedTime >= 1f) {
 						// We finished playing the animation so go ahead and fire the StepDone event.
 						OnAnimationEnd();
 					}
