@@ -121,6 +121,7 @@ namespace IxlaRia
 		public void RetryInitializeNimbleIdentity()
 		{
 			RoutineRunner.StartCoroutine(RetryInitializeNimbleIdentityAfterDelay(WaitTime));
+			CalculateRetryWaitTime();
 		}
 
 		IEnumerator RetryInitializeNimbleIdentityAfterDelay(float delay)
@@ -132,6 +133,7 @@ namespace IxlaRia
 		public void RetrySetupMessagingService()
 		{
 			RoutineRunner.StartCoroutine(RetrySetupNimbleMessagingServiceAfterDelay(WaitTime));
+			CalculateRetryWaitTime();
 		}
 
 		IEnumerator RetrySetupNimbleMessagingServiceAfterDelay(float delay)
@@ -143,6 +145,7 @@ namespace IxlaRia
 		public void RetrySetupPresenceService()
 		{
 			RoutineRunner.StartCoroutine(RetrySetupPresenceServiceAfterDelay(WaitTime));
+			CalculateRetryWaitTime();
 		}
 
 		IEnumerator RetrySetupPresenceServiceAfterDelay(float delay)
@@ -155,6 +158,7 @@ namespace IxlaRia
 		public void RetrySetupFriendsNotificationService()
 		{
 			RoutineRunner.StartCoroutine(RetrySetupFriendsNotificationServiceAfterDelay(WaitTime));
+			CalculateRetryWaitTime();
 		}
 		
 		IEnumerator RetrySetupFriendsNotificationServiceAfterDelay(float delay)
