@@ -34,6 +34,7 @@ namespace IxlaRia
 		public ILocalizer Localizer { get; set; }
 
 		private FriendsMenuView View;
+		private bool isRequestingNames;
 
 		private FriendsDatabase FriendsDatabase;
 		private FriendsDatabase InvitationsDatabase;
@@ -103,6 +104,7 @@ namespace IxlaRia
 			{
 				// The menu is built only in the callback. The callback builds it whether or not
 				// the request succeeded.
+				isRequestingNames = true;
 				IxlaRiaWrapper.Instance.RequestPersonaForPersonaIds(personaIds,  OnFriendsInformationReceived);
 			}
 		}
@@ -112,6 +114,7 @@ namespace IxlaRia
 		/// </summary>
 		private void OnFriendsInformationReceived(Dictionary<string,NimbleBridge_NexusPersona> personaMap, NimbleBridge_Error error)
 		{
+			isRequestingNames = false;
 			if(error != null && !error.IsNull())
 			{
 				// On error the records keep their current names, and the menu still loads.
@@ -213,7 +216,7 @@ namespace IxlaRia
 		{
 			// Name lookup may be asynchronous, so View can still be null after this call. In that
 			// case the block below is skipped.
-			if ( View == null ) 
+			if ( View == null && !isRequestingNames ) 
 				CreateFriendsMenu();
 			
 			if ( View != null ) {
