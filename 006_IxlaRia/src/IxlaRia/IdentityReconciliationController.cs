@@ -193,12 +193,12 @@ namespace IxlaRia
         public void SetSelectedIdentity(IdentityData data)
         {
             // A copy is stored, so later changes to the caller's object do not alter the choice.
-            // Row j is highlighted only when the chosen index equals j.
+            // Row j is highlighted only when the chosen index equals the index of IdentityData[j].
             SelectedIdentity = new IdentityData(data);
             for (int iterator = 0; iterator < Entries.Length; iterator++)
             {
-                // identity data index corresponds directly to the entry
-                if (SelectedIdentity.GetIndex() == iterator)
+                // entry j shows IdentityData[j], so compare against that profile's index
+                if (SelectedIdentity.GetIndex() == IdentityData[iterator].GetIndex())
                 {
                     Entries[iterator].SelectIdentity(true);
                 }
