@@ -128,10 +128,8 @@ namespace IxlaRia
 			Texture2D texture = new Texture2D(50, 50);
 			texture.LoadImage(www.bytes);
 
-			// The sprite always covers a fixed 50 by 50 rect from the bottom-left corner with a
-			// centered pivot. A picture smaller than 50 pixels on either side does not fit this
-			// rect.
-			Sprite sprite = Sprite.Create(texture, new Rect(0f,0f,50f,50f), new Vector2(.5f,.5f));
+			// The sprite covers the whole decoded texture with a centered pivot.
+			Sprite sprite = Sprite.Create(texture, new Rect(0f,0f,texture.width,texture.height), new Vector2(.5f,.5f));
 
 			if(authenticator == SECONDARY_AUTHENTICATOR_TYPE.FACEBOOK)
 			{
