@@ -62,7 +62,7 @@ namespace IxlaRia
                     RoutineRunner.StartCoroutine(NetworkStatusCheckCoroutine);
                 }
             }
-            else if (command.Status == NimbleCommandStatus.Fail_NotConnected)
+            else
             {
                 CheckIfIdentityAlreadyExistsAndDispatchSuccessOrFailure();
             }
