@@ -16,9 +16,10 @@ namespace IxlaRia {
         public ReconnectRTMComponentsController ReconnectComponentsController { get; set; }
 
         /// <summary>
-        /// Not retained; the callback is reached through the wrapper.
+        /// Retained until the callback, which is reached through the wrapper.
         /// </summary>
         public override void Execute() {
+            Retain();
             IxlaRiaWrapper.ReconnectToFriendNotificationsService(ReconnectCallback);
         }
 
@@ -28,6 +29,7 @@ namespace IxlaRia {
             } else {
                 ReconnectComponentsController.RetryReconnectNotificationsService();
             }
+            Release();
         }
     }
 }

@@ -16,6 +16,7 @@ namespace IxlaRia {
         public ReconnectRTMComponentsController ReconnectComponentsController { get; set; }
 
         public override void Execute() {
+            Retain();
             IxlaRiaWrapper.ReconnectToPresenceService(ReconnectCallback);
         }
         
@@ -25,6 +26,7 @@ namespace IxlaRia {
             } else {
                 ReconnectComponentsController.RetryReconnectPresenceService();
             }
+            Release();
         }
     }
 }

@@ -14,7 +14,8 @@ namespace IxlaRia {
         public SetupPresenceServiceFailedSignal PresenceServiceSetupFailed { get; set; }
 
         public override void Execute() {
-            // This command is not retained, so its result comes back after Execute has returned.
+            // This command is retained, because its result comes back after Execute has returned.
+            Retain();
             IxlaRiaWrapper.ReconnectToPresenceService(PresenceConnectionCallback);
         }
 
@@ -24,6 +25,7 @@ namespace IxlaRia {
             } else {
                 PresenceServiceSetupFailed.Dispatch();
             }
+            Release();
         }
     }
 }
