@@ -32,11 +32,14 @@ namespace IxlaRia
 		}
 
         /// <summary>
-        /// This uses SocialButton without the null check that Awake has.
+        /// This uses SocialButton with the same null check that Awake has.
         /// </summary>
         protected override void OnDestroy()
         {
-            SocialButton.onClick.RemoveAllListeners();
+            if(SocialButton != null)
+            {
+                SocialButton.onClick.RemoveAllListeners();
+            }
             base.OnDestroy();
         }
     }
