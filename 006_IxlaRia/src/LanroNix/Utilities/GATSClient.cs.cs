@@ -264,12 +264,12 @@ namespace LanroNix.Utilities
 
 			// Listeners are notified and the client is marked initialized even on failure, so
 			// sampling then falls back to the default 0.0 for unknown keys.
+			mIsInitialized = true;
+
 			if (RefreshEventInternal != null)
 			{
 				RefreshEventInternal(this, null);
 			}
-
-			mIsInitialized = true;
 		}
 
 		private void ProcessJsonResponse(string body)
@@ -278,10 +278,10 @@ namespace LanroNix.Utilities
 			var obj = JSON.JsonDecode( body ) as IDictionary;
 			if (obj != null)
 			{
-				// Either field can become null if it is missing. A null mPropertiesValues makes
-				// the property getters throw.
+				// A missing Throttles field leaves mThrottleValues null. A missing Properties
+				// field yields an empty property map.
 				mThrottleValues = obj["Throttles"] as IDictionary;
-				mPropertiesValues = obj["Properties"] as IDictionary;
+				mPropertiesValues = (obj["Properties"] as IDictionary) ?? new Hashtable();
 				// Reset our refresh time in case a GATS property was changed
 				SetRefreshInterval(TimeSpan.FromSeconds(GetIntegerProperty("GATS.RefreshInterval", (int)refreshInterval.TotalSeconds)));
 			}
