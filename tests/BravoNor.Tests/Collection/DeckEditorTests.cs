@@ -90,5 +90,30 @@ namespace BravoNor.Tests.Collection
                 Assert.Equal(deck.Id, selection.DeckId);
             }
         }
+
+        [Fact]
+        public void A_new_deck_goes_to_the_server_with_the_periodic_sync_of_changed_data()
+        {
+            using (var app = new RunningApp())
+            {
+                // The start's changes are synced, then the player makes a deck.
+                Assert.True(app.Sync<SyncPlayerInventorySignal>(SyncLevelRequired.AlwaysTry));
+                Assert.True(app.Sync<SyncUserSignal>(SyncLevelRequired.AlwaysTry));
+                var decks = app.Get<PlayerDeckProvider>();
+                decks.CreateNewDeck("Penelopea");
+                decks.PersistChanges();
+                Assert.True(app.Get<DecksDeltaHolder>().NeedsSync());
+
+                // As PeriodicServerDataSyncer does: every type at IfDelta, so the serial ones with
+                // nothing to send finish at once.
+                var coordinator = app.Get<ISyncCoordinator>();
+                foreach (SyncDataType type in coordinator.AllSyncDataTypes)
+                {
+                    coordinator.RequestSyncLevel(type, SyncLevelRequired.IfDelta);
+                }
+                coordinator.SyncData();
+                Assert.True(RunningApp.RunFramesUntil(() => !app.Get<DecksDeltaHolder>().NeedsSync(), 10), "the deck is synced");
+            }
+        }
     }
 }
