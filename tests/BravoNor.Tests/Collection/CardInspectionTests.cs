@@ -65,6 +65,21 @@ namespace BravoNor.Tests.Collection
             }
         }
 
+        [Fact]
+        public void A_swipe_in_the_inspection_of_two_cards_brings_the_next_card_to_the_centre()
+        {
+            using (var app = new RunningApp())
+            {
+                app.Get<ShowCardInspectionOverlaySignal>().Dispatch(new CardInspectionOverlayConfig { CardsToBeViewed = { 101, 111 } });
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectsOfType<CardInspectionPanelView>().Any(p => p.InspectedCardId == 111), 10), "both cards are inspected");
+                RunningApp.RunFramesUntil(() => false, 2);
+                var scroller = Object.FindObjectOfType<CardInspectionOverlayView>().SnapScroller;
+                scroller.ScrollLeftRequested.Dispatch();
+                RunningApp.RunFramesUntil(() => false, 1);
+                Assert.Equal(111, scroller.CenterPanelAttachPoint.GetComponentInChildren<CardInspectionPanelView>().InspectedCardId);
+            }
+        }
+
         /// <summary>
         /// Opens the card's inspection with its crafting controls and waits until they are shown.
         /// </summary>
