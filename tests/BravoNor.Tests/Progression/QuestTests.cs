@@ -169,6 +169,38 @@ namespace BravoNor.Tests.Progression
         }
 
         [Fact]
+        public void A_progress_sync_completes_on_a_device_that_never_received_the_quests_another_device_progressed()
+        {
+            using (var server = new GameServerProcess(2000, "--quests", ShippedQuests()))
+            {
+                var loop = new FrameLoop();
+                System.Func<MetaTestClient, bool?> syncProgress = device =>
+                {
+                    var request = new RecordingSyncRequest { LevelRequired = SyncLevelRequired.AlwaysTry };
+                    device.Get<SyncQuestProgressSignal>().Dispatch(request);
+                    loop.RunUntil(() => request.Success.HasValue);
+                    return request.Success;
+                };
+                // The player's other device receives the quests, progresses one and syncs it.
+                var other = new MetaTestClient(loop, server.BaseUrl);
+                BindQuests(other, loop, server);
+                other.Commands.Bind<SyncQuestProgressSignal>().To<SyncQuestProgressCommand>();
+                AwardedQuests awarded = null;
+                other.Get<QuestWebRedeemer>().GetActiveQuests(new GetActiveQuestsData { maxQuests = 2 }, q => awarded = q, e => { });
+                loop.RunUntil(() => awarded != null);
+                ((QuestProviderImpl)other.Get<QuestProvider>()).OnAwardedQuestsReceived(awarded);
+                other.Get<QuestProgressProvider>().RecordPlayerProgress("WinAPvEMatch", "WinPvE", 1);
+                Assert.True(syncProgress(other));
+
+                // This device has no quests yet: its sync's answer holds the progressed quest.
+                var client = new MetaTestClient(loop, server.BaseUrl);
+                BindQuests(client, loop, server);
+                client.Commands.Bind<SyncQuestProgressSignal>().To<SyncQuestProgressCommand>();
+                Assert.True(syncProgress(client));
+            }
+        }
+
+        [Fact]
         public void A_played_game_completes_the_shipped_feature_unlock_quest_and_its_claim_unlocks_the_first_plant_hero_choice()
         {
             using (var server = new GameServerProcess())
