@@ -70,6 +70,25 @@ namespace BravoNor.Tests.Screens
         }
 
         [Fact]
+        public void A_first_eligible_chain_whose_nested_chain_has_no_eligible_offer_shows_its_next_offer()
+        {
+            FreshDraper.Clear();
+            // The gems slot's chain: first a chain of one offer for a hero the player lacks, then
+            // the large gems pack (a packs offer first, where the app splices its tutorial offer).
+            string ads = Path.GetTempFileName();
+            File.WriteAllText(ads, "{\"persistentStore\": [{\"packs\": [{\"type\": \"sku\", \"skuId\": \"zombies_pack_gems\"}], \"gems\": [{\"type\": \"firstEligible\", \"offers\": ["
+                + "{\"type\": \"firstEligible\", \"offers\": [{\"type\": \"sku\", \"skuId\": \"gems_small\", \"heroRequired\": \"NoSuchHero\"}]},"
+                + "{\"type\": \"sku\", \"skuId\": \"gems_large\"}]}]}]}");
+            using (var app = new RunningApp(AppStartStage.InitScreenHidden, "--ads", ads))
+            {
+                File.Delete(ads);
+                Assert.True(RunningApp.RunFramesUntil(() => app.Find<PrologueNarrativeView>() != null), "the prologue is shown");
+                app.Get<ShowStoreSignal>().Dispatch(StoreTab.Gems);
+                Assert.True(RunningApp.RunFramesUntil(() => Offer(app, "StoreOfferGem_cheat.gems_large") != null), "the gems tab shows the chain's next offer");
+            }
+        }
+
+        [Fact]
         public void A_gems_pack_without_the_gems_shows_the_gem_store()
         {
             FreshDraper.Clear();
