@@ -3,7 +3,7 @@ using ProtoBuf.Meta;
 
 /// <summary>
 /// Read/Write pieces of BitSmasher for the queries (keys 0 to 47): CompositeQuery nests CompositeAllQuery (1) and CompositeAnyQuery (2)
-/// ahead of its own children list; SunCounterComparisonQuery's writer follows the reader in .3.
+/// ahead of its own children list; SunCounterComparisonQuery's writer follows the reader in BitSmasher.StateQueries.cs.
 /// A type keeps the field numbers the other pieces use for it; where no piece names one, its subtypes
 /// take 1 to n in key order and its own members follow in declaration order. Value members are
 /// always written, null references never; repeated fields read both packed and unpacked data.

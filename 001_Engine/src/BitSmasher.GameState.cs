@@ -3,7 +3,8 @@ using ProtoBuf.Meta;
 
 /// <summary>
 /// Read/Write pieces of BitSmasher for EntityModel and Entity (the game state), the halves of ModifiableCounterGroup, User, LocalData and
-/// PlayerSelectionData whose other half is in .6 to .8 and __BitSmasher (same numbers and members), and
+/// PlayerSelectionData whose other half is in the ProgressionAndCounters, InventoryAndPacks, LocalData and
+/// PvpConfigAndJoinDtos pieces (same numbers and members), and
 /// the DTOs of keys 259 to 261.
 /// A type keeps the field numbers the other pieces use for it; where no piece names one, its subtypes
 /// take 1 to n in key order and its own members follow in declaration order. Value members are
