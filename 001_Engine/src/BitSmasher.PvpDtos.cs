@@ -1,4 +1,3 @@
-using Helpers2 = ProtoBuf.Meta.TypeModel;
 using ProtoBuf;
 using ProtoBuf.Meta;
 using System;
@@ -119,7 +118,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.PvpData))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.PvpData), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.PvpData), obj.GetType());
         }
         {
             // All three ints are written every time, even when 0. A non-negative value costs
@@ -199,7 +198,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.Play))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.Play), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.Play), obj.GetType());
         }
         {
             int val = obj.CardId;
@@ -451,7 +450,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.GameCommandDto))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.GameCommandDto), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.GameCommandDto), obj.GetType());
         }
         // Play is nested as a length-delimited sub-message. StartSubItem and EndSubItem bracket it
         // so the length prefix is filled in.
@@ -515,7 +514,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.CommandFailureResponseDto))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.CommandFailureResponseDto), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.CommandFailureResponseDto), obj.GetType());
         }
         if(obj.CommandType is string commandType_)
         {
@@ -595,7 +594,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.CommandSuccessResponseDto))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.CommandSuccessResponseDto), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.CommandSuccessResponseDto), obj.GetType());
         }
         if(obj.CommandType is string commandType_)
         {
@@ -652,7 +651,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.JoinGameWithTicketCommandDto))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.JoinGameWithTicketCommandDto), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.JoinGameWithTicketCommandDto), obj.GetType());
         }
         if(obj.Ticket is string ticket_)
         {
@@ -709,7 +708,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.ClientPvpResponseDto))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.ClientPvpResponseDto), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.ClientPvpResponseDto), obj.GetType());
         }
         if(obj.status is string status)
         {
@@ -868,7 +867,7 @@ public sealed partial class BitSmasher : TypeModel
     {
         if(obj.GetType() != typeof(global::BravoNor.Engine.Dtos.PvpConfig))
         {
-            Helpers2.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.PvpConfig), obj.GetType());
+            TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.PvpConfig), obj.GetType());
         }
         if(obj.PlayerParameters is global::BravoNor.Engine.Utilities.PlayerParameters playerParameters)
         {
