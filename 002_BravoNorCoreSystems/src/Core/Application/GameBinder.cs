@@ -130,7 +130,7 @@ namespace BravoNor.Core.Application
         }
 
         /// <summary>
-        /// The app's game helpers (GameBinder.2.cs in 004/Game).
+        /// The app's game helpers (GameBinder.GameHelpers.cs in 004/Game).
         /// </summary>
         static partial void AddGameBindings(IInjectionBinder binder);
 
