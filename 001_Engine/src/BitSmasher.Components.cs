@@ -17,9 +17,9 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.EffectValueCondition)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token34 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EffectValueCondition)value, writer);
-            ProtoWriter.EndSubItem(token34, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Components.Condition))
         {
@@ -67,20 +67,20 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Lane), value.GetType());
         }
-        global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.List<int>> v35 = value.PlayerToFighterMap;
-        if (v35 != null)
+        global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.List<int>> playerToFighterMap = value.PlayerToFighterMap;
+        if (playerToFighterMap != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>> item36 in v35)
+            foreach (global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>> item in playerToFighterMap)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-                SubItemToken token37 = ProtoWriter.StartSubItem(null, writer);
-                Write(item36, writer);
-                ProtoWriter.EndSubItem(token37, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
-        int v38 = value.CombatOrderIndex;
+        int combatOrderIndex = value.CombatOrderIndex;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v38, writer);
+        ProtoWriter.WriteInt32(combatOrderIndex, writer);
     }
     private static global::BravoNor.Engine.Components.Lane Read(global::BravoNor.Engine.Components.Lane value, ProtoReader source)
     {
@@ -96,12 +96,12 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.List<int>> items39 = value.PlayerToFighterMap;
-                        global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>> item40 = default(global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>>);
-                        SubItemToken token41 = ProtoReader.StartSubItem(source);
-                        item40 = Read(default(global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>>), source);
-                        ProtoReader.EndSubItem(token41, source);
-                        items39[item40.Key] = item40.Value;
+                        global::System.Collections.Generic.Dictionary<int, global::System.Collections.Generic.List<int>> playerToFighterMap = value.PlayerToFighterMap;
+                        global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>> item = default(global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>>), source);
+                        ProtoReader.EndSubItem(token, source);
+                        playerToFighterMap[item.Key] = item.Value;
                     }
                     break;
                 case 2:
@@ -156,9 +156,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DamageEffectDescriptor), value.GetType());
         }
-        int v42 = value.DamageAmount;
+        int damageAmount = value.DamageAmount;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v42, writer);
+        ProtoWriter.WriteInt32(damageAmount, writer);
     }
     private static global::BravoNor.Engine.Components.DamageEffectDescriptor Read(global::BravoNor.Engine.Components.DamageEffectDescriptor value, ProtoReader source)
     {
@@ -195,13 +195,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.ActiveTargets), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v43 = value.TargetIds;
-        if (v43 != null)
+        global::System.Collections.Generic.List<int> targetIds = value.TargetIds;
+        if (targetIds != null)
         {
-            foreach (int item44 in v43)
+            foreach (int item in targetIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item44, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -219,23 +219,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items45 = value.TargetIds;
+                        global::System.Collections.Generic.List<int> targetIds = value.TargetIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token47 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item46 = default(int);
-                                item46 = source.ReadInt32();
-                                items45.Add(item46);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                targetIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token47, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item46 = default(int);
-                            item46 = source.ReadInt32();
-                            items45.Add(item46);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            targetIds.Add(item);
                         }
                     }
                     break;
@@ -257,13 +257,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Attack), value.GetType());
         }
-        global::BravoNor.Engine.Components.Data.ModifiableInt v48 = value.AttackValue;
-        if (v48 != null)
+        global::BravoNor.Engine.Components.Data.ModifiableInt attackValue = value.AttackValue;
+        if (attackValue != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token49 = ProtoWriter.StartSubItem(v48, writer);
-            Write(v48, writer);
-            ProtoWriter.EndSubItem(token49, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(attackValue, writer);
+            Write(attackValue, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Components.Attack Read(global::BravoNor.Engine.Components.Attack value, ProtoReader source)
@@ -280,9 +280,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token50 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.AttackValue = Read(value.AttackValue, source);
-                        ProtoReader.EndSubItem(token50, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -302,100 +302,100 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.DamageEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token51 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DamageEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token51, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DrawCardEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-            SubItemToken token52 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DrawCardEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token52, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.HealEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-            SubItemToken token53 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.HealEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token53, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.AttackInLaneEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
-            SubItemToken token54 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.AttackInLaneEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token54, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.GainSunEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-            SubItemToken token55 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.GainSunEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token55, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.CreateCardEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
-            SubItemToken token56 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.CreateCardEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token56, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.CreateCardFromSubsetEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(8, WireType.String, writer);
-            SubItemToken token57 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.CreateCardFromSubsetEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token57, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DrawCardFromSubsetEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-            SubItemToken token58 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DrawCardFromSubsetEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token58, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TransformIntoCardFromSubsetEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(10, WireType.String, writer);
-            SubItemToken token59 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TransformIntoCardFromSubsetEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token59, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.ChargeBlockMeterEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(11, WireType.String, writer);
-            SubItemToken token60 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.ChargeBlockMeterEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token60, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.CreateCardInDeckEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(12, WireType.String, writer);
-            SubItemToken token61 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.CreateCardInDeckEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token61, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.CanPlayFighterInSurprisePhaseEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
-            SubItemToken token62 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.CanPlayFighterInSurprisePhaseEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token62, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DamageEffectRedirectorDescriptor)
         {
             ProtoWriter.WriteFieldHeader(14, WireType.String, writer);
-            SubItemToken token63 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DamageEffectRedirectorDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token63, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.RemovableEffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token64 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.RemovableEffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token64, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Components.EffectDescriptor))
         {
@@ -610,9 +610,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Card), value.GetType());
         }
-        int v65 = value.Guid;
+        int guid = value.Guid;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v65, writer);
+        ProtoWriter.WriteInt32(guid, writer);
     }
     private static global::BravoNor.Engine.Components.Card Read(global::BravoNor.Engine.Components.Card value, ProtoReader source)
     {
@@ -649,12 +649,12 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Deck), value.GetType());
         }
-        int v66 = value.MinimumSize;
+        int minimumSize = value.MinimumSize;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v66, writer);
-        bool v67 = value.ShuffleAtStartOfGame;
+        ProtoWriter.WriteInt32(minimumSize, writer);
+        bool shuffleAtStartOfGame = value.ShuffleAtStartOfGame;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v67, writer);
+        ProtoWriter.WriteBoolean(shuffleAtStartOfGame, writer);
     }
     private static global::BravoNor.Engine.Components.Deck Read(global::BravoNor.Engine.Components.Deck value, ProtoReader source)
     {
@@ -696,9 +696,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DeckAssociation), value.GetType());
         }
-        int v68 = value.DeckEntityId;
+        int deckEntityId = value.DeckEntityId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v68, writer);
+        ProtoWriter.WriteInt32(deckEntityId, writer);
     }
     private static global::BravoNor.Engine.Components.DeckAssociation Read(global::BravoNor.Engine.Components.DeckAssociation value, ProtoReader source)
     {
@@ -735,9 +735,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DeckElement), value.GetType());
         }
-        int v69 = value.DeckEntityId;
+        int deckEntityId = value.DeckEntityId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v69, writer);
+        ProtoWriter.WriteInt32(deckEntityId, writer);
     }
     private static global::BravoNor.Engine.Components.DeckElement Read(global::BravoNor.Engine.Components.DeckElement value, ProtoReader source)
     {
@@ -774,13 +774,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DiscardPile), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v70 = value.CardIds;
-        if (v70 != null)
+        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
+        if (cardIds != null)
         {
-            foreach (int item71 in v70)
+            foreach (int item in cardIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item71, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -798,23 +798,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items72 = value.CardIds;
+                        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token74 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item73 = default(int);
-                                item73 = source.ReadInt32();
-                                items72.Add(item73);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                cardIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token74, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item73 = default(int);
-                            item73 = source.ReadInt32();
-                            items72.Add(item73);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            cardIds.Add(item);
                         }
                     }
                     break;
@@ -836,9 +836,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DiscardPileAssociation), value.GetType());
         }
-        int v75 = value.DiscardPileId;
+        int discardPileId = value.DiscardPileId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v75, writer);
+        ProtoWriter.WriteInt32(discardPileId, writer);
     }
     private static global::BravoNor.Engine.Components.DiscardPileAssociation Read(global::BravoNor.Engine.Components.DiscardPileAssociation value, ProtoReader source)
     {
@@ -875,9 +875,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DiscardPileElement), value.GetType());
         }
-        int v76 = value.DiscardPileId;
+        int discardPileId = value.DiscardPileId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v76, writer);
+        ProtoWriter.WriteInt32(discardPileId, writer);
     }
     private static global::BravoNor.Engine.Components.DiscardPileElement Read(global::BravoNor.Engine.Components.DiscardPileElement value, ProtoReader source)
     {
@@ -914,15 +914,15 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DrawConfig), value.GetType());
         }
-        int v77 = value.InitialDrawsFromDeck;
+        int initialDrawsFromDeck = value.InitialDrawsFromDeck;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v77, writer);
-        int v78 = value.InitialDrawsFromSuperpowerPool;
+        ProtoWriter.WriteInt32(initialDrawsFromDeck, writer);
+        int initialDrawsFromSuperpowerPool = value.InitialDrawsFromSuperpowerPool;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v78, writer);
-        int v79 = value.NumToDrawFromDeckPerTurn;
+        ProtoWriter.WriteInt32(initialDrawsFromSuperpowerPool, writer);
+        int numToDrawFromDeckPerTurn = value.NumToDrawFromDeckPerTurn;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v79, writer);
+        ProtoWriter.WriteInt32(numToDrawFromDeckPerTurn, writer);
     }
     private static global::BravoNor.Engine.Components.DrawConfig Read(global::BravoNor.Engine.Components.DrawConfig value, ProtoReader source)
     {
@@ -969,13 +969,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.EffectEntities), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v80 = value.EntityIds;
-        if (v80 != null)
+        global::System.Collections.Generic.List<int> entityIds = value.EntityIds;
+        if (entityIds != null)
         {
-            foreach (int item81 in v80)
+            foreach (int item in entityIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item81, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -993,23 +993,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items82 = value.EntityIds;
+                        global::System.Collections.Generic.List<int> entityIds = value.EntityIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token84 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item83 = default(int);
-                                item83 = source.ReadInt32();
-                                items82.Add(item83);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                entityIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token84, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item83 = default(int);
-                            item83 = source.ReadInt32();
-                            items82.Add(item83);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            entityIds.Add(item);
                         }
                     }
                     break;
@@ -1031,9 +1031,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.EffectEntity), value.GetType());
         }
-        int v85 = value.SourceId;
+        int sourceId = value.SourceId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v85, writer);
+        ProtoWriter.WriteInt32(sourceId, writer);
     }
     private static global::BravoNor.Engine.Components.EffectEntity Read(global::BravoNor.Engine.Components.EffectEntity value, ProtoReader source)
     {
@@ -1069,70 +1069,70 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.TargetEntityFilter)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token86 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TargetEntityFilter)value, writer);
-            ProtoWriter.EndSubItem(token86, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TriggerSourceFilter)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token87 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TriggerSourceFilter)value, writer);
-            ProtoWriter.EndSubItem(token87, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TriggerTargetFilter)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-            SubItemToken token88 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TriggerTargetFilter)value, writer);
-            ProtoWriter.EndSubItem(token88, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SelfEntityFilter)
         {
             ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-            SubItemToken token89 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SelfEntityFilter)value, writer);
-            ProtoWriter.EndSubItem(token89, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SelfLaneEntityFilter)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
-            SubItemToken token90 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SelfLaneEntityFilter)value, writer);
-            ProtoWriter.EndSubItem(token90, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TargetLaneEntityFilter)
         {
             ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-            SubItemToken token91 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TargetLaneEntityFilter)value, writer);
-            ProtoWriter.EndSubItem(token91, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.PlayerInfoCondition)
         {
             ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
-            SubItemToken token92 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.PlayerInfoCondition)value, writer);
-            ProtoWriter.EndSubItem(token92, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.QueryEntityCondition)
         {
             ProtoWriter.WriteFieldHeader(8, WireType.String, writer);
-            SubItemToken token93 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.QueryEntityCondition)value, writer);
-            ProtoWriter.EndSubItem(token93, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Components.EntityFilter))
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.EntityFilter), value.GetType());
         }
-        global::BravoNor.Engine.EntityQuery v94 = value.Query;
-        if (v94 != null)
+        global::BravoNor.Engine.EntityQuery query = value.Query;
+        if (query != null)
         {
             ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-            SubItemToken token95 = ProtoWriter.StartSubItem(v94, writer);
-            Write(v94, writer);
-            ProtoWriter.EndSubItem(token95, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(query, writer);
+            Write(query, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Components.EntityFilter Read(global::BravoNor.Engine.Components.EntityFilter value, ProtoReader source)
@@ -1253,9 +1253,9 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        SubItemToken token96 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.Query = Read(value.Query, source);
-                        ProtoReader.EndSubItem(token96, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -1281,18 +1281,18 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Hand), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v97 = value.CardIds;
-        if (v97 != null)
+        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
+        if (cardIds != null)
         {
-            foreach (int item98 in v97)
+            foreach (int item in cardIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item98, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
-        int v99 = value.MaxCards;
+        int maxCards = value.MaxCards;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v99, writer);
+        ProtoWriter.WriteInt32(maxCards, writer);
     }
     private static global::BravoNor.Engine.Components.Hand Read(global::BravoNor.Engine.Components.Hand value, ProtoReader source)
     {
@@ -1308,23 +1308,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items100 = value.CardIds;
+                        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token102 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item101 = default(int);
-                                item101 = source.ReadInt32();
-                                items100.Add(item101);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                cardIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token102, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item101 = default(int);
-                            item101 = source.ReadInt32();
-                            items100.Add(item101);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            cardIds.Add(item);
                         }
                     }
                     break;
@@ -1351,9 +1351,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.HandAssociation), value.GetType());
         }
-        int v103 = value.HandEntityId;
+        int handEntityId = value.HandEntityId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v103, writer);
+        ProtoWriter.WriteInt32(handEntityId, writer);
     }
     private static global::BravoNor.Engine.Components.HandAssociation Read(global::BravoNor.Engine.Components.HandAssociation value, ProtoReader source)
     {
@@ -1390,9 +1390,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.HandElement), value.GetType());
         }
-        int v104 = value.HandEntityId;
+        int handEntityId = value.HandEntityId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v104, writer);
+        ProtoWriter.WriteInt32(handEntityId, writer);
     }
     private static global::BravoNor.Engine.Components.HandElement Read(global::BravoNor.Engine.Components.HandElement value, ProtoReader source)
     {
@@ -1429,17 +1429,17 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Health), value.GetType());
         }
-        global::BravoNor.Engine.Components.Data.ModifiableInt v105 = value.MaxHealth;
-        if (v105 != null)
+        global::BravoNor.Engine.Components.Data.ModifiableInt maxHealth = value.MaxHealth;
+        if (maxHealth != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token106 = ProtoWriter.StartSubItem(v105, writer);
-            Write(v105, writer);
-            ProtoWriter.EndSubItem(token106, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(maxHealth, writer);
+            Write(maxHealth, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
-        int v107 = value.CurrentDamage;
+        int currentDamage = value.CurrentDamage;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v107, writer);
+        ProtoWriter.WriteInt32(currentDamage, writer);
     }
     private static global::BravoNor.Engine.Components.Health Read(global::BravoNor.Engine.Components.Health value, ProtoReader source)
     {
@@ -1455,9 +1455,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token108 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.MaxHealth = Read(value.MaxHealth, source);
-                        ProtoReader.EndSubItem(token108, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 case 2:
@@ -1483,17 +1483,17 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Hero), value.GetType());
         }
-        string v109 = value.Guid;
-        if (v109 != null)
+        string guid = value.Guid;
+        if (guid != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            ProtoWriter.WriteString(v109, writer);
+            ProtoWriter.WriteString(guid, writer);
         }
-        string v110 = value.AssetId;
-        if (v110 != null)
+        string assetId = value.AssetId;
+        if (assetId != null)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            ProtoWriter.WriteString(v110, writer);
+            ProtoWriter.WriteString(assetId, writer);
         }
     }
     private static global::BravoNor.Engine.Components.Hero Read(global::BravoNor.Engine.Components.Hero value, ProtoReader source)
@@ -1536,13 +1536,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.LaneElement), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v111 = value.LaneIds;
-        if (v111 != null)
+        global::System.Collections.Generic.List<int> laneIds = value.LaneIds;
+        if (laneIds != null)
         {
-            foreach (int item112 in v111)
+            foreach (int item in laneIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item112, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -1560,23 +1560,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items113 = value.LaneIds;
+                        global::System.Collections.Generic.List<int> laneIds = value.LaneIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token115 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item114 = default(int);
-                                item114 = source.ReadInt32();
-                                items113.Add(item114);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                laneIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token115, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item114 = default(int);
-                            item114 = source.ReadInt32();
-                            items113.Add(item114);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            laneIds.Add(item);
                         }
                     }
                     break;
@@ -1598,13 +1598,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.OneTimeEffectZone), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v116 = value.CardIds;
-        if (v116 != null)
+        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
+        if (cardIds != null)
         {
-            foreach (int item117 in v116)
+            foreach (int item in cardIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item117, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -1622,23 +1622,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items118 = value.CardIds;
+                        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token120 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item119 = default(int);
-                                item119 = source.ReadInt32();
-                                items118.Add(item119);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                cardIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token120, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item119 = default(int);
-                            item119 = source.ReadInt32();
-                            items118.Add(item119);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            cardIds.Add(item);
                         }
                     }
                     break;
@@ -1660,13 +1660,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.OneTimeEffectZoneElement), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v121 = value.OneTimeEffectZoneIds;
-        if (v121 != null)
+        global::System.Collections.Generic.List<int> oneTimeEffectZoneIds = value.OneTimeEffectZoneIds;
+        if (oneTimeEffectZoneIds != null)
         {
-            foreach (int item122 in v121)
+            foreach (int item in oneTimeEffectZoneIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item122, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -1684,23 +1684,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items123 = value.OneTimeEffectZoneIds;
+                        global::System.Collections.Generic.List<int> oneTimeEffectZoneIds = value.OneTimeEffectZoneIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token125 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item124 = default(int);
-                                item124 = source.ReadInt32();
-                                items123.Add(item124);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                oneTimeEffectZoneIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token125, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item124 = default(int);
-                            item124 = source.ReadInt32();
-                            items123.Add(item124);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            oneTimeEffectZoneIds.Add(item);
                         }
                     }
                     break;
@@ -1722,13 +1722,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.OrderedCardPool), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v126 = value.CardIds;
-        if (v126 != null)
+        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
+        if (cardIds != null)
         {
-            foreach (int item127 in v126)
+            foreach (int item in cardIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item127, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -1746,23 +1746,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items128 = value.CardIds;
+                        global::System.Collections.Generic.List<int> cardIds = value.CardIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token130 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item129 = default(int);
-                                item129 = source.ReadInt32();
-                                items128.Add(item129);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                cardIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token130, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item129 = default(int);
-                            item129 = source.ReadInt32();
-                            items128.Add(item129);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            cardIds.Add(item);
                         }
                     }
                     break;
@@ -1784,9 +1784,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Owner), value.GetType());
         }
-        int v131 = value.OwnerId;
+        int ownerId = value.OwnerId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v131, writer);
+        ProtoWriter.WriteInt32(ownerId, writer);
     }
     private static global::BravoNor.Engine.Components.Owner Read(global::BravoNor.Engine.Components.Owner value, ProtoReader source)
     {
@@ -1823,9 +1823,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SunCoins), value.GetType());
         }
-        int v132 = value.Count;
+        int count = value.Count;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v132, writer);
+        ProtoWriter.WriteInt32(count, writer);
     }
     private static global::BravoNor.Engine.Components.SunCoins Read(global::BravoNor.Engine.Components.SunCoins value, ProtoReader source)
     {
@@ -1862,13 +1862,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SunCost), value.GetType());
         }
-        global::BravoNor.Engine.Components.Data.ModifiableInt v133 = value.SunCostValue;
-        if (v133 != null)
+        global::BravoNor.Engine.Components.Data.ModifiableInt sunCostValue = value.SunCostValue;
+        if (sunCostValue != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token134 = ProtoWriter.StartSubItem(v133, writer);
-            Write(v133, writer);
-            ProtoWriter.EndSubItem(token134, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(sunCostValue, writer);
+            Write(sunCostValue, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Components.SunCost Read(global::BravoNor.Engine.Components.SunCost value, ProtoReader source)
@@ -1885,9 +1885,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token135 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.SunCostValue = Read(value.SunCostValue, source);
-                        ProtoReader.EndSubItem(token135, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -1908,17 +1908,17 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SunCounter), value.GetType());
         }
-        global::BravoNor.Engine.Components.Data.ModifiableInt v136 = value.Amount;
-        if (v136 != null)
+        global::BravoNor.Engine.Components.Data.ModifiableInt amount = value.Amount;
+        if (amount != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token137 = ProtoWriter.StartSubItem(v136, writer);
-            Write(v136, writer);
-            ProtoWriter.EndSubItem(token137, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(amount, writer);
+            Write(amount, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
-        int v138 = value.AmountUsed;
+        int amountUsed = value.AmountUsed;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v138, writer);
+        ProtoWriter.WriteInt32(amountUsed, writer);
     }
     private static global::BravoNor.Engine.Components.SunCounter Read(global::BravoNor.Engine.Components.SunCounter value, ProtoReader source)
     {
@@ -1934,9 +1934,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token139 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         Read(value.Amount, source);
-                        ProtoReader.EndSubItem(token139, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 case 2:
@@ -1962,23 +1962,23 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SuperBlocker), value.GetType());
         }
-        global::BravoNor.Engine.Components.SuperBlockTable v140 = value.SuperBlockTable;
-        if (v140 != null)
+        global::BravoNor.Engine.Components.SuperBlockTable superBlockTable = value.SuperBlockTable;
+        if (superBlockTable != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token141 = ProtoWriter.StartSubItem(v140, writer);
-            Write(v140, writer);
-            ProtoWriter.EndSubItem(token141, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(superBlockTable, writer);
+            Write(superBlockTable, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
-        int v142 = value.HealthThreshold;
+        int healthThreshold = value.HealthThreshold;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v142, writer);
-        int v143 = value.MeterValue;
+        ProtoWriter.WriteInt32(healthThreshold, writer);
+        int meterValue = value.MeterValue;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v143, writer);
-        int v144 = value.MeterMax;
+        ProtoWriter.WriteInt32(meterValue, writer);
+        int meterMax = value.MeterMax;
         ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v144, writer);
+        ProtoWriter.WriteInt32(meterMax, writer);
     }
     private static global::BravoNor.Engine.Components.SuperBlocker Read(global::BravoNor.Engine.Components.SuperBlocker value, ProtoReader source)
     {
@@ -1994,9 +1994,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token145 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.SuperBlockTable = Read(value.SuperBlockTable, source);
-                        ProtoReader.EndSubItem(token145, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 case 2:
@@ -2032,9 +2032,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SuperpowerPool), value.GetType());
         }
-        bool v146 = value.ShuffleAtStartOfGame;
+        bool shuffleAtStartOfGame = value.ShuffleAtStartOfGame;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v146, writer);
+        ProtoWriter.WriteBoolean(shuffleAtStartOfGame, writer);
     }
     private static global::BravoNor.Engine.Components.SuperpowerPool Read(global::BravoNor.Engine.Components.SuperpowerPool value, ProtoReader source)
     {
@@ -2071,9 +2071,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SuperpowerPoolAssociation), value.GetType());
         }
-        int v147 = value.SuperpowerPoolEntityId;
+        int superpowerPoolEntityId = value.SuperpowerPoolEntityId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v147, writer);
+        ProtoWriter.WriteInt32(superpowerPoolEntityId, writer);
     }
     private static global::BravoNor.Engine.Components.SuperpowerPoolAssociation Read(global::BravoNor.Engine.Components.SuperpowerPoolAssociation value, ProtoReader source)
     {
@@ -2109,33 +2109,33 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.PrimaryTargets)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token148 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.PrimaryTargets)value, writer);
-            ProtoWriter.EndSubItem(token148, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SecondaryTargets)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token149 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SecondaryTargets)value, writer);
-            ProtoWriter.EndSubItem(token149, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Components.Targets))
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Targets), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v150 = value.TargetEntityIds;
-        if (v150 != null)
+        global::System.Collections.Generic.List<int> targetEntityIds = value.TargetEntityIds;
+        if (targetEntityIds != null)
         {
-            foreach (int item151 in v150)
+            foreach (int item in targetEntityIds)
             {
                 ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item151, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
-        int v152 = value.OrderInLane;
+        int orderInLane = value.OrderInLane;
         ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v152, writer);
+        ProtoWriter.WriteInt32(orderInLane, writer);
     }
     private static global::BravoNor.Engine.Components.Targets Read(global::BravoNor.Engine.Components.Targets value, ProtoReader source)
     {
@@ -2177,23 +2177,23 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        global::System.Collections.Generic.List<int> items153 = value.TargetEntityIds;
+                        global::System.Collections.Generic.List<int> targetEntityIds = value.TargetEntityIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token155 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item154 = default(int);
-                                item154 = source.ReadInt32();
-                                items153.Add(item154);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                targetEntityIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token155, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item154 = default(int);
-                            item154 = source.ReadInt32();
-                            items153.Add(item154);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            targetEntityIds.Add(item);
                         }
                     }
                     break;
@@ -2230,9 +2230,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.TurnCounter), value.GetType());
         }
-        int v156 = value.Count;
+        int count = value.Count;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v156, writer);
+        ProtoWriter.WriteInt32(count, writer);
     }
     private static global::BravoNor.Engine.Components.TurnCounter Read(global::BravoNor.Engine.Components.TurnCounter value, ProtoReader source)
     {
@@ -2269,17 +2269,17 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.EffectEntitiesDescriptor), value.GetType());
         }
-        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> v157 = value.Entities;
-        if (v157 != null)
+        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> entities = value.Entities;
+        if (entities != null)
         {
-            foreach (global::BravoNor.Engine.Entity item158 in v157)
+            foreach (global::BravoNor.Engine.Entity item in entities)
             {
-                if (item158 != null)
+                if (item != null)
                 {
                     ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-                    SubItemToken token159 = ProtoWriter.StartSubItem(item158, writer);
-                    Write(item158, writer);
-                    ProtoWriter.EndSubItem(token159, writer);
+                    SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                    Write(item, writer);
+                    ProtoWriter.EndSubItem(token, writer);
                 }
             }
         }
@@ -2298,12 +2298,12 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> items160 = value.Entities;
-                        global::BravoNor.Engine.Entity item161 = default(global::BravoNor.Engine.Entity);
-                        SubItemToken token162 = ProtoReader.StartSubItem(source);
-                        item161 = Read(default(global::BravoNor.Engine.Entity), source);
-                        ProtoReader.EndSubItem(token162, source);
-                        items160.Add(item161);
+                        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> entities = value.Entities;
+                        global::BravoNor.Engine.Entity item = default(global::BravoNor.Engine.Entity);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::BravoNor.Engine.Entity), source);
+                        ProtoReader.EndSubItem(token, source);
+                        entities.Add(item);
                     }
                     break;
                 default:
@@ -2324,15 +2324,15 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.ScriptedPlay), value.GetType());
         }
-        int v163 = value.CardGuid;
+        int cardGuid = value.CardGuid;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v163, writer);
-        int v164 = value.LaneIndex;
+        ProtoWriter.WriteInt32(cardGuid, writer);
+        int laneIndex = value.LaneIndex;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v164, writer);
-        bool v165 = value.Executed;
+        ProtoWriter.WriteInt32(laneIndex, writer);
+        bool executed = value.Executed;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v165, writer);
+        ProtoWriter.WriteBoolean(executed, writer);
     }
     private static global::BravoNor.Engine.Components.ScriptedPlay Read(global::BravoNor.Engine.Components.ScriptedPlay value, ProtoReader source)
     {
@@ -2379,24 +2379,24 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.OrderedScriptedPlays), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v166 = value.ScriptedPlayEntities;
-        if (v166 != null)
+        global::System.Collections.Generic.List<int> scriptedPlayEntities = value.ScriptedPlayEntities;
+        if (scriptedPlayEntities != null)
         {
-            foreach (int item167 in v166)
+            foreach (int item in scriptedPlayEntities)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item167, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
-        int v168 = value.TurnNumber;
+        int turnNumber = value.TurnNumber;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v168, writer);
-        bool v169 = value.ContinuePlaying;
+        ProtoWriter.WriteInt32(turnNumber, writer);
+        bool continuePlaying = value.ContinuePlaying;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v169, writer);
-        bool v170 = value.PlayDuringSurprise;
+        ProtoWriter.WriteBoolean(continuePlaying, writer);
+        bool playDuringSurprise = value.PlayDuringSurprise;
         ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v170, writer);
+        ProtoWriter.WriteBoolean(playDuringSurprise, writer);
     }
     private static global::BravoNor.Engine.Components.OrderedScriptedPlays Read(global::BravoNor.Engine.Components.OrderedScriptedPlays value, ProtoReader source)
     {
@@ -2412,23 +2412,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items171 = value.ScriptedPlayEntities;
+                        global::System.Collections.Generic.List<int> scriptedPlayEntities = value.ScriptedPlayEntities;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token173 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item172 = default(int);
-                                item172 = source.ReadInt32();
-                                items171.Add(item172);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                scriptedPlayEntities.Add(item);
                             }
-                            ProtoReader.EndSubItem(token173, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item172 = default(int);
-                            item172 = source.ReadInt32();
-                            items171.Add(item172);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            scriptedPlayEntities.Add(item);
                         }
                     }
                     break;
@@ -2465,16 +2465,16 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Rarity), value.GetType());
         }
-        global::BravoNor.Engine.Components.RarityValue v174 = value.Value;
+        global::BravoNor.Engine.Components.RarityValue rarityValue = value.Value;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire175 = (int)v174;
-        if (wire175 >= 0 && wire175 <= 3)
+        int rarityValueWire = (int)rarityValue;
+        if (rarityValueWire >= 0 && rarityValueWire <= 3)
         {
-            ProtoWriter.WriteInt32(wire175, writer);
+            ProtoWriter.WriteInt32(rarityValueWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v174);
+            ProtoWriter.ThrowEnumException(writer, rarityValue);
         }
     }
     private static global::BravoNor.Engine.Components.Rarity Read(global::BravoNor.Engine.Components.Rarity value, ProtoReader source)
@@ -2491,14 +2491,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire176 = source.ReadInt32();
-                        if (wire176 >= 0 && wire176 <= 3)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 3)
                         {
-                            value.Value = (global::BravoNor.Engine.Components.RarityValue)wire176;
+                            value.Value = (global::BravoNor.Engine.Components.RarityValue)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.RarityValue), wire176);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.RarityValue), wire);
                         }
                     }
                     break;
@@ -2520,28 +2520,28 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.CreateLane), value.GetType());
         }
-        int v177 = value.TurnNumber;
+        int turnNumber = value.TurnNumber;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v177, writer);
-        int v178 = value.LaneIndex;
+        ProtoWriter.WriteInt32(turnNumber, writer);
+        int laneIndex = value.LaneIndex;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v178, writer);
-        global::BravoNor.Engine.Components.LaneType v179 = value.LaneType;
+        ProtoWriter.WriteInt32(laneIndex, writer);
+        global::BravoNor.Engine.Components.LaneType laneType = value.LaneType;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        int wire180 = (int)v179;
-        if (wire180 >= 0 && wire180 <= 3)
+        int laneTypeWire = (int)laneType;
+        if (laneTypeWire >= 0 && laneTypeWire <= 3)
         {
-            ProtoWriter.WriteInt32(wire180, writer);
+            ProtoWriter.WriteInt32(laneTypeWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v179);
+            ProtoWriter.ThrowEnumException(writer, laneType);
         }
-        string v181 = value.AssetId;
-        if (v181 != null)
+        string assetId = value.AssetId;
+        if (assetId != null)
         {
             ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-            ProtoWriter.WriteString(v181, writer);
+            ProtoWriter.WriteString(assetId, writer);
         }
     }
     private static global::BravoNor.Engine.Components.CreateLane Read(global::BravoNor.Engine.Components.CreateLane value, ProtoReader source)
@@ -2568,14 +2568,14 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 3:
                     {
-                        int wire182 = source.ReadInt32();
-                        if (wire182 >= 0 && wire182 <= 3)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 3)
                         {
-                            value.LaneType = (global::BravoNor.Engine.Components.LaneType)wire182;
+                            value.LaneType = (global::BravoNor.Engine.Components.LaneType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.LaneType), wire182);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.LaneType), wire);
                         }
                     }
                     break;
@@ -2602,9 +2602,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.EffectEntityGrouping), value.GetType());
         }
-        int v183 = value.AbilityGroupId;
+        int abilityGroupId = value.AbilityGroupId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v183, writer);
+        ProtoWriter.WriteInt32(abilityGroupId, writer);
     }
     private static global::BravoNor.Engine.Components.EffectEntityGrouping Read(global::BravoNor.Engine.Components.EffectEntityGrouping value, ProtoReader source)
     {
@@ -2641,20 +2641,20 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.MoveCardToTopOfDeck), value.GetType());
         }
-        int v184 = value.CardGuid;
+        int cardGuid = value.CardGuid;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v184, writer);
-        global::BravoNor.Engine.EntityQuery v185 = value.PlayerQuery;
-        if (v185 != null)
+        ProtoWriter.WriteInt32(cardGuid, writer);
+        global::BravoNor.Engine.EntityQuery playerQuery = value.PlayerQuery;
+        if (playerQuery != null)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token186 = ProtoWriter.StartSubItem(v185, writer);
-            Write(v185, writer);
-            ProtoWriter.EndSubItem(token186, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(playerQuery, writer);
+            Write(playerQuery, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
-        int v187 = value.TurnNumber;
+        int turnNumber = value.TurnNumber;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v187, writer);
+        ProtoWriter.WriteInt32(turnNumber, writer);
     }
     private static global::BravoNor.Engine.Components.MoveCardToTopOfDeck Read(global::BravoNor.Engine.Components.MoveCardToTopOfDeck value, ProtoReader source)
     {
@@ -2675,9 +2675,9 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 2:
                     {
-                        SubItemToken token188 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.PlayerQuery = Read(value.PlayerQuery, source);
-                        ProtoReader.EndSubItem(token188, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 case 3:
@@ -2703,18 +2703,18 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.ForcedSuperblock), value.GetType());
         }
-        int v189 = value.TurnNumber;
+        int turnNumber = value.TurnNumber;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v189, writer);
-        global::System.Type v190 = value.FactionType;
-        if (v190 != null)
+        ProtoWriter.WriteInt32(turnNumber, writer);
+        global::System.Type factionType = value.FactionType;
+        if (factionType != null)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            ProtoWriter.WriteType(v190, writer);
+            ProtoWriter.WriteType(factionType, writer);
         }
-        int v191 = value.CardToDrawId;
+        int cardToDrawId = value.CardToDrawId;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v191, writer);
+        ProtoWriter.WriteInt32(cardToDrawId, writer);
     }
     private static global::BravoNor.Engine.Components.ForcedSuperblock Read(global::BravoNor.Engine.Components.ForcedSuperblock value, ProtoReader source)
     {
@@ -2761,13 +2761,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Subtypes), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v192 = value.SubtypeList;
-        if (v192 != null)
+        global::System.Collections.Generic.List<int> subtypeList = value.SubtypeList;
+        if (subtypeList != null)
         {
-            foreach (int item193 in v192)
+            foreach (int item in subtypeList)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item193, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -2785,23 +2785,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items194 = value.SubtypeList;
+                        global::System.Collections.Generic.List<int> subtypeList = value.SubtypeList;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token196 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item195 = default(int);
-                                item195 = source.ReadInt32();
-                                items194.Add(item195);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                subtypeList.Add(item);
                             }
-                            ProtoReader.EndSubItem(token196, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item195 = default(int);
-                            item195 = source.ReadInt32();
-                            items194.Add(item195);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            subtypeList.Add(item);
                         }
                     }
                     break;
@@ -2823,15 +2823,15 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Tags), value.GetType());
         }
-        global::System.Collections.Generic.List<string> v197 = value.TagList;
-        if (v197 != null)
+        global::System.Collections.Generic.List<string> tagList = value.TagList;
+        if (tagList != null)
         {
-            foreach (string item198 in v197)
+            foreach (string item in tagList)
             {
-                if (item198 != null)
+                if (item != null)
                 {
                     ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-                    ProtoWriter.WriteString(item198, writer);
+                    ProtoWriter.WriteString(item, writer);
                 }
             }
         }
@@ -2850,10 +2850,10 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<string> items199 = value.TagList;
-                        string item200 = default(string);
-                        item200 = source.ReadString();
-                        items199.Add(item200);
+                        global::System.Collections.Generic.List<string> tagList = value.TagList;
+                        string item = default(string);
+                        item = source.ReadString();
+                        tagList.Add(item);
                     }
                     break;
                 default:
@@ -2873,63 +2873,63 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.DamageImmunity)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token201 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DamageImmunity)value, writer);
-            ProtoWriter.EndSubItem(token201, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Deadly)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token202 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Deadly)value, writer);
-            ProtoWriter.EndSubItem(token202, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Frenzy)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-            SubItemToken token203 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Frenzy)value, writer);
-            ProtoWriter.EndSubItem(token203, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Truestrike)
         {
             ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-            SubItemToken token204 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Truestrike)value, writer);
-            ProtoWriter.EndSubItem(token204, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Strikethrough)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
-            SubItemToken token205 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Strikethrough)value, writer);
-            ProtoWriter.EndSubItem(token205, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Afterlife)
         {
             ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-            SubItemToken token206 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Afterlife)value, writer);
-            ProtoWriter.EndSubItem(token206, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.MinHealth)
         {
             ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
-            SubItemToken token207 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.MinHealth)value, writer);
-            ProtoWriter.EndSubItem(token207, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Components.GrantableAbility))
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.GrantableAbility), value.GetType());
         }
-        global::BravoNor.Engine.Components.Data.ModifiableCounterGroup v208 = value.Counters;
-        if (v208 != null)
+        global::BravoNor.Engine.Components.Data.ModifiableCounterGroup counters = value.Counters;
+        if (counters != null)
         {
             ProtoWriter.WriteFieldHeader(8, WireType.String, writer);
-            SubItemToken token209 = ProtoWriter.StartSubItem(v208, writer);
-            Write(v208, writer);
-            ProtoWriter.EndSubItem(token209, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(counters, writer);
+            Write(counters, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Components.GrantableAbility Read(global::BravoNor.Engine.Components.GrantableAbility value, ProtoReader source)
@@ -3036,9 +3036,9 @@ public sealed partial class BitSmasher : TypeModel
                         TypeModel.ThrowCannotCreateInstance(typeof(global::BravoNor.Engine.Components.GrantableAbility));
                     }
                     {
-                        SubItemToken token210 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         Read(value.Counters, source);
-                        ProtoReader.EndSubItem(token210, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -3062,13 +3062,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Armor), value.GetType());
         }
-        global::BravoNor.Engine.Components.Data.ModifiableInt v211 = value.ArmorAmount;
-        if (v211 != null)
+        global::BravoNor.Engine.Components.Data.ModifiableInt armorAmount = value.ArmorAmount;
+        if (armorAmount != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token212 = ProtoWriter.StartSubItem(v211, writer);
-            Write(v211, writer);
-            ProtoWriter.EndSubItem(token212, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(armorAmount, writer);
+            Write(armorAmount, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Components.Armor Read(global::BravoNor.Engine.Components.Armor value, ProtoReader source)
@@ -3085,9 +3085,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token213 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.ArmorAmount = Read(value.ArmorAmount, source);
-                        ProtoReader.EndSubItem(token213, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -3108,16 +3108,16 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.LaneCombatHistory), value.GetType());
         }
-        bool v214 = value.KilledACard;
+        bool killedACard = value.KilledACard;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v214, writer);
-        global::System.Collections.Generic.List<int> v215 = value.PotentialVictims;
-        if (v215 != null)
+        ProtoWriter.WriteBoolean(killedACard, writer);
+        global::System.Collections.Generic.List<int> potentialVictims = value.PotentialVictims;
+        if (potentialVictims != null)
         {
-            foreach (int item216 in v215)
+            foreach (int item in potentialVictims)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item216, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -3140,23 +3140,23 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 2:
                     {
-                        global::System.Collections.Generic.List<int> items217 = value.PotentialVictims;
+                        global::System.Collections.Generic.List<int> potentialVictims = value.PotentialVictims;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token219 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item218 = default(int);
-                                item218 = source.ReadInt32();
-                                items217.Add(item218);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                potentialVictims.Add(item);
                             }
-                            ProtoReader.EndSubItem(token219, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item218 = default(int);
-                            item218 = source.ReadInt32();
-                            items217.Add(item218);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            potentialVictims.Add(item);
                         }
                     }
                     break;
@@ -3178,13 +3178,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.LethalDamageList), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v220 = value.PotentialKillers;
-        if (v220 != null)
+        global::System.Collections.Generic.List<int> potentialKillers = value.PotentialKillers;
+        if (potentialKillers != null)
         {
-            foreach (int item221 in v220)
+            foreach (int item in potentialKillers)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item221, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -3202,23 +3202,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items222 = value.PotentialKillers;
+                        global::System.Collections.Generic.List<int> potentialKillers = value.PotentialKillers;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token224 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item223 = default(int);
-                                item223 = source.ReadInt32();
-                                items222.Add(item223);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                potentialKillers.Add(item);
                             }
-                            ProtoReader.EndSubItem(token224, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item223 = default(int);
-                            item223 = source.ReadInt32();
-                            items222.Add(item223);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            potentialKillers.Add(item);
                         }
                     }
                     break;
@@ -3240,14 +3240,14 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.PlayerIdData), value.GetType());
         }
-        int v225 = value.EntityId;
+        int entityId = value.EntityId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v225, writer);
-        string v226 = value.PlayerId;
-        if (v226 != null)
+        ProtoWriter.WriteInt32(entityId, writer);
+        string playerId = value.PlayerId;
+        if (playerId != null)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            ProtoWriter.WriteString(v226, writer);
+            ProtoWriter.WriteString(playerId, writer);
         }
     }
     private static global::BravoNor.Engine.Components.PlayerIdData Read(global::BravoNor.Engine.Components.PlayerIdData value, ProtoReader source)
@@ -3290,15 +3290,15 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SuperBlockHistory), value.GetType());
         }
-        global::System.Collections.Generic.Dictionary<int, bool> v227 = value.Rolls;
-        if (v227 != null)
+        global::System.Collections.Generic.Dictionary<int, bool> rolls = value.Rolls;
+        if (rolls != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<int, bool> item228 in v227)
+            foreach (global::System.Collections.Generic.KeyValuePair<int, bool> item in rolls)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-                SubItemToken token229 = ProtoWriter.StartSubItem(null, writer);
-                Write(item228, writer);
-                ProtoWriter.EndSubItem(token229, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
     }
@@ -3316,12 +3316,12 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.Dictionary<int, bool> items230 = value.Rolls;
-                        global::System.Collections.Generic.KeyValuePair<int, bool> item231 = default(global::System.Collections.Generic.KeyValuePair<int, bool>);
-                        SubItemToken token232 = ProtoReader.StartSubItem(source);
-                        item231 = Read(default(global::System.Collections.Generic.KeyValuePair<int, bool>), source);
-                        ProtoReader.EndSubItem(token232, source);
-                        items230[item231.Key] = item231.Value;
+                        global::System.Collections.Generic.Dictionary<int, bool> rolls = value.Rolls;
+                        global::System.Collections.Generic.KeyValuePair<int, bool> item = default(global::System.Collections.Generic.KeyValuePair<int, bool>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::System.Collections.Generic.KeyValuePair<int, bool>), source);
+                        ProtoReader.EndSubItem(token, source);
+                        rolls[item.Key] = item.Value;
                     }
                     break;
                 default:
@@ -3342,13 +3342,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.MinHealthSource), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v233 = value.TargetIds;
-        if (v233 != null)
+        global::System.Collections.Generic.List<int> targetIds = value.TargetIds;
+        if (targetIds != null)
         {
-            foreach (int item234 in v233)
+            foreach (int item in targetIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item234, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -3366,23 +3366,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items235 = value.TargetIds;
+                        global::System.Collections.Generic.List<int> targetIds = value.TargetIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token237 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item236 = default(int);
-                                item236 = source.ReadInt32();
-                                items235.Add(item236);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                targetIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token237, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item236 = default(int);
-                            item236 = source.ReadInt32();
-                            items235.Add(item236);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            targetIds.Add(item);
                         }
                     }
                     break;
@@ -3404,15 +3404,15 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.EffectValueDescriptor), value.GetType());
         }
-        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> v238 = value.DestToSourceMap;
-        if (v238 != null)
+        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> destToSourceMap = value.DestToSourceMap;
+        if (destToSourceMap != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> item239 in v238)
+            foreach (global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> item in destToSourceMap)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-                SubItemToken token240 = ProtoWriter.StartSubItem(null, writer);
-                Write(item239, writer);
-                ProtoWriter.EndSubItem(token240, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
     }
@@ -3430,12 +3430,12 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> items241 = value.DestToSourceMap;
-                        global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> item242 = default(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue>);
-                        SubItemToken token243 = ProtoReader.StartSubItem(source);
-                        item242 = Read(default(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue>), source);
-                        ProtoReader.EndSubItem(token243, source);
-                        items241[item242.Key] = item242.Value;
+                        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> destToSourceMap = value.DestToSourceMap;
+                        global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> item = default(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue>), source);
+                        ProtoReader.EndSubItem(token, source);
+                        destToSourceMap[item.Key] = item.Value;
                     }
                     break;
                 default:
@@ -3456,9 +3456,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SplashDamage), value.GetType());
         }
-        int v244 = value.DamageAmount;
+        int damageAmount = value.DamageAmount;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v244, writer);
+        ProtoWriter.WriteInt32(damageAmount, writer);
     }
     private static global::BravoNor.Engine.Components.SplashDamage Read(global::BravoNor.Engine.Components.SplashDamage value, ProtoReader source)
     {
@@ -3494,52 +3494,52 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.HeroHealthMultiplier)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token245 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.HeroHealthMultiplier)value, writer);
-            ProtoWriter.EndSubItem(token245, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.QueryMultiplier)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token246 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.QueryMultiplier)value, writer);
-            ProtoWriter.EndSubItem(token246, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TargetAttackMultiplier)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-            SubItemToken token247 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TargetAttackMultiplier)value, writer);
-            ProtoWriter.EndSubItem(token247, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TargetHealthMultiplier)
         {
             ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-            SubItemToken token248 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TargetHealthMultiplier)value, writer);
-            ProtoWriter.EndSubItem(token248, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SunGainedMultiplier)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
-            SubItemToken token249 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SunGainedMultiplier)value, writer);
-            ProtoWriter.EndSubItem(token249, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TargetAttackOrHealthMultiplier)
         {
             ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-            SubItemToken token250 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TargetAttackOrHealthMultiplier)value, writer);
-            ProtoWriter.EndSubItem(token250, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Components.Multiplier))
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Multiplier), value.GetType());
         }
-        int v251 = value.Divider;
+        int divider = value.Divider;
         ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v251, writer);
+        ProtoWriter.WriteInt32(divider, writer);
     }
     private static global::BravoNor.Engine.Components.Multiplier Read(global::BravoNor.Engine.Components.Multiplier value, ProtoReader source)
     {
@@ -3656,15 +3656,15 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.DamageEffectRedirectorContext), value.GetType());
         }
-        int v252 = value.SourceId;
+        int sourceId = value.SourceId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v252, writer);
-        int v253 = value.LaneId;
+        ProtoWriter.WriteInt32(sourceId, writer);
+        int laneId = value.LaneId;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v253, writer);
-        bool v254 = value.ShowParticleEffect;
+        ProtoWriter.WriteInt32(laneId, writer);
+        bool showParticleEffect = value.ShowParticleEffect;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v254, writer);
+        ProtoWriter.WriteBoolean(showParticleEffect, writer);
     }
     private static global::BravoNor.Engine.Components.DamageEffectRedirectorContext Read(global::BravoNor.Engine.Components.DamageEffectRedirectorContext value, ProtoReader source)
     {
@@ -3711,13 +3711,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.ShowTriggeredIcon), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v255 = value.NamedAbilities;
-        if (v255 != null)
+        global::System.Collections.Generic.List<int> namedAbilities = value.NamedAbilities;
+        if (namedAbilities != null)
         {
-            foreach (int item256 in v255)
+            foreach (int item in namedAbilities)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item256, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -3735,23 +3735,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items257 = value.NamedAbilities;
+                        global::System.Collections.Generic.List<int> namedAbilities = value.NamedAbilities;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token259 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item258 = default(int);
-                                item258 = source.ReadInt32();
-                                items257.Add(item258);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                namedAbilities.Add(item);
                             }
-                            ProtoReader.EndSubItem(token259, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item258 = default(int);
-                            item258 = source.ReadInt32();
-                            items257.Add(item258);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            namedAbilities.Add(item);
                         }
                     }
                     break;
@@ -3773,9 +3773,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.TurnTimer), value.GetType());
         }
-        long v260 = value.StartTime;
+        long startTime = value.StartTime;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt64(v260, writer);
+        ProtoWriter.WriteInt64(startTime, writer);
     }
     private static global::BravoNor.Engine.Components.TurnTimer Read(global::BravoNor.Engine.Components.TurnTimer value, ProtoReader source)
     {
@@ -3812,13 +3812,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.InLimbo), value.GetType());
         }
-        global::System.Collections.Generic.List<int> v261 = value.LastLocationIds;
-        if (v261 != null)
+        global::System.Collections.Generic.List<int> lastLocationIds = value.LastLocationIds;
+        if (lastLocationIds != null)
         {
-            foreach (int item262 in v261)
+            foreach (int item in lastLocationIds)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item262, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -3836,23 +3836,23 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.List<int> items263 = value.LastLocationIds;
+                        global::System.Collections.Generic.List<int> lastLocationIds = value.LastLocationIds;
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token265 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item264 = default(int);
-                                item264 = source.ReadInt32();
-                                items263.Add(item264);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                lastLocationIds.Add(item);
                             }
-                            ProtoReader.EndSubItem(token265, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item264 = default(int);
-                            item264 = source.ReadInt32();
-                            items263.Add(item264);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            lastLocationIds.Add(item);
                         }
                     }
                     break;
@@ -3874,16 +3874,16 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.HeroHealthMultiplier), value.GetType());
         }
-        global::BravoNor.Engine.FactionType v266 = value.Faction;
+        global::BravoNor.Engine.FactionType faction = value.Faction;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire267 = (int)v266;
-        if (wire267 >= 0 && wire267 <= 2)
+        int factionWire = (int)faction;
+        if (factionWire >= 0 && factionWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire267, writer);
+            ProtoWriter.WriteInt32(factionWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v266);
+            ProtoWriter.ThrowEnumException(writer, faction);
         }
     }
     private static global::BravoNor.Engine.Components.HeroHealthMultiplier Read(global::BravoNor.Engine.Components.HeroHealthMultiplier value, ProtoReader source)
@@ -3900,14 +3900,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire268 = source.ReadInt32();
-                        if (wire268 >= 0 && wire268 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.Faction = (global::BravoNor.Engine.FactionType)wire268;
+                            value.Faction = (global::BravoNor.Engine.FactionType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire268);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire);
                         }
                     }
                     break;
@@ -3929,13 +3929,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.QueryMultiplier), value.GetType());
         }
-        global::BravoNor.Engine.EntityQuery v269 = value.Query;
-        if (v269 != null)
+        global::BravoNor.Engine.EntityQuery query = value.Query;
+        if (query != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token270 = ProtoWriter.StartSubItem(v269, writer);
-            Write(v269, writer);
-            ProtoWriter.EndSubItem(token270, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(query, writer);
+            Write(query, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Components.QueryMultiplier Read(global::BravoNor.Engine.Components.QueryMultiplier value, ProtoReader source)
@@ -3952,9 +3952,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token271 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.Query = Read(value.Query, source);
-                        ProtoReader.EndSubItem(token271, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -4037,16 +4037,16 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.SunGainedMultiplier), value.GetType());
         }
-        global::BravoNor.Engine.FactionType v272 = value.Faction;
+        global::BravoNor.Engine.FactionType faction = value.Faction;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire273 = (int)v272;
-        if (wire273 >= 0 && wire273 <= 2)
+        int factionWire = (int)faction;
+        if (factionWire >= 0 && factionWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire273, writer);
+            ProtoWriter.WriteInt32(factionWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v272);
+            ProtoWriter.ThrowEnumException(writer, faction);
         }
     }
     private static global::BravoNor.Engine.Components.SunGainedMultiplier Read(global::BravoNor.Engine.Components.SunGainedMultiplier value, ProtoReader source)
@@ -4063,14 +4063,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire274 = source.ReadInt32();
-                        if (wire274 >= 0 && wire274 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.Faction = (global::BravoNor.Engine.FactionType)wire274;
+                            value.Faction = (global::BravoNor.Engine.FactionType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire274);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire);
                         }
                     }
                     break;
@@ -4122,422 +4122,422 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.MarkerComponent)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token312 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.MarkerComponent)value, writer);
-            ProtoWriter.EndSubItem(token312, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Lane)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-            SubItemToken token313 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Lane)value, writer);
-            ProtoWriter.EndSubItem(token313, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.ActiveTargets)
         {
             ProtoWriter.WriteFieldHeader(5, WireType.String, writer);
-            SubItemToken token314 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.ActiveTargets)value, writer);
-            ProtoWriter.EndSubItem(token314, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Attack)
         {
             ProtoWriter.WriteFieldHeader(6, WireType.String, writer);
-            SubItemToken token315 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Attack)value, writer);
-            ProtoWriter.EndSubItem(token315, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Card)
         {
             ProtoWriter.WriteFieldHeader(8, WireType.String, writer);
-            SubItemToken token316 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Card)value, writer);
-            ProtoWriter.EndSubItem(token316, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Deck)
         {
             ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-            SubItemToken token317 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Deck)value, writer);
-            ProtoWriter.EndSubItem(token317, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DeckAssociation)
         {
             ProtoWriter.WriteFieldHeader(10, WireType.String, writer);
-            SubItemToken token318 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DeckAssociation)value, writer);
-            ProtoWriter.EndSubItem(token318, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DeckElement)
         {
             ProtoWriter.WriteFieldHeader(11, WireType.String, writer);
-            SubItemToken token319 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DeckElement)value, writer);
-            ProtoWriter.EndSubItem(token319, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DiscardPile)
         {
             ProtoWriter.WriteFieldHeader(12, WireType.String, writer);
-            SubItemToken token320 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DiscardPile)value, writer);
-            ProtoWriter.EndSubItem(token320, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DiscardPileAssociation)
         {
             ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
-            SubItemToken token321 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DiscardPileAssociation)value, writer);
-            ProtoWriter.EndSubItem(token321, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DiscardPileElement)
         {
             ProtoWriter.WriteFieldHeader(14, WireType.String, writer);
-            SubItemToken token322 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DiscardPileElement)value, writer);
-            ProtoWriter.EndSubItem(token322, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DrawConfig)
         {
             ProtoWriter.WriteFieldHeader(15, WireType.String, writer);
-            SubItemToken token323 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DrawConfig)value, writer);
-            ProtoWriter.EndSubItem(token323, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.EffectEntities)
         {
             ProtoWriter.WriteFieldHeader(16, WireType.String, writer);
-            SubItemToken token324 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EffectEntities)value, writer);
-            ProtoWriter.EndSubItem(token324, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.EffectEntity)
         {
             ProtoWriter.WriteFieldHeader(17, WireType.String, writer);
-            SubItemToken token325 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EffectEntity)value, writer);
-            ProtoWriter.EndSubItem(token325, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.EntityFilter)
         {
             ProtoWriter.WriteFieldHeader(18, WireType.String, writer);
-            SubItemToken token326 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EntityFilter)value, writer);
-            ProtoWriter.EndSubItem(token326, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Hand)
         {
             ProtoWriter.WriteFieldHeader(19, WireType.String, writer);
-            SubItemToken token327 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Hand)value, writer);
-            ProtoWriter.EndSubItem(token327, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.HandAssociation)
         {
             ProtoWriter.WriteFieldHeader(20, WireType.String, writer);
-            SubItemToken token328 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.HandAssociation)value, writer);
-            ProtoWriter.EndSubItem(token328, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.HandElement)
         {
             ProtoWriter.WriteFieldHeader(21, WireType.String, writer);
-            SubItemToken token329 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.HandElement)value, writer);
-            ProtoWriter.EndSubItem(token329, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Health)
         {
             ProtoWriter.WriteFieldHeader(22, WireType.String, writer);
-            SubItemToken token330 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Health)value, writer);
-            ProtoWriter.EndSubItem(token330, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Hero)
         {
             ProtoWriter.WriteFieldHeader(23, WireType.String, writer);
-            SubItemToken token331 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Hero)value, writer);
-            ProtoWriter.EndSubItem(token331, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.LaneElement)
         {
             ProtoWriter.WriteFieldHeader(24, WireType.String, writer);
-            SubItemToken token332 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.LaneElement)value, writer);
-            ProtoWriter.EndSubItem(token332, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.OneTimeEffectZone)
         {
             ProtoWriter.WriteFieldHeader(25, WireType.String, writer);
-            SubItemToken token333 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.OneTimeEffectZone)value, writer);
-            ProtoWriter.EndSubItem(token333, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.OneTimeEffectZoneElement)
         {
             ProtoWriter.WriteFieldHeader(26, WireType.String, writer);
-            SubItemToken token334 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.OneTimeEffectZoneElement)value, writer);
-            ProtoWriter.EndSubItem(token334, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.OrderedCardPool)
         {
             ProtoWriter.WriteFieldHeader(27, WireType.String, writer);
-            SubItemToken token335 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.OrderedCardPool)value, writer);
-            ProtoWriter.EndSubItem(token335, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Owner)
         {
             ProtoWriter.WriteFieldHeader(28, WireType.String, writer);
-            SubItemToken token336 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Owner)value, writer);
-            ProtoWriter.EndSubItem(token336, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SunCoins)
         {
             ProtoWriter.WriteFieldHeader(29, WireType.String, writer);
-            SubItemToken token337 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SunCoins)value, writer);
-            ProtoWriter.EndSubItem(token337, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SunCost)
         {
             ProtoWriter.WriteFieldHeader(30, WireType.String, writer);
-            SubItemToken token338 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SunCost)value, writer);
-            ProtoWriter.EndSubItem(token338, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SunCounter)
         {
             ProtoWriter.WriteFieldHeader(31, WireType.String, writer);
-            SubItemToken token339 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SunCounter)value, writer);
-            ProtoWriter.EndSubItem(token339, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SuperBlocker)
         {
             ProtoWriter.WriteFieldHeader(32, WireType.String, writer);
-            SubItemToken token340 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SuperBlocker)value, writer);
-            ProtoWriter.EndSubItem(token340, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SuperpowerPool)
         {
             ProtoWriter.WriteFieldHeader(33, WireType.String, writer);
-            SubItemToken token341 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SuperpowerPool)value, writer);
-            ProtoWriter.EndSubItem(token341, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SuperpowerPoolAssociation)
         {
             ProtoWriter.WriteFieldHeader(34, WireType.String, writer);
-            SubItemToken token342 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SuperpowerPoolAssociation)value, writer);
-            ProtoWriter.EndSubItem(token342, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Targets)
         {
             ProtoWriter.WriteFieldHeader(35, WireType.String, writer);
-            SubItemToken token343 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Targets)value, writer);
-            ProtoWriter.EndSubItem(token343, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TurnCounter)
         {
             ProtoWriter.WriteFieldHeader(36, WireType.String, writer);
-            SubItemToken token344 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TurnCounter)value, writer);
-            ProtoWriter.EndSubItem(token344, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.EffectEntitiesDescriptor)
         {
             ProtoWriter.WriteFieldHeader(37, WireType.String, writer);
-            SubItemToken token345 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EffectEntitiesDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token345, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.ScriptedPlay)
         {
             ProtoWriter.WriteFieldHeader(38, WireType.String, writer);
-            SubItemToken token346 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.ScriptedPlay)value, writer);
-            ProtoWriter.EndSubItem(token346, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.OrderedScriptedPlays)
         {
             ProtoWriter.WriteFieldHeader(39, WireType.String, writer);
-            SubItemToken token347 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.OrderedScriptedPlays)value, writer);
-            ProtoWriter.EndSubItem(token347, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Rarity)
         {
             ProtoWriter.WriteFieldHeader(40, WireType.String, writer);
-            SubItemToken token348 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Rarity)value, writer);
-            ProtoWriter.EndSubItem(token348, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.CreateLane)
         {
             ProtoWriter.WriteFieldHeader(41, WireType.String, writer);
-            SubItemToken token349 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.CreateLane)value, writer);
-            ProtoWriter.EndSubItem(token349, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.EffectEntityGrouping)
         {
             ProtoWriter.WriteFieldHeader(42, WireType.String, writer);
-            SubItemToken token350 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EffectEntityGrouping)value, writer);
-            ProtoWriter.EndSubItem(token350, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.MoveCardToTopOfDeck)
         {
             ProtoWriter.WriteFieldHeader(43, WireType.String, writer);
-            SubItemToken token351 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.MoveCardToTopOfDeck)value, writer);
-            ProtoWriter.EndSubItem(token351, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.ForcedSuperblock)
         {
             ProtoWriter.WriteFieldHeader(44, WireType.String, writer);
-            SubItemToken token352 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.ForcedSuperblock)value, writer);
-            ProtoWriter.EndSubItem(token352, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Subtypes)
         {
             ProtoWriter.WriteFieldHeader(45, WireType.String, writer);
-            SubItemToken token353 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Subtypes)value, writer);
-            ProtoWriter.EndSubItem(token353, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Tags)
         {
             ProtoWriter.WriteFieldHeader(46, WireType.String, writer);
-            SubItemToken token354 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Tags)value, writer);
-            ProtoWriter.EndSubItem(token354, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.GrantableAbility)
         {
             ProtoWriter.WriteFieldHeader(47, WireType.String, writer);
-            SubItemToken token355 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.GrantableAbility)value, writer);
-            ProtoWriter.EndSubItem(token355, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Armor)
         {
             ProtoWriter.WriteFieldHeader(48, WireType.String, writer);
-            SubItemToken token356 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Armor)value, writer);
-            ProtoWriter.EndSubItem(token356, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.LaneCombatHistory)
         {
             ProtoWriter.WriteFieldHeader(49, WireType.String, writer);
-            SubItemToken token357 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.LaneCombatHistory)value, writer);
-            ProtoWriter.EndSubItem(token357, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.LethalDamageList)
         {
             ProtoWriter.WriteFieldHeader(50, WireType.String, writer);
-            SubItemToken token358 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.LethalDamageList)value, writer);
-            ProtoWriter.EndSubItem(token358, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.PlayerIdData)
         {
             ProtoWriter.WriteFieldHeader(51, WireType.String, writer);
-            SubItemToken token359 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.PlayerIdData)value, writer);
-            ProtoWriter.EndSubItem(token359, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SuperBlockHistory)
         {
             ProtoWriter.WriteFieldHeader(52, WireType.String, writer);
-            SubItemToken token360 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SuperBlockHistory)value, writer);
-            ProtoWriter.EndSubItem(token360, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.MinHealthSource)
         {
             ProtoWriter.WriteFieldHeader(53, WireType.String, writer);
-            SubItemToken token361 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.MinHealthSource)value, writer);
-            ProtoWriter.EndSubItem(token361, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.EffectValueDescriptor)
         {
             ProtoWriter.WriteFieldHeader(54, WireType.String, writer);
-            SubItemToken token362 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EffectValueDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token362, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SplashDamage)
         {
             ProtoWriter.WriteFieldHeader(55, WireType.String, writer);
-            SubItemToken token363 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SplashDamage)value, writer);
-            ProtoWriter.EndSubItem(token363, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Multiplier)
         {
             ProtoWriter.WriteFieldHeader(56, WireType.String, writer);
-            SubItemToken token364 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Multiplier)value, writer);
-            ProtoWriter.EndSubItem(token364, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.DamageEffectRedirectorContext)
         {
             ProtoWriter.WriteFieldHeader(57, WireType.String, writer);
-            SubItemToken token365 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.DamageEffectRedirectorContext)value, writer);
-            ProtoWriter.EndSubItem(token365, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.ShowTriggeredIcon)
         {
             ProtoWriter.WriteFieldHeader(58, WireType.String, writer);
-            SubItemToken token366 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.ShowTriggeredIcon)value, writer);
-            ProtoWriter.EndSubItem(token366, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.TurnTimer)
         {
             ProtoWriter.WriteFieldHeader(59, WireType.String, writer);
-            SubItemToken token367 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.TurnTimer)value, writer);
-            ProtoWriter.EndSubItem(token367, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.InLimbo)
         {
             ProtoWriter.WriteFieldHeader(60, WireType.String, writer);
-            SubItemToken token368 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.InLimbo)value, writer);
-            ProtoWriter.EndSubItem(token368, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Condition)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token369 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Condition)value, writer);
-            ProtoWriter.EndSubItem(token369, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.Terrain)
         {
             ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-            SubItemToken token370 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.Terrain)value, writer);
-            ProtoWriter.EndSubItem(token370, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.EffectDescriptor)
         {
             ProtoWriter.WriteFieldHeader(7, WireType.String, writer);
-            SubItemToken token371 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.EffectDescriptor)value, writer);
-            ProtoWriter.EndSubItem(token371, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Component))
         {

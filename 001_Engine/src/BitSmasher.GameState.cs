@@ -18,20 +18,20 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.EntityModel), value.GetType());
         }
-        int v372 = value.NextEntityId;
+        int nextEntityId = value.NextEntityId;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v372, writer);
-        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> v373 = value.Entities;
-        if (v373 != null)
+        ProtoWriter.WriteInt32(nextEntityId, writer);
+        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> entities = value.Entities;
+        if (entities != null)
         {
-            foreach (global::BravoNor.Engine.Entity item374 in v373)
+            foreach (global::BravoNor.Engine.Entity item in entities)
             {
-                if (item374 != null)
+                if (item != null)
                 {
                     ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-                    SubItemToken token375 = ProtoWriter.StartSubItem(item374, writer);
-                    Write(item374, writer);
-                    ProtoWriter.EndSubItem(token375, writer);
+                    SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                    Write(item, writer);
+                    ProtoWriter.EndSubItem(token, writer);
                 }
             }
         }
@@ -55,17 +55,17 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 2:
                     {
-                        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> items376 = value.Entities;
-                        if (items376 == null)
+                        global::System.Collections.Generic.List<global::BravoNor.Engine.Entity> entities = value.Entities;
+                        if (entities == null)
                         {
-                            items376 = new global::System.Collections.Generic.List<global::BravoNor.Engine.Entity>();
-                            value.Entities = items376;
+                            entities = new global::System.Collections.Generic.List<global::BravoNor.Engine.Entity>();
+                            value.Entities = entities;
                         }
-                        global::BravoNor.Engine.Entity item377 = default(global::BravoNor.Engine.Entity);
-                        SubItemToken token378 = ProtoReader.StartSubItem(source);
-                        item377 = Read(default(global::BravoNor.Engine.Entity), source);
-                        ProtoReader.EndSubItem(token378, source);
-                        items376.Add(item377);
+                        global::BravoNor.Engine.Entity item = default(global::BravoNor.Engine.Entity);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::BravoNor.Engine.Entity), source);
+                        ProtoReader.EndSubItem(token, source);
+                        entities.Add(item);
                     }
                     break;
                 default:
@@ -86,20 +86,20 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Entity), value.GetType());
         }
-        global::System.Collections.Generic.Dictionary<global::System.Type, global::BravoNor.Engine.Component> v379 = value.ComponentMap;
-        if (v379 != null)
+        global::System.Collections.Generic.Dictionary<global::System.Type, global::BravoNor.Engine.Component> componentMap = value.ComponentMap;
+        if (componentMap != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component> item380 in v379)
+            foreach (global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component> item in componentMap)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-                SubItemToken token381 = ProtoWriter.StartSubItem(null, writer);
-                Write(item380, writer);
-                ProtoWriter.EndSubItem(token381, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
-        int v382 = value.Id;
+        int id = value.Id;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v382, writer);
+        ProtoWriter.WriteInt32(id, writer);
     }
     private static global::BravoNor.Engine.Entity Read(global::BravoNor.Engine.Entity value, ProtoReader source)
     {
@@ -115,12 +115,12 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        global::System.Collections.Generic.Dictionary<global::System.Type, global::BravoNor.Engine.Component> items383 = value.ComponentMap;
-                        global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component> item384 = default(global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component>);
-                        SubItemToken token385 = ProtoReader.StartSubItem(source);
-                        item384 = Read(default(global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component>), source);
-                        ProtoReader.EndSubItem(token385, source);
-                        items383[item384.Key] = item384.Value;
+                        global::System.Collections.Generic.Dictionary<global::System.Type, global::BravoNor.Engine.Component> componentMap = value.ComponentMap;
+                        global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component> item = default(global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::System.Collections.Generic.KeyValuePair<global::System.Type, global::BravoNor.Engine.Component>), source);
+                        ProtoReader.EndSubItem(token, source);
+                        componentMap[item.Key] = item.Value;
                     }
                     break;
                 case 2:
@@ -146,23 +146,23 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.Data.ModifiableCounterGroup), value.GetType());
         }
-        bool v386 = value.IsPersistent;
+        bool isPersistent = value.IsPersistent;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v386, writer);
-        global::System.Collections.Generic.List<global::BravoNor.Engine.Effects.EffectDuration> v387 = value.Durations;
-        if (v387 != null)
+        ProtoWriter.WriteBoolean(isPersistent, writer);
+        global::System.Collections.Generic.List<global::BravoNor.Engine.Effects.EffectDuration> durations = value.Durations;
+        if (durations != null)
         {
-            foreach (global::BravoNor.Engine.Effects.EffectDuration item388 in v387)
+            foreach (global::BravoNor.Engine.Effects.EffectDuration item in durations)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-                int wire389 = (int)item388;
-                if (wire389 >= 0 && wire389 <= 1)
+                int itemWire = (int)item;
+                if (itemWire >= 0 && itemWire <= 1)
                 {
-                    ProtoWriter.WriteInt32(wire389, writer);
+                    ProtoWriter.WriteInt32(itemWire, writer);
                 }
                 else
                 {
-                    ProtoWriter.ThrowEnumException(writer, item388);
+                    ProtoWriter.ThrowEnumException(writer, item);
                 }
             }
         }
@@ -191,27 +191,27 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 3:
                     {
-                        global::System.Collections.Generic.Dictionary<string, int> items390 = value.TagCounters;
-                        global::System.Collections.Generic.KeyValuePair<string, int> item391 = default(global::System.Collections.Generic.KeyValuePair<string, int>);
-                        SubItemToken token392 = ProtoReader.StartSubItem(source);
-                        item391 = Read(default(global::System.Collections.Generic.KeyValuePair<string, int>), source);
-                        ProtoReader.EndSubItem(token392, source);
-                        items390[item391.Key] = item391.Value;
+                        global::System.Collections.Generic.Dictionary<string, int> tagCounters = value.TagCounters;
+                        global::System.Collections.Generic.KeyValuePair<string, int> item = default(global::System.Collections.Generic.KeyValuePair<string, int>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::System.Collections.Generic.KeyValuePair<string, int>), source);
+                        ProtoReader.EndSubItem(token, source);
+                        tagCounters[item.Key] = item.Value;
                     }
                     break;
                 case 4:
                     {
-                        global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<string, long>> items393 = value.NamedDates;
-                        if (items393 == null)
+                        global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<string, long>> namedDates = value.NamedDates;
+                        if (namedDates == null)
                         {
-                            items393 = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<string, long>>();
-                            value.NamedDates = items393;
+                            namedDates = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<string, long>>();
+                            value.NamedDates = namedDates;
                         }
-                        global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<string, long>> item394 = default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<string, long>>);
-                        SubItemToken token395 = ProtoReader.StartSubItem(source);
-                        item394 = Read(default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<string, long>>), source);
-                        ProtoReader.EndSubItem(token395, source);
-                        items393[item394.Key] = item394.Value;
+                        global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<string, long>> item = default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<string, long>>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<string, long>>), source);
+                        ProtoReader.EndSubItem(token, source);
+                        namedDates[item.Key] = item.Value;
                     }
                     break;
                 case 5:
@@ -237,186 +237,186 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Data.LocalData), value.GetType());
         }
-        global::System.Collections.Generic.HashSet<int> v396 = value.SeenCards;
-        if (v396 != null)
+        global::System.Collections.Generic.HashSet<int> seenCards = value.SeenCards;
+        if (seenCards != null)
         {
-            foreach (int item397 in v396)
+            foreach (int item in seenCards)
             {
                 ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item397, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
-        global::System.Collections.Generic.HashSet<int> v398 = value.SeenCardCopies;
-        if (v398 != null)
+        global::System.Collections.Generic.HashSet<int> seenCardCopies = value.SeenCardCopies;
+        if (seenCardCopies != null)
         {
-            foreach (int item399 in v398)
+            foreach (int item in seenCardCopies)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item399, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
-        global::System.Collections.Generic.HashSet<string> v400 = value.SeenHeroes;
-        if (v400 != null)
+        global::System.Collections.Generic.HashSet<string> seenHeroes = value.SeenHeroes;
+        if (seenHeroes != null)
         {
-            foreach (string item401 in v400)
+            foreach (string item in seenHeroes)
             {
-                if (item401 != null)
+                if (item != null)
                 {
                     ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-                    ProtoWriter.WriteString(item401, writer);
+                    ProtoWriter.WriteString(item, writer);
                 }
             }
         }
-        global::System.DateTime v402 = value.LastGameCompleted;
+        global::System.DateTime lastGameCompleted = value.LastGameCompleted;
         ProtoWriter.WriteFieldHeader(4, WireType.String, writer);
-        BclHelpers.WriteDateTime(v402, writer);
-        float v403 = value.SfxVolume;
+        BclHelpers.WriteDateTime(lastGameCompleted, writer);
+        float sfxVolume = value.SfxVolume;
         ProtoWriter.WriteFieldHeader(5, WireType.Fixed32, writer);
-        ProtoWriter.WriteSingle(v403, writer);
-        float v404 = value.MusicVolume;
+        ProtoWriter.WriteSingle(sfxVolume, writer);
+        float musicVolume = value.MusicVolume;
         ProtoWriter.WriteFieldHeader(6, WireType.Fixed32, writer);
-        ProtoWriter.WriteSingle(v404, writer);
-        bool v405 = value.SendNotifications;
+        ProtoWriter.WriteSingle(musicVolume, writer);
+        bool sendNotifications = value.SendNotifications;
         ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v405, writer);
-        bool v406 = value.EnableUsageSharing;
+        ProtoWriter.WriteBoolean(sendNotifications, writer);
+        bool enableUsageSharing = value.EnableUsageSharing;
         ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v406, writer);
-        global::System.DateTime v407 = value.Birthdate;
+        ProtoWriter.WriteBoolean(enableUsageSharing, writer);
+        global::System.DateTime birthdate = value.Birthdate;
         ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-        BclHelpers.WriteDateTime(v407, writer);
-        bool v408 = value.IsAgeCompliant;
+        BclHelpers.WriteDateTime(birthdate, writer);
+        bool isAgeCompliant = value.IsAgeCompliant;
         ProtoWriter.WriteFieldHeader(10, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v408, writer);
-        string v409 = value.LastNodeAttempted;
-        if (v409 != null)
+        ProtoWriter.WriteBoolean(isAgeCompliant, writer);
+        string lastNodeAttempted = value.LastNodeAttempted;
+        if (lastNodeAttempted != null)
         {
             ProtoWriter.WriteFieldHeader(11, WireType.String, writer);
-            ProtoWriter.WriteString(v409, writer);
+            ProtoWriter.WriteString(lastNodeAttempted, writer);
         }
-        global::System.DateTime v410 = value.LastQuestRefresh;
+        global::System.DateTime lastQuestRefresh = value.LastQuestRefresh;
         ProtoWriter.WriteFieldHeader(12, WireType.String, writer);
-        BclHelpers.WriteDateTime(v410, writer);
-        global::System.Collections.Generic.List<string> v411 = value.NarrativesSeen;
-        if (v411 != null)
+        BclHelpers.WriteDateTime(lastQuestRefresh, writer);
+        global::System.Collections.Generic.List<string> narrativesSeen = value.NarrativesSeen;
+        if (narrativesSeen != null)
         {
-            foreach (string item412 in v411)
+            foreach (string item in narrativesSeen)
             {
-                if (item412 != null)
+                if (item != null)
                 {
                     ProtoWriter.WriteFieldHeader(13, WireType.String, writer);
-                    ProtoWriter.WriteString(item412, writer);
+                    ProtoWriter.WriteString(item, writer);
                 }
             }
         }
-        bool v413 = value.ClickedOnRateUsDraperAd;
+        bool clickedOnRateUsDraperAd = value.ClickedOnRateUsDraperAd;
         ProtoWriter.WriteFieldHeader(14, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v413, writer);
-        global::System.Collections.Generic.Dictionary<string, global::System.DateTime> v414 = value.LastDeckRefreshSuggestedForHero;
-        if (v414 != null)
+        ProtoWriter.WriteBoolean(clickedOnRateUsDraperAd, writer);
+        global::System.Collections.Generic.Dictionary<string, global::System.DateTime> lastDeckRefreshSuggestedForHero = value.LastDeckRefreshSuggestedForHero;
+        if (lastDeckRefreshSuggestedForHero != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<string, global::System.DateTime> item415 in v414)
+            foreach (global::System.Collections.Generic.KeyValuePair<string, global::System.DateTime> item in lastDeckRefreshSuggestedForHero)
             {
                 ProtoWriter.WriteFieldHeader(15, WireType.String, writer);
-                SubItemToken token416 = ProtoWriter.StartSubItem(null, writer);
-                Write(item415, writer);
-                ProtoWriter.EndSubItem(token416, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
-        global::System.Collections.Generic.Dictionary<string, global::System.DateTime> v417 = value.LastDeckRefreshedForHero;
-        if (v417 != null)
+        global::System.Collections.Generic.Dictionary<string, global::System.DateTime> lastDeckRefreshedForHero = value.LastDeckRefreshedForHero;
+        if (lastDeckRefreshedForHero != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<string, global::System.DateTime> item418 in v417)
+            foreach (global::System.Collections.Generic.KeyValuePair<string, global::System.DateTime> item in lastDeckRefreshedForHero)
             {
                 ProtoWriter.WriteFieldHeader(16, WireType.String, writer);
-                SubItemToken token419 = ProtoWriter.StartSubItem(null, writer);
-                Write(item418, writer);
-                ProtoWriter.EndSubItem(token419, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
-        global::System.DateTime v420 = value.LastReceivedNewCards;
+        global::System.DateTime lastReceivedNewCards = value.LastReceivedNewCards;
         ProtoWriter.WriteFieldHeader(17, WireType.String, writer);
-        BclHelpers.WriteDateTime(v420, writer);
-        bool v421 = value.SwrveHasEverBeenFullyInitialized;
+        BclHelpers.WriteDateTime(lastReceivedNewCards, writer);
+        bool swrveHasEverBeenFullyInitialized = value.SwrveHasEverBeenFullyInitialized;
         ProtoWriter.WriteFieldHeader(18, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v421, writer);
-        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.KeyValuePair<string, string>> v422 = value.RecentDecks;
-        if (v422 != null)
+        ProtoWriter.WriteBoolean(swrveHasEverBeenFullyInitialized, writer);
+        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.KeyValuePair<string, string>> recentDecks = value.RecentDecks;
+        if (recentDecks != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.KeyValuePair<string, string>> item423 in v422)
+            foreach (global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.KeyValuePair<string, string>> item in recentDecks)
             {
                 ProtoWriter.WriteFieldHeader(19, WireType.String, writer);
-                SubItemToken token424 = ProtoWriter.StartSubItem(null, writer);
-                Write(item423, writer);
-                ProtoWriter.EndSubItem(token424, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
-        global::BravoNor.Engine.FactionType v425 = value.PvpFaction;
+        global::BravoNor.Engine.FactionType pvpFaction = value.PvpFaction;
         ProtoWriter.WriteFieldHeader(20, WireType.Variant, writer);
-        int wire426 = (int)v425;
-        if (wire426 >= 0 && wire426 <= 2)
+        int pvpFactionWire = (int)pvpFaction;
+        if (pvpFactionWire >= 0 && pvpFactionWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire426, writer);
+            ProtoWriter.WriteInt32(pvpFactionWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v425);
+            ProtoWriter.ThrowEnumException(writer, pvpFaction);
         }
-        global::BravoNor.Engine.PvpMode v427 = value.PvpMode;
+        global::BravoNor.Engine.PvpMode pvpMode = value.PvpMode;
         ProtoWriter.WriteFieldHeader(21, WireType.Variant, writer);
-        int wire428 = (int)v427;
-        if (wire428 >= 0 && wire428 <= 3)
+        int pvpModeWire = (int)pvpMode;
+        if (pvpModeWire >= 0 && pvpModeWire <= 3)
         {
-            ProtoWriter.WriteInt32(wire428, writer);
+            ProtoWriter.WriteInt32(pvpModeWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v427);
+            ProtoWriter.ThrowEnumException(writer, pvpMode);
         }
-        bool v429 = value.HasCompletedFtue;
+        bool hasCompletedFtue = value.HasCompletedFtue;
         ProtoWriter.WriteFieldHeader(22, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v429, writer);
-        global::System.Collections.Generic.List<global::BravoNor.Engine.Data.UnopenedBoosterPack> v430 = value.UnopenedBoosterPacks;
-        if (v430 != null)
+        ProtoWriter.WriteBoolean(hasCompletedFtue, writer);
+        global::System.Collections.Generic.List<global::BravoNor.Engine.Data.UnopenedBoosterPack> unopenedBoosterPacks = value.UnopenedBoosterPacks;
+        if (unopenedBoosterPacks != null)
         {
-            foreach (global::BravoNor.Engine.Data.UnopenedBoosterPack item431 in v430)
+            foreach (global::BravoNor.Engine.Data.UnopenedBoosterPack item in unopenedBoosterPacks)
             {
-                if (item431 != null)
+                if (item != null)
                 {
                     ProtoWriter.WriteFieldHeader(23, WireType.String, writer);
-                    SubItemToken token432 = ProtoWriter.StartSubItem(item431, writer);
-                    Write(item431, writer);
-                    ProtoWriter.EndSubItem(token432, writer);
+                    SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                    Write(item, writer);
+                    ProtoWriter.EndSubItem(token, writer);
                 }
             }
         }
-        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>> v433 = value.RecentDeckLists;
-        if (v433 != null)
+        global::System.Collections.Generic.Dictionary<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>> recentDeckLists = value.RecentDeckLists;
+        if (recentDeckLists != null)
         {
-            foreach (global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>> item434 in v433)
+            foreach (global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.FactionType, global::System.Collections.Generic.List<global::System.Collections.Generic.KeyValuePair<string, string>>> item in recentDeckLists)
             {
                 ProtoWriter.WriteFieldHeader(24, WireType.String, writer);
-                SubItemToken token435 = ProtoWriter.StartSubItem(null, writer);
-                Write(item434, writer);
-                ProtoWriter.EndSubItem(token435, writer);
+                SubItemToken token = ProtoWriter.StartSubItem(null, writer);
+                Write(item, writer);
+                ProtoWriter.EndSubItem(token, writer);
             }
         }
-        global::BravoNor.Engine.Data.PlayerDataLevel v436 = value.PlayerDataLevel;
+        global::BravoNor.Engine.Data.PlayerDataLevel playerDataLevel = value.PlayerDataLevel;
         ProtoWriter.WriteFieldHeader(25, WireType.Variant, writer);
-        int wire437 = (int)v436;
-        if (wire437 >= 0 && wire437 <= 1)
+        int playerDataLevelWire = (int)playerDataLevel;
+        if (playerDataLevelWire >= 0 && playerDataLevelWire <= 1)
         {
-            ProtoWriter.WriteInt32(wire437, writer);
+            ProtoWriter.WriteInt32(playerDataLevelWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v436);
+            ProtoWriter.ThrowEnumException(writer, playerDataLevel);
         }
-        string v438 = value.LastKnownPvpMatchId;
-        if (v438 != null)
+        string lastKnownPvpMatchId = value.LastKnownPvpMatchId;
+        if (lastKnownPvpMatchId != null)
         {
             ProtoWriter.WriteFieldHeader(26, WireType.String, writer);
-            ProtoWriter.WriteString(v438, writer);
+            ProtoWriter.WriteString(lastKnownPvpMatchId, writer);
         }
     }
     private static global::BravoNor.Engine.Dtos.PlayerSelectionData Read(global::BravoNor.Engine.Dtos.PlayerSelectionData value, ProtoReader source)
@@ -453,14 +453,14 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 5:
                     {
-                        int wire439 = source.ReadInt32();
-                        if (wire439 >= 0 && wire439 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.Faction = (global::BravoNor.Engine.FactionType)wire439;
+                            value.Faction = (global::BravoNor.Engine.FactionType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire439);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire);
                         }
                     }
                     break;
@@ -471,17 +471,17 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 7:
                     {
-                        global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> items440 = value.Deck;
-                        if (items440 == null)
+                        global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>> deck = value.Deck;
+                        if (deck == null)
                         {
-                            items440 = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>();
-                            value.Deck = items440;
+                            deck = new global::System.Collections.Generic.Dictionary<string, global::System.Collections.Generic.Dictionary<int, int>>();
+                            value.Deck = deck;
                         }
-                        global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<int, int>> item441 = default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<int, int>>);
-                        SubItemToken token442 = ProtoReader.StartSubItem(source);
-                        item441 = Read(default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<int, int>>), source);
-                        ProtoReader.EndSubItem(token442, source);
-                        items440[item441.Key] = item441.Value;
+                        global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<int, int>> item = default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<int, int>>);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::System.Collections.Generic.KeyValuePair<string, global::System.Collections.Generic.Dictionary<int, int>>), source);
+                        ProtoReader.EndSubItem(token, source);
+                        deck[item.Key] = item.Value;
                     }
                     break;
                 case 8:
@@ -517,23 +517,23 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.PvpEnvelopeMessage), value.GetType());
         }
-        string v443 = value.Type;
-        if (v443 != null)
+        string type = value.Type;
+        if (type != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            ProtoWriter.WriteString(v443, writer);
+            ProtoWriter.WriteString(type, writer);
         }
-        string v444 = value.DataType;
-        if (v444 != null)
+        string dataType = value.DataType;
+        if (dataType != null)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            ProtoWriter.WriteString(v444, writer);
+            ProtoWriter.WriteString(dataType, writer);
         }
-        byte[] v445 = value.Data;
-        if (v445 != null)
+        byte[] data = value.Data;
+        if (data != null)
         {
             ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-            ProtoWriter.WriteBytes(v445, writer);
+            ProtoWriter.WriteBytes(data, writer);
         }
     }
     private static global::BravoNor.Engine.Dtos.PvpEnvelopeMessage Read(global::BravoNor.Engine.Dtos.PvpEnvelopeMessage value, ProtoReader source)
@@ -581,11 +581,11 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Dtos.CommitGemsPurchaseRequestDto), value.GetType());
         }
-        string v446 = value.Sku;
-        if (v446 != null)
+        string sku = value.Sku;
+        if (sku != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            ProtoWriter.WriteString(v446, writer);
+            ProtoWriter.WriteString(sku, writer);
         }
     }
     private static global::BravoNor.Engine.Dtos.CommitGemsPurchaseRequestDto Read(global::BravoNor.Engine.Dtos.CommitGemsPurchaseRequestDto value, ProtoReader source)
@@ -619,19 +619,19 @@ public sealed partial class BitSmasher : TypeModel
     }
     private static void Write(global::BravoNor.Engine.Dtos.DeckResponseDto value, ProtoWriter writer)
     {
-        string v447 = value.Id;
-        if (v447 != null)
+        string id = value.Id;
+        if (id != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            ProtoWriter.WriteString(v447, writer);
+            ProtoWriter.WriteString(id, writer);
         }
-        global::System.Collections.Generic.List<int> v448 = value.Cards;
-        if (v448 != null)
+        global::System.Collections.Generic.List<int> cards = value.Cards;
+        if (cards != null)
         {
-            foreach (int item449 in v448)
+            foreach (int item in cards)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item449, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -649,28 +649,28 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 2:
                     {
-                        global::System.Collections.Generic.List<int> items450 = value.Cards;
-                        if (items450 == null)
+                        global::System.Collections.Generic.List<int> cards = value.Cards;
+                        if (cards == null)
                         {
-                            items450 = new global::System.Collections.Generic.List<int>();
-                            value.Cards = items450;
+                            cards = new global::System.Collections.Generic.List<int>();
+                            value.Cards = cards;
                         }
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token452 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item451 = default(int);
-                                item451 = source.ReadInt32();
-                                items450.Add(item451);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                cards.Add(item);
                             }
-                            ProtoReader.EndSubItem(token452, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item451 = default(int);
-                            item451 = source.ReadInt32();
-                            items450.Add(item451);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            cards.Add(item);
                         }
                     }
                     break;

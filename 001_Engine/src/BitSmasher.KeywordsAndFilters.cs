@@ -1255,86 +1255,86 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Components.PrimaryTargetFilter)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token275 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.PrimaryTargetFilter)value, writer);
-            ProtoWriter.EndSubItem(token275, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Components.SecondaryTargetFilter)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token276 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Components.SecondaryTargetFilter)value, writer);
-            ProtoWriter.EndSubItem(token276, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Components.TargetEntityFilter))
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.TargetEntityFilter), value.GetType());
         }
-        global::BravoNor.Engine.Components.TargetSelectionType v277 = value.SelectionType;
+        global::BravoNor.Engine.Components.TargetSelectionType selectionType = value.SelectionType;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        int wire278 = (int)v277;
-        if (wire278 >= 0 && wire278 <= 2)
+        int selectionTypeWire = (int)selectionType;
+        if (selectionTypeWire >= 0 && selectionTypeWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire278, writer);
+            ProtoWriter.WriteInt32(selectionTypeWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v277);
+            ProtoWriter.ThrowEnumException(writer, selectionType);
         }
-        int v279 = value.NumTargets;
+        int numTargets = value.NumTargets;
         ProtoWriter.WriteFieldHeader(4, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v279, writer);
-        global::BravoNor.Engine.Components.TargetScopeType v280 = value.TargetScopeType;
+        ProtoWriter.WriteInt32(numTargets, writer);
+        global::BravoNor.Engine.Components.TargetScopeType targetScopeType = value.TargetScopeType;
         ProtoWriter.WriteFieldHeader(5, WireType.Variant, writer);
-        int wire281 = (int)v280;
-        if (wire281 >= 0 && wire281 <= 1)
+        int targetScopeTypeWire = (int)targetScopeType;
+        if (targetScopeTypeWire >= 0 && targetScopeTypeWire <= 1)
         {
-            ProtoWriter.WriteInt32(wire281, writer);
+            ProtoWriter.WriteInt32(targetScopeTypeWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v280);
+            ProtoWriter.ThrowEnumException(writer, targetScopeType);
         }
-        global::BravoNor.Engine.Components.TargetScopeSortValue v282 = value.TargetScopeSortValue;
+        global::BravoNor.Engine.Components.TargetScopeSortValue targetScopeSortValue = value.TargetScopeSortValue;
         ProtoWriter.WriteFieldHeader(6, WireType.Variant, writer);
-        int wire283 = (int)v282;
-        if (wire283 >= 0 && wire283 <= 2)
+        int targetScopeSortValueWire = (int)targetScopeSortValue;
+        if (targetScopeSortValueWire >= 0 && targetScopeSortValueWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire283, writer);
+            ProtoWriter.WriteInt32(targetScopeSortValueWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v282);
+            ProtoWriter.ThrowEnumException(writer, targetScopeSortValue);
         }
-        global::BravoNor.Engine.Components.TargetScopeSortMethod v284 = value.TargetScopeSortMethod;
+        global::BravoNor.Engine.Components.TargetScopeSortMethod targetScopeSortMethod = value.TargetScopeSortMethod;
         ProtoWriter.WriteFieldHeader(7, WireType.Variant, writer);
-        int wire285 = (int)v284;
-        if (wire285 >= 0 && wire285 <= 2)
+        int targetScopeSortMethodWire = (int)targetScopeSortMethod;
+        if (targetScopeSortMethodWire >= 0 && targetScopeSortMethodWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire285, writer);
+            ProtoWriter.WriteInt32(targetScopeSortMethodWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v284);
+            ProtoWriter.ThrowEnumException(writer, targetScopeSortMethod);
         }
-        global::BravoNor.Engine.Components.AdditionalTargetType v286 = value.AdditionalTargetType;
+        global::BravoNor.Engine.Components.AdditionalTargetType additionalTargetType = value.AdditionalTargetType;
         ProtoWriter.WriteFieldHeader(8, WireType.Variant, writer);
-        int wire287 = (int)v286;
-        if (wire287 >= 0 && wire287 <= 1)
+        int additionalTargetTypeWire = (int)additionalTargetType;
+        if (additionalTargetTypeWire >= 0 && additionalTargetTypeWire <= 1)
         {
-            ProtoWriter.WriteInt32(wire287, writer);
+            ProtoWriter.WriteInt32(additionalTargetTypeWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v286);
+            ProtoWriter.ThrowEnumException(writer, additionalTargetType);
         }
-        global::BravoNor.Engine.EntityQuery v288 = value.AdditionalTargetQuery;
-        if (v288 != null)
+        global::BravoNor.Engine.EntityQuery additionalTargetQuery = value.AdditionalTargetQuery;
+        if (additionalTargetQuery != null)
         {
             ProtoWriter.WriteFieldHeader(9, WireType.String, writer);
-            SubItemToken token289 = ProtoWriter.StartSubItem(v288, writer);
-            Write(v288, writer);
-            ProtoWriter.EndSubItem(token289, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(additionalTargetQuery, writer);
+            Write(additionalTargetQuery, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Components.TargetEntityFilter Read(global::BravoNor.Engine.Components.TargetEntityFilter value, ProtoReader source)
@@ -1377,14 +1377,14 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        int wire290 = source.ReadInt32();
-                        if (wire290 >= 0 && wire290 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.SelectionType = (global::BravoNor.Engine.Components.TargetSelectionType)wire290;
+                            value.SelectionType = (global::BravoNor.Engine.Components.TargetSelectionType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetSelectionType), wire290);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetSelectionType), wire);
                         }
                     }
                     break;
@@ -1405,14 +1405,14 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        int wire291 = source.ReadInt32();
-                        if (wire291 >= 0 && wire291 <= 1)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 1)
                         {
-                            value.TargetScopeType = (global::BravoNor.Engine.Components.TargetScopeType)wire291;
+                            value.TargetScopeType = (global::BravoNor.Engine.Components.TargetScopeType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetScopeType), wire291);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetScopeType), wire);
                         }
                     }
                     break;
@@ -1423,14 +1423,14 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        int wire292 = source.ReadInt32();
-                        if (wire292 >= 0 && wire292 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.TargetScopeSortValue = (global::BravoNor.Engine.Components.TargetScopeSortValue)wire292;
+                            value.TargetScopeSortValue = (global::BravoNor.Engine.Components.TargetScopeSortValue)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetScopeSortValue), wire292);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetScopeSortValue), wire);
                         }
                     }
                     break;
@@ -1441,14 +1441,14 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        int wire293 = source.ReadInt32();
-                        if (wire293 >= 0 && wire293 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.TargetScopeSortMethod = (global::BravoNor.Engine.Components.TargetScopeSortMethod)wire293;
+                            value.TargetScopeSortMethod = (global::BravoNor.Engine.Components.TargetScopeSortMethod)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetScopeSortMethod), wire293);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.TargetScopeSortMethod), wire);
                         }
                     }
                     break;
@@ -1459,14 +1459,14 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        int wire294 = source.ReadInt32();
-                        if (wire294 >= 0 && wire294 <= 1)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 1)
                         {
-                            value.AdditionalTargetType = (global::BravoNor.Engine.Components.AdditionalTargetType)wire294;
+                            value.AdditionalTargetType = (global::BravoNor.Engine.Components.AdditionalTargetType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.AdditionalTargetType), wire294);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.AdditionalTargetType), wire);
                         }
                     }
                     break;
@@ -1477,9 +1477,9 @@ public sealed partial class BitSmasher : TypeModel
                         ProtoReader.NoteObject(value, source);
                     }
                     {
-                        SubItemToken token295 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.AdditionalTargetQuery = Read(value.AdditionalTargetQuery, source);
-                        ProtoReader.EndSubItem(token295, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -1660,16 +1660,16 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.PlayerInfoCondition), value.GetType());
         }
-        global::BravoNor.Engine.FactionType v296 = value.Faction;
+        global::BravoNor.Engine.FactionType faction = value.Faction;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire297 = (int)v296;
-        if (wire297 >= 0 && wire297 <= 2)
+        int factionWire = (int)faction;
+        if (factionWire >= 0 && factionWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire297, writer);
+            ProtoWriter.WriteInt32(factionWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v296);
+            ProtoWriter.ThrowEnumException(writer, faction);
         }
     }
     private static global::BravoNor.Engine.Components.PlayerInfoCondition Read(global::BravoNor.Engine.Components.PlayerInfoCondition value, ProtoReader source)
@@ -1686,14 +1686,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire298 = source.ReadInt32();
-                        if (wire298 >= 0 && wire298 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.Faction = (global::BravoNor.Engine.FactionType)wire298;
+                            value.Faction = (global::BravoNor.Engine.FactionType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire298);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.FactionType), wire);
                         }
                     }
                     break;
@@ -1715,24 +1715,24 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.QueryEntityCondition), value.GetType());
         }
-        global::BravoNor.Engine.EntityQuery v299 = value.Finder;
-        if (v299 != null)
+        global::BravoNor.Engine.EntityQuery finder = value.Finder;
+        if (finder != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token300 = ProtoWriter.StartSubItem(v299, writer);
-            Write(v299, writer);
-            ProtoWriter.EndSubItem(token300, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(finder, writer);
+            Write(finder, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
-        global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType v301 = value.ConditionEvaluationType;
+        global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType conditionEvaluationType = value.ConditionEvaluationType;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        int wire302 = (int)v301;
-        if (wire302 >= 0 && wire302 <= 1)
+        int conditionEvaluationTypeWire = (int)conditionEvaluationType;
+        if (conditionEvaluationTypeWire >= 0 && conditionEvaluationTypeWire <= 1)
         {
-            ProtoWriter.WriteInt32(wire302, writer);
+            ProtoWriter.WriteInt32(conditionEvaluationTypeWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v301);
+            ProtoWriter.ThrowEnumException(writer, conditionEvaluationType);
         }
     }
     private static global::BravoNor.Engine.Components.QueryEntityCondition Read(global::BravoNor.Engine.Components.QueryEntityCondition value, ProtoReader source)
@@ -1749,21 +1749,21 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token303 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.Finder = Read(value.Finder, source);
-                        ProtoReader.EndSubItem(token303, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 case 2:
                     {
-                        int wire304 = source.ReadInt32();
-                        if (wire304 >= 0 && wire304 <= 1)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 1)
                         {
-                            value.ConditionEvaluationType = (global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType)wire304;
+                            value.ConditionEvaluationType = (global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType), wire304);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.QueryEntityConditionEvaluationType), wire);
                         }
                     }
                     break;
@@ -1785,30 +1785,30 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Components.EffectValueCondition), value.GetType());
         }
-        global::BravoNor.Engine.Effects.EffectValue v305 = value.EffectValue;
+        global::BravoNor.Engine.Effects.EffectValue effectValue = value.EffectValue;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire306 = (int)v305;
-        if (wire306 >= 0 && wire306 <= 5)
+        int effectValueWire = (int)effectValue;
+        if (effectValueWire >= 0 && effectValueWire <= 5)
         {
-            ProtoWriter.WriteInt32(wire306, writer);
+            ProtoWriter.WriteInt32(effectValueWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v305);
+            ProtoWriter.ThrowEnumException(writer, effectValue);
         }
-        int v307 = value.ValueAmount;
+        int valueAmount = value.ValueAmount;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v307, writer);
-        global::BravoNor.Engine.Queries.StatComparisonOperator v308 = value.ComparisonOperator;
+        ProtoWriter.WriteInt32(valueAmount, writer);
+        global::BravoNor.Engine.Queries.StatComparisonOperator comparisonOperator = value.ComparisonOperator;
         ProtoWriter.WriteFieldHeader(3, WireType.Variant, writer);
-        int wire309 = (int)v308;
-        if (wire309 >= 0 && wire309 <= 2)
+        int comparisonOperatorWire = (int)comparisonOperator;
+        if (comparisonOperatorWire >= 0 && comparisonOperatorWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire309, writer);
+            ProtoWriter.WriteInt32(comparisonOperatorWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v308);
+            ProtoWriter.ThrowEnumException(writer, comparisonOperator);
         }
     }
     private static global::BravoNor.Engine.Components.EffectValueCondition Read(global::BravoNor.Engine.Components.EffectValueCondition value, ProtoReader source)
@@ -1825,14 +1825,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire310 = source.ReadInt32();
-                        if (wire310 >= 0 && wire310 <= 5)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 5)
                         {
-                            value.EffectValue = (global::BravoNor.Engine.Effects.EffectValue)wire310;
+                            value.EffectValue = (global::BravoNor.Engine.Effects.EffectValue)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Effects.EffectValue), wire310);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Effects.EffectValue), wire);
                         }
                     }
                     break;
@@ -1843,14 +1843,14 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 3:
                     {
-                        int wire311 = source.ReadInt32();
-                        if (wire311 >= 0 && wire311 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.ComparisonOperator = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire311;
+                            value.ComparisonOperator = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire311);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire);
                         }
                     }
                     break;

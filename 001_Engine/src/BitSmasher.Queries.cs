@@ -15,32 +15,32 @@ public sealed partial class BitSmasher : TypeModel
         if (value is global::BravoNor.Engine.Queries.CompositeAllQuery)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token1 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Queries.CompositeAllQuery)value, writer);
-            ProtoWriter.EndSubItem(token1, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value is global::BravoNor.Engine.Queries.CompositeAnyQuery)
         {
             ProtoWriter.WriteFieldHeader(2, WireType.String, writer);
-            SubItemToken token2 = ProtoWriter.StartSubItem(null, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(null, writer);
             Write((global::BravoNor.Engine.Queries.CompositeAnyQuery)value, writer);
-            ProtoWriter.EndSubItem(token2, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
         else if (value.GetType() != typeof(global::BravoNor.Engine.Queries.CompositeQuery))
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.CompositeQuery), value.GetType());
         }
-        global::System.Collections.Generic.List<global::BravoNor.Engine.EntityQuery> v3 = value.Queries;
-        if (v3 != null)
+        global::System.Collections.Generic.List<global::BravoNor.Engine.EntityQuery> queries = value.Queries;
+        if (queries != null)
         {
-            foreach (global::BravoNor.Engine.EntityQuery item4 in v3)
+            foreach (global::BravoNor.Engine.EntityQuery item in queries)
             {
-                if (item4 != null)
+                if (item != null)
                 {
                     ProtoWriter.WriteFieldHeader(3, WireType.String, writer);
-                    SubItemToken token5 = ProtoWriter.StartSubItem(item4, writer);
-                    Write(item4, writer);
-                    ProtoWriter.EndSubItem(token5, writer);
+                    SubItemToken token = ProtoWriter.StartSubItem(item, writer);
+                    Write(item, writer);
+                    ProtoWriter.EndSubItem(token, writer);
                 }
             }
         }
@@ -84,12 +84,12 @@ public sealed partial class BitSmasher : TypeModel
                         TypeModel.ThrowCannotCreateInstance(typeof(global::BravoNor.Engine.Queries.CompositeQuery));
                     }
                     {
-                        global::System.Collections.Generic.List<global::BravoNor.Engine.EntityQuery> items6 = value.Queries;
-                        global::BravoNor.Engine.EntityQuery item7 = default(global::BravoNor.Engine.EntityQuery);
-                        SubItemToken token8 = ProtoReader.StartSubItem(source);
-                        item7 = Read(default(global::BravoNor.Engine.EntityQuery), source);
-                        ProtoReader.EndSubItem(token8, source);
-                        items6.Add(item7);
+                        global::System.Collections.Generic.List<global::BravoNor.Engine.EntityQuery> queries = value.Queries;
+                        global::BravoNor.Engine.EntityQuery item = default(global::BravoNor.Engine.EntityQuery);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
+                        item = Read(default(global::BravoNor.Engine.EntityQuery), source);
+                        ProtoReader.EndSubItem(token, source);
+                        queries.Add(item);
                     }
                     break;
                 default:
@@ -113,16 +113,16 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.OnTerrainQuery), value.GetType());
         }
-        global::BravoNor.Engine.Components.LaneType v9 = value.TerrainType;
+        global::BravoNor.Engine.Components.LaneType terrainType = value.TerrainType;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire10 = (int)v9;
-        if (wire10 >= 0 && wire10 <= 3)
+        int terrainTypeWire = (int)terrainType;
+        if (terrainTypeWire >= 0 && terrainTypeWire <= 3)
         {
-            ProtoWriter.WriteInt32(wire10, writer);
+            ProtoWriter.WriteInt32(terrainTypeWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v9);
+            ProtoWriter.ThrowEnumException(writer, terrainType);
         }
     }
     private static global::BravoNor.Engine.Queries.OnTerrainQuery Read(global::BravoNor.Engine.Queries.OnTerrainQuery value, ProtoReader source)
@@ -139,14 +139,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire11 = source.ReadInt32();
-                        if (wire11 >= 0 && wire11 <= 3)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 3)
                         {
-                            value.TerrainType = (global::BravoNor.Engine.Components.LaneType)wire11;
+                            value.TerrainType = (global::BravoNor.Engine.Components.LaneType)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.LaneType), wire11);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.LaneType), wire);
                         }
                     }
                     break;
@@ -168,13 +168,13 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.NotQuery), value.GetType());
         }
-        global::BravoNor.Engine.EntityQuery v12 = value.Query;
-        if (v12 != null)
+        global::BravoNor.Engine.EntityQuery query = value.Query;
+        if (query != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            SubItemToken token13 = ProtoWriter.StartSubItem(v12, writer);
-            Write(v12, writer);
-            ProtoWriter.EndSubItem(token13, writer);
+            SubItemToken token = ProtoWriter.StartSubItem(query, writer);
+            Write(query, writer);
+            ProtoWriter.EndSubItem(token, writer);
         }
     }
     private static global::BravoNor.Engine.Queries.NotQuery Read(global::BravoNor.Engine.Queries.NotQuery value, ProtoReader source)
@@ -191,9 +191,9 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        SubItemToken token14 = ProtoReader.StartSubItem(source);
+                        SubItemToken token = ProtoReader.StartSubItem(source);
                         value.Query = Read(value.Query, source);
-                        ProtoReader.EndSubItem(token14, source);
+                        ProtoReader.EndSubItem(token, source);
                     }
                     break;
                 default:
@@ -400,11 +400,11 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.HasComponentQuery), value.GetType());
         }
-        global::System.Type v15 = value.ComponentType;
-        if (v15 != null)
+        global::System.Type componentType = value.ComponentType;
+        if (componentType != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            ProtoWriter.WriteType(v15, writer);
+            ProtoWriter.WriteType(componentType, writer);
         }
     }
     private static global::BravoNor.Engine.Queries.HasComponentQuery Read(global::BravoNor.Engine.Queries.HasComponentQuery value, ProtoReader source)
@@ -566,9 +566,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.LaneOfIndexQuery), value.GetType());
         }
-        int v16 = value.LaneIndex;
+        int laneIndex = value.LaneIndex;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v16, writer);
+        ProtoWriter.WriteInt32(laneIndex, writer);
     }
     private static global::BravoNor.Engine.Queries.LaneOfIndexQuery Read(global::BravoNor.Engine.Queries.LaneOfIndexQuery value, ProtoReader source)
     {
@@ -605,11 +605,11 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.LacksComponentQuery), value.GetType());
         }
-        global::System.Type v17 = value.ComponentType;
-        if (v17 != null)
+        global::System.Type componentType = value.ComponentType;
+        if (componentType != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            ProtoWriter.WriteType(v17, writer);
+            ProtoWriter.WriteType(componentType, writer);
         }
     }
     private static global::BravoNor.Engine.Queries.LacksComponentQuery Read(global::BravoNor.Engine.Queries.LacksComponentQuery value, ProtoReader source)
@@ -771,9 +771,9 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.SubtypeQuery), value.GetType());
         }
-        int v18 = value.Subtype;
+        int subtype = value.Subtype;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v18, writer);
+        ProtoWriter.WriteInt32(subtype, writer);
     }
     private static global::BravoNor.Engine.Queries.SubtypeQuery Read(global::BravoNor.Engine.Queries.SubtypeQuery value, ProtoReader source)
     {
@@ -810,11 +810,11 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.CustomTagQuery), value.GetType());
         }
-        string v19 = value.Tag;
-        if (v19 != null)
+        string tag = value.Tag;
+        if (tag != null)
         {
             ProtoWriter.WriteFieldHeader(1, WireType.String, writer);
-            ProtoWriter.WriteString(v19, writer);
+            ProtoWriter.WriteString(tag, writer);
         }
     }
     private static global::BravoNor.Engine.Queries.CustomTagQuery Read(global::BravoNor.Engine.Queries.CustomTagQuery value, ProtoReader source)
@@ -976,16 +976,16 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.InAdjacentLaneQuery), value.GetType());
         }
-        global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction v20 = value.Side;
+        global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction side = value.Side;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire21 = (int)v20;
-        if (wire21 >= 0 && wire21 <= 2)
+        int sideWire = (int)side;
+        if (sideWire >= 0 && sideWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire21, writer);
+            ProtoWriter.WriteInt32(sideWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v20);
+            ProtoWriter.ThrowEnumException(writer, side);
         }
     }
     private static global::BravoNor.Engine.Queries.InAdjacentLaneQuery Read(global::BravoNor.Engine.Queries.InAdjacentLaneQuery value, ProtoReader source)
@@ -1002,14 +1002,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire22 = source.ReadInt32();
-                        if (wire22 >= 0 && wire22 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.Side = (global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction)wire22;
+                            value.Side = (global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction), wire22);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction), wire);
                         }
                     }
                     break;
@@ -1155,20 +1155,20 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.AttackComparisonQuery), value.GetType());
         }
-        global::BravoNor.Engine.Queries.StatComparisonOperator v23 = value.ComparisonOperator;
+        global::BravoNor.Engine.Queries.StatComparisonOperator comparisonOperator = value.ComparisonOperator;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire24 = (int)v23;
-        if (wire24 >= 0 && wire24 <= 2)
+        int comparisonOperatorWire = (int)comparisonOperator;
+        if (comparisonOperatorWire >= 0 && comparisonOperatorWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire24, writer);
+            ProtoWriter.WriteInt32(comparisonOperatorWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v23);
+            ProtoWriter.ThrowEnumException(writer, comparisonOperator);
         }
-        int v25 = value.AttackValue;
+        int attackValue = value.AttackValue;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v25, writer);
+        ProtoWriter.WriteInt32(attackValue, writer);
     }
     private static global::BravoNor.Engine.Queries.AttackComparisonQuery Read(global::BravoNor.Engine.Queries.AttackComparisonQuery value, ProtoReader source)
     {
@@ -1184,14 +1184,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire26 = source.ReadInt32();
-                        if (wire26 >= 0 && wire26 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.ComparisonOperator = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire26;
+                            value.ComparisonOperator = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire26);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire);
                         }
                     }
                     break;
@@ -1218,20 +1218,20 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.HealthComparisonQuery), value.GetType());
         }
-        global::BravoNor.Engine.Queries.StatComparisonOperator v27 = value.ComparisonOperator;
+        global::BravoNor.Engine.Queries.StatComparisonOperator comparisonOperator = value.ComparisonOperator;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire28 = (int)v27;
-        if (wire28 >= 0 && wire28 <= 2)
+        int comparisonOperatorWire = (int)comparisonOperator;
+        if (comparisonOperatorWire >= 0 && comparisonOperatorWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire28, writer);
+            ProtoWriter.WriteInt32(comparisonOperatorWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v27);
+            ProtoWriter.ThrowEnumException(writer, comparisonOperator);
         }
-        int v29 = value.HealthValue;
+        int healthValue = value.HealthValue;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v29, writer);
+        ProtoWriter.WriteInt32(healthValue, writer);
     }
     private static global::BravoNor.Engine.Queries.HealthComparisonQuery Read(global::BravoNor.Engine.Queries.HealthComparisonQuery value, ProtoReader source)
     {
@@ -1247,14 +1247,14 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire30 = source.ReadInt32();
-                        if (wire30 >= 0 && wire30 <= 2)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 2)
                         {
-                            value.ComparisonOperator = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire30;
+                            value.ComparisonOperator = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire30);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire);
                         }
                     }
                     break;
@@ -1281,20 +1281,20 @@ public sealed partial class BitSmasher : TypeModel
         {
             TypeModel.ThrowUnexpectedSubtype(typeof(global::BravoNor.Engine.Queries.SunCounterComparisonQuery), value.GetType());
         }
-        global::BravoNor.Engine.Queries.StatComparisonOperator v31 = value.ComparisonOperator;
+        global::BravoNor.Engine.Queries.StatComparisonOperator comparisonOperator = value.ComparisonOperator;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire32 = (int)v31;
-        if (wire32 >= 0 && wire32 <= 2)
+        int comparisonOperatorWire = (int)comparisonOperator;
+        if (comparisonOperatorWire >= 0 && comparisonOperatorWire <= 2)
         {
-            ProtoWriter.WriteInt32(wire32, writer);
+            ProtoWriter.WriteInt32(comparisonOperatorWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v31);
+            ProtoWriter.ThrowEnumException(writer, comparisonOperator);
         }
-        int v33 = value.SunCounterValue;
+        int sunCounterValue = value.SunCounterValue;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v33, writer);
+        ProtoWriter.WriteInt32(sunCounterValue, writer);
     }
     private static void Write(global::BravoNor.Engine.Queries.CompositeAllQuery value, ProtoWriter writer)
     {

@@ -26,14 +26,14 @@ public sealed partial class BitSmasher : TypeModel
     private static global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction Read(global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction value, ProtoReader source)
     {
         global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction result = default(global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction);
-        int wire453 = source.ReadInt32();
-        if (wire453 >= 0 && wire453 <= 2)
+        int wire = source.ReadInt32();
+        if (wire >= 0 && wire <= 2)
         {
-            result = (global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction)wire453;
+            result = (global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction)wire;
         }
         else
         {
-            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction), wire453);
+            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.InAdjacentLaneQuery.Direction), wire);
         }
         return result;
     }
@@ -53,29 +53,29 @@ public sealed partial class BitSmasher : TypeModel
     private static global::BravoNor.Engine.Queries.StatComparisonOperator Read(global::BravoNor.Engine.Queries.StatComparisonOperator value, ProtoReader source)
     {
         global::BravoNor.Engine.Queries.StatComparisonOperator result = default(global::BravoNor.Engine.Queries.StatComparisonOperator);
-        int wire454 = source.ReadInt32();
-        if (wire454 >= 0 && wire454 <= 2)
+        int wire = source.ReadInt32();
+        if (wire >= 0 && wire <= 2)
         {
-            result = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire454;
+            result = (global::BravoNor.Engine.Queries.StatComparisonOperator)wire;
         }
         else
         {
-            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire454);
+            source.ThrowEnumException(typeof(global::BravoNor.Engine.Queries.StatComparisonOperator), wire);
         }
         return result;
     }
     private static void Write(global::System.Collections.Generic.KeyValuePair<int, global::System.Collections.Generic.List<int>> value, ProtoWriter writer)
     {
-        int v455 = value.Key;
+        int key = value.Key;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v455, writer);
-        global::System.Collections.Generic.List<int> v456 = value.Value;
-        if (v456 != null)
+        ProtoWriter.WriteInt32(key, writer);
+        global::System.Collections.Generic.List<int> pairValue = value.Value;
+        if (pairValue != null)
         {
-            foreach (int item457 in v456)
+            foreach (int item in pairValue)
             {
                 ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-                ProtoWriter.WriteInt32(item457, writer);
+                ProtoWriter.WriteInt32(item, writer);
             }
         }
     }
@@ -95,28 +95,28 @@ public sealed partial class BitSmasher : TypeModel
                     break;
                 case 2:
                     {
-                        global::System.Collections.Generic.List<int> items458 = val;
-                        if (items458 == null)
+                        global::System.Collections.Generic.List<int> items = val;
+                        if (items == null)
                         {
-                            items458 = new global::System.Collections.Generic.List<int>();
-                            val = items458;
+                            items = new global::System.Collections.Generic.List<int>();
+                            val = items;
                         }
                         if (source.WireType == WireType.String)
                         {
-                            SubItemToken token460 = ProtoReader.StartSubItem(source);
+                            SubItemToken token = ProtoReader.StartSubItem(source);
                             while (ProtoReader.HasSubValue(WireType.Variant, source))
                             {
-                                int item459 = default(int);
-                                item459 = source.ReadInt32();
-                                items458.Add(item459);
+                                int item = default(int);
+                                item = source.ReadInt32();
+                                items.Add(item);
                             }
-                            ProtoReader.EndSubItem(token460, source);
+                            ProtoReader.EndSubItem(token, source);
                         }
                         else
                         {
-                            int item459 = default(int);
-                            item459 = source.ReadInt32();
-                            items458.Add(item459);
+                            int item = default(int);
+                            item = source.ReadInt32();
+                            items.Add(item);
                         }
                     }
                     break;
@@ -143,14 +143,14 @@ public sealed partial class BitSmasher : TypeModel
     private static global::BravoNor.Engine.Components.RarityValue Read(global::BravoNor.Engine.Components.RarityValue value, ProtoReader source)
     {
         global::BravoNor.Engine.Components.RarityValue result = default(global::BravoNor.Engine.Components.RarityValue);
-        int wire461 = source.ReadInt32();
-        if (wire461 >= 0 && wire461 <= 3)
+        int wire = source.ReadInt32();
+        if (wire >= 0 && wire <= 3)
         {
-            result = (global::BravoNor.Engine.Components.RarityValue)wire461;
+            result = (global::BravoNor.Engine.Components.RarityValue)wire;
         }
         else
         {
-            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.RarityValue), wire461);
+            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.RarityValue), wire);
         }
         return result;
     }
@@ -170,25 +170,25 @@ public sealed partial class BitSmasher : TypeModel
     private static global::BravoNor.Engine.Components.LaneType Read(global::BravoNor.Engine.Components.LaneType value, ProtoReader source)
     {
         global::BravoNor.Engine.Components.LaneType result = default(global::BravoNor.Engine.Components.LaneType);
-        int wire462 = source.ReadInt32();
-        if (wire462 >= 0 && wire462 <= 3)
+        int wire = source.ReadInt32();
+        if (wire >= 0 && wire <= 3)
         {
-            result = (global::BravoNor.Engine.Components.LaneType)wire462;
+            result = (global::BravoNor.Engine.Components.LaneType)wire;
         }
         else
         {
-            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.LaneType), wire462);
+            source.ThrowEnumException(typeof(global::BravoNor.Engine.Components.LaneType), wire);
         }
         return result;
     }
     private static void Write(global::System.Collections.Generic.KeyValuePair<int, bool> value, ProtoWriter writer)
     {
-        int v463 = value.Key;
+        int key = value.Key;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v463, writer);
-        bool v464 = value.Value;
+        ProtoWriter.WriteInt32(key, writer);
+        bool pairValue = value.Value;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteBoolean(v464, writer);
+        ProtoWriter.WriteBoolean(pairValue, writer);
     }
     private static global::System.Collections.Generic.KeyValuePair<int, bool> Read(global::System.Collections.Generic.KeyValuePair<int, bool> value, ProtoReader source)
     {
@@ -218,27 +218,27 @@ public sealed partial class BitSmasher : TypeModel
     }
     private static void Write(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> value, ProtoWriter writer)
     {
-        global::BravoNor.Engine.Effects.EffectValue v465 = value.Key;
+        global::BravoNor.Engine.Effects.EffectValue key = value.Key;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        int wire466 = (int)v465;
-        if (wire466 >= 0 && wire466 <= 5)
+        int keyWire = (int)key;
+        if (keyWire >= 0 && keyWire <= 5)
         {
-            ProtoWriter.WriteInt32(wire466, writer);
+            ProtoWriter.WriteInt32(keyWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v465);
+            ProtoWriter.ThrowEnumException(writer, key);
         }
-        global::BravoNor.Engine.Effects.EffectValue v467 = value.Value;
+        global::BravoNor.Engine.Effects.EffectValue pairValue = value.Value;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        int wire468 = (int)v467;
-        if (wire468 >= 0 && wire468 <= 5)
+        int pairValueWire = (int)pairValue;
+        if (pairValueWire >= 0 && pairValueWire <= 5)
         {
-            ProtoWriter.WriteInt32(wire468, writer);
+            ProtoWriter.WriteInt32(pairValueWire, writer);
         }
         else
         {
-            ProtoWriter.ThrowEnumException(writer, v467);
+            ProtoWriter.ThrowEnumException(writer, pairValue);
         }
     }
     private static global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> Read(global::System.Collections.Generic.KeyValuePair<global::BravoNor.Engine.Effects.EffectValue, global::BravoNor.Engine.Effects.EffectValue> value, ProtoReader source)
@@ -252,27 +252,27 @@ public sealed partial class BitSmasher : TypeModel
             {
                 case 1:
                     {
-                        int wire469 = source.ReadInt32();
-                        if (wire469 >= 0 && wire469 <= 5)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 5)
                         {
-                            key = (global::BravoNor.Engine.Effects.EffectValue)wire469;
+                            key = (global::BravoNor.Engine.Effects.EffectValue)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Effects.EffectValue), wire469);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Effects.EffectValue), wire);
                         }
                     }
                     break;
                 case 2:
                     {
-                        int wire470 = source.ReadInt32();
-                        if (wire470 >= 0 && wire470 <= 5)
+                        int wire = source.ReadInt32();
+                        if (wire >= 0 && wire <= 5)
                         {
-                            val = (global::BravoNor.Engine.Effects.EffectValue)wire470;
+                            val = (global::BravoNor.Engine.Effects.EffectValue)wire;
                         }
                         else
                         {
-                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Effects.EffectValue), wire470);
+                            source.ThrowEnumException(typeof(global::BravoNor.Engine.Effects.EffectValue), wire);
                         }
                     }
                     break;
@@ -285,11 +285,11 @@ public sealed partial class BitSmasher : TypeModel
     }
     private static void Write(global::System.Collections.Generic.KeyValuePair<int, int> value, ProtoWriter writer)
     {
-        int v471 = value.Key;
+        int key = value.Key;
         ProtoWriter.WriteFieldHeader(1, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v471, writer);
-        int v472 = value.Value;
+        ProtoWriter.WriteInt32(key, writer);
+        int pairValue = value.Value;
         ProtoWriter.WriteFieldHeader(2, WireType.Variant, writer);
-        ProtoWriter.WriteInt32(v472, writer);
+        ProtoWriter.WriteInt32(pairValue, writer);
     }
 }
