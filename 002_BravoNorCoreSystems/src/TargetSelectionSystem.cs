@@ -56,7 +56,7 @@ namespace BravoNor.Core.Systems
             if (effectEntity != null)
             {
                 Targets targets = effect.Phase == TargetingPhase.Primary
-                    ? (Targets)effectEntity.GetOrAddComponent<PrimaryTargets>()
+                    ? effectEntity.GetOrAddComponent<PrimaryTargets>()
                     : effectEntity.GetOrAddComponent<SecondaryTargets>();
                 targets.TargetEntityIds.Clear();
                 targets.AddTargets(effect.GetTargetsAsList());

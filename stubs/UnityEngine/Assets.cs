@@ -288,7 +288,7 @@ namespace UnityEngine
             {
                 GameObject referenced;
                 referenced = objects.TryGetValue(value, out referenced) ? referenced : Resources.Load<GameObject>(value);
-                return type == typeof(GameObject) ? referenced : (object)referenced.GetComponent(type);
+                return type == typeof(GameObject) ? referenced : referenced.GetComponent(type);
             }
             if (typeof(Object).IsAssignableFrom(type))
             {

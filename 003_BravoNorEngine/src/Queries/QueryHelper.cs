@@ -41,7 +41,7 @@ namespace BravoNor.Engine.Queries
                 return new[] { entity.Id };
             }
             LaneElement element = entity.GetComponent<LaneElement>();
-            return element != null ? (IList<int>)element.LaneIds : new int[0];
+            return element != null ? element.LaneIds : new int[0];
         }
 
         public static bool SharesLane(Entity entity, Entity other)

@@ -67,7 +67,7 @@ namespace BravoNor.Core.AI
             InstanceManager instances = binder.GetInstance<InstanceManager>();
             binder.GetInstance<EntityModel>().DeepCopyFrom(Model, instances);
             EffectCollection effects = binder.GetInstance<EffectCollection>();
-            ((DeepCopyable)effects).DeepCopyFrom(Effects, instances);
+            effects.DeepCopyFrom(Effects, instances);
             // Runs the waiting effect again, so the copy's systems know what it waits on.
             binder.GetInstance<EffectCollectionProcessor>().ProcessEffects(effects);
             return binder;

@@ -115,7 +115,7 @@ namespace BravoNor.Core.Application
             {
                 AddSystem(binder, router, system);
             }
-            ((DamageEffectRedirectorSystem)binder.GetInstance<DamageEffectRedirectorSystem>()).Finder =
+            binder.GetInstance<DamageEffectRedirectorSystem>().Finder =
                 CreateFinder(binder, typeof(DamageEffectRedirector));
             foreach (Type[] pair in TriggersByEffect)
             {

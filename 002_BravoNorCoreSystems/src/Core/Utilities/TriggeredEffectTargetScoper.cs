@@ -48,11 +48,11 @@ namespace BravoNor.Core.Utilities
             if (sortValue == TargetScopeSortValue.Attack)
             {
                 Attack attack = target.GetComponent<Attack>();
-                return attack == null ? (int?)null : attack.CalculateAttack();
+                return attack == null ? null : attack.CalculateAttack();
             }
 
             Health health = target.GetComponent<Health>();
-            return health == null ? (int?)null : health.CalculateHealth();
+            return health == null ? null : health.CalculateHealth();
         }
     }
 }
