@@ -1,71 +1,62 @@
-using System;
-using System.IO;
-using System.Runtime.CompilerServices;
+namespace FastJsonSerializer
+{
+    using Newtonsoft.Json;
+    using System.IO;
+    using System.Text;
 
-namespace FastJsonSerializer {
-    /// <summary>
-    /// Records a signature string. AllowMultiple=false permits at most one per target.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Class|AttributeTargets.Interface|AttributeTargets.Property|AttributeTargets.Field,AllowMultiple=false)]
-    public sealed class DeserializerAttribute : Attribute {
-        public DeserializerAttribute(string signature) {
-            Signature = signature;
-        }
-        public string Signature {
-            get;
-            private set;
-        }
-    }
-    [AttributeUsage(AttributeTargets.Property|AttributeTargets.Field,AllowMultiple=false)]
-    public sealed class FastDeserializerIgnoreAttribute : Attribute {
-        }
-    public static class FastBinaryDeserializer {
+    public static class FastJsonSerializer
+    {
         /// <summary>
-        /// A null array returns null instead of throwing. Disposing the reader also disposes the
-        /// memory stream.
+        /// Initial capacity of 128 bytes; the stream grows as needed.
         /// </summary>
-        public static T Deserialize<T>(byte[] bytes) where T : class, IBinarySerializable {
-            if (bytes == null) {
-                return null;
+        private const int MEMORY_STREAM_CAPCITY = 0x80;
+        /// <summary>
+        /// false means no byte order mark is emitted, so output bytes start directly with the JSON
+        /// text.
+        /// </summary>
+        private static readonly UTF8Encoding Utf8NoBom = new UTF8Encoding(false);
+        private static readonly JsonSerializer Serializer = JsonSerializer.Create(null);
+
+        public static void Serialize(object obj, JsonWriter writer)
+        {
+            // Objects that write themselves skip Json.NET reflection; everything else goes to the
+            // shared default serializer.
+            IFastJsonSerializable fastObject = obj as IFastJsonSerializable;
+            if (fastObject != null)
+            {
+                fastObject.Serialize(writer);
             }
-            using (MemoryStream memoryStream = new MemoryStream(bytes)) {
-                using (BinaryReader reader = new BinaryReader(memoryStream)) {
-                    return Deserialize<T>(reader);
+            else
+            {
+                Serializer.Serialize(writer, obj);
+            }
+        }
+
+        public static string Serialize(object obj)
+        {
+            byte[] buffer = SerializeUtf8(obj);
+            
+            // Decodes the UTF-8 bytes back to text; costs an extra copy compared to SerializeUtf8.
+            return Encoding.UTF8.GetString(buffer);
+        }
+
+        public static byte[] SerializeUtf8(object obj)
+        {
+            using (MemoryStream stream = new MemoryStream(MEMORY_STREAM_CAPCITY))
+            {
+                using (TextWriter textWriter = new FastTextStreamWriter(stream, Utf8NoBom))
+                {
+                    using (JsonWriter writer = new FastJsonWriter(textWriter))
+                    {
+                        Serialize(obj, writer);
+                        // Flush must come before ToArray, otherwise characters still buffered in
+                        // the StreamWriter are missing from the result.
+                        textWriter.Flush();
+
+                        return stream.ToArray();
+                    }
                 }
             }
-        }
-        private static T Deserialize<T>(BinaryReader reader) where T : class, IBinarySerializable {
-            return BinarySerializationUtil.ReadObject<T>(reader);
-        }
-        /// <summary>
-        /// Disposing the BinaryReader also closes the caller's stream, so the stream cannot be used
-        /// after this call.
-        /// </summary>
-        public static T Deserialize<T>(Stream stream) where T : class, IBinarySerializable {
-            using (BinaryReader reader = new BinaryReader(stream)) {
-                return Deserialize<T>(reader);
-            }
-        }
-    }
-    public static class FastBinarySerializer {
-        /// <summary>
-        /// With the default OpenOrCreate mode, an existing file is not truncated. A shorter payload
-        /// leaves the old trailing bytes after it, while FileMode.Create replaces the whole file.
-        /// </summary>
-        public static void Serialize<T>(string filePath, T data, FileMode fileMode = FileMode.OpenOrCreate, FileAccess fileAccess=FileAccess.Write) where T : class, IBinarySerializable {
-            using (FileStream outputStream = new FileStream(filePath, fileMode, fileAccess)) {
-                using (BinaryWriter writer = new BinaryWriter(outputStream)) {
-                    BinarySerializationUtil.WriteObject(writer, data);
-                }
-            }
-        }
-    }
-    public class BinarySerializationException : Exception {
-        public BinarySerializationException() {
-        }
-        public BinarySerializationException(string message) : base(message) {
-        }
-        public BinarySerializationException(string message, Exception inner) : base(message, inner) {
         }
     }
 }

@@ -1,14 +1,11 @@
-using BravoNor.Engine.Dtos;
-
 namespace BravoNor.Matchmaking
 {
-    public interface PingSender
+    public interface Pinger
     {
+        void Ping();
         /// <summary>
-        /// Exactly one of onComplete and onError is expected per send.
+        /// Adds a key-value pair reported alongside the ping stats.
         /// </summary>
-        void Send(string endpoint, PingStatsHandler onComplete, System.Action<ServerErrorResponseDto> onError);
+        void AdditionalStats(string key, object value);
     }
-
-    public delegate void PingStatsHandler(PingStats stats);
 }

@@ -1,28 +1,39 @@
-using UnityEngine;
-using NimbleCommands;
 using Carrot;
-using System.Collections.Generic;
+using strange.extensions.command.impl;
 
 namespace IxlaRia
 {
-    public class FetchFacebookUserInfoSucceededSignal : strange.extensions.signal.impl.Signal { }
-    public class FetchFacebookUserInfoSignal : strange.extensions.signal.impl.Signal { }
-    public class InvalidateFacebookInfoSignal : strange.extensions.signal.impl.Signal { }
-
-    public class InvalidateFacebookInfoCommand : strange.extensions.command.impl.Command
+    public class FetchFacebookUserInfoCommand : strange.extensions.command.impl.Command
     {
-        [Inject]
-        public IxlaRiaUser IxlaRiaUser { get; set; }
-
-        /// <summary>
-        /// It replaces the map with a new, empty one instead of clearing it, so anyone holding the
-        /// old map keeps its entries. The name and picture URL are reset to empty.
-        /// </summary>
-        public override void Execute()
+        public FetchFacebookUserInfoCommand()
         {
-            IxlaRiaUser.StaticPersonaIDToFBNameMap = new Dictionary<string, string>();
-            IxlaRiaUser.StaticPlayerFBName = string.Empty;
-            IxlaRiaUser.StaticPlayerFBPicUrl = string.Empty;
+        }
+        
+        [Inject]
+        public FetchFacebookUserInfoSucceededSignal FetchFacebookUserInfoSucceeded { get; set; }
+        [Inject]
+        public IxlaRiaWrapper IxlaRiaWrapper { get; set; }
+
+        public override void Execute()
+        {            
+            // When not logged in, the command finishes at once and no signal is sent.
+            if (IxlaRiaWrapper.IsFacebookLoggedIn())
+            {
+                // Retain keeps the command alive until the asynchronous callback runs; the
+                // callback releases it.
+                Retain();
+                IxlaRiaWrapper.RequestFacebookUserInfo(FacebookUserInfoFetchedCallback);
+            }
+        }
+
+        public void FacebookUserInfoFetchedCallback(Carrot.Command command)
+        {
+            if (command.IsSuccess)
+            {
+                FetchFacebookUserInfoSucceeded.Dispatch();
+            }
+            // Released on failure as well, but only success sends the signal.
+            Release();
         }
     }
 }

@@ -115,7 +115,7 @@ namespace BravoNor.Core.Application
             {
                 AddSystem(binder, router, system);
             }
-            ((DamageEffectRedirectorSystem)binder.GetInstance<DamageEffectRedirectorSystem>()).Finder =
+            binder.GetInstance<DamageEffectRedirectorSystem>().Finder =
                 CreateFinder(binder, typeof(DamageEffectRedirector));
             foreach (Type[] pair in TriggersByEffect)
             {
@@ -130,7 +130,7 @@ namespace BravoNor.Core.Application
         }
 
         /// <summary>
-        /// The app's game helpers (GameBinder.2.cs in 004/Game).
+        /// The app's game helpers (GameBinder.GameHelpers.cs in 004/Game).
         /// </summary>
         static partial void AddGameBindings(IInjectionBinder binder);
 
