@@ -13,7 +13,7 @@ namespace BravoNor.Engine.Data
         public string ClaimToken;
         
         /// <summary>
-        /// The clone does not copy Progress; the new instance starts with an empty progress list.
+        /// The clone copies Progress into a list of its own.
         /// </summary>
         public IndividualQuest Clone()
         {
@@ -24,6 +24,7 @@ namespace BravoNor.Engine.Data
                 Id = rewardId,
                 ClaimToken = rewardToken,
                 Rewards = Rewards.Clone(),
+                Progress = new List<int>(Progress),
             };
         }
     }

@@ -201,6 +201,14 @@ namespace BravoNor.Tests.Progression
         }
 
         [Fact]
+        public void Cloned_awarded_quests_keep_each_quests_progress()
+        {
+            var awarded = new AwardedQuests();
+            awarded.Quests.Add(new IndividualQuest { Id = "WinThreePvEMatches", Progress = new List<int> { 2 } });
+            Assert.Equal(new[] { 2 }, awarded.Clone().Quests[0].Progress);
+        }
+
+        [Fact]
         public void A_played_game_completes_the_shipped_feature_unlock_quest_and_its_claim_unlocks_the_first_plant_hero_choice()
         {
             using (var server = new GameServerProcess())
