@@ -13,9 +13,12 @@ namespace BravoNor.Common
             System.Collections.Generic.List<T> ListClone = new System.Collections.Generic.List<T>(list.Count);
             ListClone.AddRange(list);
 
-            // A missing element gives -1, which shifts the rotation, and an empty list is left
-            // unchanged.
+            // A missing element, like an empty list, leaves the list unchanged.
             int firstElementIndex = list.FindIndex(t => t.Equals(firstElement));
+            if (firstElementIndex < 0)
+            {
+                return;
+            }
 
             for (int i = 0; i < list.Count; i++)
             {
