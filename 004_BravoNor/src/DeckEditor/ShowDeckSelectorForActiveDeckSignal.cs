@@ -1,4 +1,5 @@
 using BravoNor.Application;
+using BravoNor.Core.Services;
 using BravoNor.DeckEditor.Selector;
 using BravoNor.Decks;
 using BravoNor.Game;
@@ -33,14 +34,15 @@ namespace BravoNor.DeckEditor
     [Inject]
     public GameConfig GameConfig { private get; set; }
 
+    [Inject]
+    public HeroDataService HeroDataService { private get; set; }
+
     public override void Execute()
     {
       var activeDeck = PlayerDeckProvider.FindDeckById(GameConfig.PlayerSelectionData.DeckId);
       if (activeDeck != null)
       {
-        // Uses the selected faction from the selection data, not a faction read from the active
-        // deck.
-        ShowDeckSelectorScreenSignal.Dispatch(GameConfig.PlayerSelectionData.Faction);
+        ShowDeckSelectorScreenSignal.Dispatch(HeroDataService.GetHero(activeDeck.HeroId).Faction);
       }
       else
       {

@@ -89,6 +89,21 @@ namespace BravoNor.Tests.Collection
         }
 
         [Fact]
+        public void The_selector_for_the_active_deck_opens_for_the_faction_of_that_decks_hero()
+        {
+            using (var app = new RunningApp())
+            {
+                var deck = app.Get<PlayerDeckProvider>().CreateNewDeck("Penelopea");
+                app.Get<SelectedDeckPersister>().SelectDeck(deck.Id);
+                app.Get<GameConfig>().PlayerSelectionData.Faction = FactionType.Zombies;
+
+                app.Get<ShowDeckSelectorForActiveDeckSignal>().Dispatch();
+                Assert.True(RunningApp.RunFramesUntil(() => Object.FindObjectOfType<DeckSelectorContentView>() != null, 10), "the selector opens");
+                Assert.Equal(FactionType.Plants, Object.FindObjectOfType<DeckSelectorContentView>().FactionType);
+            }
+        }
+
+        [Fact]
         public void Deleting_a_deck_in_the_selector_asks_first_and_a_yes_deletes_it()
         {
             using (var app = new RunningApp())
