@@ -47,10 +47,16 @@ namespace NimbleCommands
 					invitationsDB.FriendAddedSignal.RemoveListener (FriendInviteAdded); 
 					IxlaRiaWrapper.Instance.Cheat_UpdateInvitationsDisplay ();
 				}
+
+				status = CommandStatus.Success;
+				OnDone ();
 			} 
 			else 
 			{
 				IxlaRiaLog.LogError ("FetchInboundInvitaions failed due to " + error.GetReason ());
+
+				status = CommandStatus.Fail;
+				OnDone ();
 			}
 		}
 

@@ -21,6 +21,7 @@ namespace BravoNor.Tests.IxlaRia
     {
         const string BobId = "2000000001";
         const string CarolId = "2000000002";
+        const string DaveId = "2000000003";
 
         [DllImport("NimbleCInterface")]
         static extern void NimbleStub_addUser(string personaId, string displayName);
@@ -90,6 +91,17 @@ namespace BravoNor.Tests.IxlaRia
             Assert.Equal(NimbleCommandStatus.Fail_InviteeAlreadyFriend, RunCommand(new NimbleCommand_Friend_SendAddRequest("Bob")));
             Assert.Equal(NimbleCommandStatus.Fail_InviteeIsSelf, RunCommand(new NimbleCommand_Friend_SendAddRequest(IxlaRiaWrapper.Instance.NimbleNexus.GetDisplayName())));
             Assert.Equal(NimbleCommandStatus.Fail_PersonaNameInvalid, RunCommand(new NimbleCommand_Friend_SendAddRequest("Nobody")));
+        }
+
+        [Fact]
+        public void FetchingInboundInvitationsFillsTheInvitationsAndCompletes()
+        {
+            SignedIn();
+            NimbleStub_addUser(DaveId, "Dave");
+            NimbleStub_inviteFrom(DaveId);
+
+            Assert.Equal(CommandStatus.Success, RunCommand(new NimbleCommand_UpdateInvitationsDatabase()));
+            Assert.Equal("Dave", IxlaRiaWrapper.Instance.GetInvitationsDatabase().GetRecordForPersonaId(DaveId).DisplayName);
         }
 
         [Fact]
