@@ -43,7 +43,7 @@ namespace BravoNor.AutomationServer
                 // points give exactly one "Fail" reply.
                 if (!result)
                 {
-                    this.HandleRequest(request, "Fail", "Unable to process drag and drop " + message);
+                    controller.HandleRequest(request, "Fail", "Unable to process drag and drop " + message);
                 }
             }
 

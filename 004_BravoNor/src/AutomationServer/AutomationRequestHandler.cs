@@ -28,7 +28,7 @@ namespace BravoNor.AutomationServer
                         response = new AutomationScrollRequestHandler().HandleRequest((AutomationScrollRequest)request, result, errorMessage);
                         break;
                     case AutomationRequestType.DragAndDrop:
-                        response = new AutomationDragAndDropRequestHandler().HandleRequest((AutomationDragAndDropRequest)request, "Pass", string.Empty);
+                        response = new AutomationDragAndDropRequestHandler().HandleRequest((AutomationDragAndDropRequest)request, result, errorMessage);
 						break;
                     case AutomationRequestType.GetMessageHierarchy:
                         response = new AutomationGetGameHierarchyRequestHandler().HandleRequest();

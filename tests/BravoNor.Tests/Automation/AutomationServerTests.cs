@@ -152,6 +152,33 @@ namespace BravoNor.Tests.Automation
         }
 
         /// <summary>
+        /// The automation server as AutomationBinder binds it, with no cards or identity, started
+        /// on a free port.
+        /// </summary>
+        static int StartServer()
+        {
+            IInjectionBinder binder = AppBindings.Create();
+            binder.Bind<GameObjectInstantiator>().To<SimpleUnityGameObjectInstantiator>().ToSingleton();
+            binder.Bind<ResourceInstantiator>().To<UnityResourceInstantiator>().ToSingleton().ToName(BravoNor.Application.AppContext.AppRootBindingNames.ResourceLoader);
+            binder.Bind<ProgressionDataService>().To<UnityProgressionDataService>().ToSingleton();
+            AutomationBinder.GetInstance().BindInjections(binder);
+            int port = FreePort();
+            binder.GetInstance<AutomationServerControllerInterface>().StartServer(port);
+            return port;
+        }
+
+        [Fact]
+        public void A_drag_whose_points_cannot_be_resolved_is_answered_Fail()
+        {
+            using (TcpClient client = Connect(StartServer()))
+            {
+                NetworkStream stream = client.GetStream();
+                Send(stream, "{\"DragAndDrop\": {\"Type\": \"DragAndDrop\", \"Id\": \"Card\"}}");
+                Assert.Equal("Fail", Receive(stream)["Result"]);
+            }
+        }
+
+        /// <summary>
         /// A number in a request sets an int field (the pack stats' iterations), as it sets a
         /// float one.
         /// </summary>
