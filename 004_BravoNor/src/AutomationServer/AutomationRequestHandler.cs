@@ -42,7 +42,7 @@ namespace BravoNor.AutomationServer
                         response = new AutomationScreenshotRequestHandler().HandleRequest((AutomationScreenshotRequest)request);
                         break;
                     case AutomationRequestType.Cheat:
-						response = new AutomationCheatRequestHandler(InjectionBinder).HandleRequest((AutomationCheatRequest)request, "Pass", string.Empty);
+						response = new AutomationCheatRequestHandler(InjectionBinder).HandleRequest((AutomationCheatRequest)request, result, errorMessage);
                         break;
                     case AutomationRequestType.None:
                         AutomationResponseContainerGeneric noneRequestResponseContainer = new AutomationResponseContainerGeneric(new AutomationResponseMessageGeneric(AutomationRequestType.None));

@@ -178,6 +178,17 @@ namespace BravoNor.Tests.Automation
             }
         }
 
+        [Fact]
+        public void A_cheat_that_fails_is_answered_Fail()
+        {
+            using (TcpClient client = Connect(StartServer()))
+            {
+                NetworkStream stream = client.GetStream();
+                Send(stream, "{\"Cheat\": {\"Type\": \"Cheat\", \"Command\": \"SpeedUpGame\", \"Parameter\": \"fast\"}}");
+                Assert.Equal("Fail", Receive(stream)["Result"]);
+            }
+        }
+
         /// <summary>
         /// A number in a request sets an int field (the pack stats' iterations), as it sets a
         /// float one.
