@@ -3,7 +3,8 @@ using UnityEngine;
 namespace BravoNor.Cheats
 {
     /// <summary>
-    /// Always hands back the Android implementation, whatever platform is running.
+    /// Hands back the Android implementation on Android, and the zero implementation elsewhere
+    /// (the editor and the other platforms).
     /// </summary>
     public class CheatPerformanceMemeoryFactory
     {
@@ -13,9 +14,12 @@ namespace BravoNor.Cheats
 
         public CheatPerformanceMemory GetCheatPerformanceMemory()
         {
-            // Creating this needs the Android Java bridge, so calling it on other platforms is
-            // expected to fail.
-            return new CheatPerformanceMemoryAndroid();
+            // Creating the Android one needs the Android Java bridge.
+            if (UnityEngine.Application.platform == RuntimePlatform.Android)
+            {
+                return new CheatPerformanceMemoryAndroid();
+            }
+            return new CheatPerformanceMemoryZero();
         }
     }
 }

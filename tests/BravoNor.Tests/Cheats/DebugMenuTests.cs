@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Reflection;
 using BravoNor.Application;
+using BravoNor.Cheats;
 using BravoNor.Tests.Collection;
 using BravoNor.Utilities;
 using UnityEngine;
@@ -47,6 +48,30 @@ namespace BravoNor.Tests.Cheats
 
                     view.ShowOrHideMenuGestureDetected.Dispatch();
                     Assert.True(RunningApp.RunFramesUntil(() => view.transform.Find("Debug Menu") == null), "the menu is hidden");
+                }
+            }
+            finally
+            {
+                instance.SetValue(null, null);
+            }
+        }
+
+        /// <summary>
+        /// The performance overlay's memory run, as the debug menu's performance entries start it,
+        /// on this machine's player (not Android): the resident memory shows the zero reading.
+        /// </summary>
+        [Fact]
+        public void The_memory_overlay_shows_off_Android()
+        {
+            FieldInfo instance = typeof(DefineReader).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static);
+            instance.SetValue(null, new CheatsBuild());
+            try
+            {
+                using (var app = new RunningApp(AppStartStage.InitScreenHidden))
+                {
+                    app.Get<ShowPerformanceMetricsSignal>().Dispatch(PerformanceRunType.Memory);
+                    CheatsPerformanceMetricsView view = null;
+                    Assert.True(RunningApp.RunFramesUntil(() => (view = app.Find<CheatsPerformanceMetricsView>()) != null && view.TotalResidentSizeText.text == "0"), "the overlay shows the resident memory");
                 }
             }
             finally
