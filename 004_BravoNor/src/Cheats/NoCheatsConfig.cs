@@ -14,8 +14,8 @@ namespace BravoNor.Cheats
         }
 
         /// <summary>
-        /// Hidden on purpose in place of the base member; through a DebugConfig reference this
-        /// getter and setter are used only if the base member is virtual.
+        /// Implements the DebugConfig member, so a consumer holding the DebugConfig the binder
+        /// provides gets this getter and setter, as with every member below.
         /// </summary>
         public bool PerformanceMetricsVisible
         {
