@@ -52,13 +52,6 @@ namespace BravoNor.Game
 				var pausedTime = GetCurrentTime() - PauseTime;
 				EndTime += pausedTime;
 			}
-
-			// When Resume is called on a timer that is not running, OnComplete is dispatched right
-			// away with Parameters.
-			if (!IsRunning)
-			{
-				CompleteTimer();
-			}
 		}
 
 		public void Stop()

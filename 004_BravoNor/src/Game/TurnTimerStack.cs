@@ -44,7 +44,7 @@ namespace BravoNor.Game
 				timer.Stop();
 			}
 			// The new top is resumed even when the stack was empty. Resuming a timer that is not
-			// running makes it complete.
+			// paused has no effect.
 			ResumeTopTimer();
 			return timer;
 		}

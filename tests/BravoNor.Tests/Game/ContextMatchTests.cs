@@ -87,5 +87,27 @@ namespace BravoNor.Tests.Game
             AssertWinner(match, lost);
             Assert.Equal(match.Model.LocalPlayerId, lost.TargetId);
         }
+
+        /// <summary>
+        /// A turn timer that ran out completes once: the interrupt timer pushed over it and
+        /// popped again resumes it without a second completion.
+        /// </summary>
+        [Fact]
+        public void A_turn_timer_that_ran_out_does_not_complete_again_when_a_timer_above_it_is_popped()
+        {
+            using var match = new ContextMatch(false);
+            var timers = match.Get<BravoNor.Game.TurnTimerStack>();
+            var factory = match.Get<BravoNor.Game.TurnTimerFactory>();
+            var turnTimer = factory.CreateTurnTimer(0);
+            int completions = 0;
+            turnTimer.OnComplete.AddListener(parameters => completions++);
+            timers.Push(turnTimer);
+            turnTimer.Start();
+            Assert.Equal(1, completions);
+
+            timers.Push(factory.CreateTurnTimer(30000));
+            timers.Pop();
+            Assert.Equal(1, completions);
+        }
     }
 }
