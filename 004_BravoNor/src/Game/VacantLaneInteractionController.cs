@@ -56,7 +56,7 @@ namespace BravoNor.Game
             CombatOverlayController.Hide();
 
             ViewElementProvider.GetBackHighlight().Hide();
-            HoverController.StartObservingBackSpot();
+            HoverController.StopObservingBackSpot();
         }
 
         public void Cancel()

@@ -88,6 +88,45 @@ namespace BravoNor.Tests.Game
             Assert.Equal(match.Model.LocalPlayerId, lost.TargetId);
         }
 
+        /// <summary>The lane's back spot highlight, as the lane gives it to its controllers.</summary>
+        public class LaneHighlights : System.Reflection.DispatchProxy
+        {
+            public BravoNor.Game.LaneHighlight Back;
+
+            protected override object Invoke(System.Reflection.MethodInfo method, object[] args)
+            {
+                return method.Name == nameof(BravoNor.Game.LaneViewElementProvider.GetBackHighlight) ? Back : null;
+            }
+        }
+
+        /// <summary>
+        /// Once an empty lane's interaction is stopped, hovering its back spot no longer lights
+        /// the spot up.
+        /// </summary>
+        [Fact]
+        public void A_stopped_vacant_lane_does_not_highlight_its_back_spot_on_hover()
+        {
+            using var match = new ContextMatch(false);
+            var lane = new UnityEngine.GameObject("Lane").AddComponent<BravoNor.Game.LaneViewComponent>();
+            lane.transform.SetParent(match.Root.transform);
+            var backSpot = new UnityEngine.GameObject("BackSpot");
+            backSpot.transform.SetParent(lane.transform);
+            var animator = backSpot.AddComponent<UnityEngine.Animator>();
+            var highlights = System.Reflection.DispatchProxy.Create<BravoNor.Game.LaneViewElementProvider, LaneHighlights>();
+            ((LaneHighlights)(object)highlights).Back = backSpot.AddComponent<BravoNor.Game.LaneHighlight>();
+            var overlay = match.Get<BravoNor.Game.LaneCombatOverlayController>();
+            overlay.SetView(lane);
+            var controller = match.Get<BravoNor.Game.VacantLaneInteractionController>();
+            controller.SetView(lane);
+            controller.SetOverlayController(overlay);
+            controller.SetHighlightProvider(highlights);
+
+            controller.Start();
+            controller.Stop();
+            lane.HoverState.EnterBackSpot.Dispatch();
+            Assert.False(animator.GetBool(global::AnimatorParameters.IsHoveredBool.Id));
+        }
+
         /// <summary>
         /// A turn timer that ran out completes once: the interrupt timer pushed over it and
         /// popped again resumes it without a second completion.
