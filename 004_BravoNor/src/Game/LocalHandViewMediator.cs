@@ -157,7 +157,7 @@ namespace BravoNor.Game
             // updated it synchronously.
             DragModel.InHand = View.ShouldDragCardFromHand(DragModel.CardEntityId, DragModel.DragPosition);
 
-            StateMachine.Event(DragModel.InHand ? CardInHandStateMachine.DragEvent.OnDragOverPlayfield : CardInHandStateMachine.DragEvent.OnDragOverHand);
+            StateMachine.Event(DragModel.InHand ? CardInHandStateMachine.DragEvent.OnDragOverHand : CardInHandStateMachine.DragEvent.OnDragOverPlayfield);
         }
 
 		private void TapGestureOnTapped(object sender, EventArgs args)

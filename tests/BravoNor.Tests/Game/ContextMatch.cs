@@ -62,6 +62,8 @@ namespace BravoNor.Tests.Game
             binder.Bind<global::BravoNor.Social.SetPresenceOverrideSignal>().ToSingleton().CrossContext();
             binder.Bind<global::BravoNor.Social.SetPresenceStatusSignal>().ToSingleton().CrossContext();
             binder.Bind<global::BravoNor.UI.ApplyTopHudConfigSignal>().ToSingleton().CrossContext();
+            binder.Bind<global::BravoNor.UI.OverrideTopHudConfigSignal>().ToSingleton().CrossContext();
+            binder.Bind<global::BravoNor.UI.RemoveOverrideTopHudConfigSignal>().ToSingleton().CrossContext();
             binder.Bind<global::BravoNor.Common.ScreenLoadedSignal>().ToSingleton().CrossContext();
             binder.Bind<global::BravoNor.UI.AddScreenToLayerSignal>().ToSingleton().CrossContext();
             binder.Bind<global::BravoNor.UI.SetFadeStateSignal>().ToSingleton().CrossContext();

@@ -88,6 +88,52 @@ namespace BravoNor.Tests.Game
             Assert.Equal(match.Model.LocalPlayerId, lost.TargetId);
         }
 
+        /// <summary>
+        /// The local hand under the main camera, awake before it joins the game board, so the game
+        /// context mediates it at its Start; a touch at the screen's centre lands on it. Both go
+        /// with the game root.
+        /// </summary>
+        static BravoNor.Game.LocalHandViewComponent AddLocalHand(ContextMatch match)
+        {
+            new UnityEngine.GameObject("Camera") { tag = "MainCamera" }.AddComponent<UnityEngine.Camera>().transform.SetParent(match.Root.transform);
+            var handObject = new UnityEngine.GameObject("Hand");
+            handObject.SetActive(false);
+            var hand = handObject.AddComponent<BravoNor.Game.LocalHandViewComponent>();
+            hand.Targeter = new UnityEngine.GameObject("Targeter");
+            hand.Targeter.transform.SetParent(handObject.transform);
+            handObject.SetActive(true);
+            handObject.transform.SetParent(match.Root.transform);
+            UnityEngine.PlayerLoop.RunFrame();
+            return hand;
+        }
+
+        /// <summary>
+        /// A card of the local hand pressed and dragged a little, still over its place in the
+        /// hand, stays in the hand: it is not dragged out onto the board.
+        /// </summary>
+        [Fact]
+        public void A_card_dragged_but_kept_over_the_hand_is_not_dragged_out_of_it()
+        {
+            using var match = new ContextMatch(false);
+            var hand = AddLocalHand(match);
+            var cardObject = new UnityEngine.GameObject("Card");
+            cardObject.AddComponent<UnityEngine.BoxCollider2D>();
+            cardObject.transform.SetParent(hand.transform);
+            var card = cardObject.AddComponent<BravoNor.Game.CardViewComponent>();
+            card.SetCardEntityId(1);
+            hand.AddCardToBeDrawn(card);
+            cardObject.transform.position = hand.GetTargetCardPosition(card);
+            var sounds = new System.Collections.Generic.List<string>();
+            match.Get<BravoNor.Game.GenericSoundSignal>().AddListener(sound => sounds.Add(sound.GetEvent()));
+            var touches = (TouchScript.TouchManagerInstance)TouchScript.TouchManager.Instance;
+            UnityEngine.Vector2 press = UnityEngine.Camera.main.WorldToScreenPoint(cardObject.transform.position);
+            int touch = touches.INTERNAL_BeginTouch(press).Id;
+            touches.INTERNAL_MoveTouch(touch, press + new UnityEngine.Vector2(0, 30));
+            touches.Update();
+            Assert.Contains("Play_UI_Game_Card_Click", sounds);
+            Assert.DoesNotContain("Play_UI_Game_Card_BeginDrag", sounds);
+        }
+
         /// <summary>The lane's back spot highlight, as the lane gives it to its controllers.</summary>
         public class LaneHighlights : System.Reflection.DispatchProxy
         {
