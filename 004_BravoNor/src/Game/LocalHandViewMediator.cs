@@ -144,11 +144,15 @@ namespace BravoNor.Game
         }
 
 		/// <summary>
-		/// Runs without checking CardInteractionActive, so pan updates are forwarded even when no
-		/// drag has begun.
+		/// Pan updates are forwarded only while a drag is active.
 		/// </summary>
 		private void PanGestureOnPanned(object sender, EventArgs eventArgs)
         {
+			if (!CardInteractionActive)
+			{
+				return;
+			}
+
 			var position = VectorUtils.ScreenToWorldPoint(View.PanGesture.ScreenPosition);
 
             CardDraggedSignal.Dispatch(position + View.DragCollisionOffset);

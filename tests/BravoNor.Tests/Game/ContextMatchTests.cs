@@ -108,6 +108,26 @@ namespace BravoNor.Tests.Game
         }
 
         /// <summary>
+        /// A pan over the hand where no card is pressed starts no drag, so no drag position is
+        /// sent.
+        /// </summary>
+        [Fact]
+        public void A_pan_on_the_hand_over_no_card_sends_no_drag()
+        {
+            using var match = new ContextMatch(false);
+            AddLocalHand(match);
+            int dragged = 0;
+            match.Get<BravoNor.Game.CardDraggedSignal>().AddListener(position => dragged++);
+            var touches = (TouchScript.TouchManagerInstance)TouchScript.TouchManager.Instance;
+            var centre = new UnityEngine.Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f);
+            int touch = touches.INTERNAL_BeginTouch(centre).Id;
+            touches.INTERNAL_MoveTouch(touch, centre + new UnityEngine.Vector2(0, 40));
+            touches.INTERNAL_EndTouch(touch);
+            touches.Update();
+            Assert.Equal(0, dragged);
+        }
+
+        /// <summary>
         /// A card of the local hand pressed and dragged a little, still over its place in the
         /// hand, stays in the hand: it is not dragged out onto the board.
         /// </summary>
