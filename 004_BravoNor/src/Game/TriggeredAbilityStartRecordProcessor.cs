@@ -76,19 +76,21 @@ namespace BravoNor.Game
 				// History is paused until PostProcessRecord resumes it.
 				HistoryProcessorModel.Pause();
 				anim.SetWaitForLoad();
+				// When both lists have records, two tasks run and only the last one to finish
+				// calls PostProcessRecord.
+				var tasksLeft = (recordsForCardsToLoad.Count > 0 ? 1 : 0) + (recordsForCardsToLoadOnReplace.Count > 0 ? 1 : 0);
+				System.Action<object> onTaskComplete = data => { if (--tasksLeft == 0) PostProcessRecord(data); };
 
 				if (recordsForCardsToLoad.Count > 0)
 				{
 					LoadCardsTask loadCardsTask = LoadCardsTaskFactory.CreateLoadCardsTask(recordsForCardsToLoad,
-						PostProcessRecord, anim);
+						onTaskComplete, anim);
 					loadCardsTask.Start();
 				}
 				if (recordsForCardsToLoadOnReplace.Count > 0)
 				{
-					// When both lists have records, two tasks run and each calls
-					// PostProcessRecord, so HandleCommandLoadComplete and Resume run twice.
 					LoadCardsTask loadCardsTask = LoadCardsTaskFactory.CreateLoadCardsTask(recordsForCardsToLoadOnReplace,
-						PostProcessRecord, anim);
+						onTaskComplete, anim);
 					loadCardsTask.ReplaceViewObject = true;
 					loadCardsTask.Start();
 				}
