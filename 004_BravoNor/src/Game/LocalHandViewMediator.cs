@@ -144,11 +144,15 @@ namespace BravoNor.Game
         }
 
 		/// <summary>
-		/// Runs without checking CardInteractionActive, so pan updates are forwarded even when no
-		/// drag has begun.
+		/// Pan updates are forwarded only while a drag is active.
 		/// </summary>
 		private void PanGestureOnPanned(object sender, EventArgs eventArgs)
         {
+			if (!CardInteractionActive)
+			{
+				return;
+			}
+
 			var position = VectorUtils.ScreenToWorldPoint(View.PanGesture.ScreenPosition);
 
             CardDraggedSignal.Dispatch(position + View.DragCollisionOffset);
@@ -157,7 +161,7 @@ namespace BravoNor.Game
             // updated it synchronously.
             DragModel.InHand = View.ShouldDragCardFromHand(DragModel.CardEntityId, DragModel.DragPosition);
 
-            StateMachine.Event(DragModel.InHand ? CardInHandStateMachine.DragEvent.OnDragOverPlayfield : CardInHandStateMachine.DragEvent.OnDragOverHand);
+            StateMachine.Event(DragModel.InHand ? CardInHandStateMachine.DragEvent.OnDragOverHand : CardInHandStateMachine.DragEvent.OnDragOverPlayfield);
         }
 
 		private void TapGestureOnTapped(object sender, EventArgs args)
